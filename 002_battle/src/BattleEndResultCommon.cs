@@ -1,0 +1,15 @@
+using garravex;
+using Data;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Result screen that shows only the title set by the base class.
+/// </summary>
+public class BattleEndResultCommon : BattleEndResult
+{
+	protected override void OnStart ()
+	{
+		
+	}
+}

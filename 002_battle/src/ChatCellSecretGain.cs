@@ -1,0 +1,47 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+
+using common;
+
+public class ChatCellSecretGain : MonoBehaviour
+{
+    public Text PlayerName;
+    public Text Desc1;
+    public Text Desc2;
+    public Image CardSchoolIcon;
+    public Button CardPieceBtn;
+    public Text CardPieceBtnName;
+
+    private int mCardTemplateId;
+
+    void Start()
+    {
+        CardPieceBtn.onClick.AddListener(OnCardPieceClick);
+    }
+
+    public void Refresh(string playerName, int cardTemplateId, bool showTime = false, long timeUtc = 0)
+    {
+        // Stored so the click opens the card last refreshed.
+        mCardTemplateId = cardTemplateId;
+
+        PlayerName.text = playerName;
+        string text = DbcManager.GetUIText(garravex.UIText.chat_notice_secret_ticket_gain);
+        string[] texts = text.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.RemoveEmptyEntries);
+        Desc1.text = texts[0];
+        Desc2.text = showTime ?
+            texts[1] + UIUtility.EncodeColorNSize(146, 106, 48, 22, string.Format("({0})", Logic.GetTimeAgo(Data.PlayerDataMgr.GetUtcNow(), timeUtc))) : texts[1];
+        garravex.Card dbcCard = DbcManager.GetCard(mCardTemplateId);
+        // School icon is picked by the card's school number, e.g. card_school_icon_2.
+        CardSchoolIcon.sprite = Logic.LoadSprite("Prefab/Icon/Common", "card_school_icon_" + ((int)dbcCard.school));
+        CardPieceBtnName.text = UIUtility.EncodeColor(206, 255, 252, DbcManager.GetGlobalText(dbcCard.name_lang_id));
+        LayoutElement layoutElement = CardPieceBtn.GetComponent<LayoutElement>();
+        // 60 units of padding leave room for the school icon next to the name.
+        layoutElement.preferredWidth = CardPieceBtnName.preferredWidth + 60;
+    }
+
+    private void OnCardPieceClick()
+    {
+        GameUI.Open(garravex.PanelId.base_card_detail, mCardTemplateId);
+    }
+}

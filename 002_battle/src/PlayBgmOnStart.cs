@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlayBgmOnStart : MonoBehaviour
+{
+    public BackgroundMusic Bgm;
+
+    void Start()
+    {
+        BgmManager.Switch(Bgm);
+    }
+}

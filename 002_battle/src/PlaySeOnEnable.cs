@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlaySeOnEnable : MonoBehaviour
+{
+    public SoundEffect Se;
+
+    void OnEnable()
+    {
+        SeManager.Play(Se);
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlaySeOnStart : MonoBehaviour
+{
+    public SoundEffect Se;
+
+    void Start()
+    {
+        SeManager.Play(Se);
+    }
+}

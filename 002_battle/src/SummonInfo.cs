@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+using common;
+using pb;
+using pbc = global::Pb.Config;
+using dbc = Pb.Config;
+using dbc_define = Pb.Config.Define;
+using account;
+using dbc_req;
+
+/// <summary>
+/// An entry is either a card piece (IsCardPiece with a template id) or a scroll identified by
+/// ScrollType.
+/// </summary>
+public class SummonInfo
+{
+    public bool IsCardPiece;
+    public commdef.SCROLL_TYPE ScrollType;
+    public int CardPieceTemplateId;
+}

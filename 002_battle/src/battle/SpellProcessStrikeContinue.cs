@@ -1,0 +1,63 @@
+using Data;
+
+namespace battle
+{
+    using UnityEngine;
+
+    /// <summary>
+    /// Backs the card away from where the last strike ended, before the next strike of a multi-shot
+    /// spell.
+    /// </summary>
+    public class SpellProcessStrikeContinue : SpellProcess
+    {
+        private MoveLocation mMove;
+
+        protected override void OnEnd()
+        {
+        }
+
+        protected override void OnFrame()
+        {
+            this.mMove.FrameProcess();
+            if (this.mMove.IsCompleted)
+            {
+                this.End();
+            }
+        }
+
+        protected override void OnStart()
+        {
+            this.mMove = new MoveLocation(((Component) base.mCaster.Card).transform);
+            this.mMove.LocalFrom = ((Component) base.mCaster.Card).transform.localPosition;
+            Vector2 zero = (Vector2) ((Component) base.mCaster.Card).transform.localPosition;
+            // Same direction rule as the charge: allies back off toward negative x, enemies toward
+            // positive x.
+            if (base.mCaster.IsAlly)
+            {
+                zero.x -= BattleDataMgr.Config.CardContinueStrikeBackDistance;
+            }
+            else
+            {
+                zero.x += BattleDataMgr.Config.CardContinueStrikeBackDistance;
+            }
+            this.mMove.LocalTo = zero;
+            // A non-positive configured speed is replaced by 10 and logged so the move still
+            // completes.
+            if (BattleDataMgr.Config.CardContinueStrikeBackSpeed <= 0)
+            {
+                this.mMove.Speed = 10f;
+                Debugger.LogError("卡牌连续撞击的速度为零");
+            }
+            else
+            {
+                this.mMove.Speed = BattleDataMgr.Config.CardContinueStrikeBackSpeed;
+            }
+            this.mMove.SpeedMultiplier = common.Logic.GetBattleSpeedMultiplier();
+            this.mMove.Start();
+        }
+
+        public SpellProcessStrikeContinue(Unit caster) : base(caster)
+        {
+        }
+    }
+}
