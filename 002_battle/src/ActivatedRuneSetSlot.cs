@@ -23,7 +23,7 @@ public class ActivatedRuneSetSlot : MonoBehaviour
         // The type is stored even for RT_NONE, so RuneType reads RT_NONE while the slot is hidden.
         mRuneType = type;
 
-        if (commdef.RUNE_TYPE.RT_NONE == mRuneType)
+        if (commdef.RUNE_TYPE.RUNE_NONE == mRuneType)
         {
             gameObject.SetActive(false);
         }

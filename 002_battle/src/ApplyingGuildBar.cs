@@ -12,7 +12,7 @@ public class ApplyingGuildBar: GuildListBarBase
     public Button InfoBtn;
     public Text InfoBtnName;
 
-    private common.RecommendGuild mPbApplyingGuild;
+    private pb.common.RecommendGuild mPbApplyingGuild;
     
     private void Start ()
     {

@@ -1,4 +1,4 @@
-using Data;
+using static Data;
 using UnityEngine;
 
 public class ArenaCheck : UICheck

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using garravex;
-using Data;
+using static Data;
 using pb;
 
 /// <summary>

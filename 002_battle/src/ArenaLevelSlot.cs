@@ -10,7 +10,7 @@ public class ArenaLevelSlot : MonoBehaviour
     /// <summary>
     /// The star count is ignored for level types that hide their stars.
     /// </summary>
-    public void Refresh(ArenaLevelType levelType, int starCount)
+    public void Refresh(ArenaLevelType levelType, int starCount = 0)
     {
         LevelIcon.sprite = common.Logic.GetArenaLevelIcon(levelType);
         Star.Refresh(levelType, starCount);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using garravex;
-using Data;
+using static Data;
 using commdef;
 using pb;
 
@@ -69,8 +69,8 @@ public class ArenaRevengeRecordBar : ScrollCell
         PlayerName.text = player.name;
         PlayerLevel.text = "Lv." + player.level;
 
-        // NOT_GET means revenge has not happened yet, so the reward and revenge button are shown.
-        if (player.revenge_result == arena.RevengePlayer.REVENGE_RESULT.NOT_GET)
+        // NO_REVENGE means revenge has not happened yet, so the reward and revenge button are shown.
+        if (player.revenge_result == arena.RevengePlayer.REVENGE_RESULT.NO_REVENGE)
         {
             GloryRewardParent.SetActive(true);
             RevengeVictoryMark.SetActive(false);

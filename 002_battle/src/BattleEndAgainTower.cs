@@ -1,6 +1,6 @@
 using garravex;
 using System;
-using Data;
+using static Data;
 using UnityEngine;
 using pb;
 using pb.activity;

@@ -1,7 +1,7 @@
 using garravex;
 using System;
 using System.Collections.Generic;
-using Data;
+using static Data;
 using pb;
 using pb.user;
 using UnityEngine;
@@ -34,10 +34,10 @@ public class BattleEndClearReward : MonoBehaviour
         Background.sprite = common.Logic.LoadSprite("Prefab/Image", dbcChapter.clear_reward_image);
         Background.SetNativeSize();
 
-        // RT_RESOURCE as the rune type means the reward comes from a gift package instead of a
+        // RUNE_NONE as the rune type means the reward comes from a gift package instead of a
         // rune. Only the first package item is shown. With an empty package every container keeps
         // its prefab state.
-        if (dbcChapter.clear_reward_rune.type == commdef.RUNE_TYPE.RT_RESOURCE)
+        if (dbcChapter.clear_reward_rune.type == commdef.RUNE_TYPE.RUNE_NONE)
         {
             GiftPackage pack = DbcManager.GetGiftPackage(dbcChapter.clear_reward_gift_id);
             List<GiftPackage.ItemInfo> itemList = common.Logic.GetPackageItem(pack);

@@ -1,7 +1,7 @@
 using garravex;
 using System.Collections;
 using UnityEngine;
-using Data;
+using static Data;
 
 /// <summary>
 /// Result chest effects. Opening switches the show effect off one frame later, so the two effects

@@ -1,5 +1,5 @@
 using garravex;
-using Data;
+using static Data;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,7 @@
 using garravex;
 using System;
 using System.Collections.Generic;
-using Data;
+using static Data;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,7 +2,7 @@ using garravex;
 using pb.battle;
 using UnityEngine;
 using UnityEngine.UI;
-using Data;
+using static Data;
 
 public class BattleEndTime : MonoBehaviour 
 {

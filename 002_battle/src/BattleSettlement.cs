@@ -15,6 +15,17 @@ public class GuildDuelResult {
 	}
 }
 
+/// 竞技场战斗结束
+public class ArenaResult {
+	public string RivalName;
+	public int RivalLevel;
+	public int MyArenaPoint;
+	public int RivalArenaPoint;
+	public int ArenaPointWin;
+	public int ArenaPointLose;
+	public int GloryReward;
+}
+
 public class WorldBossResult {
 	/// <summary>
 	/// Set straight from the server's evaluating value.

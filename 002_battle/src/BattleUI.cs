@@ -8,8 +8,8 @@ using commdef;
 using garravex;
 
 using battle;
-using card;
-using Data;
+using pb.card;
+using static Data;
 
 using garravex;
 
@@ -473,7 +473,7 @@ public class BattleUI : MainUI
     {
         List<MANA> exceptTypeList = new List<MANA>();
 
-        for (MANA i = MANA.LIGHT; i < MANA.MAX; ++i)
+        for (MANA i = MANA.LIGHT; i < MANA.MANA_MAX; ++i)
         {
             if (i != manaType)
             {
@@ -495,7 +495,7 @@ public class BattleUI : MainUI
     {
         List<MANA> exceptTypeList = new List<MANA>();
 
-        for (MANA i = MANA.LIGHT; i < MANA.MAX; ++i)
+        for (MANA i = MANA.LIGHT; i < MANA.MANA_MAX; ++i)
         {
             if (i != gemType1 && i != gemType2)
             {
@@ -663,7 +663,7 @@ public class BattleUI : MainUI
                 MANA type;
                 if (!b && !c)
                 {
-                    type = (MANA)(UnityEngine.Random.Range((int)(MANA.LIGHT), (int)(MANA.MAX)));
+                    type = (MANA)(UnityEngine.Random.Range((int)(MANA.LIGHT), (int)(MANA.MANA_MAX)));
                 }
                 else if (b && !c)
                 {

@@ -1,4 +1,4 @@
-using Data;
+using static Data;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -49,8 +49,8 @@ public class CardFusionMaterialSlot : MonoBehaviour
             LackMask.SetActive(0 == mSelectedMaterialCardId);
 
 
-            var cardData = garravex.DbcManager.GetCard(mMaterialCardTemplateId);
-            var cardMaxLevel = garravex.DbcManager.GetCardMaxLevel(mTargetCardStar);
+            var cardData = DbcManager.GetCard(mMaterialCardTemplateId);
+            var cardMaxLevel = DbcManager.GetCardMaxLevel(mTargetCardStar);
             CardSlot.Refresh(cardData.template_id, mTargetCardStar, true, cardMaxLevel.max_level, true);
         }
     }
@@ -74,7 +74,7 @@ public class CardFusionMaterialSlot : MonoBehaviour
             {
                 continue;
             }
-            var cardMaxLevel = garravex.DbcManager.GetCardMaxLevel(targetCardStar);
+            var cardMaxLevel = DbcManager.GetCardMaxLevel(targetCardStar);
             if (card.Level < cardMaxLevel.max_level)
             {
                 continue;

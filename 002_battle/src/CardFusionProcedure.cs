@@ -1,8 +1,6 @@
 using UnityEngine;
 using common;
 using garravex;
-using data;
-using ui;
 
 /// <summary>
 /// Base for the fusion animation steps, run by the panel through SwitchProcedure.

@@ -1,9 +1,7 @@
 using UnityEngine;
 using common;
 using garravex;
-using data;
 using pb;
-using ui;
 
 /// <summary>
 /// Plays the closing animation and shows the result; ends when the summon result panel closes.

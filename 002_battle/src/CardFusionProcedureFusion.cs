@@ -1,8 +1,6 @@
 using UnityEngine;
 using common;
 using garravex;
-using data;
-using ui;
 
 /// <summary>
 /// Plays the fusion animation, then moves to the end step on timeout or skip.

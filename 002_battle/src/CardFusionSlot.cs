@@ -47,7 +47,7 @@ public class CardFusionSlot : ScrollCell
             CardSlot.gameObject.SetActive(true);
             SlotToggle.gameObject.SetActive(true);
             EmptyBtn.gameObject.SetActive(false);
-            var cardData = garravex.DbcManager.GetCard(mCardTemplateId);
+            var cardData = DbcManager.GetCard(mCardTemplateId);
             // The preview uses the template's born star, unawakened, at level 0.
             CardSlot.Refresh(cardData.template_id, cardData.born_star, false, 0, false);
         }
@@ -63,6 +63,6 @@ public class CardFusionSlot : ScrollCell
 
     void OnEmptyClick()
     {
-        GameUI.Open(garravex.PanelId.alert, new object[] { garravex.DbcManager.GetUIText(garravex.UIText.alert_card_fusion_not_been_found_yet) });
+        GameUI.Open(garravex.PanelId.alert, new object[] { DbcManager.GetUIText(garravex.UIText.alert_card_fusion_not_been_found_yet) });
     }
 }

@@ -2,10 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using common;
-using data;
 using garravex;
-using ui;
-using Data;
+using static Data;
 
 /// <summary>
 /// Info slot for a fusion target; the lack mask shows when the player owns no card of that template

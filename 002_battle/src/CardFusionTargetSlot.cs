@@ -1,10 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using common;
-using data;
 using garravex;
-using ui;
-using Data;
+using static Data;
 
 /// <summary>
 /// The chosen-target slot; template id 0 means no target and hides both card and button.

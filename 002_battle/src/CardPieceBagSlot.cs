@@ -2,12 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using common;
 using pb;
-using pbc = global::Pb.Config;
-using dbc = Pb.Config;
-using dbc_define = Pb.Config.Define;
-using DG.Tweening;
-using TMPro;
-using dbc_req;
+using dbc = garravex;
 
 /// <summary>
 /// Grid cell for one piece entry. It is either a card's pieces (scroll type SCROLL_NONE) or a
@@ -39,7 +34,7 @@ public class CardPieceBagSlot : ScrollCell
         CardPieceSlot.Refresh(cardPieceScrollType, cardPieceTemplateId);
 
         int curCount;
-        if (cardPieceScrollType == commdef.SCROLL_TYPE.SCROLL_NONE)
+        if (cardPieceScrollType == commdef.SCROLL_TYPE.SCROLL_TYPE_NONE)
         {
             dbc.Card card = DbcManager.GetCard(cardPieceTemplateId);
             // The number of pieces needed depends on the card's born star, not on the card itself.
@@ -61,7 +56,7 @@ public class CardPieceBagSlot : ScrollCell
     {
         // Opens the detail panel that matches whichever kind of entry this cell was last refreshed
         // with.
-        if (mCardPieceScrollType == commdef.SCROLL_TYPE.SCROLL_NONE)
+        if (mCardPieceScrollType == commdef.SCROLL_TYPE.SCROLL_TYPE_NONE)
         {
             GameUI.Open(dbc.PanelId.card_piece_detail, mCardPieceTemplateId);
         }

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// 卡牌强化过程
 /// </summary>

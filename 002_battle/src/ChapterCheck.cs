@@ -1,5 +1,5 @@
 using commdef;
-using Data;
+using static Data;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -46,7 +46,7 @@ public class ChapterCheck : UICheck
 			List<bool> clearList = new List<bool>();
 			// Difficulties below the current one are cleared, those above are not, and the current
 			// one is cleared once Progress reaches its battle count.
-			for (DIFFICULTY difficulty = DIFFICULTY.LEVEL_NORMAL; difficulty < DIFFICULTY.MAX; difficulty += 1)
+			for (DIFFICULTY difficulty = DIFFICULTY.LEVEL_NORMAL; difficulty < DIFFICULTY.LEVEL_MAX; difficulty += 1)
 			{
 				if (difficulty < chapterProgress.Difficulty)
 				{

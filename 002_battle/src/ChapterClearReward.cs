@@ -42,7 +42,7 @@ public class ChapterClearReward : MonoBehaviour {
 
 		// RTP_NULL means the chapter gives no rune, so the reward comes from the gift package
 		// instead.
-		if (dbcChapter.clear_reward_rune.type == RuneType.RTP_NULL)//奖励礼包
+		if (dbcChapter.clear_reward_rune.type == commdef.RUNE_TYPE.RUNE_NONE)//奖励礼包
 		{
 			GiftPackage giftPackage = DbcManager.GetGiftPackage(dbcChapter.clear_reward_gift_id);
 			List<GiftPackage.ItemInfo> itemInfos = common.Logic.GetPackageItem(giftPackage);

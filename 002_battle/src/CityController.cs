@@ -1,6 +1,6 @@
 using UnityEngine;
 using pb;
-using Data;
+using static Data;
 
 public class CityController : LevelController
 {

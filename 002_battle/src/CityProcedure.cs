@@ -158,7 +158,7 @@ public class CityProcedureWeeklyArenaReward : CityProcedure
 
 	protected override void OnStart()
 	{
-		if (ARENA_GRADE.NONE != Data.PlayerDataMgr.User.WeeklyArenaRewardLevel)
+		if (commdef.ARENA_LEVEL.AL_NONE != Data.PlayerDataMgr.User.WeeklyArenaRewardLevel)
 		{
 			GameUI.Open(PanelId.weekly_arena_reward);
 		}
@@ -216,7 +216,7 @@ public class CityProcedureWorldBossReward : CityProcedure
 
 	protected override void OnStart()
 	{
-		if(GUILD_BATTLE_REWARD_GRADE.NONE != Data.PlayerDataMgr.User.WorldBossRewardLevel)
+		if(commdef.WORLD_BOSS_LEVEL.WBL_NONE != Data.PlayerDataMgr.User.WorldBossRewardLevel)
 		{
 			GameUI.Open(PanelId.world_boss_reward);
 		}

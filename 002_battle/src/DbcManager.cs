@@ -39,7 +39,7 @@ public static class DbcManager
     static Dictionary<FunctionType, FunctionOpen> mFunctionOpen = null;
     static Dictionary<int, PlayerLevel> mPlayerLevel = null;
     static Dictionary<PanelId, Panel> mPanel = null;
-    static Dictionary<PanelId, PanelTable[]> mPanelTable = null;
+    static Dictionary<PanelId, garravex.PanelTable[]> mPanelTable = null;
     static Dictionary<GAME_RESOURCE_TYPE, GameResource> mGameResource = null;
     static Dictionary<int, GiftPackage> mGiftPackage = null;
     static Dictionary<int, MiscItem> mMiscItem = null;
@@ -562,6 +562,11 @@ public static class DbcManager
         return t.name;
 	}
 
+    public static string GetGlobalText(GLOBAL_TEXT id)
+    {
+        return GetGlobalText((int)id);
+    }
+
     public static string GetGlobalText(int id)
     {
         Lang t;
@@ -717,9 +722,9 @@ public static class DbcManager
         return t;
     }
 
-    public static PanelTable[] GetPanelTable(PanelId id)
+    public static garravex.PanelTable[] GetPanelTable(PanelId id)
     {
-        PanelTable[] t; mPanelTable.TryGetValue(id, out t);
+        garravex.PanelTable[] t; mPanelTable.TryGetValue(id, out t);
         return t;
     }
 

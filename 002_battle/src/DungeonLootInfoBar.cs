@@ -78,7 +78,7 @@ public class DungeonLootInfoBar : ScrollCell
             for (int i = 0; i < LootRuneSetList.Length; ++i)
             {
                 // Slots beyond the configured list, or set to NONE, are hidden.
-                if (i < dbcDungeon.loot_rune_type.Length && dbcDungeon.loot_rune_type[i] != commdef.RUNE_TYPE.NONE)
+                if (i < dbcDungeon.loot_rune_type.Length && dbcDungeon.loot_rune_type[i] != commdef.RUNE_TYPE.RUNE_NONE)
                 {
                     LootRuneSetList[i].gameObject.SetActive(true);
                     LootRuneSetList[i].Set(dbcDungeon.loot_rune_type[i]);
@@ -93,7 +93,7 @@ public class DungeonLootInfoBar : ScrollCell
             {
                 // LootImproveRune must be at least as long as LootImproveBasement since both share
                 // the index.
-                if (i < dbcDungeon.improve_loot_rate_info.Length && dbcDungeon.improve_loot_rate_info[i].rune_type != commdef.RUNE_TYPE.NONE)
+                if (i < dbcDungeon.improve_loot_rate_info.Length && dbcDungeon.improve_loot_rate_info[i].rune_type != commdef.RUNE_TYPE.RUNE_NONE)
                 {
                     LootImproveBasement[i].gameObject.SetActive(true);
                     LootImproveBasement[i].text = string.Format(DbcManager.GetUIText(UIText.text_dungeon_xxx_basement), dbcDungeon.improve_loot_rate_info[i].basement);

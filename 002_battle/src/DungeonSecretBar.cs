@@ -1,6 +1,6 @@
 using common;
 using garravex;
-using Data;
+using static Data;
 using UnityEngine;
 using UnityEngine.UI;
 

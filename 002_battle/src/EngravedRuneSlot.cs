@@ -30,7 +30,7 @@ public class EngravedRuneSlot : MonoBehaviour
         mRuneType = type;
 
         // RT_NONE hides the slot.
-        if (RUNE_TYPE.RT_NONE == mRuneType)
+        if (RUNE_TYPE.RUNE_NONE == mRuneType)
         {
             gameObject.SetActive(false);
         }

@@ -22,7 +22,7 @@ public class EssenceBar : ScrollCell
         for (var i = 0; i < EssenceSlotList.Length; ++i)
         {
             // Stops filling when levels run out; any slots left over are not refreshed.
-            if (commdef.ESSENCE_LEVEL.EL_UNKNOWN == level)
+            if (commdef.ESSENCE_LEVEL.EL_NONE == level)
             {
                 break;
             }

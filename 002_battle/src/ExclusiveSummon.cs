@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using pb;
-using dbc = Pb.Config;
+using dbc = garravex;
 
 /// <summary>
 /// One card in an exclusive summon pool. IsForbidden marks a card that is listed but cannot come
@@ -48,7 +48,7 @@ public class ExclusiveSummon : MonoBehaviour
 
     private void Start()
     {
-        SummonText.text = DbcManager.GetUIText(Pb.Config.UIText.text_can_summon_card);
+        SummonText.text = DbcManager.GetUIText(garravex.UIText.text_can_summon_card);
         HelpBtn.onClick.AddListener(OnHelpClick);
     }
 
@@ -139,7 +139,7 @@ public class ExclusiveSummon : MonoBehaviour
             var curItem = Data.PlayerDataMgr.User.StoneSummonList[0];
             // Counts down to entry 0's ExpiredUtc, which is when the current pool ends.
             string timeStr = common.Logic.GetRemainingTimeShort(Data.PlayerDataMgr.GetUtcNow(), curItem.ExpiredUtc);
-            RefreshCountdown.text = UIUtility.EncodeColor(140, 156, 172, string.Format(DbcManager.GetUIText(Pb.Config.UIText.text_xxx_refresh_time_remaining),
+            RefreshCountdown.text = UIUtility.EncodeColor(140, 156, 172, string.Format(DbcManager.GetUIText(garravex.UIText.text_xxx_refresh_time_remaining),
                                                                                             UIUtility.EncodeColor(140, 156, 172, timeStr)));
         }
         else
@@ -166,6 +166,6 @@ public class ExclusiveSummon : MonoBehaviour
 
     private void OnHelpClick()
     {
-        GameUI.Open(Pb.Config.PanelId.exclusive_summon_help, mScrollType);
+        GameUI.Open(garravex.PanelId.exclusive_summon_help, mScrollType);
     }
 }

@@ -43,7 +43,7 @@ public class ExclusiveSummonBar : ScrollCell
         mScrollOptimizer.SetMaxCell(mExclusiveSummonInfos.Count);
         mScrollOptimizer.UpdateCell();
 
-        string[] ss = { DbcManager.GetUIText(Pb.Config.UIText.text_current_can_summon_card), DbcManager.GetUIText(Pb.Config.UIText.text_next_week), DbcManager.GetUIText(Pb.Config.UIText.text_two_weeks_later), DbcManager.GetUIText(Pb.Config.UIText.text_three_weeks_later) };
+        string[] ss = { DbcManager.GetUIText(garravex.UIText.text_current_can_summon_card), DbcManager.GetUIText(garravex.UIText.text_next_week), DbcManager.GetUIText(garravex.UIText.text_two_weeks_later), DbcManager.GetUIText(garravex.UIText.text_three_weeks_later) };
         // Only four titles exist (now, next week, two weeks, three weeks). Rows from index 4 on
         // have no title.
         if (index < ss.Length)
@@ -66,7 +66,7 @@ public class ExclusiveSummonBar : ScrollCell
             RefreshCountdown.gameObject.SetActive(true);
             // Counts down to lastExpiredUtc, the moment this row's pool becomes the current one.
             string timeStr = common.Logic.GetRemainingTimeShort(Data.PlayerDataMgr.GetUtcNow(), lastExpiredUtc);
-            RefreshCountdown.text = UIUtility.EncodeColor(140, 156, 172, string.Format(DbcManager.GetUIText(Pb.Config.UIText.text_xxx_refresh_time_remaining),
+            RefreshCountdown.text = UIUtility.EncodeColor(140, 156, 172, string.Format(DbcManager.GetUIText(garravex.UIText.text_xxx_refresh_time_remaining),
                                                                                             UIUtility.EncodeColor(140, 156, 172, timeStr)));
         }
     }

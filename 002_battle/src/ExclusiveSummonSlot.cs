@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using pb;
-using dbc = Pb.Config;
+using dbc = garravex;
 
 /// <summary>
 /// Grid cell for one card in an exclusive pool, with a mask over cards the summon type cannot give.
@@ -34,7 +34,7 @@ public class ExclusiveSummonSlot : ScrollCell
         // A template id of 0 means the cell was never refreshed, so no detail panel opens.
         if (mTemplateId != 0)
         {
-            GameUI.Open(Pb.Config.PanelId.base_card_detail, mTemplateId);
+            GameUI.Open(garravex.PanelId.base_card_detail, mTemplateId);
         }
     }
 }

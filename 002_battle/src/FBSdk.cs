@@ -12,6 +12,11 @@ public enum SdkLoginErrorCode
     login_failed = -2,                      //登录失败
     login_canceled = -3,                    //登录取消
     login_network_error = -4,               //网络异常
+    qq_not_install = -5,                    //未安装QQ
+    qq_not_support_api = -6,                //QQ不支持该接口
+    wx_not_install = -7,                    //未安装微信
+    wx_not_support_api = -8,                //微信不支持该接口
+    login_timeout = -9,                     //登录超时
 }
 
 //登录信息

@@ -575,6 +575,9 @@ public class ServerMessageInfo
     public IExtensible Msg;
 }
 
+public delegate void DispatchRoutine(pb.OPCODE opcode, IExtensible msg);
+public delegate IExtensible DecodeRoutine(MemoryStream stream);
+
 public abstract class SessionUnit
 {
     AsyncSocket mSocket;

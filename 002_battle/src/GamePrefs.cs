@@ -854,7 +854,7 @@ public class GamePrefs
     public static void SaveDungeonFormation(DUNGEON_TYPE type, List<Int32> formation)
     {
         // DT_NIL is never used as a key.
-        if (type == DUNGEON_TYPE.DT_NIL)
+        if (type == DUNGEON_TYPE.D_NONE)
         {
             return;
         }
@@ -1221,7 +1221,7 @@ public class GamePrefs
     /// </summary>
     public static void SaveDungeonBossSetting(DUNGEON_TYPE type, UserSave.DungeonBossSetting bossSetting)
     {
-        if (type == DUNGEON_TYPE.DT_NIL)
+        if (type == DUNGEON_TYPE.D_NONE)
         {
             return;
         }

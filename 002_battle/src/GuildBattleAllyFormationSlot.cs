@@ -1,10 +1,9 @@
 using common;
 using garravex;
-using Module;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Data;
+using static Data;
 
 /// <summary>
 /// Shows one of the player's own cards in a guild battle line-up, with a leader skill icon when the

@@ -1,4 +1,4 @@
-using Data;
+using static Data;
 using System.Collections.Generic;
 /// <summary>
 /// Sorts attackers ahead of non-attackers, then by higher arena score, then by lower Id. Scores

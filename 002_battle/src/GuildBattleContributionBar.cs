@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using Data;
+using static Data;
 using pb;
 using common;
 using garravex;

@@ -1,10 +1,9 @@
 using common;
 using garravex;
-using Module;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Data;
+using static Data;
 using pb;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using SGameRPC;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using commdef;
-using SGameRPC;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using commdef;
 using pb;
-using SGameRPC;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

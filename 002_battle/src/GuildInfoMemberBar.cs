@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class GuildInfoMemberBar : GuildMemberBarBase
 {
-    public void Refresh(common.GuildMemberInfo pbMemberInfo)
+    public void Refresh(pb.common.GuildMemberInfo pbMemberInfo)
     {
         MemberRefresh(
             pbMemberInfo.arena_score,

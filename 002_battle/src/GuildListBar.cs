@@ -13,7 +13,7 @@ public class GuildListBar : GuildListBarBase
     public Text InfoBtnName;
 
     private bool mApplyingOtherGuild;
-    private common.RecommendGuild mPbRecommendGuild;
+    private pb.common.RecommendGuild mPbRecommendGuild;
 
     /// <summary>
     /// Write-only flag set by the owning list, so only one application can be pending at a time.

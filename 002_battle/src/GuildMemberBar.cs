@@ -1,8 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Data;
-using Extension;
+using static Data;
 using pb;
 using garravex;
 using common;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
-using Extension;
-using Data;
+using static Data;
 using garravex;
 using commdef;
 

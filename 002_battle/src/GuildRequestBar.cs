@@ -1,8 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Extension;
-using Data;
+using static Data;
 using common;
 using garravex;
 using pb;

@@ -1,10 +1,9 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Data;
+using static Data;
 using common;
 using garravex;
-using Extension;
 using pb;
 using commdef;
 

@@ -77,14 +77,14 @@ public class HelpContent : MonoBehaviour
             // Every type from the first value up to, but not including, the LAST marker becomes a
             // row, so new types only need to go before that marker. Rows are added on each Refresh
             // and never removed.
-            for (BUFF_TYPE i = BUFF_TYPE.DEBUFF_ATTACK; i < BUFF_TYPE.DEBUFF_LAST; ++i)
+            for (BUFF_TYPE i = BUFF_TYPE.DEBUFF_ATTACK; i < BUFF_TYPE.DEBUFF_MAX; ++i)
             {
                 GameObject barBuffHelpBar = Object.Instantiate(objBuffHelpBar) as GameObject;
                 barBuffHelpBar.transform.SetParent(DebuffParent);
                 barBuffHelpBar.transform.localScale = one;
                 barBuffHelpBar.GetComponent<BuffHelpBar>().Refresh(i);
             }
-            for (BUFF_TYPE i = BUFF_TYPE.BUFF_ATTACK; i < BUFF_TYPE.BUFF_LAST; ++i)
+            for (BUFF_TYPE i = BUFF_TYPE.BUFF_ATTACK; i < BUFF_TYPE.BUFF_MAX; ++i)
             {
                 GameObject barBuffHelpBar = Object.Instantiate(objBuffHelpBar) as GameObject;
                 barBuffHelpBar.transform.SetParent(BuffParent);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using pb.login;
-using pd;
 
 /// <summary>
 /// Hides the login containers and runs the auth task, which is develop or SDK depending on the

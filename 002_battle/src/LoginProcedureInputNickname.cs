@@ -330,7 +330,7 @@ public class LoginProcedureInputNickname : TitleProcedure
     {
         switch (result)
         {
-            case AsyncSocket.ConnectResult.OK:
+            case AsyncSocket.ConnectResult.Success:
                 SendAuthSession();
                 break;
             default:

@@ -1,7 +1,7 @@
 using UnityEngine;
 using garravex;
 using System;
-using Data;
+using static Data;
 
 /// <summary>
 /// Developer sign-in: stores the account and a signed session stamp locally and completes at once,

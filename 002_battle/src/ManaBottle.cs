@@ -14,12 +14,12 @@ public class ManaBottle : MonoBehaviour
     public Text Value;
 
     /// <summary>
-    /// MANA_NORMAL as the second mana means a single bottle; any other value splits the bottle into
+    /// MANA_NONE as the second mana means a single bottle; any other value splits the bottle into
     /// a left half for the main mana and a right half for the second.
     /// </summary>
     public void Refresh(commdef.MANA mainMana, commdef.MANA secondaryMana)
     {
-        if (commdef.MANA.MANA_NORMAL == secondaryMana)
+        if (commdef.MANA.MANA_NONE == secondaryMana)
         {
             Bottle.gameObject.SetActive(true);
             LeftBottleMask.SetActive(false);

@@ -207,7 +207,7 @@ public class MiniChatProcedureShow : MiniChatProcedure
 
 				// Only these two message types reach this line, so anything that is not normal is
 				// hard.
-				commdef.TOWER_DIFFICULTY difficulty = chatMsg.Type == ChatMessageType.tower_100_normal_clear ? commdef.TOWER_DIFFICULTY.Normal : commdef.TOWER_DIFFICULTY.Hard;
+				commdef.TOWER_DIFFICULTY difficulty = chatMsg.Type == ChatMessageType.tower_100_normal_clear ? commdef.TOWER_DIFFICULTY.TD_NORMAL : commdef.TOWER_DIFFICULTY.TD_HARD;
 
 				mManager.TipName.text = DbcManager.GetUIText(garravex.UIText.text_tower) + " " + common.Logic.GetTowerDifficultyName(difficulty);
 

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Data;
+using static Data;
 using pb;
 
 using Object = UnityEngine.Object;

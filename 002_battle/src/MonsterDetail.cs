@@ -31,7 +31,7 @@ public class MonsterDetail : MonoBehaviour
     int mTemplateId;
     List<SpellSlot> mSpellSlotList = new List<SpellSlot>();
 
-    public void Refresh(UnitShowType showType, int templateId, int star, bool awakened, int level, int leaderSpellId, List<SpellInfo> spellList, bool canShowCost)
+    public void Refresh(UnitShowType showType, int templateId, int star, bool awakened, int level, int leaderSpellId, List<SpellInfo> spellList, bool canShowCost = false)
     {
         mTemplateId = templateId;
         CardSlot.Refresh(mTemplateId, star, awakened, level, false);
@@ -39,7 +39,7 @@ public class MonsterDetail : MonoBehaviour
             UnitShowType.small_boss == showType);
 
         Card card = DbcManager.GetCard(mTemplateId);
-        if (card.school == CardSchool.naught)
+        if (card.school == commdef.SCHOOL.SCH_ALONE)
         {
             CardSchoolIcon.gameObject.SetActive(false);
         }

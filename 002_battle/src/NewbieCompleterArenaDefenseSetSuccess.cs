@@ -26,7 +26,7 @@ public class NewbieCompleterArenaDefenseSetSuccess : NewbieCompleter
     void OnDefenseSetting(S_SET_DEFENSE msg)
     {
         // Failed replies leave the step waiting for another attempt.
-        if (msg.error_code == pb.commdef.ERROR_CODE.EC_SUCCESS)
+        if (msg.error_code == S_SET_DEFENSE.ERROR_CODE.OK)
         {
             Completed();
         }

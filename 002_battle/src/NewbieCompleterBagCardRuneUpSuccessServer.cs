@@ -26,7 +26,7 @@ public class NewbieCompleterBagCardRuneUpSuccessServer : NewbieCompleter
 
     void OnBagCardEngravedRuneUp(S_CARD_POWER_UP msg)
     {
-        if (msg.error_code == pb.commdef.ERROR_CODE.EC_SUCCESS)
+        if (msg.error_code == S_CARD_POWER_UP.ERROR_CODE.OK)
         {
             Completed();
         }

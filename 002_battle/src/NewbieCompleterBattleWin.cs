@@ -1,6 +1,5 @@
 using UnityEngine;
 using pb.battle;
-using pb.commdef;
 
 /// <summary>
 /// Completes only on a won battle. A loss or any other result keeps the step waiting.
@@ -24,7 +23,7 @@ public class NewbieCompleterBattleWin : NewbieCompleter
 
     void OnBattleEnd(S_BATTLE_END msg)
     {
-        if (msg.result == pb.commdef.BATTLE_RESULT.BR_WIN)
+        if (msg.result == commdef.BATTLE_RESULT.BR_WIN)
         {
             Completed();
         }

@@ -25,7 +25,7 @@ public class NewbieCompleterCardUpSuccess : NewbieCompleter
 
     void OnCardPowerup(S_POWER_UP msg)
     {
-        if (msg.error_code == pb.commdef.ERROR_CODE.EC_SUCCESS)
+        if (msg.error_code == S_POWER_UP.ERROR_CODE.OK)
         {
             Completed();
         }

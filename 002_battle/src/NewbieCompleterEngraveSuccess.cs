@@ -25,7 +25,7 @@ public class NewbieCompleterEngraveSuccess : NewbieCompleter
 
     void OnEngraveRune(S_ENGRAVE msg)
     {
-        if (msg.error_code == pb.commdef.ERROR_CODE.EC_SUCCESS)
+        if (msg.error_code == S_ENGRAVE.ERROR_CODE.OK)
         {
             Completed();
         }

@@ -11,7 +11,7 @@ public abstract class NewbieCompleterPoint : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if (mCompleteType == garravex.NewbieGuideCompleteType.None)
+		if (mCompleteType == garravex.NewbieGuideCompleteType.nil)
 		{
 			try
 			{

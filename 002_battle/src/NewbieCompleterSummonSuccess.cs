@@ -25,7 +25,7 @@ public class NewbieCompleterSummonSuccess : NewbieCompleter
 
     void OnScrollSummon(S_SUMMON_SCROLL msg)
     {
-        if(msg.error_code == pb.commdef.ERROR_CODE.EC_SUCCESS)
+        if(msg.error_code == S_SUMMON_SCROLL.ERROR_CODE.OK)
         {
             Completed();
         }

@@ -1,5 +1,5 @@
 using System;
-using Data;
+using static Data;
 using UnityEngine;
 
 /// <summary>

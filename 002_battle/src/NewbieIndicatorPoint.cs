@@ -24,7 +24,7 @@ public abstract class NewbieIndicatorPoint : MonoBehaviourEx
     /// </summary>
     protected override void OnEnabled()
     {
-        if(garravex.NewbieGuideType.none == mGuideType)
+        if(garravex.NewbieGuideType.nil == mGuideType)
         {
             try
             {

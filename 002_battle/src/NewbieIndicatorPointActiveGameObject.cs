@@ -15,7 +15,7 @@ public class NewbieIndicatorPointActiveGameObject : NewbieIndicatorPoint
     protected override void OnIndicatorEnable()
     {
         // Parsed once. A failed parse is logged and leaves none.
-        if (garravex.NewbieGuideParamType.none == mGuideParamType)
+        if (garravex.NewbieGuideParamType.nil == mGuideParamType)
         {
             try
             {

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using garravex;
 using pb;
-using Data;
+using static Data;
 
 /// <summary>
 /// 创建公会二次确认框

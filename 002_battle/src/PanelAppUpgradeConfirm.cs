@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using pb;
-using pd;
 
 /// <summary>
 /// Popup that forces the upgrade: OK opens the upgrade URL, and returning to the app afterwards

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using garravex;
-using Data;
+using static Data;
 using commdef;
 using pb;
 

@@ -1,6 +1,5 @@
 using pb;
 using garravex;
-using pro;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -3,12 +3,10 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using data;
 using garravex;
 using common;
-using ui;
 using pb;
-using Data;
+using static Data;
 
 /// <summary>
 /// Main fusion panel; a chosen target, all material slots filled from the bag, and enough gold are

@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
-using data;
 using common;
-using ui;
 using pb;
 using garravex;
-using Data;
+using static Data;
 
 /// <summary>
 /// Last confirm before fusing; gold is checked here, not earlier.

@@ -3,11 +3,9 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using data;
 using common;
-using ui;
 using garravex;
-using Data;
+using static Data;
 
 /// <summary>
 /// Explains fusion trees, one sheet tab per top-level target; opened with an optional material
@@ -180,7 +178,7 @@ public class PanelCardFusionInstruction : PanelSheetPopupLarge
 	private void SetTableToggleContentPosition (PanelTableId tableId)
 	{
 		int index = 0;
-		PanelTable[] dbcTables = DbcManager.GetPanelTable (mDbcPanel.id);
+		garravex.PanelTable[] dbcTables = DbcManager.GetPanelTable (mDbcPanel.id);
 		for (int i = 0; i < dbcTables.Length; i++) {
 			if (dbcTables [i].id == tableId) {
 				// Index is one past the table's position so the offset reaches the bottom of that

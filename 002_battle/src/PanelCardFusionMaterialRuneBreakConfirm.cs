@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
-using data;
 using common;
-using ui;
 using pb;
 using garravex;
-using Data;
+using static Data;
 
 /// <summary>
 /// Warns that materials with engraved runes lose them, then forwards the same arguments to the

@@ -3,12 +3,10 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using data;
 using common;
-using ui;
 using pb;
 using garravex;
-using Data;
+using static Data;
 
 /// <summary>
 /// Picks one owned card for a material slot; the callback fires only when a card is chosen with OK.

@@ -3,15 +3,10 @@ using UnityEngine.UI;
 using System.Collections;
 using common;
 using pb;
-using pbc = global::Pb.Config;
-using dbc = Pb.Config;
-using dbc_define = Pb.Config.Define;
+using dbc = garravex;
 using System.Collections.Generic;
 using System.Linq;
 using System;
-using DG.Tweening;
-using TMPro;
-using dbc_req;
 
 /// <summary>
 /// Popup listing every card-piece and scroll-piece stack the player holds.
@@ -37,7 +32,7 @@ public class PanelCardPiece : PanelPopupLarge
     protected override void OnPreStart()
     {
         PanelName.text = DbcManager.GetGlobalText(mDbcPanel.name_lang_id);
-        NoPieceText.text = DbcManager.GetUIText(Pb.Config.UIText.text_no_card_piece);
+        NoPieceText.text = DbcManager.GetUIText(garravex.UIText.text_no_card_piece);
         // Hidden here, then shown in OnStart only if the list is empty.
         NoPieceText.gameObject.SetActive(false);
     }
@@ -111,7 +106,7 @@ public class PanelCardPiece : PanelPopupLarge
     {
         public int Compare(CardPieceInfo piece1, CardPieceInfo piece2)
         {
-            if (piece1.CardPieceScrollType != commdef.SCROLL_TYPE.SCROLL_NONE || piece2.CardPieceScrollType != commdef.SCROLL_TYPE.SCROLL_NONE)
+            if (piece1.CardPieceScrollType != commdef.SCROLL_TYPE.SCROLL_TYPE_NONE || piece2.CardPieceScrollType != commdef.SCROLL_TYPE.SCROLL_TYPE_NONE)
             {
                 if (piece1.CardPieceScrollType < piece2.CardPieceScrollType)
                     return -1;

@@ -73,7 +73,7 @@ public class PanelCardUp : PanelNormal
 
     protected override void OnStart()
     {
-        RegisterProtocolEvent<S_UPDATE>(OPCODE.USER_S_UPDATE, OnUserUpdate);
+        RegisterProtocolEvent<pb.user.S_UPDATE>(OPCODE.USER_S_UPDATE, OnUserUpdate);
         RegisterProtocolEvent<S_ADD>(OPCODE.CARD_S_ADD, OnAddCard);
 
         PanelName.text = DbcManager.GetGlobalText(mDbcPanel.name_lang_id);
@@ -119,7 +119,7 @@ public class PanelCardUp : PanelNormal
         SwitchProcedure(null);
     }
 
-    private void OnUserUpdate(S_UPDATE msg)
+    private void OnUserUpdate(pb.user.S_UPDATE msg)
     {
         Gold.text = Data.PlayerDataMgr.User.BaseAttr.Gold.ToString("N0");
         Diamond.text = Data.PlayerDataMgr.User.BaseAttr.Diamond.ToString("N0");

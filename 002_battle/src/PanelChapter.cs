@@ -237,9 +237,9 @@ public class PanelChapter : PanelPopupLarge
         DifficultyDropdown.options.Clear();
         var index = 0;
         var savedDifficultyIndex = 0;
-        // The loop covers every difficulty from Normal up to LEVEL_NUMBER, so the option index is
+        // The loop covers every difficulty from Normal up to LEVEL_MAX, so the option index is
         // the difficulty's offset from Normal. mDifficultyList keeps that mapping.
-        for (var t = commdef.DIFFICULTY.LEVEL_NORMAL; t < commdef.DIFFICULTY.LEVEL_NUMBER; t = t + 1)
+        for (var t = commdef.DIFFICULTY.LEVEL_NORMAL; t < commdef.DIFFICULTY.LEVEL_MAX; t = t + 1)
         {
             mDifficultyList.Add(t);
             DifficultyDropdown.options.Add(new UIDropdown.OptionData()

@@ -4,7 +4,7 @@ using UnityEngine;
 using garravex;
 using UnityEngine.UI;
 using common;
-using Data;
+using static Data;
 
 /// <summary>
 /// Shows one collected card at a time and pages through the list it was opened with; normal and
@@ -75,7 +75,7 @@ public class PanelCollectionPage : PanelNormal
     {
         Card card = DbcManager.GetCard(templateId);
         AvatarBackground.sprite = Logic.LoadSprite("Prefab/Image",
-            "card_school_bg_" + (int)card.school, false);
+            "card_school_bg_" + (int)card.school);
         AvatarBackground.SetNativeSize();
 
         // 刷新卡牌信息
@@ -100,7 +100,7 @@ public class PanelCollectionPage : PanelNormal
         Card card = DbcManager.GetCard(collectionCard.TemplateId);
 
         // 设置头像
-        CardAvatar.sprite = Logic.LoadSprite("Prefab/Card", card.image, false);
+        CardAvatar.sprite = Logic.LoadSprite("Prefab/Card", card.image);
         CardAvatar.SetNativeSize();
 
         // 设置觉醒复选框

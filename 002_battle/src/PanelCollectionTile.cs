@@ -3,7 +3,7 @@ using UnityEngine;
 using garravex;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Data;
+using static Data;
 
 /// <summary>
 /// One collected form of a card: the template plus whether it is the awakened form.

@@ -2,15 +2,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using common;
 using pb;
-using pbc = global::Pb.Config;
-using dbc = Pb.Config;
-using dbc_define = Pb.Config.Define;
+using dbc = garravex;
 using System.Collections.Generic;
 using System.Linq;
 using System;
-using DG.Tweening;
-using TMPro;
-using dbc_req;
 
 /// <summary>
 /// Help popup listing the current and upcoming exclusive pools for the scroll type passed in when
@@ -40,7 +35,7 @@ public class PanelExclusiveSummonHelp : PanelPopupLarge
     protected override void OnPreStart()
     {
         PanelName.text = DbcManager.GetGlobalText(mDbcPanel.name_lang_id);
-        SummonInstruction.text = DbcManager.GetUIText(Pb.Config.UIText.text_will_summon_one_from_one_group_below);
+        SummonInstruction.text = DbcManager.GetUIText(garravex.UIText.text_will_summon_one_from_one_group_below);
     }
 
     protected override void OnStart()

@@ -1,11 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
-using pbc = global::Pb.Config;
-using dbc = Pb.Config;
-using dbc_define = Pb.Config.Define;
+using dbc = garravex;
 using pb;
-using DG.Tweening;
-using TMPro;
 
 /// <summary>
 /// Notice that the exclusive pools were refreshed. It is opened with an optional callback that runs
@@ -26,9 +22,9 @@ public class PanelExclusiveSummonRefreshed : PanelPopupLarge
     protected override void OnPreStart()
     {
         PanelName.text = DbcManager.GetGlobalText(mDbcPanel.name_lang_id);
-        Instruction.text = DbcManager.GetUIText(Pb.Config.UIText.text_exclusive_summon_refreshed_instruction);
+        Instruction.text = DbcManager.GetUIText(garravex.UIText.text_exclusive_summon_refreshed_instruction);
 
-        GoBtnName.text = DbcManager.GetUIText(Pb.Config.UIText.btn_go_now);
+        GoBtnName.text = DbcManager.GetUIText(garravex.UIText.btn_go_now);
     }
 
     protected override void OnStart()

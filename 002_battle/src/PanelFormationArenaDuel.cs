@@ -15,7 +15,7 @@ public class PanelFormationArenaDuel : PanelFormation
     {
         RegisterProtocolEvent<arena.S_WEEK_SETTLE_START>(OPCODE.ARENA_S_WEEK_SETTLE_START, OnWeeklySettleStart);
         RegisterProtocolEvent<arena.S_GET_ENEMY_FORMATION>(OPCODE.ARENA_S_GET_ENEMY_FORMATION, OnGetEnemyFormation);
-        RegisterProtocolEvent<battle.S_BATTLE_START_ARENA_DUEL>(OPCODE.BATTLE_S_BATTLE_START_ARENA_DUEL, OnBattleStartArenaDuel);
+        RegisterProtocolEvent<pb.battle.S_BATTLE_START_ARENA_DUEL>(OPCODE.BATTLE_S_BATTLE_START_ARENA_DUEL, OnBattleStartArenaDuel);
 
         PanelName.text = DbcManager.GetGlobalText(mDbcPanel.name_lang_id);
         garravex.Config dbcConfig = DbcManager.GetConfig();
@@ -99,11 +99,11 @@ public class PanelFormationArenaDuel : PanelFormation
         }
     }
 
-    private void OnBattleStartArenaDuel(battle.S_BATTLE_START_ARENA_DUEL msg)
+    private void OnBattleStartArenaDuel(pb.battle.S_BATTLE_START_ARENA_DUEL msg)
     {
         switch (msg.error_code)
         {
-            case battle.S_BATTLE_START_ARENA_DUEL.ERROR_CODE.OK:
+            case pb.battle.S_BATTLE_START_ARENA_DUEL.ERROR_CODE.OK:
                 // On success this only records where to return after the battle; the battle screen
                 // itself is opened elsewhere.
                 Singleton<GameUICache>.Instance.BattleJump = new GameUICache.Node()
@@ -118,25 +118,25 @@ public class PanelFormationArenaDuel : PanelFormation
                     }
                 };
                 break;
-            case battle.S_BATTLE_START_ARENA_DUEL.ERROR_CODE.NOT_ENOUGH_TICKET:
+            case pb.battle.S_BATTLE_START_ARENA_DUEL.ERROR_CODE.NOT_ENOUGH_TICKET:
                 GameUI.Open(garravex.PanelId.alert,
                     DbcManager.GetUIText(garravex.UIText.alert_arena_ticket_not_enough));
                 break;
-            case battle.S_BATTLE_START_ARENA_DUEL.ERROR_CODE.CANT_FIGHT_WHEN_SETTLE:
+            case pb.battle.S_BATTLE_START_ARENA_DUEL.ERROR_CODE.CANT_FIGHT_WHEN_SETTLE:
                 // The server refused because a weekly settle is running, so the countdown is shown
                 // instead of an alert.
                 GameUI.Open(garravex.PanelId.countdown, Data.PlayerDataMgr.User.ArenaInfo.WeeklySettleEndUtc,
                     DbcManager.GetUIText(garravex.UIText.popup_arena_weekly_settle));
                 break;
-            case battle.S_BATTLE_START_ARENA_DUEL.ERROR_CODE.CARD_NOT_EXISTS:
+            case pb.battle.S_BATTLE_START_ARENA_DUEL.ERROR_CODE.CARD_NOT_EXISTS:
                 GameUI.Open(garravex.PanelId.alert,
                     DbcManager.GetUIText(garravex.UIText.alert_card_not_exsit));
                 break;
-            case battle.S_BATTLE_START_ARENA_DUEL.ERROR_CODE.CANT_USE_AID:
+            case pb.battle.S_BATTLE_START_ARENA_DUEL.ERROR_CODE.CANT_USE_AID:
                 GameUI.Open(garravex.PanelId.alert,
                     DbcManager.GetUIText(garravex.UIText.alert_cannot_use_guild_member_card));
                 break;
-            case battle.S_BATTLE_START_ARENA_DUEL.ERROR_CODE.NO_MY_CARD:
+            case pb.battle.S_BATTLE_START_ARENA_DUEL.ERROR_CODE.NO_MY_CARD:
                 GameUI.Open(garravex.PanelId.alert,
                     DbcManager.GetUIText(garravex.UIText.alert_please_select_card_to_fight));
                 break;
@@ -150,7 +150,7 @@ public class PanelFormationArenaDuel : PanelFormation
 
     private void RequestBattle()
     {
-        battle.C_BATTLE_START_ARENA_DUEL msg = new battle.C_BATTLE_START_ARENA_DUEL();
+        pb.battle.C_BATTLE_START_ARENA_DUEL msg = new pb.battle.C_BATTLE_START_ARENA_DUEL();
         msg.rival_user_id = mRivalId;
         // Fills the message's formation list from the slots as they are now.
         BuildBattleFormation(msg.formation);

@@ -14,7 +14,7 @@ public class PanelFormationArenaNpc : PanelFormation
     protected override void OnBegin()
     {
         RegisterProtocolEvent<arena.S_WEEK_SETTLE_START>(OPCODE.ARENA_S_WEEK_SETTLE_START, OnWeeklySettleStart);
-        RegisterProtocolEvent<battle.S_BATTLE_START_ARENA_NPC>(OPCODE.BATTLE_S_BATTLE_START_ARENA_NPC, OnBattleStartArenaNpc);
+        RegisterProtocolEvent<pb.battle.S_BATTLE_START_ARENA_NPC>(OPCODE.BATTLE_S_BATTLE_START_ARENA_NPC, OnBattleStartArenaNpc);
 
         PanelName.text = DbcManager.GetGlobalText(mDbcPanel.name_lang_id);
         garravex.Config dbcConfig = DbcManager.GetConfig();
@@ -62,11 +62,11 @@ public class PanelFormationArenaNpc : PanelFormation
            DbcManager.GetUIText(garravex.UIText.popup_arena_weekly_settle));
     }
 
-    private void OnBattleStartArenaNpc(battle.S_BATTLE_START_ARENA_NPC msg)
+    private void OnBattleStartArenaNpc(pb.battle.S_BATTLE_START_ARENA_NPC msg)
     {
         switch (msg.error_code)
         {
-            case battle.S_BATTLE_START_ARENA_NPC.ERROR_CODE.OK:
+            case pb.battle.S_BATTLE_START_ARENA_NPC.ERROR_CODE.OK:
                 Singleton<GameUICache>.Instance.BattleJump = new GameUICache.Node()
                 {
                     PanelId = garravex.PanelId.map,
@@ -79,28 +79,28 @@ public class PanelFormationArenaNpc : PanelFormation
                     }
                 };
                 break;
-            case battle.S_BATTLE_START_ARENA_NPC.ERROR_CODE.NOT_ENOUGH_TICKET:
+            case pb.battle.S_BATTLE_START_ARENA_NPC.ERROR_CODE.NOT_ENOUGH_TICKET:
                 GameUI.Open(garravex.PanelId.alert,
                     DbcManager.GetUIText(garravex.UIText.alert_arena_ticket_not_enough));
                 break;
-            case battle.S_BATTLE_START_ARENA_NPC.ERROR_CODE.CANT_FIGHT_WHEN_SETTLE:
+            case pb.battle.S_BATTLE_START_ARENA_NPC.ERROR_CODE.CANT_FIGHT_WHEN_SETTLE:
                 GameUI.Open(garravex.PanelId.countdown, Data.PlayerDataMgr.User.ArenaInfo.WeeklySettleEndUtc,
                     DbcManager.GetUIText(garravex.UIText.popup_arena_weekly_settle));
                 break;
             // The server says this opponent is not yet available to fight.
-            case battle.S_BATTLE_START_ARENA_NPC.ERROR_CODE.TIME_LIMIT:
+            case pb.battle.S_BATTLE_START_ARENA_NPC.ERROR_CODE.TIME_LIMIT:
                 GameUI.Open(garravex.PanelId.alert,
                     DbcManager.GetUIText(garravex.UIText.alert_arena_npc_not_ready));
                 break;
-            case battle.S_BATTLE_START_ARENA_NPC.ERROR_CODE.CARD_NOT_EXISTS:
+            case pb.battle.S_BATTLE_START_ARENA_NPC.ERROR_CODE.CARD_NOT_EXISTS:
                 GameUI.Open(garravex.PanelId.alert,
                     DbcManager.GetUIText(garravex.UIText.alert_card_not_exsit));
                 break;
-            case battle.S_BATTLE_START_ARENA_NPC.ERROR_CODE.CANT_USE_AID:
+            case pb.battle.S_BATTLE_START_ARENA_NPC.ERROR_CODE.CANT_USE_AID:
                 GameUI.Open(garravex.PanelId.alert,
                     DbcManager.GetUIText(garravex.UIText.alert_cannot_use_guild_member_card));
                 break;
-            case battle.S_BATTLE_START_ARENA_NPC.ERROR_CODE.NO_MY_CARD:
+            case pb.battle.S_BATTLE_START_ARENA_NPC.ERROR_CODE.NO_MY_CARD:
                 GameUI.Open(garravex.PanelId.alert,
                     DbcManager.GetUIText(garravex.UIText.alert_please_select_card_to_fight));
                 break;
@@ -160,7 +160,7 @@ public class PanelFormationArenaNpc : PanelFormation
     /// </summary>
     private void RequestBattle()
     {
-        battle.C_BATTLE_START_ARENA_NPC msg = new battle.C_BATTLE_START_ARENA_NPC();
+        pb.battle.C_BATTLE_START_ARENA_NPC msg = new pb.battle.C_BATTLE_START_ARENA_NPC();
         msg.battle_id = mBattleId;
         BuildBattleFormation(msg.formation);
         Session.SendMessage(OPCODE.BATTLE_C_BATTLE_START_ARENA_NPC, msg);

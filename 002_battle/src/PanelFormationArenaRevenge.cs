@@ -16,7 +16,7 @@ public class PanelFormationArenaRevenge : PanelFormation
     {
         RegisterProtocolEvent<arena.S_WEEK_SETTLE_START>(OPCODE.ARENA_S_WEEK_SETTLE_START,OnWeeklySettleStart);
         RegisterProtocolEvent<arena.S_GET_ENEMY_FORMATION>(OPCODE.ARENA_S_GET_ENEMY_FORMATION, OnGetEnemyFormation);
-        RegisterProtocolEvent<battle.S_BATTLE_START_ARENA_REVENGE>(OPCODE.BATTLE_S_BATTLE_START_ARENA_REVENGE, OnBattleStartArenaRevenge);
+        RegisterProtocolEvent<pb.battle.S_BATTLE_START_ARENA_REVENGE>(OPCODE.BATTLE_S_BATTLE_START_ARENA_REVENGE, OnBattleStartArenaRevenge);
 
         PanelName.text = DbcManager.GetGlobalText(mDbcPanel.name_lang_id);
         garravex.Config dbcConfig = DbcManager.GetConfig();
@@ -99,11 +99,11 @@ public class PanelFormationArenaRevenge : PanelFormation
         }
     }
 
-    private void OnBattleStartArenaRevenge(battle.S_BATTLE_START_ARENA_REVENGE msg)
+    private void OnBattleStartArenaRevenge(pb.battle.S_BATTLE_START_ARENA_REVENGE msg)
     {
         switch (msg.error_code)
         {
-            case battle.S_BATTLE_START_ARENA_REVENGE.ERROR_CODE.OK:
+            case pb.battle.S_BATTLE_START_ARENA_REVENGE.ERROR_CODE.OK:
                 // On success only the return target for after the battle is recorded here.
                 Singleton<GameUICache>.Instance.BattleJump = new GameUICache.Node()
                 {
@@ -117,24 +117,24 @@ public class PanelFormationArenaRevenge : PanelFormation
                     }
                 };
                 break;
-            case battle.S_BATTLE_START_ARENA_REVENGE.ERROR_CODE.NOT_ENOUGH_TICKET:
+            case pb.battle.S_BATTLE_START_ARENA_REVENGE.ERROR_CODE.NOT_ENOUGH_TICKET:
                 GameUI.Open(garravex.PanelId.alert,
                     DbcManager.GetUIText(garravex.UIText.alert_arena_ticket_not_enough));
                 break;
-            case battle.S_BATTLE_START_ARENA_REVENGE.ERROR_CODE.CANT_FIGHT_WHEN_SETTLE:
+            case pb.battle.S_BATTLE_START_ARENA_REVENGE.ERROR_CODE.CANT_FIGHT_WHEN_SETTLE:
                 // The fight was refused during a weekly settle, so the countdown is shown.
                 GameUI.Open(garravex.PanelId.countdown, Data.PlayerDataMgr.User.ArenaInfo.WeeklySettleEndUtc,
                     DbcManager.GetUIText(garravex.UIText.popup_arena_weekly_settle));
                 break;
-            case battle.S_BATTLE_START_ARENA_REVENGE.ERROR_CODE.CARD_NOT_EXISTS:
+            case pb.battle.S_BATTLE_START_ARENA_REVENGE.ERROR_CODE.CARD_NOT_EXISTS:
                 GameUI.Open(garravex.PanelId.alert,
                     DbcManager.GetUIText(garravex.UIText.alert_card_not_exsit));
                 break;
-            case battle.S_BATTLE_START_ARENA_REVENGE.ERROR_CODE.CANT_USE_AID:
+            case pb.battle.S_BATTLE_START_ARENA_REVENGE.ERROR_CODE.CANT_USE_AID:
                 GameUI.Open(garravex.PanelId.alert,
                     DbcManager.GetUIText(garravex.UIText.alert_cannot_use_guild_member_card));
                 break;
-            case battle.S_BATTLE_START_ARENA_REVENGE.ERROR_CODE.NO_MY_CARD:
+            case pb.battle.S_BATTLE_START_ARENA_REVENGE.ERROR_CODE.NO_MY_CARD:
                 GameUI.Open(garravex.PanelId.alert,
                     DbcManager.GetUIText(garravex.UIText.alert_please_select_card_to_fight));
                 break;
@@ -148,7 +148,7 @@ public class PanelFormationArenaRevenge : PanelFormation
 
     private void RequestBattle()
     {
-        battle.C_BATTLE_START_ARENA_REVENGE msg = new battle.C_BATTLE_START_ARENA_REVENGE();
+        pb.battle.C_BATTLE_START_ARENA_REVENGE msg = new pb.battle.C_BATTLE_START_ARENA_REVENGE();
         // The request carries mId and not the rival id; the server resolves the opponent from it.
         msg.id = mId;
         BuildBattleFormation(msg.formation);

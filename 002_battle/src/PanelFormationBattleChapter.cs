@@ -200,8 +200,8 @@ public class PanelFormationBattleChapter : PanelFormation
 
         int chapterId = DbcManager.GetChapterId(mBattleId);
         Chapter dbcChapter = DbcManager.GetChapter(chapterId);
-        // RUNE_TYPE.AIR means the chapter drops no runes, so the bag check is skipped for it.
-        if (dbcChapter.loot_rune != commdef.RUNE_TYPE.AIR)
+        // RUNE_TYPE.RUNE_NONE means the chapter drops no runes, so the bag check is skipped for it.
+        if (dbcChapter.loot_rune != commdef.RUNE_TYPE.RUNE_NONE)
         {
             Config dbcConfig = DbcManager.GetConfig();
             // At or above the configured limit the full-bag panel takes over, with the battle id

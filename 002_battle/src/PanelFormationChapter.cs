@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using common;
-using Data;
+using static Data;
 using garravex;
 using pb;
 using pb.battle;
@@ -206,7 +206,7 @@ public class PanelFormationChapter : PanelFormation
         garravex.Chapter dbcChapter = DbcManager.GetChapter(chapterId);
 
         // Chapters that loot no runes skip the bag check entirely.
-        if (dbcChapter.loot_rune != commdef.RUNE_TYPE.NONE)
+        if (dbcChapter.loot_rune != commdef.RUNE_TYPE.RUNE_NONE)
         {
             garravex.Config dbcConfig = DbcManager.GetConfig();
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using garravex;
-using dbc.data;
 using pb;
 
 /// <summary>
@@ -28,7 +27,7 @@ public class PanelFormationGuildBattle : PanelNormal
 		RegisterProtocolEvent<guild.S_QUERY_KILLED_CARD>(OPCODE.GUILD_S_QUERY_KILLED_CARD, OnQueryKilledCard);
 
 		// 开始公会战
-		RegisterProtocolEvent<battle.S_BATTLE_START_GUILD>(OPCODE.BATTLE_S_BATTLE_START_GUILD, OnBattleStartGuild);
+		RegisterProtocolEvent<pb.battle.S_BATTLE_START_GUILD>(OPCODE.BATTLE_S_BATTLE_START_GUILD, OnBattleStartGuild);
 
 
 		PanelName.text = DbcManager.GetGlobalText(mDbcPanel.name_lang_id);
@@ -151,57 +150,57 @@ public class PanelFormationGuildBattle : PanelNormal
 	}
 
 	// 公会战斗开始回应
-	private void OnBattleStartGuild(battle.S_BATTLE_START_GUILD msg)
+	private void OnBattleStartGuild(pb.battle.S_BATTLE_START_GUILD msg)
 	{
 		switch (msg.error_code)
 		{
-			case battle.S_BATTLE_START_GUILD.ERROR_CODE.OK:
+			case pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.OK:
 				// On success the panel does not open the battle itself. It only records
 				// guild_battle as the panel to return to after the fight.
 				Singleton<GameUICache>.Instance.BattleJump = new GameUICache.Node() { PanelId = garravex.PanelId.guild_battle };
 				break;
-			case battle.S_BATTLE_START_GUILD.ERROR_CODE.WRONG_TIME:
+			case pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.WRONG_TIME:
 				GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(UIText.alert_cannot_open_guild_battle_now));
 				break;
-			case battle.S_BATTLE_START_GUILD.ERROR_CODE.NOT_IN_GUILD:
+			case pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.NOT_IN_GUILD:
 				GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(UIText.alert_not_in_guild));
 				break;
-			case battle.S_BATTLE_START_GUILD.ERROR_CODE.RIVAL_NOT_EXISTS:
+			case pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.RIVAL_NOT_EXISTS:
 				GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(UIText.alert_guild_battle_opponent_guild_not_exsit));
 				break;
-			case battle.S_BATTLE_START_GUILD.ERROR_CODE.IS_NOT_ATTACKER:
+			case pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.IS_NOT_ATTACKER:
 				GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(UIText.alert_not_join_this_guild_battle));
 				break;
-			case battle.S_BATTLE_START_GUILD.ERROR_CODE.COUNT_LIMIT:
+			case pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.COUNT_LIMIT:
 				GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(UIText.alert_no_guild_battle_attack_number));
 				break;
-			case battle.S_BATTLE_START_GUILD.ERROR_CODE.ALREADY_ATTACKED:
+			case pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.ALREADY_ATTACKED:
 				GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(UIText.alert_guild_battle_attacked_target));
 				break;
-			case battle.S_BATTLE_START_GUILD.ERROR_CODE.RIVAL_HAS_LEFT:
+			case pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.RIVAL_HAS_LEFT:
 				GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(UIText.alert_guild_battle_building_left));
 				break;
-			case battle.S_BATTLE_START_GUILD.ERROR_CODE.CANT_USE_SAME_CARD:
+			case pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.CANT_USE_SAME_CARD:
 				GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(UIText.alert_guild_battle_cannot_use_same_card));
 				break;
-			case battle.S_BATTLE_START_GUILD.ERROR_CODE.CANT_FIGHT_WHEN_SETTLE:
+			case pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.CANT_FIGHT_WHEN_SETTLE:
 				// The weekly-settle error opens the same countdown that OnWeeklySettleStart opens,
 				// rather than a plain alert.
 				GameUI.Open(garravex.PanelId.countdown, Data.PlayerDataMgr.GuildBattle.WeeklySettleEndUtc, DbcManager.GetUIText(UIText.popup_guild_battle_weekly_settle));
 				break;
-			case battle.S_BATTLE_START_GUILD.ERROR_CODE.NOT_ENOUGH_ENERGY:
+			case pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.NOT_ENOUGH_ENERGY:
 				GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(UIText.alert_energy_not_enough));
 				break;
-			case battle.S_BATTLE_START_GUILD.ERROR_CODE.CARD_BE_KILLED:
+			case pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.CARD_BE_KILLED:
 				GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(UIText.alert_guild_battle_cannot_use_killed_card));
 				break;
-			case battle.S_BATTLE_START_GUILD.ERROR_CODE.NO_BATTLE:
+			case pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.NO_BATTLE:
 				GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(UIText.alert_guild_battle_ended));
 				break;
-			case battle.S_BATTLE_START_GUILD.ERROR_CODE.NO_MY_CARD:
+			case pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.NO_MY_CARD:
 				GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(UIText.alert_please_select_card_to_fight));
 				break;
-			case battle.S_BATTLE_START_GUILD.ERROR_CODE.PARAM_ERROR:
+			case pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.PARAM_ERROR:
 			default:
 				GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(UIText.alert_unknow_error));
 				Debugger.LogError("开始公会战失败，错误码：" + msg.error_code);
@@ -623,7 +622,7 @@ public class PanelFormationGuildBattle : PanelNormal
 	// 请求战斗
 	private void RequestBattle()
 	{
-		battle.C_BATTLE_START_GUILD request = new battle.C_BATTLE_START_GUILD();
+		pb.battle.C_BATTLE_START_GUILD request = new pb.battle.C_BATTLE_START_GUILD();
 		request.rival_user_id = mRivalId;
 
 		for (int i = 0; i < mAllyFormationSlotList.Length; ++i)

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
-using cs;
 using pb;
 using UnityEngine;
 using UnityEngine.UI;
-using Data;
+using static Data;
 using garravex;
 using commdef;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Data;
+using static Data;
 
 /// <summary>
 /// Team setup screen for one tower floor: shows its monsters and energy cost, starts the battle and

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Data;
+using static Data;
 
 /// <summary>
 /// Formation screen for the daily world boss: the player fills up to battle_card_max slots from a

@@ -2,12 +2,10 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using garravex;
-using dbc.Extern;
 using pb;
 using commdef;
 using common;
-using common.Extern;
-using Data;
+using static Data;
 
 /// <summary>
 /// Desc: 工会战主面板

@@ -3,8 +3,7 @@ using UnityEngine.UI;
 using pb;
 using commdef;
 using garravex;
-using dbc.data;
-using Data;
+using static Data;
 
 public class GuildBattleMemberInfo
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Data;
+using static Data;
 using pb;
 using pb.guild;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Data;
+using static Data;
 using commdef;
 using pb;
 using pb.guild;

@@ -140,7 +140,7 @@ public class AppointViceLeaderBar : GuildMemberBarBase
     {
         // A locked row is either the player's own or blocked because the deputy limit is already
         // reached, and each case gets its own alert.
-        if (mMemberId == PlayerDataMgr.User.Id)
+        if (mMemberId == Data.PlayerDataMgr.User.Id)
         {
             GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(garravex.UIText.alert_cannot_appoint_yourself_vice_leader));
         }

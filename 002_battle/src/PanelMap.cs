@@ -5,11 +5,9 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using ArabicSupport;
-using gd.view;
 using garravex;
 using common;
-using Data;
+using static Data;
 using commdef;
 
 public class PanelMap : PanelNormal

@@ -72,7 +72,7 @@ public class PanelPayShopBuyMonthCard : PanelPopupLarge
         {
             // A limited offer is used up once BoughtTimes reaches buy_limit_count. For example, 1
             // bought of a limit of 1 leaves only the Ok button. BLT_NO_LIMIT never locks.
-            if (mDbcPayShop.buy_limit_type != commdef.BUY_LIMIT_TYPE.BLT_NO_LIMIT && shopBuyLimitInfo.BoughtTimes >= mDbcPayShop.buy_limit_count)
+            if (mDbcPayShop.buy_limit_type != commdef.BUY_LIMIT_TYPE.BLT_NONE && shopBuyLimitInfo.BoughtTimes >= mDbcPayShop.buy_limit_count)
             {
                 BuyBtn.gameObject.SetActive(false);
                 CancelBtn.gameObject.SetActive(false);

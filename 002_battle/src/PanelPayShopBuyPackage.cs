@@ -31,7 +31,7 @@ public class PanelPayShopBuyPackage : PanelShopBuyPackage
         {
             // This follows the same sold-out rule as the month-card popup: BoughtTimes at or above
             // buy_limit_count, unless the offer has no limit.
-            if (mDbcPayShop.buy_limit_type != commdef.BUY_LIMIT_TYPE.BLT_NO_LIMIT && shopBuyLimitInfo.BoughtTimes >= mDbcPayShop.buy_limit_count)
+            if (mDbcPayShop.buy_limit_type != commdef.BUY_LIMIT_TYPE.BLT_NONE && shopBuyLimitInfo.BoughtTimes >= mDbcPayShop.buy_limit_count)
             {
                 BuyBtn.gameObject.SetActive(false);
                 CancelBtn.gameObject.SetActive(false);

@@ -112,7 +112,7 @@ public class PanelPlayerDetail : PanelSheetNormal
 
     private void CardViewUpdate(pb.common.Card card)
     {
-        dbc.Card dbcCard = DbcManager.GetCard(card.template_id);
+        garravex.Card dbcCard = DbcManager.GetCard(card.template_id);
         // The background and school icon sprite names are built from the school's number, e.g.
         // school 3 gives "card_school_bg_3".
         AvatarBackground.sprite = common.Logic.LoadSprite("Prefab/Image", "card_school_bg_" + (int)dbcCard.school);

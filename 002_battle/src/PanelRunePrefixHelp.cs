@@ -1,7 +1,7 @@
 using commdef;
 using UnityEngine;
 using UnityEngine.UI;
-using Data;
+using static Data;
 using pb;
 using garravex;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using cs;
 using pb;
 using garravex;
 

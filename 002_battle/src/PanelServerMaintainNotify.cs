@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using pb;
-using pd;
-using pdelegate;
 
 /// <summary>
 /// Maintenance notice that closes itself once its animation has finished playing.

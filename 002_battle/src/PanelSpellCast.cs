@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using garravex;
 using battle;
 using pb;
-using Data;
+using static Data;
 using common;
 
 /// <summary>
@@ -65,7 +65,7 @@ public class PanelSpellCast : PanelPopupLarge
         ManaCost.text = common.Logic.GetSpellManaCost(manaSpell.Id, manaSpell.Level).ToString();
         // A single-mana unit uses one potion icon; a dual-mana unit shows its main and secondary
         // potions in the left and right masks.
-        if (mCaster.SecondaryMana == ManaType.None)
+        if (mCaster.SecondaryMana == commdef.MANA.MANA_NONE)
         {
             ManaPotion.gameObject.SetActive(true);
             LeftManaPotionMask.SetActive(false);
@@ -104,7 +104,7 @@ public class PanelSpellCast : PanelPopupLarge
         Spell dbcSpell = DbcManager.GetSpell(manaSpell.Id);
         // Self-targeted spells are sent at once with the current turn unit as target and the
         // battle moves on; other spells switch to target selection without sending anything.
-        if (dbcSpell.target_type == Spell.TargetType.Own) //如果技能目标是自己，则不用选择目标，否则显示可选择的目标
+        if (dbcSpell.target_type == commdef.SPELL_TARGET_TYPE.NEED_NOT_SELECT) //如果技能目标是自己，则不用选择目标，否则显示可选择的目标
         {
             Session.SendMessage(pb.OPCODE.BATTLE_C_CAST_SPELL, new pb.battle.C_CAST_SPELL()
             {

@@ -1,11 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
-using pbc = global::Pb.Config;
-using dbc = Pb.Config;
-using dbc_define = Pb.Config.Define;
+using dbc = garravex;
 using pb;
-using DG.Tweening;
-using TMPro;
 
 /// <summary>
 /// Popup warning that stored cards exceed storage capacity. It is opened with an int argument

@@ -1,7 +1,6 @@
 using commdef;
 using garravex;
 using pb;
-using pbc;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-using Data;
+using static Data;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -88,7 +88,7 @@ public class PanelTower : PanelPopupLarge
         TOWER_DIFFICULTY savedDifficulty = GamePrefs.GetTowerDifficulty();
         // A saved value outside the enum range, including zero, falls back to normal difficulty
         // and is written back so later reads agree.
-        if (savedDifficulty <= 0 || savedDifficulty >= TOWER_DIFFICULTY.TD_COUNT)
+        if (savedDifficulty <= 0 || savedDifficulty >= TOWER_DIFFICULTY.TD_MAX)
         {
             savedDifficulty = TOWER_DIFFICULTY.TD_NORMAL;
             GamePrefs.SaveTowerDifficulty(savedDifficulty);
@@ -273,7 +273,7 @@ public class PanelTower : PanelPopupLarge
         int savedIndex = 0;
 
         // 添加
-        for (TOWER_DIFFICULTY difficulty = TOWER_DIFFICULTY.TD_NORMAL; difficulty < TOWER_DIFFICULTY.TD_COUNT; ++difficulty)
+        for (TOWER_DIFFICULTY difficulty = TOWER_DIFFICULTY.TD_NORMAL; difficulty < TOWER_DIFFICULTY.TD_MAX; ++difficulty)
         {
             mDifficultyList.Add(difficulty);
             DifficultyDropdown.options.Add(

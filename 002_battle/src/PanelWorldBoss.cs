@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using commdef;
-using Data;
+using static Data;
 
 /// <summary>
 /// Summary screen for the player's current world boss damage, rank and tier; data fills in once the
@@ -68,7 +68,7 @@ public class PanelWorldBoss : PanelSheetPopupLarge {
 		MyLevelSlot.gameObject.SetActive(true);
 		MyLevelSlot.Refresh(levelType, level);
 		// Lets the open tab pick up the new world boss data.
-		onDataChanged();
+		onDataChanged.Invoke();
 	}
 
 	void OnLootInfoClick() {

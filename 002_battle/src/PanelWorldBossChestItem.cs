@@ -67,7 +67,7 @@ public class PanelWorldBossChestItem : PanelPopupLarge
 
             // BuildChestItemInfoList sets exactly one field per entry, so only one branch matches.
             // An entry that matches none leaves the cell untouched.
-            if (SCROLL_TYPE.ST_NONE != mChestItemInfoList[index].LootScrollType)
+            if (SCROLL_TYPE.SCROLL_TYPE_NONE != mChestItemInfoList[index].LootScrollType)
             {
                 giftItemBar.SetScrollWithStar(mChestItemInfoList[index].LootScrollType, mChestItemInfoList[index].LootScrollCount);
             }
@@ -109,7 +109,7 @@ public class PanelWorldBossChestItem : PanelPopupLarge
             {
                 // Null slots, ST_NONE types and min_count below 1 are skipped. Each remaining
                 // scroll type gets its own row showing its minimum count.
-                if (null == scrollLootPack.loot_info[i] || SCROLL_TYPE.ST_NONE == scrollLootPack.loot_info[i].scroll_type ||
+                if (null == scrollLootPack.loot_info[i] || SCROLL_TYPE.SCROLL_TYPE_NONE == scrollLootPack.loot_info[i].scroll_type ||
                     scrollLootPack.loot_info[i].min_count < 1)
                 {
                     continue;

@@ -218,7 +218,7 @@ public class PayShopCell : ScrollCell
                                 // The record check must come first, because shopBuyLimitInfo is
                                 // read only when the record exists and the offer is limited.
                                 if (!Data.PlayerDataMgr.User.SlotId2PayShopBuyLimitInfo.TryGetValue(mDbcPayShop.slot, out shopBuyLimitInfo)
-                                    || mDbcPayShop.buy_limit_type == commdef.BUY_LIMIT_TYPE.BLT_NO_LIMIT || shopBuyLimitInfo.BoughtTimes < mDbcPayShop.buy_limit_count)
+                                    || mDbcPayShop.buy_limit_type == commdef.BUY_LIMIT_TYPE.BLT_NONE || shopBuyLimitInfo.BoughtTimes < mDbcPayShop.buy_limit_count)
                                 {
                                     GameUI.Open(garravex.PanelId.iap_confirm, mDbcPayShop.product_id);
                                 }

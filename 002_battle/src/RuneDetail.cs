@@ -34,7 +34,7 @@ public class RuneDetail : MonoBehaviour
         RuneName.color = common.Logic.GetRuneColor(rune.Quality);
         RuneName.GetComponent<Outline>().effectColor = common.Logic.GetRuneOutline(rune.Quality);
 
-        if (RUNE_PREFIX.PREFIX_NONE == rune.PrefixType)
+        if (RUNE_PREFIX.RP_NONE == rune.PrefixType)
         {
             PrefixContainer.SetActive(false);
         }
@@ -72,12 +72,12 @@ public class RuneDetail : MonoBehaviour
 	public void Refresh(pb.common.RuneData pbRuneData)
 	{
 		RUNE_QUALITY quality = ServerMessageHandler.BuildRuneQuality(pbRuneData.extra_attr);
-		RUNE_PREFIX prefixType = pbRuneData.rune_prefix == null ? RUNE_PREFIX.PREFIX_NONE : pbRuneData.rune_prefix.prefix;
+		RUNE_PREFIX prefixType = pbRuneData.rune_prefix == null ? RUNE_PREFIX.RP_NONE : pbRuneData.rune_prefix.prefix;
 		
 		RuneName.color = common.Logic.GetRuneColor(quality);
 		RuneName.GetComponent<Outline>().effectColor = common.Logic.GetRuneOutline(quality);
 
-		if (RUNE_PREFIX.PREFIX_NONE == prefixType)
+		if (RUNE_PREFIX.RP_NONE == prefixType)
 		{
 			PrefixContainer.SetActive(false);
 		}
@@ -94,7 +94,7 @@ public class RuneDetail : MonoBehaviour
 		RuneName.text = common.Logic.GetRuneFullName(pbRuneData.type, quality, pbRuneData.position, prefixType, pbRuneData.level);
 		NormalRuneSlot.Refresh(pbRuneData.position, pbRuneData.type, quality, pbRuneData.star, pbRuneData.level);
         MainAttr.Refresh(quality, pbRuneData.main_attr.attr_type, pbRuneData.main_attr.value);
-		TooltipRunePrefixSlot.PrefixType = pbRuneData.rune_prefix == null ? RUNE_PREFIX.PREFIX_NONE : pbRuneData.rune_prefix.prefix;
+		TooltipRunePrefixSlot.PrefixType = pbRuneData.rune_prefix == null ? RUNE_PREFIX.RP_NONE : pbRuneData.rune_prefix.prefix;
 		// Slots beyond the rune's extra attributes are hidden, and a null list hides them all;
 		// extra attributes beyond the slot count are not shown.
 		for (int i = 0; i < ExtraAttrList.Length; i++)

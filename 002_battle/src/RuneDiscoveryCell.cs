@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using garravex;
 using battle;
 using common;
-using Data;
+using static Data;
 
 /// <summary>
 /// One rune reward entry: slot icon, name coloured by quality, and a mark for runes gained through

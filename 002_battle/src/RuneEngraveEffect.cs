@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using common;
-using Data;
+using static Data;
 using garravex;
 using commdef;
 

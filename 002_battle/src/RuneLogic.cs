@@ -4,7 +4,7 @@ using UnityEngine.Events;
 using commdef;
 using garravex;
 using pb;
-using Data;
+using static Data;
 using System.Text;
 using common;
 

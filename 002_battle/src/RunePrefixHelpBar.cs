@@ -1,4 +1,4 @@
-using Data;
+using static Data;
 using pb;
 using garravex;
 using common;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using GameSave;
+using static GameSave;
 
 /// <summary>
 /// Single persistent player: one instance survives scene loads and all static calls go through it.

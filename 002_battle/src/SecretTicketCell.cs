@@ -1,9 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using garravex;
-using cs;
 using pb;
-using Data;
+using static Data;
 
 /// <summary>
 /// One ticket row: icon, name, owned count and a use button.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameSave;
+using static GameSave;
 using System;
 
 /// <summary>

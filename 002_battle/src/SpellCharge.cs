@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using battle;
 using common;
-using Data;
+using static Data;
 using garravex;
 
 /// <summary>

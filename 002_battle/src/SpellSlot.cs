@@ -23,7 +23,7 @@ public class SpellSlot : MonoBehaviour
 
 	public UIToggle SlotToggle;
 
-	public void Refresh(int spellId, int level)
+	public void Refresh(int spellId, int level = 0)
 	{
 		// Toggle data is set before the empty check so an empty slot still carries its id and
 		// level.
@@ -60,9 +60,9 @@ public class SpellSlot : MonoBehaviour
 		{
 			case SPELL_TYPE.SPELL_MANA:
 				{
-					// MANA_ALL as secondary mana shows a single potion; otherwise the icon is
+					// MANA_NONE as secondary mana shows a single potion; otherwise the icon is
 					// split into main and secondary halves.
-					if (MANA_TYPE.MANA_ALL == spell.secondary_mana)
+					if (commdef.MANA.MANA_NONE == spell.secondary_mana)
 					{
 						ManaPotion.gameObject.SetActive(true);
 						LeftManaPotionMask.SetActive(false);

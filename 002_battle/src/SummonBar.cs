@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Data;
+using static Data;
 
 /// <summary>
 /// List entry for one SummonInfo: a scroll with its owned count, a generic card-summon scroll

@@ -2,11 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using common;
 using pb;
-using pbc = global::Pb.Config;
-using dbc = Pb.Config;
-using dbc_define = Pb.Config.Define;
-using account;
-using dbc_req;
+using dbc = garravex;
 
 /// <summary>
 /// An entry is either a card piece (IsCardPiece with a template id) or a scroll identified by

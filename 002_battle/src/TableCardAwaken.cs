@@ -7,7 +7,7 @@ using garravex;
 using UnityEngine.UI;
 using UnityEngine;
 using commdef;
-using Data;
+using static Data;
 
 /// <summary>
 /// One awaken material requirement: what the player has against what is needed.
@@ -140,7 +140,7 @@ public class TableCardAwaken : PanelTable
 
         // 魔法精髓
         AWAKEN_MATERIAL type = AWAKEN_MATERIAL.ESSENCE_MAGIC;
-        for (ESSENCE_LEVEL level = ESSENCE_LEVEL.HIGH; level < ESSENCE_LEVEL.MAX; ++level)
+        for (ESSENCE_LEVEL level = ESSENCE_LEVEL.HIGH; level < ESSENCE_LEVEL.EL_MAX; ++level)
         {
             int needCount =
                 DbcManager.GetAwakenMaterialCount(cardConfig.born_star, type, level);
@@ -182,7 +182,7 @@ public class TableCardAwaken : PanelTable
                 Debugger.LogError("TableCardAwaken，卡牌属性类型未处理：" + cardConfig.school);
                 break;
         }
-        for (ESSENCE_LEVEL level = ESSENCE_LEVEL.HIGH; level < ESSENCE_LEVEL.MAX; ++level)
+        for (ESSENCE_LEVEL level = ESSENCE_LEVEL.HIGH; level < ESSENCE_LEVEL.EL_MAX; ++level)
         {
             int needCount =
                 DbcManager.GetAwakenMaterialCount(cardConfig.born_star, type, level);

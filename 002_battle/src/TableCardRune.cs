@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Data;
+using static Data;
 
 public class TableCardRune : PanelTable
 {

@@ -2,10 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using commdef;
-using cs;
 using garravex;
 using pb;
-using Data;
+using static Data;
 
 /// <summary>
 /// Floor list of one dungeon type that scrolls itself to the player's progress when shown.

@@ -3,10 +3,9 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using common;
 using commdef;
-using cs;
 using pb;
 using garravex;
-using Data;
+using static Data;
 
 /// <summary>
 /// One row of the most-used cards list for a floor; Rank is 1-based in server order.
@@ -159,7 +158,7 @@ public class TableDungeonCardUsed : PanelTable
 			Monster dbcMonster = dbcMonsterList[0];
 			Card dbcCard = DbcManager.GetCard(dbcMonster.template_id);
 			UnityEngine.Sprite sp = null;
-			if (dbcCard.school != SCHOOL_TYPE.NEUTRAL)
+			if (dbcCard.school != commdef.SCHOOL.SCH_ALONE)
 			{
 				sp = common.Logic.LoadSprite("Prefab/Icon/Common", "card_school_icon_" + (int)(dbcCard.school));
 			}

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using common;
 using garravex;
-using Data;
+using static Data;
 using pb;
 using UnityEngine;
 

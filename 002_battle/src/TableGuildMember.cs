@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using pb;
-using mytable;
 
 /// <summary>
 /// Guild member list tab: rebuilds from the local guild data on show and on each member push, and

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using mytable;
 
 /// <summary>
 /// Guild creation tab: checks level, gold and the inputs on the client, then opens a confirm dialog

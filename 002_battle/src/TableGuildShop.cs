@@ -1,10 +1,6 @@
-using Module;
-using Module.Log;
-using UI;
 using pb;
 using garravex;
-using dbc.It;
-using Data;
+using static Data;
 using common;
 
 /// <summary>

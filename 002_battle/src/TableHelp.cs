@@ -1,4 +1,3 @@
-using DbcLib;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using garravex;
-using Data;
+using static Data;
 
 /// <summary>
 /// 卡牌觉醒

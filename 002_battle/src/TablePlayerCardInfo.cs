@@ -1,10 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Data;
+using static Data;
 using commdef;
 using garravex;
 using pb.common;
-using pb.uc;
 
 /// <summary>
 /// 卡牌信息

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Data;
+using static Data;
 using garravex;
 using pb.common;
 using commdef;

@@ -1,5 +1,5 @@
 using common;
-using Data;
+using static Data;
 using UnityEngine;
 using UnityEngine.UI;
 

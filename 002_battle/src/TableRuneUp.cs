@@ -162,7 +162,7 @@ public class TableRuneUp : PanelTable
         RuneName.color = common.Logic.GetRuneColor(runeInfo.Data.Quality);
         RuneName.GetComponent<Outline>().effectColor = common.Logic.GetRuneOutline(runeInfo.Data.Quality);
 
-        if (runeInfo.Data.PrefixType == commdef.RUNE_PREFIX_TYPE.NONE)
+        if (runeInfo.Data.PrefixType == commdef.RUNE_PREFIX.RP_NONE)
         {
             PrefixContainer.SetActive(false);
         }

@@ -1,4 +1,3 @@
-using DbcLib;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -283,7 +282,7 @@ public class TableSetting : PanelTable
     private void OnSdkLoginCall(LoginType loginType, SdkLoginInfo loginInfo)
     {
         // Failed or cancelled SDK logins are dropped without a message.
-        if (string.IsNullOrEmpty(loginInfo.error) && loginInfo.error_code == SdkLoginErrorCode.succeeded)
+        if (string.IsNullOrEmpty(loginInfo.error) && loginInfo.error_code == SdkLoginErrorCode.ok)
         {
             string urlBindAccount;
             BindAccountProvider.AccountBindInfo accountBindInfo = BuildBindInfo(loginType, loginInfo, out urlBindAccount);

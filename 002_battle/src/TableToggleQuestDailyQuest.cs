@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Data;
+using static Data;
 using pb;
 
 public class TableToggleQuestDailyQuest : TableToggle

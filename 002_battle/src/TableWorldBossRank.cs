@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using commdef;
-using Data;
+using static Data;
 using garravex;
 using pb;
 using UnityEngine;

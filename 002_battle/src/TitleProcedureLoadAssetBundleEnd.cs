@@ -2,7 +2,7 @@ using System.Threading;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
-using Data;
+using static Data;
 
 /// <summary>
 /// Loads common config and all data tables, in parallel worker threads off iOS, before the panel

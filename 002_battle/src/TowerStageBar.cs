@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using centurion;
 using garravex;
 using commdef;
 using UnityEngine;

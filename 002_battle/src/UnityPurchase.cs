@@ -3,7 +3,7 @@ using System.IO;
 using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.Purchasing;
-using Data;
+using static Data;
 
 ///Unityインアプリデポ
 public class UnityPurchase : Purchase, IStoreListener

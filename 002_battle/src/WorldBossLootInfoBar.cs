@@ -32,8 +32,8 @@ public class WorldBossLootInfoBar : ScrollCell
 
     private void OnBarClick()
     {
-        // Clicks are ignored while the grade is _NONE.
-        if (WORLD_BOSS_EVALUATING._NONE != mChestGrade)
+        // Clicks are ignored while the grade is WBE_NONE.
+        if (WORLD_BOSS_EVALUATING.WBE_NONE != mChestGrade)
         {
             GameUI.Open(PanelId.world_boss_chest_item, mChestGrade);
         }

@@ -904,7 +904,7 @@ namespace battle
             {
                 mCurrentProcedure.End();
             }
-            mCurrentProcedure = commdef.BATTLE_INTERRUPT_TYPE.DEFAULT == Data.BattleDataMgr.InterruptType ?
+            mCurrentProcedure = pb.battle.S_INTERRUPT.INTERRUPT_TYPE.NONE == Data.BattleDataMgr.InterruptType ?
                 procedure : new BattleProcedureBattleInterrupt(this);
             if (null != mCurrentProcedure)
             {

@@ -1,5 +1,5 @@
 using commdef;
-using Data;
+using static Data;
 using UnityEngine;
 
 namespace battle

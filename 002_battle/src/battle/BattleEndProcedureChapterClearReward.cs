@@ -1,6 +1,6 @@
 using commdef;
 using common;
-using Data;
+using static Data;
 using garravex;
 using UnityEngine;
 using UnityEngine.UI;

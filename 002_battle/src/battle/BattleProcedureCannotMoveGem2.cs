@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.Assertions;
-using DG.Tweening;
 using pb;
 using Debug = UnityEngine.Debugger;
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Assertions;
-using DG.Tweening;
 using pb;
 using Debug = UnityEngine.Debugger;
 

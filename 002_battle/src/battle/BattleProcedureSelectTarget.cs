@@ -3,7 +3,7 @@ using pb;
 using pb.battle;
 using System.Collections.Generic;
 using UnityEngine;
-using Data;
+using static Data;
 using commdef;
 using Debug = UnityEngine.Debugger;
 
@@ -331,7 +331,7 @@ namespace battle
                              new C_CAST_SPELL
                              {
                                  spell_id = mSpellId,
-                                 target = new SpellTarget
+                                 target = new pb.battle.SpellTarget
                                  {
                                      type = TARGET_TYPE.TARGET_GEM,// 选择目标是宝石
                                      gem_position = position
@@ -349,7 +349,7 @@ namespace battle
                              new C_CAST_SPELL
                              {
                                  spell_id = mSpellId,
-                                 target = new SpellTarget
+                                 target = new pb.battle.SpellTarget
                                  {
                                      type = TARGET_TYPE.TARGET_UNIT,// 选择目标是卡牌
                                      unit_id = unit.UnitData.UnitId

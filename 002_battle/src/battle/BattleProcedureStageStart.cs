@@ -1,6 +1,6 @@
 using common;
 using commdef;
-using Data;
+using static Data;
 using pb;
 using System;
 using System.Collections.Generic;

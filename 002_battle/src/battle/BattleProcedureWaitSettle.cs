@@ -1,5 +1,5 @@
 using commdef;
-using Data;
+using static Data;
 using pb;
 using pb.user;
 using System.Collections.Generic;

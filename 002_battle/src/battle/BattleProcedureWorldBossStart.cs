@@ -1,5 +1,5 @@
 using commdef;
-using Data;
+using static Data;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using garravex;
 using commdef;
-using Data;
+using static Data;
 
 namespace battle
 {

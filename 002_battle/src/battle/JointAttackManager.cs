@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using garravex;
 using UnityEngine;
-using commdef = pb.commdef;
 
 namespace battle
 {

@@ -1,7 +1,7 @@
 using commdef;
 using UnityEngine;
 using System;
-using Data;
+using static Data;
 using System.Collections.Generic;
 
 namespace battle

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using commdef;
 using UnityEngine;
-using Data;
+using static Data;
 
 namespace battle
 {

@@ -1,6 +1,6 @@
 using commdef;
 using UnityEngine;
-using Data;
+using static Data;
 
 namespace battle
 {

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using common;
-using Data;
+using static Data;
 using UnityEngine;
-using UnityEngine.Profiling;
 
 namespace battle
 {

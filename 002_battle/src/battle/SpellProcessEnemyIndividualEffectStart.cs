@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using common;
-using Data;
+using static Data;
 using UnityEngine;
 namespace battle
 {

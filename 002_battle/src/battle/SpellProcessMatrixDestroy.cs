@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Data;
+using static Data;
 using UnityEngine;
 namespace battle
 {
@@ -40,7 +40,7 @@ namespace battle
                     GemSlot slot = gemArray[row, col];
                     mCaster.Battle.EffectManager.AddNormalEffect(BattleDataMgr.Config.EffectGemDestroy,
                     mCaster.Battle.BattleUI.GemEffectLayer, slot.transform.position);
-                    common.SeManager.Play(BattleDataMgr.Config.SeGemDestroy);
+                    SeManager.Play(BattleDataMgr.Config.SeGemDestroy);
                 }
             }
             

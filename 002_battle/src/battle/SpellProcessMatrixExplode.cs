@@ -1,4 +1,4 @@
-using Data;
+using static Data;
 using UnityEngine;
 namespace battle
 {
@@ -36,7 +36,7 @@ namespace battle
                 GemSlot slot = gemArray[row, col];
                 mCaster.Battle.EffectManager.AddNormalEffect(BattleDataMgr.Config.EffectGemExplode,
                     mCaster.Battle.BattleUI.GemExplodeEffectLayer, slot.transform.position);
-                common.SeManager.Play(BattleDataMgr.Config.SeGemExplode);
+                SeManager.Play(BattleDataMgr.Config.SeGemExplode);
             }
             if (mExplodeGem.MatchList != null)
             {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Data;
+using static Data;
 using UnityEngine;
 namespace battle
 {
@@ -35,7 +35,7 @@ namespace battle
                 //转珠特效
                 mCaster.Battle.EffectManager.AddNormalEffect(BattleDataMgr.Config.EffectGemTransform,
                     mCaster.Battle.BattleUI.GemEffectLayer, slot.transform.position);
-                common.SeManager.Play(BattleDataMgr.Config.SeGemTransform);
+                SeManager.Play(BattleDataMgr.Config.SeGemTransform);
                 //转珠实现
                 GemTransformProcessor process = new GemTransformProcessor(mCaster.Battle,
                     mTransformGem.DstMana, mTransformGem.PositionList[i]);

@@ -1,6 +1,6 @@
 using UnityEngine;
 using common;
-using Data;
+using static Data;
 namespace battle
 {
     /// <summary>

@@ -1,10 +1,9 @@
 namespace battle
 {
-    using Data;
+    using static Data;
     using System.Collections.Generic;
     using UnityEngine;
     using UnityEngine.UI;
-    using game;
 
     /// <summary>
     /// Flies the caster card to the centre strike point of the opposing side, then plays the cast
@@ -62,7 +61,7 @@ namespace battle
             // and the bad setting is logged.
             if (BattleDataMgr.Config.CardStrikeFlightSpeed <= 0)
             {
-                this.mMove.Speed = 30f;
+                this.mMove.Speed = 30;
                 Debugger.LogError("卡牌撞击飞行速度为零");
             }
             else

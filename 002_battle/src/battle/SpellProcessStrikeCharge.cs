@@ -1,9 +1,8 @@
 namespace battle
 {
-    using Data;
+    using static Data;
     using UnityEngine;
     using UnityEngine.UI;
-    using game;
 
     /// <summary>
     /// Pulls the caster card back from its current spot before a strike, as a wind-up.
@@ -45,7 +44,7 @@ namespace battle
             // so the move can still finish.
             if (BattleDataMgr.Config.CardStrikeChargeSpeed <= 0)
             {
-                this.mMove.Speed = 10f;
+                this.mMove.Speed = 10;
                 Debugger.LogError("卡牌撞击的蓄力速度为零");
             }
             else

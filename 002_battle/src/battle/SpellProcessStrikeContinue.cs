@@ -1,4 +1,4 @@
-using Data;
+using static Data;
 
 namespace battle
 {
@@ -45,7 +45,7 @@ namespace battle
             // completes.
             if (BattleDataMgr.Config.CardContinueStrikeBackSpeed <= 0)
             {
-                this.mMove.Speed = 10f;
+                this.mMove.Speed = 10;
                 Debugger.LogError("卡牌连续撞击的速度为零");
             }
             else

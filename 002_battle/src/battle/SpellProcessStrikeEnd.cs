@@ -1,4 +1,4 @@
-using Data;
+using static Data;
 
 namespace battle
 {
@@ -53,7 +53,7 @@ namespace battle
             // A non-positive home speed is replaced by 40 and logged.
             if (BattleDataMgr.Config.CardStrikeHomeSpeed <= 0)
             {
-                this.mMove.Speed = 40f;
+                this.mMove.Speed = 40;
                 Debugger.LogError("卡牌撞击飞行速度为零");
             }
             else

@@ -1,10 +1,9 @@
 namespace battle
 {
-    using Data;
+    using static Data;
     using System.Collections.Generic;
     using UnityEngine;
     using UnityEngine.UI;
-    using game;
 
     /// <summary>
     /// Flies the caster card to a random strike point on the first rival target and plays the hit
@@ -67,7 +66,7 @@ namespace battle
                 this.mMove.LocalTo = common.Logic.GetLocalPointByWorld(base.mCaster.Card.transform, this.mHitPoint, GameUI.Camera);
                 if (BattleDataMgr.Config.CardStrikeFlightSpeed <= 0)
                 {
-                    this.mMove.Speed = 30f;
+                    this.mMove.Speed = 30;
                     Debugger.LogError("卡牌撞击飞行速度为零");
                 }
                 else

@@ -1,7 +1,7 @@
 using commdef;
 using System;
 using System.Collections.Generic;
-using Data;
+using static Data;
 using UnityEngine;
 
 namespace battle
@@ -153,8 +153,8 @@ namespace battle
                 foreach (var v in mData.SpellId2Spell)
                 {
                     var spell = DbcManager.GetSpell(v.Key);
-                    // Spells missing from the table still get an entry, typed INITIAL.
-                    SPELL_TYPE type = null != spell ? spell.spell_type : SPELL_TYPE.INITIAL;
+                    // Spells missing from the table still get an entry, typed SPELL_NONE.
+                    SPELL_TYPE type = null != spell ? spell.spell_type : SPELL_TYPE.SPELL_NONE;
                     mSpellId2Spell.Add(v.Key, new UnitSpell { Type = type, Id = v.Key, Level = v.Value.Level, Mana = v.Value.Mana, MaxMana = v.Value.MaxMana, MaxCooldown = v.Value.MaxCooldown });
                 }
             }
@@ -249,7 +249,7 @@ namespace battle
                     if (!mSpellId2Spell.ContainsKey(update.AddSpellIdList[i]))
                     {
                         var spell = DbcManager.GetSpell(update.AddSpellIdList[i]);
-                        SPELL_TYPE type = null != spell ? spell.spell_type : SPELL_TYPE.INITIAL;
+                        SPELL_TYPE type = null != spell ? spell.spell_type : SPELL_TYPE.SPELL_NONE;
                         // Added spells get only type and id; mana and cooldown come from later
                         // updates.
                         mSpellId2Spell.Add(update.AddSpellIdList[i], new UnitSpell { Type = type, Id = update.AddSpellIdList[i]});

@@ -814,4 +814,78 @@ namespace commdef
     [ProtoEnum(Name=@"GUILDSG_PREFIX_STONE", Value=3)]
     GUILDSG_PREFIX_STONE = 3
   }
+  
+  /// <summary>
+  /// Kinds of achievement reward (the Achievement table's reward_type).
+  /// </summary>
+  [ProtoContract(Name=@"ACHIEVEMENT_REWARD")]
+  public enum ACHIEVEMENT_REWARD
+  {
+            
+    [ProtoEnum(Name=@"AR_GOLD", Value=1)]
+    AR_GOLD = 1,
+            
+    [ProtoEnum(Name=@"AR_DIAMOND", Value=2)]
+    AR_DIAMOND = 2,
+            
+    [ProtoEnum(Name=@"AR_SCROLL", Value=3)]
+    AR_SCROLL = 3,
+            
+    [ProtoEnum(Name=@"AR_EXP", Value=4)]
+    AR_EXP = 4
+  }
+  
+  /// <summary>
+  /// Arena tiers from iron at 1 to legend at 14; a larger value is a higher tier, and the tier
+  /// after a value is the value plus one. Copper to red have 3 stars each.
+  /// </summary>
+  [ProtoContract(Name=@"ARENA_LEVEL")]
+  public enum ARENA_LEVEL
+  {
+            
+    [ProtoEnum(Name=@"AL_NONE", Value=0)]
+    AL_NONE = 0,
+            
+    [ProtoEnum(Name=@"AL_IRON", Value=1)]
+    AL_IRON = 1,
+            
+    [ProtoEnum(Name=@"AL_COPPER_1", Value=2)]
+    AL_COPPER_1 = 2,
+            
+    [ProtoEnum(Name=@"AL_COPPER_2", Value=3)]
+    AL_COPPER_2 = 3,
+            
+    [ProtoEnum(Name=@"AL_COPPER_3", Value=4)]
+    AL_COPPER_3 = 4,
+            
+    [ProtoEnum(Name=@"AL_SILVER_1", Value=5)]
+    AL_SILVER_1 = 5,
+            
+    [ProtoEnum(Name=@"AL_SILVER_2", Value=6)]
+    AL_SILVER_2 = 6,
+            
+    [ProtoEnum(Name=@"AL_SILVER_3", Value=7)]
+    AL_SILVER_3 = 7,
+            
+    [ProtoEnum(Name=@"AL_GOLD_1", Value=8)]
+    AL_GOLD_1 = 8,
+            
+    [ProtoEnum(Name=@"AL_GOLD_2", Value=9)]
+    AL_GOLD_2 = 9,
+            
+    [ProtoEnum(Name=@"AL_GOLD_3", Value=10)]
+    AL_GOLD_3 = 10,
+            
+    [ProtoEnum(Name=@"AL_RED_1", Value=11)]
+    AL_RED_1 = 11,
+            
+    [ProtoEnum(Name=@"AL_RED_2", Value=12)]
+    AL_RED_2 = 12,
+            
+    [ProtoEnum(Name=@"AL_RED_3", Value=13)]
+    AL_RED_3 = 13,
+            
+    [ProtoEnum(Name=@"AL_LEGEND", Value=14)]
+    AL_LEGEND = 14
+  }
 }

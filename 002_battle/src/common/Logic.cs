@@ -520,9 +520,9 @@ namespace common
                         if (Data.PlayerDataMgr.User.ChapterId2Progress.TryGetValue(dbcFunctionOpen.value, out progress))
                         {
                             // A chapter counts as cleared only when the recorded difficulty is
-                            // above CD_NORMAL. A chapter with no progress entry counts as not
+                            // above LEVEL_NORMAL. A chapter with no progress entry counts as not
                             // cleared.
-                            return pb.ChapterDifficulty.CD_NORMAL < progress.Difficulty;
+                            return commdef.DIFFICULTY.LEVEL_NORMAL < progress.Difficulty;
                         }
 
                         return false;
@@ -549,7 +549,7 @@ namespace common
                         ChapterProgress progress;
                         if (Data.PlayerDataMgr.User.ChapterId2Progress.TryGetValue(dbcFunctionOpen.value, out progress))
                         {
-                            return pb.ChapterDifficulty.CD_NORMAL < progress.Difficulty;
+                            return commdef.DIFFICULTY.LEVEL_NORMAL < progress.Difficulty;
                         }
 
                         return false;
@@ -769,7 +769,7 @@ namespace common
             // The trailing space separates the level from the next part, so level 3 gives "+3 ".
             string upgradedText = level > 0 ? "+" + level + " " : string.Empty;
             string prefixText = string.Empty;
-            if (prefix != commdef.RUNE_PREFIX.RP_NIL)
+            if (prefix != commdef.RUNE_PREFIX.RP_NONE)
             {
                 garravex.RunePrefix dbcRunePrefix = DbcManager.GetRunePrefix(prefix);
                 prefixText = DbcManager.GetGlobalText(dbcRunePrefix.long_name_lang_id) + " ";
@@ -970,7 +970,7 @@ namespace common
             // Counts prefixed runes per prefix; runes without a prefix take no part.
             foreach (KeyValuePair<commdef.RUNE_SLOT, RuneInfo> pairRuneSlotId2Rune in runeSlotId2Rune)
             {
-                if (commdef.RUNE_PREFIX.RP_NIL == pairRuneSlotId2Rune.Value.Data.PrefixType)
+                if (commdef.RUNE_PREFIX.RP_NONE == pairRuneSlotId2Rune.Value.Data.PrefixType)
                 {
                     continue;
                 }
@@ -1033,7 +1033,7 @@ namespace common
             for (int i = 0; i < runeList.Count; i++)
             {
                 // A missing prefix message is treated the same as RP_NIL.
-                if (null == runeList[i].data.rune_prefix || commdef.RUNE_PREFIX.RP_NIL == runeList[i].data.rune_prefix.prefix)
+                if (null == runeList[i].data.rune_prefix || commdef.RUNE_PREFIX.RP_NONE == runeList[i].data.rune_prefix.prefix)
                 {
                     continue;
                 }
@@ -1460,8 +1460,8 @@ namespace common
 
             for (int i = 0; i < dbcSpell.level_up.Length; i++)
             {
-                // NIL entries are placeholders in the fixed-size level_up array and are skipped.
-                if (commdef.SPELL_LEVEL_UP_EFFECT.NIL == dbcSpell.level_up[i].effect)
+                // LV_UP_EFFECT_NONE entries are placeholders in the fixed-size level_up array and are skipped.
+                if (commdef.SPELL_LEVEL_UP_EFFECT.LV_UP_EFFECT_NONE == dbcSpell.level_up[i].effect)
                 {
                     continue;
                 }
@@ -1648,7 +1648,7 @@ namespace common
             {
                 garravex.GiftPackage.ItemInfo itemInfo = dbcGiftPackage.item[i];
                 // Null entries and IT_NIL entries are both unused slots in the fixed item array.
-                if (null != itemInfo && commdef.ITEM_TYPE.IT_NIL != itemInfo.item_type)
+                if (null != itemInfo && commdef.GIFT_ITEM_TYPE.GIFT_ITEM_NONE != itemInfo.item_type)
                 {
                     itemInfoList.Add(itemInfo);
                 }
@@ -1682,7 +1682,7 @@ namespace common
                 garravex.GameSubactivity.Info info = dbcGameSubactivity.activity_info[i];
 
                 // 跳过无效数据
-                if (pb.GameActivityType.GAT_NIL == info.type)
+                if (commdef.GAME_ACTIVITY_TYPE.GAT_NONE == info.type)
                 {
                     continue;
                 }

@@ -1,5 +1,3 @@
-using cell;
-using DBDef;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -377,11 +377,12 @@ namespace garravex
 		player_detail_panel_table_spell = 90,
 		player_detail_panel_table_awaken = 91,
 		player_detail_panel_table_rune = 92,
+		chat_panel_table_no_guild = 93,
 		/// <summary>
-		/// As with PanelId, max is one past the last tab (92). Bump it whenever a tab is added, so
+		/// As with PanelId, max is one past the last tab (93). Bump it whenever a tab is added, so
 		/// that counts and bounds derived from it stay correct.
 		/// </summary>
-		max = 93,
+		max = 94,
 	}
 
 	// Note: This enum is not defined in any excel docs.

@@ -4,7 +4,7 @@ namespace garravex
 	public enum UIText
 	{
 		/// <summary>
-		/// Each member carries an explicit number, and the numbers run without gaps from 0 to 656.
+		/// Each member carries an explicit number, and the numbers run without gaps from 0 to 663.
 		/// Moving a line therefore changes no value. Giving a new member a number already in use
 		/// makes the two names aliases of one value; C# accepts this silently, and ToString may
 		/// then return either name. nil is 0, so a default or unset UIText reads as nil rather than
@@ -707,11 +707,18 @@ namespace garravex
 		text_server_maintain_notice_1 = 654,
 		text_server_maintain_notice_2 = 655,
 		/// <summary>
-		/// This is the last numbered member. max has no explicit number, so the compiler gives it
-		/// 657, one past this value. While the run stays gap-free from 0, max equals the number of
-		/// members before it. A member appended here as 657 moves max to 658 with no other edit.
+		/// The members from here on are appended in number order after 656. max has no explicit
+		/// number, so the compiler gives it one past the last member. While the run stays gap-free
+		/// from 0, max equals the number of members before it.
 		/// </summary>
 		text_loot_rate_improve = 656,
+		alert_apply_sent = 657,
+		alert_enroll_guild_battle_auto_open = 658,
+		alert_enroll_guild_battle_auto_close = 659,
+		alert_enroll_guild_battle_next_week_success = 660,
+		alert_cancel_enroll_guild_battle_next_week_success = 661,
+		text_guild_battle_ruin = 662,
+		text_guild_battle_attack_building = 663,
 		// END 지우지 말 것! 아래에서 끼워넣기 금지
 		max
 	}

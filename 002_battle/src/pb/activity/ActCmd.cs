@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ProtoBuf;
-using PdCommon;
 
 namespace pb.activity
 {
@@ -12,12 +11,12 @@ namespace pb.activity
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"SubActivityInfo")]
     public class SubActivityInfo : global::ProtoBuf.IExtensible
     {
-        private PdCommon.commdef.GAME_ACTIVITY_TYPE _type;
+        private commdef.GAME_ACTIVITY_TYPE _type;
         /// <summary>
         /// Required fields are written even when they hold the default value, such as 0.
         /// </summary>
         [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        public PdCommon.commdef.GAME_ACTIVITY_TYPE type
+        public commdef.GAME_ACTIVITY_TYPE type
         {
             get { return _type; }
             set { _type = value; }

@@ -501,7 +501,7 @@ namespace pb.battle {
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 
         /// <summary>
-        /// Guild war has the longest code list, running from 0 to 16. Handling keyed on the arena
+        /// Guild war has the longest code list, running from 0 to 17. Handling keyed on the arena
         /// or dungeon numbers will misread these values.
         /// </summary>
         [global::ProtoBuf.ProtoContract(Name = @"ERROR_CODE")]
@@ -540,7 +540,9 @@ namespace pb.battle {
             [global::ProtoBuf.ProtoEnum(Name = @"NO_MY_CARD", Value = 15)]
             NO_MY_CARD = 15,
             [global::ProtoBuf.ProtoEnum(Name = @"MATERIAL_CARD", Value = 16)]
-            MATERIAL_CARD = 16
+            MATERIAL_CARD = 16,
+            [global::ProtoBuf.ProtoEnum(Name = @"PARAM_ERROR", Value = 17)]
+            PARAM_ERROR = 17
         }
 
     }

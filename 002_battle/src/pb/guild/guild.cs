@@ -26,7 +26,7 @@ namespace pb.guild{
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_GET_BATTLE_INFO")]
 	public class S_GET_BATTLE_INFO : global::ProtoBuf.IExtensible
 	{
-		private global::pb.commdef.GUILD_BATTLE_STATE _state;
+		private global::commdef.GUILD_BATTLE_STATE _state;
 		private BattleInfo _battle_info = null;
 		/// <summary>
 		/// The two expire times are optional, while the enrolment and chance fields after them are
@@ -46,7 +46,7 @@ namespace pb.guild{
 		/// default value.
 		/// </summary>
 		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"state", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-		public pb.commdef.GUILD_BATTLE_STATE state
+		public global::commdef.GUILD_BATTLE_STATE state
 		{
 			get { return _state; }
 			set { _state = value; }

@@ -81,6 +81,8 @@ namespace pb.rune
         {
             [global::ProtoBuf.ProtoEnum(Name = @"OK", Value = 0)]
             OK = 0,
+            [global::ProtoBuf.ProtoEnum(Name = @"SUCCESS", Value = 0)]
+            SUCCESS = 0,
             [global::ProtoBuf.ProtoEnum(Name = @"NO_RUNE", Value = 1)]
             NO_RUNE = 1,
             [global::ProtoBuf.ProtoEnum(Name = @"NOT_ENOUGH_GOLD", Value = 2)]
@@ -200,6 +202,8 @@ namespace pb.rune
         {
             [global::ProtoBuf.ProtoEnum(Name = @"OK", Value = 0)]
             OK = 0,
+            [global::ProtoBuf.ProtoEnum(Name = @"SUCCESS", Value = 0)]
+            SUCCESS = 0,
             [global::ProtoBuf.ProtoEnum(Name = @"NO_RUNE", Value = 1)]
             NO_RUNE = 1,
             [global::ProtoBuf.ProtoEnum(Name = @"NO_CARD", Value = 2)]
@@ -308,6 +312,8 @@ namespace pb.rune
         {
             [global::ProtoBuf.ProtoEnum(Name = @"OK", Value = 0)]
             OK = 0,
+            [global::ProtoBuf.ProtoEnum(Name = @"SUCCESS", Value = 0)]
+            SUCCESS = 0,
             [global::ProtoBuf.ProtoEnum(Name = @"NO_RUNE", Value = 1)]
             NO_RUNE = 1,
             [global::ProtoBuf.ProtoEnum(Name = @"NO_CARD", Value = 2)]

@@ -1,0 +1,5 @@
+public enum ChatChannelType
+{
+    general = 0,
+    guild,
+}
