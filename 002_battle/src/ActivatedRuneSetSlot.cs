@@ -20,7 +20,7 @@ public class ActivatedRuneSetSlot : MonoBehaviour
     /// <param name="type"></param>
     public void Refresh(commdef.RUNE_TYPE type)
     {
-        // The type is stored even for RT_NONE, so RuneType reads RT_NONE while the slot is hidden.
+        // The type is stored even for RUNE_NONE, so RuneType reads RUNE_NONE while the slot is hidden.
         mRuneType = type;
 
         if (commdef.RUNE_TYPE.RUNE_NONE == mRuneType)

@@ -5,7 +5,7 @@ using pb;
 using dbc = garravex;
 
 /// <summary>
-/// Grid cell for one piece entry. It is either a card's pieces (scroll type SCROLL_NONE) or a
+/// Grid cell for one piece entry. It is either a card's pieces (scroll type SCROLL_TYPE_NONE) or a
 /// scroll-type stack identified by its scroll type.
 /// </summary>
 public class CardPieceBagSlot : ScrollCell
@@ -23,7 +23,7 @@ public class CardPieceBagSlot : ScrollCell
     }
 
     /// <summary>
-    /// The two arguments are mutually exclusive. When scrollType is SCROLL_NONE, the template id is
+    /// The two arguments are mutually exclusive. When scrollType is SCROLL_TYPE_NONE, the template id is
     /// used; otherwise only the scroll type matters.
     /// </summary>
     public void Refresh(commdef.SCROLL_TYPE cardPieceScrollType, int cardPieceTemplateId)

@@ -29,7 +29,7 @@ public class EngravedRuneSlot : MonoBehaviour
     {
         mRuneType = type;
 
-        // RT_NONE hides the slot.
+        // RUNE_NONE hides the slot.
         if (RUNE_TYPE.RUNE_NONE == mRuneType)
         {
             gameObject.SetActive(false);

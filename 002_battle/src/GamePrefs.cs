@@ -853,7 +853,7 @@ public class GamePrefs
     /// </summary>
     public static void SaveDungeonFormation(DUNGEON_TYPE type, List<Int32> formation)
     {
-        // DT_NIL is never used as a key.
+        // D_NONE is never used as a key.
         if (type == DUNGEON_TYPE.D_NONE)
         {
             return;

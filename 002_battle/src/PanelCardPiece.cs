@@ -99,7 +99,7 @@ public class PanelCardPiece : PanelPopupLarge
 
     /// <summary>
     /// When either entry is a scroll, entries are ordered by scroll type. With two card pieces,
-    /// they are ordered by template id. For example, a card piece (SCROLL_NONE) against the Ifrit
+    /// they are ordered by template id. For example, a card piece (SCROLL_TYPE_NONE) against the Ifrit
     /// entry is ordered by their scroll-type values.
     /// </summary>
     private class CardPieceSortCompare : IComparer<CardPieceInfo>

@@ -71,7 +71,7 @@ public class PanelPayShopBuyMonthCard : PanelPopupLarge
         if (Data.PlayerDataMgr.User.SlotId2PayShopBuyLimitInfo.TryGetValue(mDbcPayShop.slot, out shopBuyLimitInfo))
         {
             // A limited offer is used up once BoughtTimes reaches buy_limit_count. For example, 1
-            // bought of a limit of 1 leaves only the Ok button. BLT_NO_LIMIT never locks.
+            // bought of a limit of 1 leaves only the Ok button. BLT_NONE never locks.
             if (mDbcPayShop.buy_limit_type != commdef.BUY_LIMIT_TYPE.BLT_NONE && shopBuyLimitInfo.BoughtTimes >= mDbcPayShop.buy_limit_count)
             {
                 BuyBtn.gameObject.SetActive(false);

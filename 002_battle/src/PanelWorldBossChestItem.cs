@@ -107,7 +107,7 @@ public class PanelWorldBossChestItem : PanelPopupLarge
             var scrollLootPack = DbcManager.GetScrollLootPack(dbcWorldBossLoot.loot_scroll_pack_id);
             for (int i = 0; i < scrollLootPack.loot_info.Length; i++)
             {
-                // Null slots, ST_NONE types and min_count below 1 are skipped. Each remaining
+                // Null slots, SCROLL_TYPE_NONE types and min_count below 1 are skipped. Each remaining
                 // scroll type gets its own row showing its minimum count.
                 if (null == scrollLootPack.loot_info[i] || SCROLL_TYPE.SCROLL_TYPE_NONE == scrollLootPack.loot_info[i].scroll_type ||
                     scrollLootPack.loot_info[i].min_count < 1)

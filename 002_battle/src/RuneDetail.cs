@@ -84,7 +84,7 @@ public class RuneDetail : MonoBehaviour
 		else
 		{
 			PrefixContainer.SetActive(true);
-			// Only reached when rune_prefix is not null, since prefixType is PREFIX_NONE
+			// Only reached when rune_prefix is not null, since prefixType is RP_NONE
 			// otherwise.
 			garravex.RunePrefix prefix = DbcManager.GetRunePrefix(pbRuneData.rune_prefix.prefix);
 			PrefixName.text = DbcManager.GetGlobalText(prefix.name_lang_id);

@@ -760,7 +760,7 @@ namespace common
         }
         /// <summary>
         /// Builds text like "+3 Prefix Type(2)-Quality". The level part is left out at level 0, and
-        /// the prefix part is left out for RP_NIL. The slot is shown as its enum number.
+        /// the prefix part is left out for RP_NONE. The slot is shown as its enum number.
         /// </summary>
         public static string GetRuneFullName(commdef.RUNE_TYPE type, commdef.RUNE_QUALITY quality, commdef.RUNE_SLOT slot, commdef.RUNE_PREFIX prefix, int level)
         {
@@ -1032,7 +1032,7 @@ namespace common
             Dictionary<commdef.RUNE_PREFIX, int> runePrefixType2Count = new Dictionary<commdef.RUNE_PREFIX, int>();
             for (int i = 0; i < runeList.Count; i++)
             {
-                // A missing prefix message is treated the same as RP_NIL.
+                // A missing prefix message is treated the same as RP_NONE.
                 if (null == runeList[i].data.rune_prefix || commdef.RUNE_PREFIX.RP_NONE == runeList[i].data.rune_prefix.prefix)
                 {
                     continue;
