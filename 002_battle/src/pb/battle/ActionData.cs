@@ -217,6 +217,18 @@ namespace pb.battle
     }
 
     /// <summary>
+    /// Unit changes outside a spell cast, such as poison at a turn start.
+    /// </summary>
+    private pb.battle.Flutter _flutter;
+    [global::ProtoBuf.ProtoMember(18, IsRequired = false, Name="flutter", DataFormat=global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(default(pb.battle.Flutter))]
+    public pb.battle.Flutter flutter
+    {
+      get { return _flutter ?? default(pb.battle.Flutter); }
+      set { _flutter = value; }
+    }
+
+    /// <summary>
     /// This is the only required field here. It is always written, even when 0, and a new instance
     /// holds 0 until it is set.
     /// </summary>

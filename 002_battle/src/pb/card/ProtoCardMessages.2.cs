@@ -3,6 +3,12 @@ namespace pb.card
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_ADD")]
   public class S_ADD : global::ProtoBuf.IExtensible
   {
+    private readonly global::System.Collections.Generic.List<global::pb.common.Card> _card = new global::System.Collections.Generic.List<global::pb.common.Card>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"card", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<global::pb.common.Card> card
+    {
+      get { return _card; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
     { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
@@ -11,6 +17,12 @@ namespace pb.card
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_DEL")]
   public class S_DEL : global::ProtoBuf.IExtensible
   {
+    private readonly global::System.Collections.Generic.List<int> _card_id = new global::System.Collections.Generic.List<int>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"card_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public global::System.Collections.Generic.List<int> card_id
+    {
+      get { return _card_id; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
     { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
@@ -19,6 +31,12 @@ namespace pb.card
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_UPDATE")]
   public class S_UPDATE : global::ProtoBuf.IExtensible
   {
+    private readonly global::System.Collections.Generic.List<global::pb.common.Card> _card = new global::System.Collections.Generic.List<global::pb.common.Card>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"card", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<global::pb.common.Card> card
+    {
+      get { return _card; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
     { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
@@ -27,6 +45,12 @@ namespace pb.card
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_STORAGE_UPDATE")]
   public class S_STORAGE_UPDATE : global::ProtoBuf.IExtensible
   {
+    private readonly global::System.Collections.Generic.List<global::pb.common.Card> _card = new global::System.Collections.Generic.List<global::pb.common.Card>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"card", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<global::pb.common.Card> card
+    {
+      get { return _card; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
     { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
@@ -308,6 +332,12 @@ namespace pb.card
       get { return _error_code; }
       set { _error_code = value; }
     }
+    private readonly global::System.Collections.Generic.List<int> _card = new global::System.Collections.Generic.List<int>();
+    [global::ProtoBuf.ProtoMember(2, Name=@"card", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public global::System.Collections.Generic.List<int> card
+    {
+      get { return _card; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
     { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
@@ -345,6 +375,12 @@ namespace pb.card
     {
       get { return _error_code; }
       set { _error_code = value; }
+    }
+    private readonly global::System.Collections.Generic.List<int> _card = new global::System.Collections.Generic.List<int>();
+    [global::ProtoBuf.ProtoMember(2, Name=@"card", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public global::System.Collections.Generic.List<int> card
+    {
+      get { return _card; }
     }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

@@ -1,32 +1,127 @@
 namespace pb.guild
 {
+	/// <summary>
+	/// One enemy building in a guild fight, owned by the member whose user id is id; hp_rate is its
+	/// remaining hp in hundredths of a percent (10000 full, 0 ruined).
+	/// </summary>
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"Building")]
 	public class Building : global::ProtoBuf.IExtensible
 	{
+		private long _id;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public long id
+		{
+			get { return _id; }
+			set { _id = value; }
+		}
+		private string _name;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"name", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public string name
+		{
+			get { return _name; }
+			set { _name = value; }
+		}
+		private int _level;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"level", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int level
+		{
+			get { return _level; }
+			set { _level = value; }
+		}
+		private global::commdef.ARENA_LEVEL _arena_level;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"arena_level", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public global::commdef.ARENA_LEVEL arena_level
+		{
+			get { return _arena_level; }
+			set { _arena_level = value; }
+		}
+		private int _extra_guild_point;
+		[global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"extra_guild_point", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int extra_guild_point
+		{
+			get { return _extra_guild_point; }
+			set { _extra_guild_point = value; }
+		}
+		private int _hp_rate;
+		[global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"hp_rate", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int hp_rate
+		{
+			get { return _hp_rate; }
+			set { _hp_rate = value; }
+		}
+		private bool _being_attacked_by_other;
+		[global::ProtoBuf.ProtoMember(7, IsRequired = true, Name=@"being_attacked_by_other", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public bool being_attacked_by_other
+		{
+			get { return _being_attacked_by_other; }
+			set { _being_attacked_by_other = value; }
+		}
+		private bool _attacked_by_self;
+		[global::ProtoBuf.ProtoMember(8, IsRequired = true, Name=@"attacked_by_self", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public bool attacked_by_self
+		{
+			get { return _attacked_by_self; }
+			set { _attacked_by_self = value; }
+		}
+		private bool _left_from_battle;
+		[global::ProtoBuf.ProtoMember(9, IsRequired = true, Name=@"left_from_battle", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public bool left_from_battle
+		{
+			get { return _left_from_battle; }
+			set { _left_from_battle = value; }
+		}
 		private global::ProtoBuf.IExtension extensionObject;
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
 
+	/// <summary>
+	/// The player's guild after a change (score, level, introduction, notice).
+	/// </summary>
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_INFO_UPDATE")]
 	public class S_INFO_UPDATE : global::ProtoBuf.IExtensible
 	{
+		private pb.common.GuildInfo _guild_info;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"guild_info", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public pb.common.GuildInfo guild_info
+		{
+			get { return _guild_info; }
+			set { _guild_info = value; }
+		}
 		private global::ProtoBuf.IExtension extensionObject;
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
 
+	/// <summary>
+	/// Members whose data changed (position, level, online state), as whole records.
+	/// </summary>
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_MEMBER_UPDATE")]
 	public class S_MEMBER_UPDATE : global::ProtoBuf.IExtensible
 	{
+		private readonly global::System.Collections.Generic.List<pb.common.GuildMemberInfo> _guild_member = new global::System.Collections.Generic.List<pb.common.GuildMemberInfo>();
+		[global::ProtoBuf.ProtoMember(1, Name=@"guild_member", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<pb.common.GuildMemberInfo> guild_member
+		{
+			get { return _guild_member; }
+		}
 		private global::ProtoBuf.IExtension extensionObject;
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
 
+	/// <summary>
+	/// Join requests that were handled or withdrawn, by applicant user id.
+	/// </summary>
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_REMOVE_REQUEST")]
 	public class S_REMOVE_REQUEST : global::ProtoBuf.IExtensible
 	{
+		private readonly global::System.Collections.Generic.List<long> _user_id = new global::System.Collections.Generic.List<long>();
+		[global::ProtoBuf.ProtoMember(1, Name=@"user_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public global::System.Collections.Generic.List<long> user_id
+		{
+			get { return _user_id; }
+		}
 		private global::ProtoBuf.IExtension extensionObject;
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
@@ -40,25 +135,52 @@ namespace pb.guild
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
 
+	/// <summary>
+	/// New join requests to the player's guild.
+	/// </summary>
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_ADD_REQUEST")]
 	public class S_ADD_REQUEST : global::ProtoBuf.IExtensible
 	{
+		private readonly global::System.Collections.Generic.List<pb.common.GuildRequestInfo> _guild_request = new global::System.Collections.Generic.List<pb.common.GuildRequestInfo>();
+		[global::ProtoBuf.ProtoMember(1, Name=@"guild_request", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<pb.common.GuildRequestInfo> guild_request
+		{
+			get { return _guild_request; }
+		}
 		private global::ProtoBuf.IExtension extensionObject;
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
 
+	/// <summary>
+	/// Members who left the guild, by user id.
+	/// </summary>
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_REMOVE_MEMBER")]
 	public class S_REMOVE_MEMBER : global::ProtoBuf.IExtensible
 	{
+		private readonly global::System.Collections.Generic.List<long> _user_id = new global::System.Collections.Generic.List<long>();
+		[global::ProtoBuf.ProtoMember(1, Name=@"user_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public global::System.Collections.Generic.List<long> user_id
+		{
+			get { return _user_id; }
+		}
 		private global::ProtoBuf.IExtension extensionObject;
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
 
+	/// <summary>
+	/// Members who joined the guild.
+	/// </summary>
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_ADD_MEMBER")]
 	public class S_ADD_MEMBER : global::ProtoBuf.IExtensible
 	{
+		private readonly global::System.Collections.Generic.List<pb.common.GuildMemberInfo> _guild_member = new global::System.Collections.Generic.List<pb.common.GuildMemberInfo>();
+		[global::ProtoBuf.ProtoMember(1, Name=@"guild_member", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<pb.common.GuildMemberInfo> guild_member
+		{
+			get { return _guild_member; }
+		}
 		private global::ProtoBuf.IExtension extensionObject;
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
@@ -779,14 +901,39 @@ namespace pb.guild
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
 
+	/// <summary>
+	/// The player joined or made a guild: the guild, all its members and its pending requests.
+	/// </summary>
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_ENTER_GUILD")]
 	public class S_ENTER_GUILD : global::ProtoBuf.IExtensible
 	{
+		private pb.common.GuildInfo _guild_info;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"guild_info", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public pb.common.GuildInfo guild_info
+		{
+			get { return _guild_info; }
+			set { _guild_info = value; }
+		}
+		private readonly global::System.Collections.Generic.List<pb.common.GuildMemberInfo> _guild_member = new global::System.Collections.Generic.List<pb.common.GuildMemberInfo>();
+		[global::ProtoBuf.ProtoMember(2, Name=@"guild_member", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<pb.common.GuildMemberInfo> guild_member
+		{
+			get { return _guild_member; }
+		}
+		private readonly global::System.Collections.Generic.List<pb.common.GuildRequestInfo> _guild_request = new global::System.Collections.Generic.List<pb.common.GuildRequestInfo>();
+		[global::ProtoBuf.ProtoMember(3, Name=@"guild_request", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<pb.common.GuildRequestInfo> guild_request
+		{
+			get { return _guild_request; }
+		}
 		private global::ProtoBuf.IExtension extensionObject;
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
 
+	/// <summary>
+	/// The player is no longer in a guild (quit, removed or disbanded).
+	/// </summary>
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_LEAVE_GUILD")]
 	public class S_LEAVE_GUILD : global::ProtoBuf.IExtensible
 	{
@@ -1145,9 +1292,97 @@ namespace pb.guild
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
 
+	/// <summary>
+	/// One guild battle rank record (current week, last week or best); rank 0 means unranked.
+	/// </summary>
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"GuildBattleHistory")]
+	public class GuildBattleHistory : global::ProtoBuf.IExtensible
+	{
+		private global::commdef.GUILD_LEVEL _guild_level;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"guild_level", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public global::commdef.GUILD_LEVEL guild_level
+		{
+			get { return _guild_level; }
+			set { _guild_level = value; }
+		}
+		private int _rank;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"rank", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int rank
+		{
+			get { return _rank; }
+			set { _rank = value; }
+		}
+		private int _rank_rate;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"rank_rate", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int rank_rate
+		{
+			get { return _rank_rate; }
+			set { _rank_rate = value; }
+		}
+		private int _guild_score;
+		[global::ProtoBuf.ProtoMember(4, IsRequired = true, Name=@"guild_score", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int guild_score
+		{
+			get { return _guild_score; }
+			set { _guild_score = value; }
+		}
+		private int _attack_victory_count;
+		[global::ProtoBuf.ProtoMember(5, IsRequired = true, Name=@"attack_victory_count", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int attack_victory_count
+		{
+			get { return _attack_victory_count; }
+			set { _attack_victory_count = value; }
+		}
+		private int _total_attack_count;
+		[global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"total_attack_count", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int total_attack_count
+		{
+			get { return _total_attack_count; }
+			set { _total_attack_count = value; }
+		}
+		private int _defense_victory_count;
+		[global::ProtoBuf.ProtoMember(7, IsRequired = true, Name=@"defense_victory_count", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int defense_victory_count
+		{
+			get { return _defense_victory_count; }
+			set { _defense_victory_count = value; }
+		}
+		private int _total_defense_count;
+		[global::ProtoBuf.ProtoMember(8, IsRequired = true, Name=@"total_defense_count", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int total_defense_count
+		{
+			get { return _total_defense_count; }
+			set { _total_defense_count = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_QUERY_GUILD_BATTLE_HISTORY")]
 	public class S_QUERY_GUILD_BATTLE_HISTORY : global::ProtoBuf.IExtensible
 	{
+		private GuildBattleHistory _current_rank;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"current_rank", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public GuildBattleHistory current_rank
+		{
+			get { return _current_rank; }
+			set { _current_rank = value; }
+		}
+		private GuildBattleHistory _last_week_rank;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"last_week_rank", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public GuildBattleHistory last_week_rank
+		{
+			get { return _last_week_rank; }
+			set { _last_week_rank = value; }
+		}
+		private GuildBattleHistory _highest_rank;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"highest_rank", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public GuildBattleHistory highest_rank
+		{
+			get { return _highest_rank; }
+			set { _highest_rank = value; }
+		}
 		private global::ProtoBuf.IExtension extensionObject;
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
@@ -1669,46 +1904,98 @@ namespace pb.guild
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
 
+	/// <summary>
+	/// Guild battle weekly settlement runs until end_utc.
+	/// </summary>
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_WEEKLY_SETTLE_START")]
 	public class S_WEEKLY_SETTLE_START : global::ProtoBuf.IExtensible
 	{
+		private long _end_utc;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"end_utc", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public long end_utc
+		{
+			get { return _end_utc; }
+			set { _end_utc = value; }
+		}
 		private global::ProtoBuf.IExtension extensionObject;
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
 
+	/// <summary>
+	/// Guild battle weekly settlement is over; guild_battle_settle is the player's weekly reward, when
+	/// there is one.
+	/// </summary>
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_WEEKLY_SETTLE_END")]
 	public class S_WEEKLY_SETTLE_END : global::ProtoBuf.IExtensible
 	{
+		private pb.login.GuildBattleSettle _guild_battle_settle = null;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"guild_battle_settle", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue(null)]
+		public pb.login.GuildBattleSettle guild_battle_settle
+		{
+			get { return _guild_battle_settle; }
+			set { _guild_battle_settle = value; }
+		}
 		private global::ProtoBuf.IExtension extensionObject;
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
 
+	/// <summary>
+	/// Aid cards whose data changed (for example used today), keyed by the lending member.
+	/// </summary>
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_AID_UPDATE")]
 	public class S_AID_UPDATE : global::ProtoBuf.IExtensible
 	{
+		private readonly global::System.Collections.Generic.List<pb.common.AidCard> _aid_card = new global::System.Collections.Generic.List<pb.common.AidCard>();
+		[global::ProtoBuf.ProtoMember(1, Name=@"aid_card", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<pb.common.AidCard> aid_card
+		{
+			get { return _aid_card; }
+		}
 		private global::ProtoBuf.IExtension extensionObject;
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
 
+	/// <summary>
+	/// Aid cards lent by new guild members.
+	/// </summary>
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_AID_ADD")]
 	public class S_AID_ADD : global::ProtoBuf.IExtensible
 	{
+		private readonly global::System.Collections.Generic.List<pb.common.AidCard> _aid_card = new global::System.Collections.Generic.List<pb.common.AidCard>();
+		[global::ProtoBuf.ProtoMember(1, Name=@"aid_card", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		public global::System.Collections.Generic.List<pb.common.AidCard> aid_card
+		{
+			get { return _aid_card; }
+		}
 		private global::ProtoBuf.IExtension extensionObject;
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
 
+	/// <summary>
+	/// Aid cards withdrawn, by the lending member's user id.
+	/// </summary>
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_AID_REMOVE")]
 	public class S_AID_REMOVE : global::ProtoBuf.IExtensible
 	{
+		private readonly global::System.Collections.Generic.List<long> _user_id = new global::System.Collections.Generic.List<long>();
+		[global::ProtoBuf.ProtoMember(1, Name=@"user_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public global::System.Collections.Generic.List<long> user_id
+		{
+			get { return _user_id; }
+		}
 		private global::ProtoBuf.IExtension extensionObject;
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
 
+	/// <summary>
+	/// Every aid card is withdrawn.
+	/// </summary>
 	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_AID_CLEAR")]
 	public class S_AID_CLEAR : global::ProtoBuf.IExtensible
 	{

@@ -638,6 +638,18 @@ namespace pb.login
     }
 
     /// <summary>
+    /// Step reached in the newbie group, as last saved with NEWBIE_C_SAVE_PROGRESS; 0 when absent.
+    /// </summary>
+    private int _newbie_progress = 0;
+    [global::ProtoBuf.ProtoMember(68, IsRequired = false, Name=@"newbie_progress", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(0)]
+    public int newbie_progress
+    {
+      get { return _newbie_progress; }
+      set { _newbie_progress = value; }
+    }
+
+    /// <summary>
     /// Holds fields whose numbers this class does not declare, so fields from a newer schema
     /// survive a read-then-write round trip instead of being dropped.
     /// </summary>

@@ -49,6 +49,12 @@ namespace pb.rune
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_ADD")]
     public class S_ADD : global::ProtoBuf.IExtensible
     {
+        private readonly global::System.Collections.Generic.List<global::pb.common.Rune> _rune = new global::System.Collections.Generic.List<global::pb.common.Rune>();
+        [global::ProtoBuf.ProtoMember(1, Name=@"rune", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public global::System.Collections.Generic.List<global::pb.common.Rune> rune
+        {
+            get { return _rune; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
@@ -57,6 +63,12 @@ namespace pb.rune
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_DEL")]
     public class S_DEL : global::ProtoBuf.IExtensible
     {
+        private readonly global::System.Collections.Generic.List<int> _rune_id = new global::System.Collections.Generic.List<int>();
+        [global::ProtoBuf.ProtoMember(1, Name=@"rune_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        public global::System.Collections.Generic.List<int> rune_id
+        {
+            get { return _rune_id; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
@@ -65,6 +77,12 @@ namespace pb.rune
     [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"S_UPDATE")]
     public class S_UPDATE : global::ProtoBuf.IExtensible
     {
+        private readonly global::System.Collections.Generic.List<global::pb.common.Rune> _rune = new global::System.Collections.Generic.List<global::pb.common.Rune>();
+        [global::ProtoBuf.ProtoMember(1, Name=@"rune", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        public global::System.Collections.Generic.List<global::pb.common.Rune> rune
+        {
+            get { return _rune; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
         { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
