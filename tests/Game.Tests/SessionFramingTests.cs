@@ -9,6 +9,7 @@ using Xunit;
 
 // The game socket's framing (SessionUnit in GameDefine.cs): 3-byte big-endian body length, 2-byte
 // big-endian opcode, protobuf-net body; both ways over a real loopback socket.
+[Collection("session")]
 public class SessionFramingTests
 {
     static byte[] Frame(pb.OPCODE opcode, object msg)

@@ -1,5 +1,6 @@
-// Stand-in for Unity's Instantiate: copies a hierarchy and the serialized fields of its components
-// (public or [SerializeField]); references inside the copied hierarchy point at the copies.
+// Stand-in for Unity's Instantiate: copies a hierarchy, the serialized fields of the game's components
+// (public or [SerializeField]) and the whole state of the engine's own (Text.text, Image.sprite, Toggle.isOn ...);
+// references inside the copied hierarchy point at the copies. Each copy gets fresh UnityEvents without listeners.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -55,13 +56,17 @@ namespace UnityEngine {
         }
 
         static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map) {
-            for (Type t = src.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+            bool engine = false;
+            for (Type t = src.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType) {
+                engine |= t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (IsSerialized(f)) f.SetValue(dst, Remap(f.GetValue(src), map));
+                    if (engine ? !f.IsLiteral : IsSerialized(f)) f.SetValue(dst, Remap(f.GetValue(src), map));
+            }
             if (src is Behaviour sb) ((Behaviour)dst).SetEnabledSilently(sb.enabled);
         }
 
         static object Remap(object v, Dictionary<Object, Object> map) {
+            if (v is Events.UnityEventBase) return Activator.CreateInstance(v.GetType(), true);
             if (v is Object o) return o != null && map.TryGetValue(o, out Object m) ? m : v;
             if (v is Array a) {
                 Array n = Array.CreateInstance(a.GetType().GetElementType(), a.Length);

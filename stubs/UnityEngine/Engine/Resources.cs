@@ -1,5 +1,5 @@
 // Stand-in for Unity's Resources, TextAsset, AssetBundle and AsyncOperation: text assets are the files
-// 002_battle/Resources/<path>.json|.txt|.bytes; prefabs come from Resources.PrefabLoader, filled by the start.
+// 002_battle/Resources/<path>.json|.txt|.bytes; prefabs come from Resources.PrefabLoader (Prefabs.LoadPrefab).
 using System;
 using System.IO;
 using System.Text;
@@ -17,7 +17,7 @@ namespace UnityEngine {
         static string s_Root;
 
         /// <summary>Makes the prefab at a Resources path (one that is no text file); null when there is none.</summary>
-        internal static Func<string, Object> PrefabLoader;
+        internal static Func<string, Object> PrefabLoader = Prefabs.LoadPrefab;
 
         /// <summary>The 002_battle/Resources folder: $UNITY_RESOURCES_PATH, else found above the program's folder.</summary>
         internal static string RootPath {

@@ -52,7 +52,7 @@ namespace UnityEngine {
 
         internal static void ComponentAdded(Component c) {
             MonoBehaviour mb = c as MonoBehaviour;
-            if (mb == null) return;
+            if (mb == null || Prefabs.Building) return;
             s_Behaviours.Add(mb);
             if (c.gameObject.activeInHierarchy) Wake(mb);
         }

@@ -1,14 +1,14 @@
 // Stand-in for Unity's UnityEngine.SceneManagement.SceneManager. Scenes are not assets here: a load drops every
-// object not kept by DontDestroyOnLoad (Runtime.UnloadScene) and then calls sceneLoader, the hook the start
-// fills to create the scene's root object. As in Unity the load is not immediate: it happens at the end of
-// the current frame, so the scene's objects start on the next one; LoadSceneAsync's operation is done then.
+// object not kept by DontDestroyOnLoad (Runtime.UnloadScene) and then calls sceneLoader, the hook that creates
+// the scene's root objects (Prefabs.LoadScene unless a test sets another). As in Unity the load is not
+// immediate: it happens at the end of the current frame, so the scene's objects start on the next one; LoadSceneAsync's operation is done then.
 using System;
 using System.Collections;
 
 namespace UnityEngine.SceneManagement {
     public static class SceneManager {
-        /// <summary>Creates the root object of the named scene; set by the start (stubs/Player or a test).</summary>
-        public static Action<string> sceneLoader;
+        /// <summary>Creates the root object of the named scene: Prefabs.LoadScene, or what a test sets.</summary>
+        public static Action<string> sceneLoader = Prefabs.LoadScene;
 
         public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName); }
 

@@ -1,0 +1,67 @@
+// Stand-in for the Unity player: starts the engine stand-in at the first scene and runs frames in real time
+// (Host.FrameStep of game time each), and between frames reads commands from standard input, one a line:
+// tap PATH | type PATH TEXT | drag PATH PATH | wait SECONDS | show [PATH] | quit. The end of input quits too.
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+static class Program {
+    static int Main() {
+        TextReader input = new StreamReader(Console.OpenStandardInput());
+        SceneManager.LoadScene("Start");
+        Stopwatch clock = Stopwatch.StartNew();
+        long frames = 0;
+        Task<string> line = input.ReadLineAsync();
+        while (true) {
+            if (!line.IsCompleted) {
+                Runtime.Tick(Host.FrameStep);
+                frames++;
+                int ahead = (int)(frames * Host.FrameStep * 1000 - clock.ElapsedMilliseconds);
+                if (ahead > 0) Thread.Sleep(ahead);
+                continue;
+            }
+            string command = line.Result;
+            if (command == null || !Run(command.Trim())) break;
+            line = input.ReadLineAsync();
+            clock.Restart();
+            frames = 0;
+        }
+        Runtime.Quit();
+        return 0;
+    }
+
+    // Runs one command; false for quit.
+    static bool Run(string command) {
+        if (command.Length == 0) return true;
+        string[] words = command.Split(new[] { ' ' }, 2);
+        string rest = words.Length > 1 ? words[1].Trim() : "";
+        try {
+            switch (words[0]) {
+                case "tap": Host.Tap(rest); break;
+                case "type": {
+                    string[] args = rest.Split(new[] { ' ' }, 2);
+                    Host.Type(args[0], args.Length > 1 ? args[1] : "");
+                    break;
+                }
+                case "drag": {
+                    string[] args = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    if (args.Length != 2) throw new InvalidOperationException("drag PATH PATH");
+                    Host.Drag(args[0], args[1]);
+                    break;
+                }
+                case "wait": Host.Wait(float.Parse(rest, CultureInfo.InvariantCulture)); break;
+                case "show": Console.Out.Write(Host.Show(rest)); break;
+                case "quit": return false;
+                default: throw new InvalidOperationException("unknown command: " + words[0]);
+            }
+        } catch (Exception ex) when (ex is InvalidOperationException || ex is FormatException) {
+            Console.Error.WriteLine("Error: " + ex.Message);
+        }
+        return true;
+    }
+}

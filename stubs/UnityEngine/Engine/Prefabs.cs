@@ -1,0 +1,193 @@
+// Stand-in for Unity's prefab and scene assets: a prefab load or a scene load builds the objects from the
+// game's own classes. A prefab is a GameObject named like the prefab holding the game's MonoBehaviour of
+// that name; a scene is a root object holding its game component. Where that is not enough, the table below
+// says which components (game or engine, by simple name) sit on the root ("" key) and on named children.
+// Then every unset serialized field (public or [SerializeField]) of the game's components whose type is
+// GameObject or a Component becomes a blank child named like the field, holding that component and filled
+// the same way (at most 6 deep; a type already being filled up the chain is left null); arrays and lists
+// of them get 3 blank elements named field + index. Abstract types get a child only when their assembly has
+// exactly one concrete kind of them. Null serialized plain values are made as Unity makes them ([Serializable]
+// classes new, arrays and lists of other things empty). A blank child made for a Text field also gets an Outline (the game
+// reads Text.GetComponent<Outline>()). The engine's own components are not filled.
+// A prefab template is neither a live root nor awake, as a Unity prefab asset; Instantiate copies and wakes it.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine {
+    public static class Prefabs {
+        // Prefab name (the path's last name; "Folder/*" stands for every prefab in that folder) or scene name
+        // -> "path: Type Type; ...", path "" being the root (named like the prefab or scene).
+        static readonly Dictionary<string, string> s_Prefabs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) {
+            { "TitleScene", ": TitleController" },
+            { "LoadingScene", ": LoadingController" },
+            { "BattleScene", ": BattleController" },
+            // CityScene.Initialize adds the CityScene component itself; the city is kept while a battle is loaded.
+            { "CityScene", ": DontDestroyOnLoaded CityController" },
+            { "Spell/*", ": spell_config" },
+        };
+        static readonly Dictionary<string, string> s_Scenes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) {
+            // The first scene: its controller is StartController. The UI camera and the
+            // panel root are kept for every scene (the city outlives the battle scene, so they cannot be per scene);
+            // in a scene the first name of a path is a root object of its own.
+            { "Start", ": StartController; game_config: game_config; UIRoot: DontDestroyOnLoaded; UIRoot/UICamera: Camera UICamera; UIRoot/PanelRoot: PanelRoot" },
+            { "Title", ": TitleLoader" },
+            { "Loading", ": LoadingLoader" },
+            { "Battle", ": BattleLoader" },
+        };
+        const int MaxDepth = 6;
+        const int Elements = 3;
+
+        static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
+        internal static bool Building;
+
+        /// <summary>The prefab at a Resources path as a template (not live, not awake); null when no class or table entry names it.</summary>
+        public static GameObject LoadPrefab(string path) {
+            string[] parts = path.Replace('\\', '/').Trim('/').Split('/');
+            string name = parts[parts.Length - 1];
+            string spec;
+            if (!s_Prefabs.TryGetValue(name, out spec) && (parts.Length < 2 || !s_Prefabs.TryGetValue(parts[parts.Length - 2] + "/*", out spec))) {
+                Type t = FindType(name);
+                if (t == null || t.Assembly == typeof(Object).Assembly || !typeof(MonoBehaviour).IsAssignableFrom(t)) return null;
+                spec = ": " + t.Name;
+                // A panel's root also holds its Canvas (GameUI.Instantiate sets its sorting) and raycaster.
+                for (Type b = t; b != null; b = b.BaseType) if (b.Name == "PanelBase") spec = ": Canvas GraphicRaycaster " + t.Name;
+            }
+            GameObject go = Build(name, spec, false)[0];
+            Runtime.RemoveRoot(go);
+            return go;
+        }
+
+        /// <summary>Creates the root objects of the named scene, fills them and wakes them (SceneManager's sceneLoader).</summary>
+        public static void LoadScene(string sceneName) {
+            string spec;
+            if (!s_Scenes.TryGetValue(sceneName, out spec)) { Debug.LogError("Prefabs: no scene named " + sceneName); spec = ":"; }
+            foreach (GameObject go in Build(sceneName, spec, true)) {
+                foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true)) Runtime.Register(mb);
+                Runtime.Activate(go);
+            }
+        }
+
+        // Builds without registering or waking (Building stops GameObject.AddComponent's wake-up). A prefab has one
+        // root, named like it; in a scene the path's first name is a root of its own, and "" the root named like the scene.
+        static List<GameObject> Build(string name, string spec, bool scene) {
+            bool was = Building;
+            Building = true;
+            try {
+                List<GameObject> roots = new List<GameObject>();
+                foreach (string part in spec.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) {
+                    string[] kv = part.Split(':');
+                    string path = kv[0].Trim();
+                    path = scene && path.Length > 0 ? path : path.Length > 0 ? name + "/" + path : name;
+                    string[] names = path.Split('/');
+                    GameObject go = roots.FirstOrDefault(r => r.name == names[0]);
+                    if (go == null) { go = new GameObject(names[0]); roots.Add(go); }
+                    for (int i = 1; i < names.Length; i++) {
+                        Transform c = go.transform.Find(names[i]);
+                        go = c != null ? c.gameObject : NewChild(names[i], go);
+                    }
+                    foreach (string typeName in kv[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) {
+                        Type t = FindType(typeName);
+                        if (t == null) Debug.LogError("Prefabs: no class named " + typeName + " for " + name);
+                        else if (go.GetComponent(t) == null) go.AddComponent(t);
+                    }
+                }
+                foreach (GameObject root in roots)
+                    foreach (Component c in root.GetComponentsInChildren<Component>(true)) Fill(c, new List<Type>());
+                return roots;
+            } finally { Building = was; }
+        }
+
+        static GameObject NewChild(string name, GameObject parent) {
+            GameObject go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        /// <summary>A component class by simple name: the game's first, then the engine's.</summary>
+        internal static Type FindType(string name) {
+            Type t;
+            if (s_Types.TryGetValue(name, out t)) return t;
+            try { Assembly.Load("Game"); } catch (Exception) { }
+            Assembly stub = typeof(Object).Assembly;
+            IEnumerable<Assembly> assemblies = AppDomain.CurrentDomain.GetAssemblies().Where(a => a != stub).Concat(new[] { stub });
+            foreach (Assembly a in assemblies) {
+                Type[] types;
+                try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(x => x != null).ToArray(); }
+                t = types.FirstOrDefault(x => x.Name == name && !x.IsAbstract && !x.IsGenericTypeDefinition && typeof(Component).IsAssignableFrom(x));
+                if (t != null) break;
+            }
+            s_Types[name] = t;
+            return t;
+        }
+
+        static void Fill(Component c, List<Type> chain) {
+            Type type = c.GetType();
+            if (type.Assembly == typeof(Object).Assembly || chain.Count >= MaxDepth || chain.Contains(type)) return;
+            chain.Add(type);
+            for (Type t = type; t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+                    if (!Cloner.IsSerialized(f)) continue;
+                    Type ft = f.FieldType;
+                    object v = f.GetValue(c);
+                    if (v == null && Plain(ft)) { f.SetValue(c, NewPlain(ft, 0)); continue; }
+                    if (ft.IsArray && ft.GetArrayRank() == 1) {
+                        Type et = Concrete(ft.GetElementType());
+                        if (et == null || (v != null && ((Array)v).Length > 0)) continue;
+                        Array a = Array.CreateInstance(ft.GetElementType(), Elements);
+                        for (int i = 0; i < Elements; i++) a.SetValue(Blank(f.Name + i, et, c.gameObject, chain), i);
+                        f.SetValue(c, a);
+                    } else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) {
+                        Type et = Concrete(ft.GetGenericArguments()[0]);
+                        if (et == null || (v != null && ((IList)v).Count > 0)) continue;
+                        IList l = (IList)Activator.CreateInstance(ft);
+                        for (int i = 0; i < Elements; i++) l.Add(Blank(f.Name + i, et, c.gameObject, chain));
+                        f.SetValue(c, l);
+                    } else {
+                        Type et = Concrete(ft);
+                        if (et == null || v != null || chain.Contains(et)) continue;
+                        f.SetValue(c, Blank(f.Name, et, c.gameObject, chain));
+                    }
+                }
+            chain.Remove(type);
+        }
+
+        // A serialized value Unity never leaves null: a [Serializable] plain class (made with its own serialized
+        // plain fields), or an array or List of anything but GameObjects and Components (made empty).
+        static bool Plain(Type t) {
+            if (t.IsArray) return t.GetArrayRank() == 1 && Concrete(t.GetElementType()) == null;
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Concrete(t.GetGenericArguments()[0]) == null;
+            return t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
+                && t != typeof(string) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+        }
+        static object NewPlain(Type t, int depth) {
+            if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
+            object o = Activator.CreateInstance(t, true);
+            if (depth < MaxDepth && !t.IsGenericType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                    if (Cloner.IsSerialized(f) && f.GetValue(o) == null && Plain(f.FieldType)) f.SetValue(o, NewPlain(f.FieldType, depth + 1));
+            return o;
+        }
+
+        // The class a blank of this field type holds; null when the field is no GameObject/Component or has no obvious class.
+        static Type Concrete(Type t) {
+            if (t == typeof(GameObject)) return t;
+            if (!typeof(Component).IsAssignableFrom(t) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)) return null;
+            if (!t.IsAbstract) return t;
+            Type[] kinds = t.Assembly.GetTypes().Where(x => !x.IsAbstract && t.IsAssignableFrom(x)).ToArray();
+            return kinds.Length == 1 ? kinds[0] : null;
+        }
+
+        static Object Blank(string name, Type t, GameObject parent, List<Type> chain) {
+            if (chain.Contains(t)) return null;
+            GameObject go = NewChild(name, parent);
+            if (t == typeof(GameObject)) return go;
+            Component c = go.AddComponent(t);
+            if (c is UI.Text) go.AddComponent<UI.Outline>();
+            foreach (Component added in go.GetComponents<Component>()) Fill(added, chain);
+            return c;
+        }
+    }
+}
