@@ -1,9 +1,7 @@
 using System;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using ProtoBuf;
 using Xunit;
 
 // Server pushes reach the data the panels read the way the game joins them: ServerMessageHandler.Initialize()
@@ -45,13 +43,8 @@ public class ServerMessageHandlerTests : IDisposable
 
     void Send(pb.OPCODE opcode, object msg)
     {
-        MemoryStream body = new MemoryStream();
-        Serializer.NonGeneric.Serialize(body, msg);
-        int len = (int)body.Length;
-        MemoryStream frame = new MemoryStream();
-        frame.Write(new byte[] { (byte)(len >> 16), (byte)(len >> 8), (byte)len, (byte)((int)opcode >> 8), (byte)opcode }, 0, 5);
-        body.WriteTo(frame);
-        mServer.GetStream().Write(frame.ToArray(), 0, (int)frame.Length);
+        byte[] frame = SessionFramingTests.Frame(opcode, msg);
+        mServer.GetStream().Write(frame, 0, frame.Length);
     }
 
     static void Pump(Func<bool> done)

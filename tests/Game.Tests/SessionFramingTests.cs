@@ -12,7 +12,7 @@ using Xunit;
 [Collection("session")]
 public class SessionFramingTests
 {
-    static byte[] Frame(pb.OPCODE opcode, object msg)
+    internal static byte[] Frame(pb.OPCODE opcode, object msg)
     {
         MemoryStream body = new MemoryStream();
         Serializer.NonGeneric.Serialize(body, msg);
