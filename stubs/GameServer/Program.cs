@@ -1,0 +1,20 @@
+// Stand-in for the game's servers: `dotnet run --project stubs/GameServer` serves the game socket, the chat socket
+// and the backend's HTTP on 127.0.0.1, on the ports of the client's own settings file (client_config_json).
+using System;
+using System.Threading;
+
+namespace GameServer
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            Server server = Server.Start(Settings.Load(), World.Load(Settings.SeedPath()));
+            Console.WriteLine("game 127.0.0.1:{0}, chat 127.0.0.1:{1}, backend {2}", server.Settings.GamePort, server.Settings.ChatPort, server.Settings.BackendUrl);
+            // Runs until killed, or until standard input closes when it is piped.
+            if (Console.IsInputRedirected) { while (Console.In.ReadLine() != null) { } server.Stop(); return 0; }
+            Thread.Sleep(Timeout.Infinite);
+            return 0;
+        }
+    }
+}
