@@ -10,6 +10,8 @@ public class StartController : MonoBehaviour
     {
         // The game save comes first: every later getter and setter reads it.
         GamePrefs.LoadGameSave();
+        // The request watchdog (Reconnecter) looks up each request's reply in this table.
+        OpcodeData.Init();
         ServerMessageHandler.Initialize();
         Consoler.Initialize();
         SdkManager.Initialize();

@@ -9,12 +9,18 @@ namespace GameServer
     {
         public static int Main(string[] args)
         {
-            Server server = Server.Start(Settings.Load(), World.Load(Settings.SeedPath()));
+            Server server = Start();
             Console.WriteLine("game 127.0.0.1:{0}, chat 127.0.0.1:{1}, backend {2}", server.Settings.GamePort, server.Settings.ChatPort, server.Settings.BackendUrl);
             // Runs until killed, or until standard input closes when it is piped.
             if (Console.IsInputRedirected) { while (Console.In.ReadLine() != null) { } server.Stop(); return 0; }
             Thread.Sleep(Timeout.Infinite);
             return 0;
+        }
+
+        /// <summary>Starts the servers in this process on the settings file's ports and the data file (what tests call; Stop ends them).</summary>
+        public static Server Start()
+        {
+            return Server.Start(Settings.Load(), World.Load(Settings.SeedPath()));
         }
     }
 }

@@ -85,6 +85,8 @@ namespace GameServer
             object msg = Serializer.NonGeneric.Deserialize(m.GetParameters()[1].ParameterType, new MemoryStream(body));
             lock (World)
             {
+                // The client numbers the game requests past LOGIN_S_PONG; S_RECONNECT tells it how many arrived.
+                if (!c.IsChat && c.Player != null && op > pb.OPCODE.LOGIN_S_PONG) c.Player.RecvNumber++;
                 try { m.Invoke(null, new object[] { c, msg }); }
                 catch (TargetInvocationException e) { Console.Error.WriteLine("{0}: {1}", op, e.InnerException); }
             }

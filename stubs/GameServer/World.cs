@@ -14,6 +14,8 @@ namespace GameServer
         public readonly Dictionary<long, Player> Players = new Dictionary<long, Player>();
         /// <summary>What a new account's player starts from.</summary>
         public string NewPlayerJson;
+        /// <summary>The whole data file, for the areas that read their own sections of it.</summary>
+        public JObject Seed;
         long mNextUserId = 20001;
         int mNextId = 100001;
 
@@ -22,6 +24,7 @@ namespace GameServer
             World w = new World();
             JObject seed = JObject.Parse(File.ReadAllText(seedPath));
             w.NewPlayerJson = seed["new_player"].ToString();
+            w.Seed = seed;
             foreach (JObject p in seed["players"])
             {
                 Player player = new Player
@@ -29,6 +32,7 @@ namespace GameServer
                     Account = (string)p["account"],
                     Password = (string)p["password"],
                     Data = p["data"].ToObject<pb.login.S_INIT_DATA>(),
+                    Seed = p,
                 };
                 w.Add(player);
             }
@@ -63,6 +67,8 @@ namespace GameServer
         public string Password;
         /// <summary>The player's whole state, as S_INIT_DATA carries it; null until the account creates its player.</summary>
         public pb.login.S_INIT_DATA Data;
+        /// <summary>The player's entry in the data file (sections beside "data"); null for a new account.</summary>
+        public JObject Seed;
         /// <summary>The game connection the player is on, for pushes.</summary>
         public Client Game;
     }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity player: starts the engine stand-in at the first scene and runs frames in real time
-// (Host.FrameStep of game time each), and between frames reads commands from standard input, one a line:
+// (Host.FrameStep of game time each), and between frames reads commands from standard input, one a line
+// (wait runs its frames in real time too):
 // tap PATH | type PATH TEXT | drag PATH PATH | wait SECONDS | show [PATH] | quit. The end of input quits too.
 using System;
 using System.Diagnostics;
@@ -54,7 +55,17 @@ static class Program {
                     Host.Drag(args[0], args[1]);
                     break;
                 }
-                case "wait": Host.Wait(float.Parse(rest, CultureInfo.InvariantCulture)); break;
+                case "wait": {
+                    // Paced to real time, so the game's worker threads (the config tables) keep up with it.
+                    Stopwatch clock = Stopwatch.StartNew();
+                    float seconds = float.Parse(rest, CultureInfo.InvariantCulture);
+                    for (long frames = 1; frames * Host.FrameStep <= seconds; frames++) {
+                        Runtime.Tick(Host.FrameStep);
+                        int ahead = (int)(frames * Host.FrameStep * 1000 - clock.ElapsedMilliseconds);
+                        if (ahead > 0) Thread.Sleep(ahead);
+                    }
+                    break;
+                }
                 case "show": Console.Out.Write(Host.Show(rest)); break;
                 case "quit": return false;
                 default: throw new InvalidOperationException("unknown command: " + words[0]);

@@ -4,27 +4,16 @@ using System.Net.Sockets;
 using System.Threading;
 using Xunit;
 
-// Server pushes reach the data the panels read the way the game joins them: ServerMessageHandler.Initialize()
-// registers the handlers, a loopback server writes frames into the Common socket, Session.Update() dispatches.
+// Server pushes reach the data the panels read the way the game joins them: the start (GameFixture) has registered
+// the handlers, a loopback server writes frames into the Common socket, Session.Update() dispatches.
 [Collection("session")]
 public class ServerMessageHandlerTests : IDisposable
 {
-    static bool sInitialized;
-    static readonly object sLock = new object();
-
     TcpListener mListener;
     TcpClient mServer;
 
     public ServerMessageHandlerTests()
     {
-        lock (sLock)
-        {
-            if (!sInitialized)
-            {
-                ServerMessageHandler.Initialize();
-                sInitialized = true;
-            }
-        }
         mListener = new TcpListener(IPAddress.Loopback, 0);
         mListener.Start();
         AsyncSocket.ConnectResult? result = null;

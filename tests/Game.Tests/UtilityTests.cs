@@ -4,6 +4,7 @@ using System.Text;
 using Xunit;
 
 // The readers and encoders that the config tables, the backend's HTTP and the develop log-in rest on.
+[Collection("session")]
 public class UtilityTests
 {
     [Fact]
@@ -20,6 +21,10 @@ public class UtilityTests
 
         object broken;
         Assert.False(Utility.TryFromJson("{\"1\":", typeof(System.Collections.Generic.Dictionary<int, garravex.PlayerLevel>), out broken));
+
+        // the game's own tables again, for the tests that run the game after this one
+        DbcManager.LoadIndividualFromJson("Dbc", "player_level", ((UnityEngine.TextAsset)UnityEngine.Resources.Load("Dbc/player_level")).text);
+        DbcManager.LoadIndividualFromJson("DbcBoot", "panel", ((UnityEngine.TextAsset)UnityEngine.Resources.Load("DbcBoot/panel")).text);
     }
 
     [Fact]

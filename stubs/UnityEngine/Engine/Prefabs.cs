@@ -6,9 +6,10 @@
 // GameObject or a Component becomes a blank child named like the field, holding that component and filled
 // the same way (at most 6 deep; a type already being filled up the chain is left null); arrays and lists
 // of them get 3 blank elements named field + index. Abstract types get a child only when their assembly has
-// exactly one concrete kind of them. Null serialized plain values are made as Unity makes them ([Serializable]
+// exactly one concrete kind of them, or the kinds table below names one for that field. Null serialized plain values are made as Unity makes them ([Serializable]
 // classes new, arrays and lists of other things empty). A blank child made for a Text field also gets an Outline (the game
-// reads Text.GetComponent<Outline>()). The engine's own components are not filled.
+// reads Text.GetComponent<Outline>()). An unset serialized TextAsset field gets the text file named like the field
+// at the top of Resources, when there is one (game_config.client_config_json). The engine's own components are not filled.
 // A prefab template is neither a live root nor awake, as a Unity prefab asset; Instantiate copies and wakes it.
 using System;
 using System.Collections;
@@ -27,6 +28,13 @@ namespace UnityEngine {
             // CityScene.Initialize adds the CityScene component itself; the city is kept while a battle is loaded.
             { "CityScene", ": DontDestroyOnLoaded CityController" },
             { "Spell/*", ": spell_config" },
+        };
+        // Fields of an abstract type with several concrete kinds: "Owner.field" -> the kind its blank holds.
+        static readonly Dictionary<string, string> s_Kinds = new Dictionary<string, string> {
+            { "CityUI.MiniChat", "MiniChatCity" },
+            { "PanelMap.MiniChat", "MiniChatCity" },
+            { "PanelGuildBattle.MiniChat", "MiniChatCity" },
+            { "BattleUI.MiniChat", "MiniChatBattle" },
         };
         static readonly Dictionary<string, string> s_Scenes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) {
             // The first scene: its controller is StartController. The UI camera and the
@@ -133,6 +141,7 @@ namespace UnityEngine {
                     Type ft = f.FieldType;
                     object v = f.GetValue(c);
                     if (v == null && Plain(ft)) { f.SetValue(c, NewPlain(ft, 0)); continue; }
+                    if (v == null && ft == typeof(TextAsset)) { if (Resources.FindFile(f.Name) != null) f.SetValue(c, Resources.Load(f.Name)); continue; }
                     if (ft.IsArray && ft.GetArrayRank() == 1) {
                         Type et = Concrete(ft.GetElementType());
                         if (et == null || (v != null && ((Array)v).Length > 0)) continue;
@@ -146,7 +155,8 @@ namespace UnityEngine {
                         for (int i = 0; i < Elements; i++) l.Add(Blank(f.Name + i, et, c.gameObject, chain));
                         f.SetValue(c, l);
                     } else {
-                        Type et = Concrete(ft);
+                        Type et;
+                        if (!s_Kinds.TryGetValue(type.Name + "." + f.Name, out string kind) || (et = FindType(kind)) == null) et = Concrete(ft);
                         if (et == null || v != null || chain.Contains(et)) continue;
                         f.SetValue(c, Blank(f.Name, et, c.gameObject, chain));
                     }

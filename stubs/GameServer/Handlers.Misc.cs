@@ -1,0 +1,66 @@
+// Stand-in server, newbie guide progress and GM commands (".gold N", ".diamond N", ".energy N", ".level N",
+// ".card TEMPLATE [STAR]").
+using System;
+
+namespace GameServer
+{
+    public static partial class Handlers
+    {
+        static void NEWBIE_C_SAVE_PROGRESS(Client c, pb.newbie.C_SAVE_PROGRESS m)
+        {
+            c.Player.Data.newbie_progress = m.progress;
+        }
+
+        static void GM_C_COMMAND_REQUEST(Client c, pb.gm.C_COMMAND_REQUEST m)
+        {
+            pb.login.S_INIT_DATA d = c.Player.Data;
+            string[] w = (m.text ?? "").Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            int n = 0, star = 0;
+            bool ok = d.is_gm && w.Length >= 2 && int.TryParse(w[1], out n);
+            if (ok)
+            {
+                switch (w[0])
+                {
+                    case ".gold": d.gold = n; break;
+                    case ".diamond": d.diamond = n; break;
+                    case ".energy": d.energy = n; break;
+                    case ".level": d.level = n; d.exp = 0; break;
+                    case ".card":
+                        if (w.Length < 3 || !int.TryParse(w[2], out star)) star = Dbc.Int(Dbc.Row("card", n), "born_star", 1);
+                        ok = Dbc.Row("card", n) != null;
+                        if (ok)
+                        {
+                            pb.common.Card card = NewCard(c.World, n, star);
+                            d.card_in_bag.Add(card);
+                            pb.card.S_ADD add = new pb.card.S_ADD();
+                            add.card.Add(card);
+                            c.Send(pb.OPCODE.CARD_S_ADD, add);
+                        }
+                        break;
+                    default: ok = false; break;
+                }
+            }
+            if (ok) PushUser(c);
+            c.Send(pb.OPCODE.GM_S_COMMAND_RESPONSE, new pb.gm.S_COMMAND_RESPONSE { success = ok, info = ok ? m.text : "unknown command: " + m.text });
+        }
+
+        /// <summary>A new level-1 card of the template, with its table attrs and its spells at level 1.</summary>
+        static pb.common.Card NewCard(World w, int templateId, int star)
+        {
+            Newtonsoft.Json.Linq.JToken row = Dbc.Row("card", templateId);
+            Newtonsoft.Json.Linq.JToken attr = row == null ? null : row["normal_data"];
+            return new pb.common.Card
+            {
+                id = w.NextId(), template_id = templateId, star = star, level = 1,
+                base_attr = new pb.common.CardAttr
+                {
+                    hp = Dbc.Int(attr, "hp", 1000), attack = Dbc.Int(attr, "attack", 100), defense = Dbc.Int(attr, "defense", 50),
+                    speed = Dbc.Int(attr, "speed", 100), crit_rate = Dbc.Int(attr, "crit_rate", 15), crit_damage = Dbc.Int(attr, "crit_damage", 50),
+                    resistance = Dbc.Int(attr, "resistance", 15), accuracy = Dbc.Int(attr, "accuracy"),
+                },
+                extra_attr = new pb.common.CardAttr(),
+                spells = new pb.common.CardSpells { spell_level_1 = 1, spell_level_2 = Dbc.Int(attr, "spell_id_2") > 0 ? 1 : 0, spell_level_3 = Dbc.Int(attr, "spell_id_3") > 0 ? 1 : 0 },
+            };
+        }
+    }
+}
