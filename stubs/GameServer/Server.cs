@@ -66,7 +66,7 @@ namespace GameServer
             mGame.Stop();
             mChat.Stop();
             mBackend.Stop();
-            lock (mClients) foreach (Client c in mClients) c.Close();
+            foreach (Client c in Clients()) c.Close();
         }
 
         /// <summary>Every connected client (game and chat), for pushes to others.</summary>
