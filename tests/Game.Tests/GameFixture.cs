@@ -1,31 +1,51 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 // The game as the Player starts it, once for the tests that share its static state (engine, sessions, tables):
-// the stand-in server in this process, then the first scene, run until the title waits for the log-in.
+// the stand-in server in this process (on free ports, so a running server is no bother), then the first scene,
+// run until the title waits for the log-in.
 [CollectionDefinition("session")]
 public class SessionCollection : ICollectionFixture<GameFixture> { }
 
 public class GameFixture : IDisposable
 {
-    GameServer.Server mServer;
+    public static GameServer.Server Server;
 
     public GameFixture()
     {
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("game-tests").FullName);
-        mServer = GameServer.Program.Start();
+        GameServer.Settings settings = GameServer.Settings.Load();
+        settings.GamePort = FreePort();
+        settings.ChatPort = FreePort();
+        settings.BackendUrl = "http://127.0.0.1:" + FreePort() + "/client";
+        Server = GameServer.Server.Start(settings, GameServer.World.Load(GameServer.Settings.SeedPath()));
         SceneManager.LoadScene("Start");
         RunUntil(() => !string.IsNullOrEmpty(Text("LoginBtnName")));
+        // the settings file names the ports a Player's server listens on; these tests' server has its own
+        GameConfig.RemoteCfg.GameServerPort = settings.GamePort;
+        GameConfig.RemoteCfg.ChatServerPort = settings.ChatPort;
+        GameConfig.RemoteCfg.UrlBackend = settings.BackendUrl;
     }
 
     public void Dispose()
     {
-        mServer.Stop();
+        Server.Stop();
+    }
+
+    static int FreePort()
+    {
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
     }
 
     /// <summary>Runs frames, in real time as the Player does (the title loads its tables on worker threads), until done holds.</summary>
@@ -38,6 +58,25 @@ public class GameFixture : IDisposable
             Runtime.Tick(Host.FrameStep);
             Thread.Sleep(5);
         }
+    }
+
+    /// <summary>Back to the title (as log-out does) unless the title waits there, then the develop log-in into the city.</summary>
+    public static void EnterCity(string account = "dev", string password = "dev")
+    {
+        if (Active("TitleUI") == null) SceneLoader.Load(SceneType.title);
+        RunUntil(() => !string.IsNullOrEmpty(Text("LoginBtnName")) && Active("PanelAlert(Clone)") == null);
+        Host.Type("AccountInput", account);
+        Host.Type("PasswordInput", password);
+        Host.Tap("LoginBtn");
+        RunUntil(() => Active("TouchToStartBtn") != null);
+        Host.Tap("TouchToStartBtn");
+        RunUntil(() => !string.IsNullOrEmpty(Text("CityUI/PlayerName")));
+    }
+
+    /// <summary>The server's state of an account's player.</summary>
+    public static pb.login.S_INIT_DATA PlayerData(string account = "dev")
+    {
+        return Server.World.Accounts[account].Data;
     }
 
     /// <summary>The active object at a path (as the Player's commands name it), or null.</summary>

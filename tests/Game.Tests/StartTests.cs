@@ -18,16 +18,11 @@ public class StartTests
         GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == expected);
         Host.Tap("PanelAlert(Clone)/OkBtn");
 
-        Host.Type("AccountInput", "dev");
-        Host.Type("PasswordInput", "dev");
-        Host.Tap("LoginBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("TouchToStartBtn") != null);
-        Host.Tap("TouchToStartBtn");
-        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("CityUI/PlayerName")));
-
-        Assert.StartsWith("Dev", GameFixture.Text("CityUI/PlayerName"));
-        Assert.Equal("10", GameFixture.Text("CityUI/PlayerLevel"));
-        Assert.Equal("500,000", GameFixture.Text("CityUI/Gold"));
-        Assert.Equal("5,000", GameFixture.Text("CityUI/Diamond"));
+        GameFixture.EnterCity();
+        pb.login.S_INIT_DATA dev = GameFixture.PlayerData();
+        Assert.StartsWith(dev.name, GameFixture.Text("CityUI/PlayerName"));
+        Assert.Equal(dev.level.ToString(), GameFixture.Text("CityUI/PlayerLevel"));
+        Assert.Equal(dev.gold.ToString("N0"), GameFixture.Text("CityUI/Gold"));
+        Assert.Equal(dev.diamond.ToString("N0"), GameFixture.Text("CityUI/Diamond"));
     }
 }
