@@ -266,7 +266,9 @@ public abstract class PanelSheet : PanelBase
         }
         else
         {
-            if (null != tableInfo.Table)
+            // A tab that SheetTableUpdate just removed is still in the toggle group until its
+            // deferred Destroy, so turning it off finds no entry.
+            if (null != tableInfo && null != tableInfo.Table)
             {
                 // TableHide runs while the object is still active, then it is deactivated and kept
                 // for reuse.

@@ -558,7 +558,7 @@ public static partial class ServerMessageHandler {
 	/// </summary>
 	static void OnUpdateCard(pb.card.S_UPDATE msg) {
 		for (int i = 0; i < msg.card.Count; i++) {
-			Data.PlayerDataMgr.User.CardId2BagCardInfo[msg.card[i].id] = BuildCard(msg.card[i]);
+			PutCard(Data.PlayerDataMgr.User.CardId2BagCardInfo, msg.card[i]);
 		}
 		ProtocolEvent.Dispatch(pb.OPCODE.CARD_S_UPDATE, msg);
 	}
@@ -568,9 +568,23 @@ public static partial class ServerMessageHandler {
 	/// </summary>
 	static void OnUpdateStorageCard(pb.card.S_STORAGE_UPDATE msg) {
 		for (int i = 0; i < msg.card.Count; i++) {
-			Data.PlayerDataMgr.User.CardId2StorageCardInfo[msg.card[i].id] = BuildCard(msg.card[i]);
+			PutCard(Data.PlayerDataMgr.User.CardId2StorageCardInfo, msg.card[i]);
 		}
 		ProtocolEvent.Dispatch(pb.OPCODE.CARD_S_STORAGE_UPDATE, msg);
+	}
+
+	/// <summary>
+	/// Panels keep the CardInfo they show (the bag's selected card): a card already held takes the new values in place.
+	/// </summary>
+	static void PutCard(Dictionary<int, CardInfo> id2Card, pb.common.Card pbCard) {
+		CardInfo card = BuildCard(pbCard), old;
+		if (!id2Card.TryGetValue(card.Id, out old)) {
+			id2Card[card.Id] = card;
+			return;
+		}
+		old.TemplateId = card.TemplateId; old.Star = card.Star; old.Awakened = card.Awakened; old.Level = card.Level; old.Exp = card.Exp;
+		old.Locked = card.Locked; old.BaseAttr = card.BaseAttr; old.ExtraAttr = card.ExtraAttr; old.Spell1Level = card.Spell1Level;
+		old.Spell2Level = card.Spell2Level; old.Spell3Level = card.Spell3Level; old.RuneSlotId2RuneInfo = card.RuneSlotId2RuneInfo;
 	}
 
 	/// <summary>

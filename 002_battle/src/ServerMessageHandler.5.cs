@@ -299,7 +299,7 @@ public static partial class ServerMessageHandler {
 	static MatchGem BuildMatchGem(pb.battle.MatchGem match) {
 		return new MatchGem {
 			SlotList = new List<int>(match.slot),
-			AbsorbList = match.absorb.ConvertAll(a => new MatchGemAbsorb { UnitId = a.unit_id, Mana = a.mana }),
+			AbsorbList = BuildListOrNull(match.absorb, a => new MatchGemAbsorb { UnitId = a.unit_id, Mana = a.mana }),
 			ManaSurge = match.mana_surge,
 		};
 	}

@@ -227,7 +227,8 @@ public class UIAnimationButton : MonoBehaviour, IPointerDownHandler, IPointerUpH
 
     private void OnButtonClick()
     {
-        if (m_IsQuitAnimation)
+        // Without a controller no exit animation ever starts, so the click fires at once.
+        if (m_IsQuitAnimation || mAnimator == null || mAnimator.runtimeAnimatorController == null)
         {
             ClickTrgger();
         }

@@ -1,7 +1,7 @@
 // Stand-in for the game's backend endpoints (php_config in game_config.cs), answering the JSON that the client's
-// procedures and providers parse: server state, app version, DBC patch, auth key, guest auth, crash report and review
-// screenshot. Facebook, QQ and WeChat sign-in, account binding and store receipt validation refuse, as a backend
-// without those services would.
+// procedures and providers parse: primary and remote config, server state, app version, DBC patch, auth key, guest
+// auth, crash report and review screenshot. Facebook, QQ and WeChat sign-in, account binding and store receipt
+// validation refuse, as a backend without those services would.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,8 +16,10 @@ namespace GameServer
 {
     public partial class Backend
     {
-        /// <summary>The app version this backend serves (the client's Application.version).</summary>
-        const string AppVersion = "1.0.0";
+        /// <summary>The app version this backend serves (the client's Application.version); a newer one asks the client to upgrade.</summary>
+        public static string AppVersion = "1.0.0";
+        /// <summary>Seconds of maintenance left; while above 0, get_server_state says the server is maintaining.</summary>
+        public static int MaintainRemainingSecond;
         /// <summary>RSA keys handed out by get_auth_key, by rkey; the private half decrypts the auth data.</summary>
         readonly Dictionary<int, RSA> mKeys = new Dictionary<int, RSA>();
         int mNextRkey = 1;
@@ -31,14 +33,28 @@ namespace GameServer
             return string.IsNullOrEmpty(hex) ? null : JObject.Parse(FromHex(hex));
         }
 
+        /// <summary>The primary config (the client's fixed_cfg.url_get_primary_config): where each channel's remote config is.</summary>
+        string primary_config(HttpListenerRequest req, byte[] body)
+        {
+            string url = mServer.Settings.BackendUrl + "/remote_config.php";
+            return Json(new { submit_version = "", remote_config_url = new Dictionary<string, string> { { "us", url }, { "cn", url }, { "default", url } } });
+        }
+
+        /// <summary>The remote config: this server's game and chat sockets and backend.</summary>
+        string remote_config(HttpListenerRequest req, byte[] body)
+        {
+            string host = new Uri(mServer.Settings.BackendUrl).Host;
+            return Json(new { game_server_ip_or_dns = host, game_server_port = mServer.Settings.GamePort, chat_server_ip_or_dns = host, chat_server_port = mServer.Settings.ChatPort, url_backend = mServer.Settings.BackendUrl });
+        }
+
         string get_server_state(HttpListenerRequest req, byte[] body)
         {
             return Json(new
             {
                 error_code = 0,
                 is_submit_version = false,
-                is_server_maintaining = false,
-                maintain_remaining_second = 0,
+                is_server_maintaining = MaintainRemainingSecond > 0,
+                maintain_remaining_second = MaintainRemainingSecond,
                 connect_cfg = new { game_server_ip_or_dns = new Uri(mServer.Settings.BackendUrl).Host, game_server_port = mServer.Settings.GamePort },
                 developer_team_id = "local",
             });

@@ -148,9 +148,24 @@ namespace GameServer
             {
                 pb.login.S_INIT_DATA d = players[i].Data;
                 r.rank.Add(new pb.arena.RankPlayerInfo { user_id = d.user_id, name = d.name, level = d.level, arena_piont = ArenaCurrent(players[i]).arena_point, arena_rank = i + 1 });
+                ArenaCurrent(players[i]).rank = i + 1;
             }
+            c.Send(pb.OPCODE.ARENA_S_CURRENT_HISTORY_UPDATE, new pb.arena.S_CURRENT_HISTORY_UPDATE { history = ArenaCurrent(c.Player) });
             c.Send(pb.OPCODE.ARENA_S_WORLD_RANK_UTC_UPDATE, new pb.arena.S_WORLD_RANK_UTC_UPDATE { next_refresh_utc = c.Player.Data.arena_rank_refresh_utc });
             c.Send(pb.OPCODE.ARENA_S_GET_WORLD_RANK_LIST, r);
+        }
+
+        /// <summary>The weekly settlement (GM ".arena_settle N"): for every player it starts, ending in N seconds, or with N 0 it ends.</summary>
+        static void ArenaWeekSettle(Client c, int seconds)
+        {
+            long end = seconds > 0 ? World.UtcNow() + seconds : 0;
+            foreach (Player p in c.World.Players.Values) if (p.Data != null) p.Data.arena_weekly_settle_end_utc = end;
+            foreach (Client o in c.Server.Clients())
+            {
+                if (o.IsChat || o.Player == null) continue;
+                if (end > 0) o.Send(pb.OPCODE.ARENA_S_WEEK_SETTLE_START, new pb.arena.S_WEEK_SETTLE_START { end_utc = end });
+                else o.Send(pb.OPCODE.ARENA_S_WEEK_SETTLE_END, new pb.arena.S_WEEK_SETTLE_END());
+            }
         }
 
         /// <summary>Arena points, glory and the opponent's state after an arena battle; pushes the changes.</summary>

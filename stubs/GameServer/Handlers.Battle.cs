@@ -307,6 +307,9 @@ namespace GameServer
         {
             pb.battle.S_BATTLE_START_GUILD r = new pb.battle.S_BATTLE_START_GUILD();
             Player rival = Rival(c, m.rival_user_id);
+            // A rival who is not a seeded player defends with the rounds the opponent guild's data gives.
+            Guild own = c.World.GuildOf(c.Player);
+            pb.guild.S_QUERY_RIVAL_FORMATION defense = rival != null || own == null || own.Opponent == null ? null : c.World.GuildRivalFormation(own.Opponent, m.rival_user_id);
             BattleSim b = new BattleSim { Type = commdef.BATTLE_TYPE.PVE_GUILD_BATTLE, RivalUserId = m.rival_user_id };
             b.Stages.Add(new List<BattleUnit>());
             b.Stages.Add(new List<BattleUnit>());
@@ -314,13 +317,23 @@ namespace GameServer
             int err2 = BuildAllies(c.Player, m.round_2, b.Stages[1]);
             bool shared = m.round_1.Exists(a => !a.is_aid && m.round_2.Exists(x => !x.is_aid && x.card_id == a.card_id));
             if (c.Player.Data.guild_info == null) r.error_code = pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.NOT_IN_GUILD;
-            else if (rival == null) r.error_code = pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.RIVAL_NOT_EXISTS;
+            else if (rival == null && (defense == null || defense.round_1.Count == 0)) r.error_code = pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.RIVAL_NOT_EXISTS;
             else if (err == 1 || err2 == 1) r.error_code = pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.CARD_NOT_EXISTS;
             else if (err == 2 || err2 == 2) r.error_code = pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.CANT_USE_AID;
             else if (err == 3 || err2 == 3) r.error_code = pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.NO_MY_CARD;
             else if (shared) r.error_code = pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.CANT_USE_SAME_CARD;
             c.Send(pb.OPCODE.BATTLE_S_BATTLE_START_GUILD, r);
             if (r.error_code != pb.battle.S_BATTLE_START_GUILD.ERROR_CODE.OK) return;
+            if (rival == null)
+            {
+                for (int i = 0; i < 2; i++)
+                    foreach (pb.guild.RivalCard rc in i == 0 ? defense.round_1 : defense.round_2)
+                        b.Stages[i].Add(BattleSim.TemplateUnit(b.Stages[i].Count + 1, false, rc.position_number, rc.template_id, rc.star, rc.awakened, rc.level, 0, null));
+                b.RivalName = own.Opponent.Member(m.rival_user_id) == null ? "" : own.Opponent.Member(m.rival_user_id).user_name;
+                b.RivalGuildName = own.Opponent.Info.guild_name;
+                StartBattle(c, b);
+                return;
+            }
             AddRivalCards(b.Stages[0], rival, rival.Data.guild_defense_formation_round_1);
             AddRivalCards(b.Stages[1], rival, rival.Data.guild_defense_formation_round_2);
             b.RivalName = rival.Data.name;
@@ -419,7 +432,11 @@ namespace GameServer
                 if (cards.card.Count > 0) c.Send(pb.OPCODE.CARD_S_UPDATE, cards);
             }
             if (arena) end.arena_result = ArenaSettle(c, b, win);
-            if (b.Type == commdef.BATTLE_TYPE.PVE_GUILD_BATTLE) end.guild_duel_result = GuildDuelSettle(c, b, win);
+            if (b.Type == commdef.BATTLE_TYPE.PVE_GUILD_BATTLE)
+            {
+                end.guild_duel_result = GuildDuelSettle(c, b, win);
+                c.World.GuildAttackEnd(p, b.RivalUserId, win);
+            }
             if (win && b.Type == commdef.BATTLE_TYPE.PVE_CHAPTER) end.chapter_pass_reward = ChapterWin(c, b.BattleId);
             if (win && b.Type == commdef.BATTLE_TYPE.PVE_DUNGEON) DungeonWin(c, b.BattleId);
             if (win && b.Type == commdef.BATTLE_TYPE.PVE_TOWER) TowerWin(c, b.BattleId);
@@ -479,11 +496,10 @@ namespace GameServer
 
         static pb.battle.GuildDuelResult GuildDuelSettle(Client c, BattleSim b, bool win)
         {
-            Player rival = Rival(c, b.RivalUserId);
             pb.battle.GuildDuelResult r = new pb.battle.GuildDuelResult
             {
                 opponent_guild_name = b.RivalGuildName ?? "",
-                rival_name = rival == null ? "" : rival.Data.name,
+                rival_name = b.RivalName ?? "",
             };
             for (int i = 0; i < 2; i++)
             {

@@ -1,5 +1,5 @@
 // Stand-in server, newbie guide progress and GM commands (".gold N", ".diamond N", ".energy N", ".level N",
-// ".card TEMPLATE [STAR]").
+// ".card TEMPLATE [STAR]", ".arena_settle SECONDS": the arena's weekly settlement, 0 ends it).
 using System;
 
 namespace GameServer
@@ -8,7 +8,15 @@ namespace GameServer
     {
         static void NEWBIE_C_SAVE_PROGRESS(Client c, pb.newbie.C_SAVE_PROGRESS m)
         {
-            c.Player.Data.newbie_progress = m.progress;
+            pb.login.S_INIT_DATA d = c.Player.Data;
+            d.newbie_progress = m.progress;
+            // Past the group's last step (the table's list, indexed by step) the group is done: the next log-in has no guide.
+            Newtonsoft.Json.Linq.JArray steps = Dbc.Row("newbie_guide", d.newbie_group_id) as Newtonsoft.Json.Linq.JArray;
+            if (steps != null && m.progress >= steps.Count)
+            {
+                d.newbie_group_id = 0;
+                d.newbie_progress = 0;
+            }
         }
 
         static void GM_C_COMMAND_REQUEST(Client c, pb.gm.C_COMMAND_REQUEST m)
@@ -25,6 +33,7 @@ namespace GameServer
                     case ".diamond": d.diamond = n; break;
                     case ".energy": d.energy = n; break;
                     case ".level": d.level = n; d.exp = 0; break;
+                    case ".arena_settle": ArenaWeekSettle(c, n); break;
                     case ".card":
                         if (w.Length < 3 || !int.TryParse(w[2], out star)) star = Dbc.Int(Dbc.Row("card", n), "born_star", 1);
                         ok = Dbc.Row("card", n) != null;

@@ -7,8 +7,7 @@ namespace GameServer
 {
     public static partial class Handlers
     {
-        const int CapacityStep = 5, BagCapacityMax = 200, StorageCapacityMax = 300;
-        const int ExpandGold = 10000, ExpandDiamond = 50;
+        const int CapacityStep = 5;
 
         /// <summary>USER_S_UPDATE with the player's absolute values.</summary>
         static void PushUser(Client c)
@@ -65,25 +64,31 @@ namespace GameServer
             c.Send(pb.OPCODE.USER_S_SET_MAIN_CARD, new pb.user.S_SET_MAIN_CARD { error_code = pb.user.S_SET_MAIN_CARD.ERROR_CODE.OK });
         }
 
-        /// <summary>Pays for a capacity step: 0 paid, 1 at the limit, 2 short of gold, 3 short of diamonds (the error codes of both replies).</summary>
-        static int Expand(Player p, bool useGold, int capacity, int max)
+        /// <summary>
+        /// Pays for a capacity step at the price of the table's row for the capacity after it (bag_expand / storage_expand):
+        /// 0 paid, 1 at the config's limit, 2 short of gold, 3 short of diamonds (the error codes of both replies).
+        /// </summary>
+        static int Expand(Player p, bool useGold, int capacity, string table, string limit)
         {
-            if (capacity + CapacityStep > max) return 1;
-            if (useGold) { if (p.Data.gold < ExpandGold) return 2; p.Data.gold -= ExpandGold; }
-            else { if (p.Data.diamond < ExpandDiamond) return 3; p.Data.diamond -= ExpandDiamond; }
+            // The client prices a step by the capacity rounded up to the next multiple of five.
+            Newtonsoft.Json.Linq.JToken row = Dbc.Row(table, capacity - capacity % CapacityStep + CapacityStep);
+            if (capacity >= Dbc.Int(Dbc.Table("config"), limit) || row == null) return 1;
+            int gold = Dbc.Int(row, "gold_cost"), diamond = Dbc.Int(row, "diamond_cost");
+            if (useGold) { if (p.Data.gold < gold) return 2; p.Data.gold -= gold; }
+            else { if (p.Data.diamond < diamond) return 3; p.Data.diamond -= diamond; }
             return 0;
         }
 
         static void USER_C_EXPAND_BAG_CAPACITY(Client c, pb.user.C_EXPAND_BAG_CAPACITY m)
         {
-            int r = Expand(c.Player, m.use_gold, c.Player.Data.bag_capacity, BagCapacityMax);
+            int r = Expand(c.Player, m.use_gold, c.Player.Data.bag_capacity, "bag_expand", "card_bag_capacity_limit");
             if (r == 0) { c.Player.Data.bag_capacity += CapacityStep; PushUser(c); }
             c.Send(pb.OPCODE.USER_S_EXPAND_BAG_CAPACITY, new pb.user.S_EXPAND_BAG_CAPACITY { error_code = (pb.user.S_EXPAND_BAG_CAPACITY.ERROR_CODE)r });
         }
 
         static void USER_C_EXPAND_STORAGE_CAPACITY(Client c, pb.user.C_EXPAND_STORAGE_CAPACITY m)
         {
-            int r = Expand(c.Player, m.use_gold, c.Player.Data.storage_capacity, StorageCapacityMax);
+            int r = Expand(c.Player, m.use_gold, c.Player.Data.storage_capacity, "storage_expand", "storage_capacity_limit");
             if (r == 0) { c.Player.Data.storage_capacity += CapacityStep; PushUser(c); }
             c.Send(pb.OPCODE.USER_S_EXPAND_STORAGE_CAPACITY, new pb.user.S_EXPAND_STORAGE_CAPACITY { error_code = (pb.user.S_EXPAND_STORAGE_CAPACITY.ERROR_CODE)r });
         }

@@ -2,6 +2,7 @@
 // (Host.FrameStep of game time each), and between frames reads commands from standard input, one a line
 // (wait runs its frames in real time too):
 // tap PATH | type PATH TEXT | drag PATH PATH | wait SECONDS | show [PATH] | quit. The end of input quits too.
+// guitap TEXT | guitype TEXT: the immediate-mode GUI's button with that text, and its next text field.
 using System;
 using System.Diagnostics;
 using System.Globalization;
@@ -66,6 +67,8 @@ static class Program {
                     }
                     break;
                 }
+                case "guitap": Host.GuiTap(rest); break;
+                case "guitype": Host.GuiType(rest); break;
                 case "show": Console.Out.Write(Host.Show(rest)); break;
                 case "quit": return false;
                 default: throw new InvalidOperationException("unknown command: " + words[0]);

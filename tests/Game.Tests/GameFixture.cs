@@ -60,6 +60,12 @@ public class GameFixture : IDisposable
         }
     }
 
+    /// <summary>The server's players back to its data file, so a test does not see what the tests before it changed.</summary>
+    public static void ResetWorld()
+    {
+        Server.World = GameServer.World.Load(GameServer.Settings.SeedPath());
+    }
+
     /// <summary>Back to the title (as log-out does) unless the title waits there, then the develop log-in into the city.</summary>
     public static void EnterCity(string account = "dev", string password = "dev")
     {

@@ -1,5 +1,6 @@
 // Stand-in for Unity's immediate-mode GUI and text measuring (GUI, GUIStyle, Font, TextGenerator,
-// TextAnchor, UIVertex): nothing is drawn, buttons are never pressed, text widths are plain estimates.
+// TextAnchor, UIVertex): nothing is drawn; a button is pressed and a text field typed into only through the host
+// (Host.GuiTap, Host.GuiType), at the next OnGUI; text widths are plain estimates.
 namespace UnityEngine {
     public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
 
@@ -21,10 +22,21 @@ namespace UnityEngine {
 
     public static class GUI {
         public static Color color { get; set; } = Color.white;
-        public static bool Button(Rect position, string text) { return false; }
+        // The host's pending press (a button's text) and typing, taken by the next Button / TextField drawn.
+        internal static string s_Pressed, s_Typed;
+        public static bool Button(Rect position, string text) {
+            if (s_Pressed != text) return false;
+            s_Pressed = null;
+            return true;
+        }
         public static void Label(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
-        public static string TextField(Rect position, string text, int maxLength) { return text; }
+        public static string TextField(Rect position, string text, int maxLength) {
+            if (s_Typed == null) return text;
+            text = s_Typed.Length > maxLength ? s_Typed.Substring(0, maxLength) : s_Typed;
+            s_Typed = null;
+            return text;
+        }
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }
         public static void EndScrollView() { }
     }

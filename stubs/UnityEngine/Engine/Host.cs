@@ -20,14 +20,18 @@ namespace UnityEngine {
             return path;
         }
 
-        /// <summary>The active object whose path from its root is PATH or ends with "/" + PATH; throws when none or several.</summary>
+        /// <summary>The active object whose path from its root is PATH or ends with "/" + PATH; throws when none or several.
+        /// PATH#n picks the n-th (from 0, in tree order) of several, as list cells that share a name.</summary>
         public static GameObject Find(string path) {
+            int hash = path.LastIndexOf('#'), pick;
+            if (hash < 0 || !int.TryParse(path.Substring(hash + 1), out pick)) pick = -1;
+            else path = path.Substring(0, hash);
             path = path.Trim('/');
             List<GameObject> found = new List<GameObject>();
             foreach (GameObject root in Runtime.Roots()) Collect(root, path, found);
-            if (found.Count == 0) throw new InvalidOperationException("no active object at " + path);
-            if (found.Count > 1) throw new InvalidOperationException(path + " is ambiguous: " + string.Join(", ", found.Select(PathOf)));
-            return found[0];
+            if (found.Count <= Math.Max(pick, 0)) throw new InvalidOperationException("no active object at " + path + (pick < 0 ? "" : "#" + pick));
+            if (found.Count > 1 && pick < 0) throw new InvalidOperationException(path + " is ambiguous: " + string.Join(", ", found.Select(PathOf)));
+            return found[Math.Max(pick, 0)];
         }
         static void Collect(GameObject go, string path, List<GameObject> found) {
             if (!go.activeInHierarchy) return;
@@ -51,6 +55,11 @@ namespace UnityEngine {
             Send<IPointerClickHandler>(target, data, (h, d) => h.OnPointerClick(d));
         }
 
+        /// <summary>A press of the immediate-mode GUI button with that text, at the next OnGUI that draws it.</summary>
+        public static void GuiTap(string text) { GUI.s_Pressed = text; }
+        /// <summary>Typing into the next immediate-mode GUI text field drawn.</summary>
+        public static void GuiType(string text) { GUI.s_Typed = text; }
+
         /// <summary>Typing into an InputField: its text is set, which fires onValueChanged.</summary>
         public static void Type(string path, string text) {
             GameObject go = Find(path);
@@ -65,8 +74,9 @@ namespace UnityEngine {
             PointerEventData data = NewData(from);
             data.pointerPress = Send<IPointerDownHandler>(from, data, (h, d) => h.OnPointerDown(d)) ?? from;
             data.pointerDrag = Send<IBeginDragHandler>(from, data, (h, d) => h.OnBeginDrag(d)) ?? from;
-            Send<IDragHandler>(data.pointerDrag, data, (h, d) => h.OnDrag(d));
+            // the pointer is over the second object as it drags there
             data.pointerEnter = to;
+            Send<IDragHandler>(data.pointerDrag, data, (h, d) => h.OnDrag(d));
             Send<IDropHandler>(to, data, (h, d) => h.OnDrop(d));
             Send<IEndDragHandler>(data.pointerDrag, data, (h, d) => h.OnEndDrag(d));
             Send<IPointerUpHandler>(data.pointerPress, data, (h, d) => h.OnPointerUp(d));

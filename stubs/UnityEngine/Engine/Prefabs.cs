@@ -5,7 +5,7 @@
 // Then every unset serialized field (public or [SerializeField]) of the game's components whose type is
 // GameObject or a Component becomes a blank child named like the field, holding that component and filled
 // the same way (at most 6 deep; a type already being filled up the chain is left null); arrays and lists
-// of them get 3 blank elements named field + index. Abstract types get a child only when their assembly has
+// of them get 3 blank elements named field + index (an array named with a larger digit, as Ally5CardParent, that many). Abstract types get a child only when their assembly has
 // exactly one concrete kind of them, or the kinds table below names one for that field. Null serialized plain values are made as Unity makes them ([Serializable]
 // classes new, arrays and lists of other things empty). A blank child made for a Text field also gets an Outline (the game
 // reads Text.GetComponent<Outline>()). An unset serialized TextAsset field gets the text file named like the field
@@ -19,15 +19,68 @@ using System.Reflection;
 
 namespace UnityEngine {
     public static class Prefabs {
-        // Prefab name (the path's last name; "Folder/*" stands for every prefab in that folder) or scene name
+        // Prefab name (the path's last name; "Parent/Folder/*" stands for every prefab in that folder) or scene name
         // -> "path: Type Type; ...", path "" being the root (named like the prefab or scene).
         static readonly Dictionary<string, string> s_Prefabs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) {
             { "TitleScene", ": TitleController" },
             { "LoadingScene", ": LoadingController" },
-            { "BattleScene", ": BattleController" },
+            // The gems lie under the gem dragger, which gets their drags.
+            { "BattleScene", ": BattleController; BattleUI/GemDragger/GemParent: RectTransform" },
             // CityScene.Initialize adds the CityScene component itself; the city is kept while a battle is loaded.
-            { "CityScene", ": DontDestroyOnLoaded CityController" },
-            { "Spell/*", ": spell_config" },
+            // Its main buttons (no field holds them) sit on the root: ShopBtn/MainBtn ...
+            { "CityScene", ": DontDestroyOnLoaded CityController; MapBtn: BattleButton; CardBtn: CardButton; SummonBtn: SummonButton; CardUpBtn: CardUpButton;"
+                + " ShopBtn: ShopButton; GuildBtn: GuildButton; CollectionBtn: CollectionButton; EssenceBtn: EssenceButton; StorageBtn: StorageButton;"
+                + " ScrollFusionBtn: ScrollFusionButton; CardFusionBtn: CardFusionButton; QuestBtn: QuestButton NewbieIndicatorPointMainButton; QuestBtn/ReceiveCountBox/ReceiveCount: Text" },
+            { "Battle/Spell/*", ": spell_config" },
+            // The collection album has a tab of TableCollection for each school (its CollectionSchool, in the values below).
+            { "TableCollectionFire", ": RectTransform TableCollection" }, { "TableCollectionWater", ": RectTransform TableCollection" },
+            { "TableCollectionWood", ": RectTransform TableCollection" }, { "TableCollectionLight", ": RectTransform TableCollection" },
+            { "TableCollectionDark", ": RectTransform TableCollection" },
+            // The newbie guide's pointer, put on the button a step points at.
+            { "NewbieGuideArrow", ": RectTransform" },
+            // PanelNpcDialog shows one of the name boxes (LeftName's or RightName's parent) and puts an avatar (dialog_npc.image) in its parent.
+            { "PanelNpcDialog", ": Canvas GraphicRaycaster PanelNpcDialog; LeftNameBox/LeftName: Text; RightNameBox/RightName: Text" },
+            { "City/Rune/*", ": RuneStone" },
+            // The arena NPCs' avatars (arena_npc.avatar_prefab_name), also the dialog NPCs' (dialog_npc.image, with its face).
+            { "npc_1", ": RectTransform NpcAvatar" }, { "npc_2", ": RectTransform NpcAvatar" }, { "npc_3", ": RectTransform NpcAvatar" },
+            // The chapter's clear reward preview plays its animation as the panel opens.
+            { "PanelChapter", ": Canvas GraphicRaycaster PanelChapter; ClearReward: ChapterClearReward Animator" },
+            { "FormationCardSlot", ": RectTransform FormationCardSlot" },
+            // The battle's flutter effects hold the flutter that shows their number or name.
+            { "battle_config", ": battle_config; flutter_effect_damage: FlutterDamage; flutter_effect_recovery: FlutterRecovery; flutter_effect_leech: FlutterLeech;"
+                + " flutter_effect_hot: FlutterHot; flutter_effect_damage_result: FlutterDamageResult; flutter_effect_bomb: FlutterBomb; flutter_effect_dot: FlutterDot;"
+                + " flutter_effect_effect_resist: FlutterEffectResist; flutter_effect_mount_buff: FlutterMountBuff; flutter_effect_mount_debuff: FlutterMountBuff;"
+                + " flutter_effect_cast_spell: FlutterCastSpell; flutter_effect_trigger_spell: FlutterTriggerSpell; flutter_effect_trigger_rune_prefix: FlutterTriggerRunePrefix;"
+                + " flutter_effect_reflect: FlutterReflect; flutter_effect_killed_loot_gold: FlutterKilledLoot; flutter_effect_killed_loot_diamond: FlutterKilledLoot;"
+                + " flutter_effect_killed_loot_energy: FlutterKilledLoot; flutter_effect_killed_loot_ticket: FlutterKilledLoot" },
+            // The battle end's results play their animation.
+            { "PanelBattleEnd", ": Canvas GraphicRaycaster PanelBattleEnd; BattleVictory: BattleEndResultCommon Animator; BattleDefeated: BattleEndResultCommon Animator;"
+                + " BattleDraw: BattleEndResultCommon Animator; WorldBossBattleVictory: BattleEndResultWorldBoss Animator" },
+            // A battle's card prefabs (card.default_prefab_name ...).
+            { "Battle/Card/*", ": RectTransform BattleCardNormal" },
+            // A boss's stacked spells: slots of a layout height in a vertical layout.
+            { "BattleSpell", ": RectTransform BattleSpell; BossSpellSlotParent: RectTransform VerticalLayoutGroup" },
+            { "TooltipBattleSpellSlot", ": RectTransform TooltipBattleSpellSlot LayoutElement" },
+            // The world boss formation has a slot for each of its battle_card_max (5) cards.
+            { "PanelFormationWorldBoss", ": Canvas GraphicRaycaster PanelFormationWorldBoss; CardSlotParents3: RectTransform; CardSlotParents4: RectTransform; CardGuideShines3: ; CardGuideShines4: " },
+            // SummonBar and ScrollFusionBar size ScrollName's LayoutElement from ScrollNameLayout's width and layout spacing.
+            { "SummonBar", ": SummonBar; ScrollNameLayout: RectTransform HorizontalLayoutGroup; ScrollNameLayout/ScrollName: Text LayoutElement" },
+            { "ScrollFusionBar", ": ScrollFusionBar; ScrollNameLayout: RectTransform HorizontalLayoutGroup; ScrollNameLayout/ScrollName: Text LayoutElement" },
+            // PanelShopBuyScroll hides OwnCount's parent: a box of its own, not the panel.
+            { "PanelMagicShopBuyScroll", ": Canvas GraphicRaycaster PanelMagicShopBuyScroll; OwnCountBox/OwnCount: Text" },
+            { "PanelGloryShopBuyScroll", ": Canvas GraphicRaycaster PanelGloryShopBuyScroll; OwnCountBox/OwnCount: Text" },
+            { "PanelGuildShopBuyScroll", ": Canvas GraphicRaycaster PanelGuildShopBuyScroll; OwnCountBox/OwnCount: Text" },
+            // GloryShopCell shows and hides the parents of Cost, BoughtText and MaxLevelText; goods and techs have containers.
+            { "GloryShopCell", ": GloryShopCell; CostBox/Cost: Text; NormalContainer/BoughtBox/BoughtText: Text; NormalContainer/NormalCellBtn: Button;"
+                + " TechContainer/MaxLevelBox/MaxLevelText: Text; TechContainer/TechCellBtn: Button" },
+            { "PayShopCell", ": PayShopCell; CostBox/Cost: Text; BoughtBox/BoughtText: Text" },
+            // TableSetting shows or hides SelectServerBtn's parent: a box of its own, not the tab.
+            { "TableSetting", ": RectTransform TableSetting; ServerBox/SelectServerBtn: Button" },
+            // The settings' language and server choices are plain toggles.
+            { "LanguageToggle", ": UIToggle" },
+            { "ServerToggle", ": UIToggle" },
+            // TableChatGeneral sizes ChatScroll's LayoutElement from ContentLayout's rect, less ServerNotice's height.
+            { "TableChatGeneral", ": RectTransform TableChatGeneral; ContentLayout: RectTransform VerticalLayoutGroup; ChatScroll: ScrollRect LayoutElement; ServerNotice: Text LayoutElement" },
         };
         // Fields of an abstract type with several concrete kinds: "Owner.field" -> the kind its blank holds.
         static readonly Dictionary<string, string> s_Kinds = new Dictionary<string, string> {
@@ -35,6 +88,24 @@ namespace UnityEngine {
             { "PanelMap.MiniChat", "MiniChatCity" },
             { "PanelGuildBattle.MiniChat", "MiniChatCity" },
             { "BattleUI.MiniChat", "MiniChatBattle" },
+            { "PanelBattleEnd.BattleVictory", "BattleEndResultCommon" },
+            { "PanelBattleEnd.BattleDefeated", "BattleEndResultCommon" },
+            { "PanelBattleEnd.BattleDraw", "BattleEndResultCommon" },
+            { "PanelBattleEnd.WorldBossBattleVictory", "BattleEndResultWorldBoss" },
+            { "OpeningActivitySlot.Countdown", "LongCountdown" },
+        };
+        // Serialized plain values the prefab asset sets: prefab name -> "child path: Type.field=value; ...".
+        static readonly Dictionary<string, string> s_Values = new Dictionary<string, string> {
+            { "PanelMap", "ChapterChecks0: ChapterCheck.mChapterId=1; ChapterChecks1: ChapterCheck.mChapterId=2" },
+            { "TableCollectionFire", ": TableCollection.CollectionSchool=SCH_FIRE" }, { "TableCollectionWater", ": TableCollection.CollectionSchool=SCH_WATER" },
+            { "TableCollectionWood", ": TableCollection.CollectionSchool=SCH_WOOD" }, { "TableCollectionLight", ": TableCollection.CollectionSchool=SCH_LIGHT" },
+            { "TableCollectionDark", ": TableCollection.CollectionSchool=SCH_DARK" },
+            // "@path" is the component of the field's type at that path: the quest button's own newbie pointer.
+            { "CityScene", "QuestBtn: NewbieIndicatorPointMainButton.GuideTypeName=main_btn; QuestBtn: NewbieIndicatorPointMainButton.MainBtn=@QuestBtn" },
+            // "new" is a blank object of the field's type: a battle card's art.
+            { "Battle/Card/*", "Avatar: Image.m_Sprite=new" },
+            // A path "" is the root: a gem slot's own RectTransform.
+            { "GemSlot", ": GemSlot.SlotRectTrans=@" },
         };
         static readonly Dictionary<string, string> s_Scenes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) {
             // The first scene: its controller is StartController. The UI camera and the
@@ -49,6 +120,9 @@ namespace UnityEngine {
         const int Elements = 3;
 
         static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
+        // The children the table names in the prefab being built: one named like a field, at any depth under the
+        // field's owner ("Box/Field"), is that field's blank.
+        static readonly List<GameObject> s_Made = new List<GameObject>();
         internal static bool Building;
 
         /// <summary>The prefab at a Resources path as a template (not live, not awake); null when no class or table entry names it.</summary>
@@ -56,15 +130,25 @@ namespace UnityEngine {
             string[] parts = path.Replace('\\', '/').Trim('/').Split('/');
             string name = parts[parts.Length - 1];
             string spec;
-            if (!s_Prefabs.TryGetValue(name, out spec) && (parts.Length < 2 || !s_Prefabs.TryGetValue(parts[parts.Length - 2] + "/*", out spec))) {
+            if (!s_Prefabs.TryGetValue(name, out spec) && (parts.Length < 3 || !s_Prefabs.TryGetValue(parts[parts.Length - 3] + "/" + parts[parts.Length - 2] + "/*", out spec))) {
                 Type t = FindType(name);
                 if (t == null || t.Assembly == typeof(Object).Assembly || !typeof(MonoBehaviour).IsAssignableFrom(t)) return null;
-                spec = ": " + t.Name;
+                // The game's prefabs are UI objects: a RectTransform on the root (the game casts transform to it).
+                spec = ": RectTransform " + t.Name;
                 // A panel's root also holds its Canvas (GameUI.Instantiate sets its sorting) and raycaster.
                 for (Type b = t; b != null; b = b.BaseType) if (b.Name == "PanelBase") spec = ": Canvas GraphicRaycaster " + t.Name;
             }
             GameObject go = Build(name, spec, false)[0];
             Runtime.RemoveRoot(go);
+            string values;
+            if (s_Values.TryGetValue(name, out values) || (parts.Length > 2 && s_Values.TryGetValue(parts[parts.Length - 3] + "/" + parts[parts.Length - 2] + "/*", out values)))
+                foreach (string part in values.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) {
+                    string[] kv = part.Split(':', '.', '=');
+                    Component c = (kv[0].Trim() == "" ? go.transform : go.transform.Find(kv[0].Trim())).GetComponent(FindType(kv[1].Trim()));
+                    FieldInfo f = c.GetType().GetField(kv[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    f.SetValue(c, kv[3] == "@" ? go.GetComponent(f.FieldType) : kv[3].StartsWith("@") ? go.transform.Find(kv[3].Substring(1)).GetComponent(f.FieldType)
+                        : kv[3] == "new" ? Activator.CreateInstance(f.FieldType) : f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv[3]) : Convert.ChangeType(kv[3], f.FieldType));
+                }
             return go;
         }
 
@@ -95,6 +179,7 @@ namespace UnityEngine {
                     for (int i = 1; i < names.Length; i++) {
                         Transform c = go.transform.Find(names[i]);
                         go = c != null ? c.gameObject : NewChild(names[i], go);
+                        if (!s_Made.Contains(go)) s_Made.Add(go);
                     }
                     foreach (string typeName in kv[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) {
                         Type t = FindType(typeName);
@@ -105,7 +190,7 @@ namespace UnityEngine {
                 foreach (GameObject root in roots)
                     foreach (Component c in root.GetComponentsInChildren<Component>(true)) Fill(c, new List<Type>());
                 return roots;
-            } finally { Building = was; }
+            } finally { Building = was; if (!was) s_Made.Clear(); }
         }
 
         static GameObject NewChild(string name, GameObject parent) {
@@ -145,8 +230,13 @@ namespace UnityEngine {
                     if (ft.IsArray && ft.GetArrayRank() == 1) {
                         Type et = Concrete(ft.GetElementType());
                         if (et == null || (v != null && ((Array)v).Length > 0)) continue;
-                        Array a = Array.CreateInstance(ft.GetElementType(), Elements);
-                        for (int i = 0; i < Elements; i++) a.SetValue(Blank(f.Name + i, et, c.gameObject, chain), i);
+                        // A layout's slots say their count in the name (Ally5CardParent: 5).
+                        string digits = new string(f.Name.SkipWhile(ch => !char.IsDigit(ch)).TakeWhile(char.IsDigit).ToArray());
+                        int n = Math.Max(Elements, digits.Length > 0 ? int.Parse(digits) : 0);
+                        // Or as many as the table names (CardSlotParents4 in the table: 5).
+                        while (s_Made.Any(m => m.name == f.Name + n && m.transform.IsChildOf(c.transform))) n++;
+                        Array a = Array.CreateInstance(ft.GetElementType(), n);
+                        for (int i = 0; i < n; i++) a.SetValue(Blank(f.Name + i, et, c.gameObject, chain), i);
                         f.SetValue(c, a);
                     } else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) {
                         Type et = Concrete(ft.GetGenericArguments()[0]);
@@ -192,10 +282,11 @@ namespace UnityEngine {
 
         static Object Blank(string name, Type t, GameObject parent, List<Type> chain) {
             if (chain.Contains(t)) return null;
-            GameObject go = NewChild(name, parent);
+            GameObject go = s_Made.FirstOrDefault(m => m.name == name && m != parent && m.transform.IsChildOf(parent.transform)) ?? NewChild(name, parent);
+            s_Made.Remove(go);
             if (t == typeof(GameObject)) return go;
-            Component c = go.AddComponent(t);
-            if (c is UI.Text) go.AddComponent<UI.Outline>();
+            Component c = go.GetComponent(t) ?? go.AddComponent(t);
+            if (c is UI.Text && go.GetComponent<UI.Outline>() == null) go.AddComponent<UI.Outline>();
             foreach (Component added in go.GetComponents<Component>()) Fill(added, chain);
             return c;
         }

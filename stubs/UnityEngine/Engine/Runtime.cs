@@ -166,7 +166,7 @@ namespace UnityEngine {
         internal static bool IsInvoking(MonoBehaviour mb, string method) { return s_Invocations.Any(i => i.mb == mb && i.method == method); }
 
         /// <summary>One frame: Time advances by step seconds (scaled by Time.timeScale), then Start, Update,
-        /// Invoke, coroutines, LateUpdate, end of frame, and the destroys asked for.</summary>
+        /// Invoke, coroutines, LateUpdate, OnGUI, end of frame, and the destroys asked for.</summary>
         public static void Tick(float step) {
             Time.Advance(step);
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
@@ -181,6 +181,8 @@ namespace UnityEngine {
             RunCoroutines(false);
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 if (mb.m_Started && mb.isActiveAndEnabled && !mb.m_Destroyed) CallMessage(mb, "LateUpdate");
+            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+                if (mb.m_Started && mb.isActiveAndEnabled && !mb.m_Destroyed) CallMessage(mb, "OnGUI");
             RunCoroutines(true);
             for (int i = s_DelayedDestroy.Count - 1; i >= 0; i--)
                 if (s_DelayedDestroy[i].Value <= Time.time) { DestroyLater(s_DelayedDestroy[i].Key, 0f); s_DelayedDestroy.RemoveAt(i); }

@@ -1,0 +1,182 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Issue 16: the arena (the defense team, ranks and weekly rewards) and the world boss,
+// against the stand-in server.
+[Collection("session")]
+public class JobsArenaTests
+{
+    public JobsArenaTests() { GameFixture.ResetWorld(); }
+
+    static string Ui(garravex.UIText id) { return DbcManager.GetUIText(id); }
+
+    /// <summary>RunUntil, printing the panels when it times out.</summary>
+    static void Until(Func<bool> done, float seconds = 20f)
+    {
+        try { GameFixture.RunUntil(done, seconds); }
+        catch (Exception) { Console.WriteLine(Host.Show("PanelRoot")); throw; }
+    }
+
+    /// <summary>Taps the object once it shows.</summary>
+    static void TapWhen(string path)
+    {
+        Until(() => GameFixture.Active(path) != null);
+        Host.Wait(0.1f);
+        Until(() => GameFixture.Active(path) != null);
+        Host.Tap(path);
+    }
+
+    static void Alert(string text)
+    {
+        Until(() => GameFixture.Text("PanelAlert(Clone)/Content") == text);
+        Host.Tap("PanelAlert(Clone)/OkBtn");
+        Until(() => GameFixture.Active("PanelAlert(Clone)") == null);
+    }
+
+    /// <summary>From the city through the map to the area's panel.</summary>
+    static void OpenFromMap(string check, string panel)
+    {
+        GameFixture.EnterCity();
+        TapWhen("MapBtn/AnimBtn");
+        TapWhen(check + "/m_CheckBtn");
+        Until(() => GameFixture.Active(panel) != null);
+        Host.Wait(0.2f);
+    }
+
+    /// <summary>Turns on the panel's tab at that place in the tab row.</summary>
+    static void Tab(string panel, int index)
+    {
+        Transform tab = Host.Find(panel + "/m_TableToggleParent").transform.GetChild(index);
+        Host.Tap(tab.Find("m_UncheckBtn").gameObject);
+        Host.Wait(0.2f);
+    }
+
+    static pb.common.ArenaHistory Arena() { return GameFixture.PlayerData().current_rank; }
+
+    [Fact]
+    public void ArenaDefenseTeamIsSaved()
+    {
+        OpenFromMap("ArenaCheck", "PanelArena(Clone)");
+        Tab("PanelArena(Clone)", 3);
+        string wait = "TableArenaDefense(Clone)/GridLayoutGroup/m_Content/FormationWaitCardSlot(Clone)/SlotToggle/m_CheckBtn";
+        int before = GameFixture.PlayerData().arena_defense_formation.Count;
+        Until(() => GameFixture.Active(wait + "#" + (before - 1)) != null);
+
+        // every card taken out: the tab's own check
+        for (int i = 0; i < before; i++) TapWhen(wait + "#0");
+        Host.Tap("TableArenaDefense(Clone)/SettingBtn");
+        Alert(Ui(garravex.UIText.alert_need_defense_one_card_at_least));
+        Assert.Equal(before, GameFixture.PlayerData().arena_defense_formation.Count);
+
+        // one card in: saved
+        TapWhen("TableArenaDefense(Clone)/GridLayoutGroup/m_Content/FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        Host.Tap("TableArenaDefense(Clone)/SettingBtn");
+        Alert(Ui(garravex.UIText.alert_setting_success));
+        Assert.Single(GameFixture.PlayerData().arena_defense_formation);
+        Assert.Single(Data.PlayerDataMgr.User.ArenaInfo.DefenseFormation);
+    }
+
+    [Fact]
+    public void ArenaRanksHistoryAndWeeklyRewards()
+    {
+        OpenFromMap("ArenaCheck", "PanelArena(Clone)");
+        Tab("PanelArena(Clone)", 4);
+        Until(() => GameFixture.Active("ArenaWorldRankBar(Clone)#0") != null);
+        // the server's order: by arena point, highest first
+        string[] names = GameFixture.Server.World.Players.Values.Where(p => p.Data != null)
+            .OrderByDescending(p => p.Data.current_rank == null ? 0 : p.Data.current_rank.arena_point).Select(p => p.Data.name).ToArray();
+        for (int i = 0; i < names.Length; i++) Assert.Equal(names[i], GameFixture.Text("ArenaWorldRankBar(Clone)/PlayerName#" + i));
+        Until(() => GameFixture.Text("PanelArena(Clone)/MyRank") == (Array.IndexOf(names, GameFixture.PlayerData().name) + 1).ToString());
+
+        Tab("PanelArena(Clone)", 5);
+        Until(() => GameFixture.Active("ArenaWeeklyRewardBar(Clone)#0") != null);
+        Assert.False(string.IsNullOrEmpty(GameFixture.Text("ArenaWeeklyRewardBar(Clone)/LevelName#0")));
+
+        Host.Tap("PanelArena(Clone)/HistoryRankBtn");
+        Until(() => GameFixture.Active("PanelArenaHistoryRank(Clone)") != null);
+        Until(() => GameFixture.Text("PanelArenaHistoryRank(Clone)/CurrentRankBar/MyArenaScore") == Arena().arena_point.ToString());
+        Assert.Equal(Ui(garravex.UIText.text_no_rank_info), GameFixture.Text("PanelArenaHistoryRank(Clone)/LastWeekRankBar/NoRankInfoText"));
+        Host.Tap("PanelArenaHistoryRank(Clone)/CloseBtn");
+        Until(() => GameFixture.Active("PanelArenaHistoryRank(Clone)") == null);
+    }
+
+    /// <summary>A GM command typed in the map's chat, as the game's GM player does.</summary>
+    static void Gm(string command)
+    {
+        Until(() => Data.PlayerDataMgr.Chat.IsChatServerConnected);
+        TapWhen("PanelMap(Clone)/MiniChat/ChatBtn");
+        Until(() => GameFixture.Active("TableChatGeneral(Clone)/ClickSendBtn") != null);
+        Host.Type("ChatClickInputField", command);
+        Host.Tap("ClickSendBtn");
+        Host.Tap("PanelChat(Clone)/CloseBtn");
+        Until(() => GameFixture.Active("PanelChat(Clone)") == null);
+    }
+
+    [Fact]
+    public void ArenaWeeklySettlementNotices()
+    {
+        GameFixture.EnterCity();
+        TapWhen("MapBtn/AnimBtn");
+        Gm(".arena_settle 600");
+        Until(() => Data.PlayerDataMgr.User.ArenaInfo.WeeklySettleEndUtc > 0);
+        Assert.Equal(GameFixture.PlayerData().arena_weekly_settle_end_utc, Data.PlayerDataMgr.User.ArenaInfo.WeeklySettleEndUtc);
+        // the arena is closed while the week settles: its countdown instead
+        TapWhen("ArenaCheck/m_CheckBtn");
+        Until(() => GameFixture.Text("PanelCountdown(Clone)/Content") == Ui(garravex.UIText.popup_arena_weekly_settle));
+        Assert.Null(GameFixture.Active("PanelArena(Clone)"));
+        Host.Tap("PanelCountdown(Clone)/OkBtn");
+        Until(() => GameFixture.Active("PanelCountdown(Clone)") == null);
+
+        Gm(".arena_settle 0");
+        Until(() => Data.PlayerDataMgr.User.ArenaInfo.WeeklySettleEndUtc == 0);
+        Assert.Equal(0, GameFixture.PlayerData().arena_weekly_settle_end_utc);
+        Host.Tap("ArenaCheck/m_CheckBtn");
+        Until(() => GameFixture.Active("PanelArena(Clone)") != null);
+    }
+
+    [Fact]
+    public void WorldBossChallengeReplaysTheDamageAndOpensTheChest()
+    {
+        OpenFromMap("WorldBossCheck", "PanelWorldBoss(Clone)");
+        GameServer.Player dev = GameFixture.Server.World.Accounts["dev"];
+        int damage = dev.WorldBossDamage, remain = dev.WorldBossRemain;
+        Until(() => GameFixture.Text("PanelWorldBoss(Clone)/MyDamage") == damage.ToString());
+
+        TapWhen("TableWorldBossBattle(Clone)/BattleBtn");
+        // no card in the formation: the formation's own check
+        TapWhen("PanelFormationWorldBoss(Clone)/BattleBtn");
+        Alert(string.Format(Ui(garravex.UIText.alert_select_xxx_card_at_least), DbcManager.GetConfig().world_boss_formation_min));
+
+        long gold = GameFixture.PlayerData().gold;
+        Host.Tap("PanelFormationWorldBoss(Clone)/AutoPlaceBtn");
+        Host.Tap("PanelFormationWorldBoss(Clone)/BattleBtn");
+        // the server's damage, replayed, then the chest's grade
+        Until(() => GameFixture.Active("PanelBattleEnd(Clone)/WorldBossBattleVictory/WorldBossChestGrade/GradeF") != null, 60f);
+        Assert.Equal(remain - 1, dev.WorldBossRemain);
+        Until(() => GameFixture.Text("PanelBattleEnd(Clone)/BattleWorldBoss/Damage") == (dev.WorldBossDamage - damage).ToString("N0"));
+        Assert.Equal(gold + 100, GameFixture.PlayerData().gold);
+
+        // a tap ends the count, the next opens the chest, and its items show
+        Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+        Host.Wait(1f);
+        Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+        Until(() => GameFixture.Text("WorldBossLootSlot(Clone)/LootCount") == "x100");
+        Assert.Equal(Ui(garravex.UIText.text_chest_reward), GameFixture.Text("PanelBattleLootWorldBossChest(Clone)/ChestRewardText"));
+        Assert.NotNull(GameFixture.Active("PanelBattleLootWorldBossChest(Clone)/ChestGrade/GradeF"));
+
+        // back at the world boss (the battle's jump): the rank list has the player's damage
+        TapWhen("PanelBattleLootWorldBossChest(Clone)/OkBtn");
+        Until(() =>
+        {
+            if (GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            Host.Wait(0.5f);
+            return GameFixture.Text("PanelWorldBoss(Clone)/MyDamage") == dev.WorldBossDamage.ToString();
+        }, 30f);
+        Assert.Equal("1", GameFixture.Text("PanelWorldBoss(Clone)/MyRank"));
+        Tab("PanelWorldBoss(Clone)", 1);
+        Until(() => GameFixture.Text("WorldBossRankBar(Clone)/PlayerName#0") == GameFixture.PlayerData().name);
+        Assert.Equal(dev.WorldBossDamage.ToString(), GameFixture.Text("WorldBossRankBar(Clone)/WorldBossDamage#0"));
+    }
+}

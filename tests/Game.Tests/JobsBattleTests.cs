@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// Issue 13: chapter, dungeon, secret and tower battles, the battle itself and the battle end's chain,
+// against the stand-in server.
+[Collection("session")]
+public class JobsBattleTests
+{
+    public JobsBattleTests() { GameFixture.ResetWorld(); }
+
+    /// <summary>From the city through the map and chapter 1 to the first battle's formation, its saved formation emptied.</summary>
+    static void OpenChapterFormation()
+    {
+        GamePrefs.GetChapterFormation()?.Clear();
+        Host.Tap("MapBtn/AnimBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("ChapterChecks0/m_CheckBtn") != null);
+        Frames();
+        Host.Tap("ChapterChecks0/m_CheckBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("ChapterBattleBar(Clone)/BattleBtn#0") != null);
+        Frames();
+        Host.Tap("ChapterBattleBar(Clone)/BattleBtn#0");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelFormationChapter(Clone)/BattleBtn") != null);
+        Frames();
+    }
+
+    /// <summary>Runs a few frames, so that a panel just made has started (its buttons listen).</summary>
+    static void Frames()
+    {
+        int frames = 0;
+        GameFixture.RunUntil(() => ++frames > 5);
+    }
+
+    /// <summary>Picks the first waiting card and starts the battle; runs until the player's turn waits.</summary>
+    static void Fight(string formationPanel)
+    {
+        Host.Tap("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        Host.Tap(formationPanel + "/BattleBtn");
+        // the dragger is off from the battle's first step until the player's turn waits
+        GameFixture.RunUntil(() => GameFixture.Active("BattleUI/GemDragger") != null && !GameFixture.Active("BattleUI/GemDragger").GetComponent<GemDragger>().enabled, 30f);
+        GameFixture.RunUntil(() => GameFixture.Active("BattleUI/GemDragger").GetComponent<GemDragger>().enabled, 60f);
+    }
+
+    /// <summary>Two neighbouring gems of the client's board whose swap makes a line of three.</summary>
+    static (GemSlot, GemSlot) MatchingSwap()
+    {
+        BattleUI ui = Host.Find("BattleUI").GetComponent<BattleUI>();
+        int n = ui.GemMatrixSize;
+        commdef.MANA[,] board = new commdef.MANA[n, n];
+        for (int x = 0; x < n; x++) for (int y = 0; y < n; y++) board[x, y] = ui.GemArray[x, y].ManaType;
+        Func<int, int, bool> line = (x, y) =>
+        {
+            commdef.MANA m = board[x, y];
+            int h = 1, v = 1;
+            for (int i = x - 1; i >= 0 && board[i, y] == m; i--) h++;
+            for (int i = x + 1; i < n && board[i, y] == m; i++) h++;
+            for (int i = y - 1; i >= 0 && board[x, i] == m; i--) v++;
+            for (int i = y + 1; i < n && board[x, i] == m; i++) v++;
+            return h >= 3 || v >= 3;
+        };
+        for (int x = 0; x < n; x++)
+            for (int y = 0; y < n; y++)
+                foreach ((int dx, int dy) in new[] { (1, 0), (0, 1) })
+                {
+                    int x2 = x + dx, y2 = y + dy;
+                    if (x2 >= n || y2 >= n) continue;
+                    commdef.MANA a = board[x, y];
+                    board[x, y] = board[x2, y2];
+                    board[x2, y2] = a;
+                    bool made = line(x, y) || line(x2, y2);
+                    board[x2, y2] = board[x, y];
+                    board[x, y] = a;
+                    if (made) return (ui.GemArray[x, y], ui.GemArray[x2, y2]);
+                }
+        string dump = "";
+        for (int y = 0; y < n; y++) { for (int x = 0; x < n; x++) dump += (int)board[x, y] + ","; dump += "|"; }
+        throw new InvalidOperationException("no swap makes a line " + dump);
+    }
+
+    [Fact]
+    public void ChapterBattleFromTheMapToTheEndChainAndBackToTheChapter()
+    {
+        GameFixture.EnterCity();
+        long gold = GameFixture.PlayerData().gold;
+        OpenChapterFormation();
+
+        // no card in the formation: the formation says so and sends nothing
+        Host.Tap("PanelFormationChapter(Clone)/BattleBtn");
+        string noCard = DbcManager.GetUIText(garravex.UIText.alert_please_select_card_to_fight);
+        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == noCard);
+        Host.Tap("PanelAlert(Clone)/OkBtn");
+        Assert.Null(GameFixture.Active("BattleUI"));
+
+        Fight("PanelFormationChapter(Clone)");
+        Host.Tap("AutoToggle/m_UncheckBtn");
+        // the server's auto play wins; the end panel counts the loot
+        GameFixture.RunUntil(() => GameFixture.Text("PanelBattleEnd(Clone)/BattleReward/GoldReward") == "100", 120f);
+        Assert.Equal("Battle 1-1", GameFixture.Text("PanelBattleEnd(Clone)/BattleVictory/BattleName"));
+        Assert.Equal(gold + 100, GameFixture.PlayerData().gold);
+
+        // taps through the reward, dialog and chest to the battle-again choices, then back to the chapter
+        GameFixture.RunUntil(() =>
+        {
+            if (GameFixture.Active("BattleAgain/GotoMapBtn") != null) return true;
+            Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            return false;
+        }, 30f);
+        Assert.NotNull(GameFixture.Active("BattleAgainChapter/BattleAgainBtn"));
+        Host.Tap("BattleAgain/GotoMapBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelChapter(Clone)/PanelName") == "Chapter 1", 30f);
+    }
+
+    [Fact]
+    public void GemSwapIsADragThatTheServerPlays()
+    {
+        GameFixture.EnterCity();
+        OpenChapterFormation();
+        Fight("PanelFormationChapter(Clone)");
+        Assert.NotNull(GameFixture.Server.World.Accounts["dev"].Battle);
+
+        // a drag onto a gem that makes no line: nothing moves, the turn still waits
+        BattleUI ui = Host.Find("BattleUI").GetComponent<BattleUI>();
+        (GemSlot a, GemSlot b) = MatchingSwap();
+        commdef.MANA before = a.ManaType;
+        GemSlot far = ui.GemArray[(a.Position % 7 + 3) % 7, (a.Position / 7 + 3) % 7];
+        Host.Drag(a.gameObject, far.gameObject);
+        GameFixture.RunUntil(() => true);
+        Assert.Equal(before, a.ManaType);
+
+        Host.Drag(a.gameObject, b.gameObject);
+        // the swap is sent, played and answered: the turn comes back with a new board
+        GameFixture.RunUntil(() => !ui.GemDragger.enabled, 10f);
+        GameFixture.RunUntil(() => ui.GemDragger.enabled, 60f);
+    }
+}

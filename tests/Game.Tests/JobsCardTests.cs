@@ -1,0 +1,221 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Issue 14: the card bag (details, lock, main card, expand), summon, scroll fusion and storage, driven from the city's
+// buttons as a player does. A test gives the dev player, on the server, the card it needs before logging in.
+[Collection("session")]
+public class JobsCardTests
+{
+    public JobsCardTests() { GameFixture.ResetWorld(); }
+
+    static GameServer.World World { get { return GameFixture.Server.World; } }
+    static pb.login.S_INIT_DATA Dev { get { return GameFixture.PlayerData(); } }
+
+    /// <summary>Taps the object once it shows and its panel has started.</summary>
+    static void TapWhen(string path)
+    {
+        GameFixture.RunUntil(() => GameFixture.Active(path) != null);
+        Host.Wait(0.2f);
+        Host.Tap(path);
+    }
+
+    /// <summary>A card of the server's making put in the dev player's bag.</summary>
+    static int BagCard(int templateId, int star, int level)
+    {
+        lock (World)
+        {
+            int id = World.NextId();
+            Dev.card_in_bag.Add(new pb.common.Card
+            {
+                id = id, template_id = templateId, star = star, level = level,
+                base_attr = new pb.common.CardAttr { hp = 1000, attack = 100, defense = 50, speed = 100 },
+                extra_attr = new pb.common.CardAttr(),
+                spells = new pb.common.CardSpells { spell_level_1 = 1, spell_level_2 = 1 },
+            });
+            return id;
+        }
+    }
+
+    [Fact]
+    public void CardBag_ShowsDetails_LocksAndSetsMainCard()
+    {
+        // A six-star card sorts first in the bag, so the sheet opens on it.
+        int id = BagCard(1003, 6, 1);
+        int main = Dev.main_card_id;
+        GameFixture.EnterCity();
+        TapWhen("CardBtn/MainBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("TableCardInfo(Clone)/CardLockBtn") != null);
+        Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetCard(1003).name_lang_id), GameFixture.Text("TableCardInfo(Clone)/CardName"));
+        Assert.Equal("1", GameFixture.Text("TableCardInfo(Clone)/CardLevel"));
+
+        Host.Tap("TableCardInfo(Clone)/CardLockBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("TableCardInfo(Clone)/CardUnlockBtn") != null);
+        Assert.True(Dev.card_in_bag.Single(c => c.id == id).locked);
+
+        Host.Tap("TableCardInfo(Clone)/MainCardSetBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("TableCardInfo(Clone)/MainCardSettedBtn") != null);
+        Assert.Equal(id, Dev.main_card_id);
+        // The city's avatar follows the main card.
+        Assert.Equal(id, Data.PlayerDataMgr.User.BaseAttr.MainCardId);
+        Assert.NotNull(GameFixture.Active("CityUI/AvatarBackground"));
+
+        Host.Tap("PanelCard(Clone)/CloseBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelCard(Clone)") == null);
+        lock (World)
+        {
+            Dev.main_card_id = main;
+            Dev.card_in_bag.RemoveAll(c => c.id == id);
+        }
+    }
+
+    [Fact]
+    public void Summon_FullBag_OffersExpandAndExpands()
+    {
+        int capacity;
+        lock (World)
+        {
+            capacity = Dev.bag_capacity;
+            Dev.bag_capacity = Dev.card_in_bag.Count;
+        }
+        long gold = Dev.gold;
+        GameFixture.EnterCity();
+        TapWhen("SummonBtn/MainBtn");
+        TapWhen("SummonBar(Clone)/BarToggle/m_UncheckBtn#0");
+        TapWhen("PanelSummon(Clone)/SummonBtn");
+        // The mistake: a full bag; the bag expansion opens instead of a summon.
+        TapWhen("PanelBagFullExpand(Clone)/GoldExpandBtn");
+        int full = Dev.card_in_bag.Count;
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.User.BaseAttr.BagCapacity == full + 5);
+        Assert.Equal(full + 5, Dev.bag_capacity);
+        Assert.True(Dev.gold < gold);
+        Host.Tap("PanelSummon(Clone)/CloseBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelSummon(Clone)") == null);
+        lock (World) Dev.bag_capacity = capacity;
+    }
+
+    [Fact]
+    public void Summon_Scroll_ShowsTheNewCard()
+    {
+        lock (World) Dev.scroll.Find(s => s.type == commdef.SCROLL_TYPE.SCROLL_FIRE).number = 5;
+        int cards = Dev.card_in_bag.Count;
+        GameFixture.EnterCity();
+        TapWhen("SummonBtn/MainBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("SummonBar(Clone)#1") != null);
+        // The fire scroll's bar.
+        GameObject bar = Enumerable.Range(0, 20).Select(i => GameFixture.Active("SummonBar(Clone)#" + i))
+            .First(b => b.GetComponent<SummonBar>().ScrollType == commdef.SCROLL_TYPE.SCROLL_FIRE);
+        Host.Tap(bar.transform.Find("BarToggle/m_UncheckBtn").gameObject);
+        TapWhen("PanelSummon(Clone)/SummonBtn");
+        Host.Tap("PanelSummon(Clone)/SkipBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelSummonResult(Clone)") != null, 40f);
+        Assert.Equal(cards + 1, Dev.card_in_bag.Count);
+        Assert.Equal(4, Dev.scroll.Find(s => s.type == commdef.SCROLL_TYPE.SCROLL_FIRE).number);
+        TapWhen("PanelSummonResult(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelSummonResult(Clone)") == null);
+    }
+
+    [Fact]
+    public void ScrollFusion_MakesAHigherScroll()
+    {
+        lock (World) Dev.scroll.Find(s => s.type == commdef.SCROLL_TYPE.SCROLL_UNKNOWN).number = 12;
+        int mystic = Dev.scroll.Find(s => s.type == commdef.SCROLL_TYPE.SCROLL_MYSTIC).number;
+        GameFixture.EnterCity();
+        TapWhen("ScrollFusionBtn/MainBtn");
+        TapWhen("ScrollFusionBar(Clone)/BarToggle/m_UncheckBtn#0");
+        TapWhen("PanelScrollFusion(Clone)/FusionBtn");
+        TapWhen("PanelScrollFusionConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => Dev.scroll.Find(s => s.type == commdef.SCROLL_TYPE.SCROLL_MYSTIC).number == mystic + 1);
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.User.ScrollType2Count[commdef.SCROLL_TYPE.SCROLL_UNKNOWN] == 2);
+        Assert.Equal(2, Dev.scroll.Find(s => s.type == commdef.SCROLL_TYPE.SCROLL_UNKNOWN).number);
+        Host.Wait(3f);
+        Host.Tap("PanelScrollFusion(Clone)/CloseBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelScrollFusion(Clone)") == null);
+    }
+
+    [Fact]
+    public void Storage_MovesACardAndExpands()
+    {
+        int id = BagCard(1003, 6, 1);
+        int storage = Dev.storage_capacity;
+        GameFixture.EnterCity();
+        TapWhen("StorageBtn/MainBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("CardStorageBagSlot(Clone)#0") != null);
+        Host.Tap("CardStorageBagSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        TapWhen("PanelStorage(Clone)/Bag2StorageBtn");
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.User.CardId2StorageCardInfo.ContainsKey(id));
+        Assert.Contains(Dev.card_in_storage, c => c.id == id);
+        Assert.Equal(Dev.card_in_storage.Count.ToString(), GameFixture.Text("PanelStorage(Clone)/StorageCurrentCapacity"));
+
+        TapWhen("PanelStorage(Clone)/StorageExpandBtn");
+        TapWhen("PanelStorageExpand(Clone)/GoldExpandBtn");
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.User.BaseAttr.StorageCapacity == storage + 5);
+        Assert.Equal(storage + 5, Dev.storage_capacity);
+        Host.Tap("PanelStorage(Clone)/CloseBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelStorage(Clone)") == null);
+        lock (World) Dev.card_in_storage.RemoveAll(c => c.id == id);
+    }
+
+    [Fact]
+    public void Awaken_AwakensTheCard()
+    {
+        int id = BagCard(1001, 6, 1);
+        lock (World) foreach (pb.common.EssenceInfo e in Dev.essence) e.number = 20;
+        GameFixture.EnterCity();
+        TapWhen("CardBtn/MainBtn");
+        // The sheet's third tab: awaken.
+        TapWhen("m_TableToggleParent/TableToggle(Clone)/m_UncheckBtn#1");
+        TapWhen("TableCardAwaken(Clone)/AwakenBtn");
+        TapWhen("PanelCardAwakenConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelCardAwaken(Clone)") != null);
+        Assert.True(Dev.card_in_bag.Single(c => c.id == id).awakened);
+        Assert.True(Data.PlayerDataMgr.User.CardId2BagCardInfo[id].Awakened);
+        Assert.Equal(18, Dev.essence.Find(e => e.type == commdef.AWAKEN_MATERIAL.ESSENCE_FIRE && e.level == commdef.ESSENCE_LEVEL.LOW).number);
+        TapWhen("PanelCardAwaken(Clone)/PanelBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelCardAwaken(Clone)") == null);
+
+        lock (World) Dev.card_in_bag.RemoveAll(c => c.id == id);
+    }
+
+    [Fact]
+    public void Awaken_WithoutTheEssence_SaysSo()
+    {
+        // The seed holds no water essence.
+        int id = BagCard(1002, 6, 1);
+        GameFixture.EnterCity();
+        TapWhen("CardBtn/MainBtn");
+        TapWhen("m_TableToggleParent/TableToggle(Clone)/m_UncheckBtn#1");
+        TapWhen("TableCardAwaken(Clone)/AwakenBtn");
+        TapWhen("PanelCardAwakenConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == DbcManager.GetUIText(garravex.UIText.alert_material_not_enough));
+        Assert.False(Dev.card_in_bag.Single(c => c.id == id).awakened);
+        Host.Tap("PanelAlert(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
+        lock (World) Dev.card_in_bag.RemoveAll(c => c.id == id);
+    }
+
+    [Fact]
+    public void CardUp_PowersUpWithAMaterial()
+    {
+        // Two six-star cards sort first: the first is powered up, the second is its material.
+        int id = BagCard(1003, 6, 1), material = BagCard(1003, 6, 1);
+        GameFixture.EnterCity();
+        TapWhen("CardUpBtn/MainBtn");
+        TapWhen("CardUpBagSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        // The mistake: no material chosen yet.
+        TapWhen("PanelCardUp(Clone)/CardUpLockedBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == DbcManager.GetUIText(garravex.UIText.alert_please_select_material_card));
+        Host.Tap("PanelAlert(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
+
+        TapWhen("CardUpBagSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        TapWhen("PanelCardUp(Clone)/CardUpBtn");
+        TapWhen("PanelCardUpConsumeConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => !Dev.card_in_bag.Any(c => c.id == material));
+        GameFixture.RunUntil(() => GameFixture.Active("PanelCardUpResult(Clone)") != null, 40f);
+        pb.common.Card card = Dev.card_in_bag.Single(c => c.id == id);
+        Assert.True(card.level > 1 || card.exp > 0);
+        Assert.False(Data.PlayerDataMgr.User.CardId2BagCardInfo.ContainsKey(material));
+        lock (World) Dev.card_in_bag.RemoveAll(c => c.id == id);
+    }
+}

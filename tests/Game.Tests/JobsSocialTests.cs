@@ -1,0 +1,402 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Issue 19: daily quests and achievements, the inbox (mail, notices, the double-exp item), chat (channels, guild chat,
+// GM lines, blocking, the player card), another player's detail, activities, collection and essences, and the newbie
+// guide, against the stand-in server.
+[Collection("session")]
+public class JobsSocialTests
+{
+    public JobsSocialTests() { GameFixture.ResetWorld(); }
+
+    static GameServer.World World { get { return GameFixture.Server.World; } }
+
+    /// <summary>RunUntil, printing the panels when it times out.</summary>
+    static void Until(Func<bool> done)
+    {
+        try { GameFixture.RunUntil(done); }
+        catch (Exception) { Console.WriteLine(Host.Show("PanelRoot")); throw; }
+    }
+
+    /// <summary>Taps the object once it shows.</summary>
+    static void TapWhen(string path)
+    {
+        Until(() => GameFixture.Active(path) != null);
+        Host.Wait(0.1f);
+        Host.Tap(path);
+    }
+
+    /// <summary>The texts of every active object at the path (list cells share a name).</summary>
+    static List<string> Texts(string path)
+    {
+        List<string> texts = new List<string>();
+        for (int i = 0; GameFixture.Active(path + "#" + i) != null; i++) texts.Add(GameFixture.Text(path + "#" + i));
+        return texts;
+    }
+
+    static string TabName(garravex.PanelTableId id)
+    {
+        return DbcManager.GetGlobalText(DbcManager.GetPanelTable(garravex.PanelId.activity).First(t => t.id == id).name_lang_id);
+    }
+
+    /// <summary>Runs frames for a while in real time (the chat's send interval is measured in ticks).</summary>
+    static void Pause(double seconds)
+    {
+        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        GameFixture.RunUntil(() => clock.Elapsed.TotalSeconds >= seconds);
+    }
+
+    static long UtcNow() { return GameServer.World.UtcNow(); }
+
+    /// <summary>A line of another player, as the chat server relays it to the dev account's general channel.</summary>
+    static void Say(string account, string text, pb.chat.MESSAGE_TYPE type = pb.chat.MESSAGE_TYPE.TEXT, int cardTemplateId = 0)
+    {
+        lock (World)
+        {
+            pb.login.S_INIT_DATA from = GameFixture.PlayerData(account);
+            pb.chat.S_CHANNEL_MESSAGE msg = new pb.chat.S_CHANNEL_MESSAGE();
+            msg.message.Add(new pb.chat.MessageData { type = type, user_id = from.user_id, user_name = from.name, time_utc = UtcNow(), content = text });
+            if (cardTemplateId != 0) msg.message[0].card_template_id = cardTemplateId;
+            foreach (GameServer.Client c in World.ChatChannels.Keys.Intersect(GameFixture.Server.Clients()).ToList())
+                if (c.Player.Account == "dev" && !c.Player.Blocked.Contains(from.user_id)) c.Send(pb.OPCODE.CHAT_S_CHANNEL_MESSAGE, msg);
+        }
+    }
+
+    static void OpenChat()
+    {
+        Until(() => Data.PlayerDataMgr.Chat.IsChatServerConnected);
+        TapWhen("CityUI/MiniChat/ChatBtn");
+        Until(() => GameFixture.Active("TableChatGeneral(Clone)/ClickSendBtn") != null);
+    }
+
+    static void SendChat(string text)
+    {
+        Host.Type("ChatClickInputField", text);
+        Host.Tap("ClickSendBtn");
+    }
+
+    [Fact]
+    public void DailyQuestAndAchievementRewardsAreTaken()
+    {
+        pb.login.S_INIT_DATA dev = GameFixture.PlayerData();
+        pb.common.QuestData quest;
+        pb.common.AchievementData ach;
+        lock (World)
+        {
+            // an account reset (another job) leaves the lists empty
+            quest = dev.quest.FirstOrDefault(q => q.quest_id == 1);
+            if (quest == null) dev.quest.Add(quest = new pb.common.QuestData { quest_id = 1, required_value = 1 });
+            ach = dev.achievement.FirstOrDefault(a => a.achievement_id == 1);
+            if (ach == null) dev.achievement.Add(ach = new pb.common.AchievementData { achievement_id = 1, required_value = 1 });
+            quest.is_completed = false;
+            quest.current_value = quest.required_value;
+            ach.is_completed = false;
+            ach.current_value = ach.required_value;
+        }
+        GameFixture.EnterCity();
+        long gold = dev.gold;
+        TapWhen("CityScene(Clone)/QuestBtn/MainBtn");
+        Until(() => GameFixture.Text("DailyQuestBar(Clone)/QuestNameSubmit") != null);
+        Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetDailyQuest(1).name_lang_id), GameFixture.Text("DailyQuestBar(Clone)/QuestNameSubmit"));
+        TapWhen("DailyQuestBar(Clone)/ReceiveBtn");
+        Until(() => GameFixture.Active("PanelDailyQuestReward(Clone)") != null);
+        Assert.True(quest.is_completed);
+        Assert.True(dev.gold > gold);
+        TapWhen("PanelDailyQuestReward(Clone)/OkBtn");
+        // the taken quest shows as completed, with nothing left to take on this tab
+        Until(() => GameFixture.Active("PanelDailyQuestReward(Clone)") == null && GameFixture.Active("DailyQuestBar(Clone)/ReceiveBtn") == null);
+        Assert.Contains(DbcManager.GetGlobalText(DbcManager.GetDailyQuest(1).name_lang_id), Texts("DailyQuestBar(Clone)/QuestNameCompleted"));
+
+        TapWhen("TableToggleQuestAchievement(Clone)/m_UncheckBtn");
+        long exp = dev.exp + dev.level * 1000000L, diamond = dev.diamond;
+        gold = dev.gold;
+        TapWhen("AchievementBar(Clone)/ReceiveBtn");
+        Until(() => GameFixture.Active("PanelAchievementReward(Clone)") != null);
+        Assert.True(ach.is_completed);
+        Assert.True(dev.gold > gold || dev.diamond > diamond || dev.exp + dev.level * 1000000L > exp);
+        TapWhen("PanelAchievementReward(Clone)/OkBtn");
+        Until(() => GameFixture.Active("PanelAchievementReward(Clone)") == null);
+        Host.Tap("PanelQuest(Clone)/CloseBtn");
+    }
+
+    [Fact]
+    public void InboxMailIsTakenAndTheDoubleExpItemUsed()
+    {
+        GameServer.Player p = World.Accounts["dev"];
+        pb.login.S_INIT_DATA dev = p.Data;
+        List<pb.mail.MailData> kept;
+        pb.common.DoubleExpTime doubleExp = dev.double_exp;
+        lock (World)
+        {
+            kept = new List<pb.mail.MailData>(p.Mail);
+            p.Mail.Clear();
+            p.Mail.Add(new pb.mail.MailData { mail_id = 901, item_type = commdef.MAIL_ITEM_TYPE.MI_GOLD, item_count = 500, expire_utc = UtcNow() + 86400, desc_type = commdef.MAIL_DESC.MD_BUG_COMPENSATION });
+            p.Mail.Add(new pb.mail.MailData { mail_id = 902, item_type = commdef.MAIL_ITEM_TYPE.MI_DOUBLE_EXP_HOUR, item_count = 2, expire_utc = UtcNow() + 86400, desc_type = commdef.MAIL_DESC.MD_ACTIVITY });
+            dev.double_exp = new pb.common.DoubleExpTime { expired_utc = 0 };
+        }
+        try
+        {
+            GameFixture.EnterCity();
+            long gold = dev.gold;
+            TapWhen("CityUI/MailBtn/MainBtn");
+            Until(() => Texts("InboxMailBar(Clone)/Title").Count == 2);
+            Host.Wait(0.1f);
+            Assert.Equal("2", GameFixture.Text("TableToggleInboxMail(Clone)/MailCount"));
+            Assert.Equal("+500", GameFixture.Text("InboxMailBar(Clone)/RewardCount#0"));
+            Host.Tap("InboxMailBar(Clone)/ReceiveBtn#0");
+            Until(() => Texts("InboxMailBar(Clone)/Title").Count == 1);
+            Assert.Equal(gold + 500, dev.gold);
+            Assert.Equal("1", GameFixture.Text("TableToggleInboxMail(Clone)/MailCount"));
+
+            // the double-exp item is used, after its confirmation
+            Assert.Null(GameFixture.Active("CityUI/DoubleExp"));
+            TapWhen("InboxMailBar(Clone)/UseBtn");
+            TapWhen("PanelUseDoubleExpConfirm(Clone)/OkBtn");
+            Until(() => GameFixture.Active("CityUI/DoubleExp") != null);
+            Assert.True(dev.double_exp.expired_utc > UtcNow() + 3600);
+            Assert.Empty(p.Mail);
+
+            TapWhen("TableToggleInboxNotice(Clone)/m_UncheckBtn");
+            Until(() => GameFixture.Active("InboxNoticeBar(Clone)/Title") != null);
+            Host.Tap("PanelInbox(Clone)/CloseBtn");
+        }
+        finally
+        {
+            lock (World)
+            {
+                p.Mail.Clear();
+                p.Mail.AddRange(kept);
+                dev.double_exp = doubleExp;
+            }
+        }
+    }
+
+    [Fact]
+    public void CardMailWithAFullBagOffersToExpandTheBag()
+    {
+        GameServer.Player p = World.Accounts["dev"];
+        pb.login.S_INIT_DATA dev = p.Data;
+        List<pb.mail.MailData> kept;
+        int capacity = dev.bag_capacity;
+        lock (World)
+        {
+            kept = new List<pb.mail.MailData>(p.Mail);
+            p.Mail.Clear();
+            p.Mail.Add(new pb.mail.MailData { mail_id = 903, item_type = commdef.MAIL_ITEM_TYPE.MI_RAINBOW2_CARD, item_count = 1, expire_utc = UtcNow() + 86400, desc_type = commdef.MAIL_DESC.MD_ACTIVITY });
+            dev.bag_capacity = dev.card_in_bag.Count;
+        }
+        try
+        {
+            GameFixture.EnterCity();
+            TapWhen("CityUI/MailBtn/MainBtn");
+            TapWhen("InboxMailBar(Clone)/ReceiveBtn");
+            Until(() => GameFixture.Active("PanelBagFullExpand(Clone)") != null || GameFixture.Active("PanelAlert(Clone)") != null);
+            Assert.Single(p.Mail);
+            Assert.Equal(dev.bag_capacity, dev.card_in_bag.Count);
+        }
+        finally
+        {
+            lock (World)
+            {
+                p.Mail.Clear();
+                p.Mail.AddRange(kept);
+                dev.bag_capacity = capacity;
+            }
+        }
+        // the next EnterCity leaves the city and its panels
+    }
+
+    [Fact]
+    public void ChatChannelsGuildChatAndGmLines()
+    {
+        lock (World) GameFixture.PlayerData().is_gm = true;
+        GameFixture.EnterCity();
+        OpenChat();
+        Until(() => GameFixture.Text("ChannelClickSetBtnName") == string.Format(DbcManager.GetUIText(garravex.UIText.btn_chat_channel), 1));
+
+        string line = "hello " + DateTime.UtcNow.Ticks % 100000;
+        SendChat(line);
+        Until(() => Texts("CellTextGeneral/Content").Contains(line));
+        Assert.Contains("[" + GameFixture.PlayerData().name + "]", Texts("CellTextGeneral/UserName"));
+
+        // too soon after the last line: the client warns and sends nothing
+        SendChat("again");
+        Until(() => GameFixture.Text("PanelAlert(Clone)/Content") == DbcManager.GetUIText(garravex.UIText.alert_chat_too_often));
+        TapWhen("PanelAlert(Clone)/OkBtn");
+        Pause(1.1);
+        Assert.DoesNotContain("again", Texts("CellTextGeneral/Content"));
+
+        // channel 1000 is out of range and ignored; channel 7 is joined
+        Host.Type("ChannelClickInputField", "1000");
+        Host.Tap("ChannelClickSetBtn");
+        Host.Type("ChannelClickInputField", "7");
+        Host.Tap("ChannelClickSetBtn");
+        Until(() => GameFixture.Text("ChannelClickSetBtnName") == string.Format(DbcManager.GetUIText(garravex.UIText.btn_chat_channel), 7));
+        Assert.Contains(World.ChatChannels, x => x.Key.Player.Account == "dev" && x.Value == 7);
+
+        // a GM command typed in the chat comes back as a GM line
+        Pause(1.1);
+        SendChat(".gold " + GameFixture.PlayerData().gold);
+        Until(() => Texts("CellGM/Content").Any(t => t != null && t.Contains(".gold")));
+
+        // the guild channel (the dev account's guild, unless a guild job left it)
+        if (GameFixture.PlayerData().guild_info == null || GameFixture.PlayerData().guild_info.guild_id == 0) return;
+        TapWhen("TableToggle(Clone)/m_UncheckBtn#0");
+        Until(() => GameFixture.Active("TableChatGuild(Clone)/ClickSendBtn") != null);
+        Pause(1.1);
+        string guildLine = "guild " + DateTime.UtcNow.Ticks % 100000;
+        Host.Type("TableChatGuild(Clone)/ChatClickInputField", guildLine);
+        Host.Tap("TableChatGuild(Clone)/ClickSendBtn");
+        Until(() => Texts("TableChatGuild(Clone)/Content").Contains(guildLine) || Texts("CellTextGuild/Content").Contains(guildLine));
+        Assert.Contains(guildLine, World.GuildChat[GameFixture.PlayerData().guild_info.guild_id].Select(m => m.content));
+        Host.Tap("PanelChat(Clone)/CloseBtn");
+    }
+
+    [Fact]
+    public void SystemLinesShowAsTheirCells()
+    {
+        pb.login.S_INIT_DATA rival = GameFixture.PlayerData("rival");
+        GameFixture.EnterCity();
+        OpenChat();
+        int card = rival.card_in_bag[0].template_id;
+        Say("rival", "", pb.chat.MESSAGE_TYPE.SUMMON_BORN_STAR_5, card);
+        Say("rival", "", pb.chat.MESSAGE_TYPE.TOWER_100_NORMAL);
+        Until(() => GameFixture.Text("CellCardSummon/PlayerName") != null && GameFixture.Text("CellTower100Clear/PlayerName") != null);
+        Assert.Contains(rival.name, GameFixture.Text("CellCardSummon/PlayerName"));
+        Assert.Contains(rival.name, GameFixture.Text("CellTower100Clear/PlayerName"));
+        // the summoned card's detail
+        TapWhen("CellCardSummon/CardBtn");
+        Until(() => GameFixture.Active("PanelBaseCardDetail(Clone)") != null);
+        TapWhen("PanelBaseCardDetail(Clone)/CloseBtn");
+        Until(() => GameFixture.Active("PanelBaseCardDetail(Clone)") == null);
+        Host.Tap("PanelChat(Clone)/CloseBtn");
+    }
+
+    [Fact]
+    public void PlayerCardFromTheChatShowsTheirDetailAndBlocksThem()
+    {
+        pb.login.S_INIT_DATA rival = GameFixture.PlayerData("rival");
+        GameServer.Player dev = World.Accounts["dev"];
+        lock (World) dev.Blocked.Remove(rival.user_id);
+        GameFixture.EnterCity();
+        OpenChat();
+        Say("rival", "rival says hi");
+        Until(() => Texts("CellTextGeneral/Content").Contains("rival says hi"));
+        Host.Wait(0.1f);
+        int i = Texts("CellTextGeneral/UserName").IndexOf("[" + rival.name + "]");
+        Host.Tap("CellTextGeneral/UserNameBtn#" + i);
+        Until(() => GameFixture.Text("PanelFilterSpeak(Clone)/PlayerName") == rival.name + " Lv." + rival.level);
+
+        // the player's detail: their cards
+        TapWhen("PanelFilterSpeak(Clone)/PlayerDetailBtn");
+        Until(() => GameFixture.Active("PanelPlayerDetail(Clone)") != null);
+        List<string> names = rival.card_in_bag.Select(c => DbcManager.GetGlobalText(DbcManager.GetCard(c.template_id).name_lang_id)).ToList();
+        Until(() => names.Contains(GameFixture.Text("PanelPlayerDetail(Clone)/CardName")));
+        Assert.NotEmpty(Texts("PlayerCardBagSlot(Clone)/SlotToggle/m_CheckBtnName"));
+        TapWhen("PanelPlayerDetail(Clone)/CloseBtn");
+        Until(() => GameFixture.Active("PanelPlayerDetail(Clone)") == null);
+
+        // blocking: the server stops relaying their lines
+        Host.Tap("PanelFilterSpeak(Clone)/FilterSpeakBtn");
+        TapWhen("PanelFilterSpeakConfirm(Clone)/OkBtn");
+        Until(() => dev.Blocked.Contains(rival.user_id));
+        Say("rival", "rival again");
+        Pause(0.5);
+        Assert.DoesNotContain("rival again", Texts("CellTextGeneral/Content"));
+        lock (World) dev.Blocked.Remove(rival.user_id);
+    }
+
+    [Fact]
+    public void ActivitiesPanelListsTheOpenActivitiesAndSetsTheirFreeMarks()
+    {
+        List<pb.activity.GameActivityInfo> added = new List<pb.activity.GameActivityInfo>();
+        foreach (var a in new[] { (5, commdef.GAME_ACTIVITY_TYPE.GAT_RUNE_REMOVE_FREE), (6, commdef.GAME_ACTIVITY_TYPE.GAT_TOWER_FREE),
+            (7, commdef.GAME_ACTIVITY_TYPE.GAT_DUNGEON_FREE), (8, commdef.GAME_ACTIVITY_TYPE.GAT_ONLINE_PRESENT_ENERGY), (9, commdef.GAME_ACTIVITY_TYPE.GAT_5_STAR_REVIEW) })
+            added.Add(new pb.activity.GameActivityInfo { id = a.Item1, open_utc = UtcNow() - 60, activity_info = new pb.activity.SubActivityInfo { type = a.Item2, expire_utc = UtcNow() + 86400 } });
+        lock (World) World.GameActivities.AddRange(added);
+        try
+        {
+            GameFixture.EnterCity();
+            Assert.True(Data.PlayerDataMgr.User.FreeMark.IsTowerFree);
+            Assert.True(Data.PlayerDataMgr.User.FreeMark.IsDungeonFree);
+            Assert.True(Data.PlayerDataMgr.User.FreeMark.IsRuneRemoveFree);
+            TapWhen("CityUI/ActivityBtn/MainBtn");
+            Until(() => Texts("PanelGameActivity(Clone)/m_TableToggleParent/TableToggle(Clone)/m_CheckBtnName").Count == World.GameActivities.Count);
+            List<string> tabs = Texts("PanelGameActivity(Clone)/m_TableToggleParent/TableToggle(Clone)/m_CheckBtnName");
+            Assert.Contains(TabName(garravex.PanelTableId.activity_panel_table_tower_free), tabs);
+            Assert.Contains(TabName(garravex.PanelTableId.activity_panel_table_double_exp_gold), tabs);
+            Host.Tap("PanelGameActivity(Clone)/CloseBtn");
+        }
+        finally
+        {
+            lock (World) World.GameActivities.RemoveAll(added.Contains);
+        }
+    }
+
+    [Fact]
+    public void CollectionAlbumAndEssencesShowThePlayersCounts()
+    {
+        GameFixture.EnterCity();
+        pb.login.S_INIT_DATA dev = GameFixture.PlayerData();
+        TapWhen("CityScene(Clone)/CollectionBtn/MainBtn");
+        Until(() => !string.IsNullOrEmpty(GameFixture.Text("PanelCollectionTile(Clone)/CollectionCount")));
+        Assert.Equal(dev.card_collected.Count.ToString(), GameFixture.Text("PanelCollectionTile(Clone)/CollectionCount"));
+        // the first school's album: a collected card opens its page
+        TapWhen("CollectionSlot(Clone)/SlotBtn#0");
+        Until(() => GameFixture.Active("PanelCollectionPage(Clone)") != null);
+        TapWhen("PanelCollectionPage(Clone)/OkBtn");
+        Until(() => GameFixture.Active("PanelCollectionPage(Clone)") == null);
+        TapWhen("PanelCollectionTile(Clone)/CloseBtn");
+        Until(() => GameFixture.Active("PanelCollectionTile(Clone)") == null);
+
+        TapWhen("CityScene(Clone)/EssenceBtn/MainBtn");
+        Until(() => Texts("EssenceBar(Clone)/EssenceTypeName").Count == 6);
+        TapWhen("PanelEssence(Clone)/CloseBtn");
+    }
+
+    [Fact]
+    public void NewbieGuideLeadsANewPlayerToTheQuestButton()
+    {
+        string account = "guide" + DateTime.UtcNow.Ticks;
+        SceneLoader.Load(SceneType.title);
+        Until(() => !string.IsNullOrEmpty(GameFixture.Text("LoginBtnName")) && GameFixture.Active("PanelAlert(Clone)") == null);
+        Host.Type("AccountInput", account);
+        Host.Type("PasswordInput", account);
+        Host.Tap("LoginBtn");
+        TapWhen("TouchToStartBtn");
+        Until(() => GameFixture.Active("NicknameInput") != null);
+        Host.Type("NicknameInput", "G" + DateTime.UtcNow.Ticks % 100000);
+        Host.Tap("NicknameBtn");
+
+        // the group's first step: the guide's dialog over a mask
+        Until(() => GameFixture.Active("PanelNpcDialog(Clone)") != null);
+        Assert.NotNull(GameFixture.Active("NewbieGuider(Clone)/Mask"));
+        Until(() => !string.IsNullOrEmpty(GameFixture.Text("PanelNpcDialog(Clone)/Content")));
+        string first = GameFixture.Text("PanelNpcDialog(Clone)/Content");
+        Host.Tap("PanelNpcDialog(Clone)/NextBtn");
+        Assert.NotEqual(first, GameFixture.Text("PanelNpcDialog(Clone)/Content"));
+        Host.Tap("PanelNpcDialog(Clone)/NextBtn");
+        Until(() => GameFixture.Active("PanelNpcDialog(Clone)") == null);
+        pb.login.S_INIT_DATA data = GameFixture.PlayerData(account);
+        Until(() => data.newbie_progress == 2);
+
+        // the pointer sits on the quest button; another button does not complete the step
+        Until(() => GameFixture.Active("CityScene(Clone)/QuestBtn/NewbieGuideArrow(Clone)") != null);
+        Host.Tap("CityScene(Clone)/CardBtn/MainBtn");
+        TapWhen("PanelCard(Clone)/CloseBtn");
+        Until(() => GameFixture.Active("PanelCard(Clone)") == null);
+        Assert.Equal(2, data.newbie_progress);
+        Assert.NotNull(GameFixture.Active("CityScene(Clone)/QuestBtn/NewbieGuideArrow(Clone)"));
+
+        Host.Tap("CityScene(Clone)/QuestBtn/MainBtn");
+        Until(() => GameFixture.Active("PanelQuest(Clone)") != null && data.newbie_progress == 3);
+        Assert.Null(GameFixture.Active("CityScene(Clone)/QuestBtn/NewbieGuideArrow(Clone)"));
+        // the last step done, the group is over on the server too
+        TapWhen("PanelQuest(Clone)/CloseBtn");
+        Until(() => data.newbie_group_id == 0);
+        Assert.Null(GameFixture.Active("NewbieGuider(Clone)/Mask"));
+    }
+}
