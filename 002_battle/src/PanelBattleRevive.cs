@@ -28,6 +28,7 @@ public class PanelBattleRevive : PanelConfirm
         RegisterProtocolEvent<pb.battle.S_NOT_REVIVE>(pb.OPCODE.BATTLE_S_NOT_REVIVE, OnNotRevive);
 
         SetContent(DbcManager.GetUIText(garravex.UIText.popup_revive_to_continue));
+        InvokeArgs<battle.Battle, int>(OnOpen);
     }
 
     /// <summary>

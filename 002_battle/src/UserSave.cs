@@ -25,7 +25,7 @@ public class UserSave
     public List<int> ArenaFormationList;  // 竞技场编队
 
     // 地狱塔状态
-    public commdef.TOWER_DIFFICULTY TowerDifficulty;
+    public commdef.TOWER_DIFFICULTY TowerDifficulty = commdef.TOWER_DIFFICULTY.TD_NORMAL;
     public List<int> TowerFormationList;
 
     // 材料副本状态

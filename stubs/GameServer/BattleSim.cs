@@ -111,6 +111,8 @@ namespace GameServer
         public int Number;
         public bool Ended;
         public bool AwaitRevive;
+        /// <summary>GM ".mana"/".defeat": at the end of the player's next move the allies' mana is full / the enemies defeat the allies.</summary>
+        public bool FillMana, Defeat;
 
         public List<BattleUnit> Units { get { return Stages[StageIndex]; } }
 
@@ -243,7 +245,34 @@ namespace GameServer
         /// <returns>true when the battle is won by these actions.</returns>
         bool EndTurn(List<pb.battle.ActionData> list)
         {
+            if (FillMana)
+            {
+                FillMana = false;
+                pb.battle.Flutter full = new pb.battle.Flutter();
+                foreach (BattleUnit u in Units.FindAll(x => x.Ally && !x.Dead && x.ManaSpellId != 0))
+                {
+                    u.Mana = u.MaxMana;
+                    pb.battle.UnitUpdate up = new pb.battle.UnitUpdate { unit_id = u.Id };
+                    up.spell.Add(new pb.battle.SpellUpdate { id = u.ManaSpellId, mana = u.Mana });
+                    full.update.Add(up);
+                }
+                Add(list).flutter = full;
+            }
             Add(list).turn_end = true;
+            if (Defeat && !EnemiesDead())
+            {
+                Defeat = false;
+                pb.battle.Flutter f = new pb.battle.Flutter();
+                foreach (BattleUnit u in Units.FindAll(x => x.Ally && !x.Dead))
+                {
+                    u.Hp = 0;
+                    f.update.Add(new pb.battle.UnitUpdate { unit_id = u.Id, hp = 0, dead = true });
+                }
+                Add(list).flutter = f;
+                Ended = AwaitRevive = true;
+                Add(list).battle_end = new pb.battle.BattleEnd { can_revive = true, revive_diamond = ReviveDiamond };
+                return false;
+            }
             if (!EnemiesDead())
             {
                 BeginTurn(list);

@@ -163,6 +163,13 @@ namespace GameServer
             foreach (Client o in c.Server.Clients())
             {
                 if (o.IsChat || o.Player == null) continue;
+                // An arena battle under way is broken off by the settlement.
+                BattleSim b = o.Player.Battle;
+                if (end > 0 && b != null && (b.Type == commdef.BATTLE_TYPE.PVE_ARENA_NPC || b.Type == commdef.BATTLE_TYPE.PVE_ARENA_DUEL || b.Type == commdef.BATTLE_TYPE.PVE_ARENA_REVENGE))
+                {
+                    o.Player.Battle = null;
+                    o.Send(pb.OPCODE.BATTLE_S_INTERRUPT, new pb.battle.S_INTERRUPT { interrupt_type = pb.battle.S_INTERRUPT.INTERRUPT_TYPE.ARENA_WEEK_SETTLE });
+                }
                 if (end > 0) o.Send(pb.OPCODE.ARENA_S_WEEK_SETTLE_START, new pb.arena.S_WEEK_SETTLE_START { end_utc = end });
                 else o.Send(pb.OPCODE.ARENA_S_WEEK_SETTLE_END, new pb.arena.S_WEEK_SETTLE_END());
             }

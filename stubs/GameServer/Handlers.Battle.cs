@@ -87,7 +87,12 @@ namespace GameServer
         static void StartBattle(Client c, BattleSim b)
         {
             c.Player.Battle = b;
-            c.Send(pb.OPCODE.BATTLE_S_BATTLE_START, b.StartMessage());
+            pb.battle.S_BATTLE_START start = b.StartMessage();
+            // The guide's current step (the client counts from 1) waits for the battle scene: this is the newbie battle.
+            JArray steps = Dbc.Row("newbie_guide", c.Player.Data.newbie_group_id) as JArray;
+            int step = Math.Max(c.Player.Data.newbie_progress, 1);
+            start.is_newbie_battle = steps != null && step < steps.Count && (string)steps[step]["complete_type"] == "enter_battle_scene";
+            c.Send(pb.OPCODE.BATTLE_S_BATTLE_START, start);
             SendActions(c, b.StageStart());
         }
 
@@ -515,6 +520,7 @@ namespace GameServer
         static void BattleUserUpdate(Client c)
         {
             pb.login.S_INIT_DATA d = c.Player.Data;
+            Regenerate(d);
             c.Send(pb.OPCODE.USER_S_UPDATE, new pb.user.S_UPDATE
             {
                 level = d.level, exp = d.exp, gold = d.gold, diamond = d.diamond, friend_point = d.friend_point,

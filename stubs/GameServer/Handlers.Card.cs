@@ -256,6 +256,7 @@ namespace GameServer
                 PushUser(c);
                 r.attr_after = PowerupAttr(card);
                 r.spell_after = CopySpells(card.spells);
+                if (card.star == Dbc.Int(Dbc.Table("config"), "card_max_star", 6)) Announce(c, pb.chat.MESSAGE_TYPE.CARD_STAR_MAX, card.template_id, card.awakened);
             }
             c.Send(pb.OPCODE.CARD_S_EVOLVE, r);
         }

@@ -38,6 +38,19 @@ namespace GameServer
             return new pb.chat.MessageData { type = pb.chat.MESSAGE_TYPE.TEXT, user_id = p.Data.user_id, user_name = p.Data.name, time_utc = World.UtcNow(), content = content };
         }
 
+        /// <summary>A system line about the player's deed (a 5-star summon, a max-star card ...), sent to every channel.</summary>
+        static void Announce(Client c, pb.chat.MESSAGE_TYPE type, int cardTemplateId = 0, bool awakened = false, pb.common.RuneData rune = null)
+        {
+            pb.chat.S_CHANNEL_MESSAGE msg = new pb.chat.S_CHANNEL_MESSAGE();
+            pb.chat.MessageData line = ChatLine(c.Player, null);
+            line.type = type;
+            line.card_template_id = cardTemplateId;
+            line.card_awakened = awakened;
+            line.rune = rune;
+            msg.message.Add(line);
+            foreach (Client o in ChatClients(c)) o.Send(pb.OPCODE.CHAT_S_CHANNEL_MESSAGE, msg);
+        }
+
         static void CHAT_C_AUTH_SESSION(Client c, pb.chat.C_AUTH_SESSION m)
         {
             Player p;

@@ -216,7 +216,7 @@ namespace GameServer
                 g.Defensers.Clear();
                 g.Defensers.AddRange(m.defense_users);
                 reply.enroll_member_count = g.Defensers.Count;
-                c.World.SendGuild(g, c.Player.Data.user_id, pb.OPCODE.GUILD_S_BATTLE_STATE_UPDATE, new pb.guild.S_BATTLE_STATE_UPDATE());
+                c.World.SendGuild(g, 0, pb.OPCODE.GUILD_S_BATTLE_STATE_UPDATE, new pb.guild.S_BATTLE_STATE_UPDATE());
             }
             c.Send(pb.OPCODE.GUILD_S_BATTLE_ENROLL, reply);
         }

@@ -146,6 +146,7 @@ namespace GameServer
             if (p == null || p.Data == null) return;
             p.RecvNumber = 0;
             p.Data.utc = World.UtcNow();
+            Regenerate(p.Data);
             c.Send(pb.OPCODE.LOGIN_S_INIT_DATA, p.Data);
             // The caches that S_INIT_DATA does not carry, after it (it resets the player's data).
             pb.activity.S_GAME_ACTIVITY_UPDATE game = new pb.activity.S_GAME_ACTIVITY_UPDATE();

@@ -1,5 +1,6 @@
 // Stand-in server, newbie guide progress and GM commands (".gold N", ".diamond N", ".energy N", ".level N",
-// ".card TEMPLATE [STAR]", ".arena_settle SECONDS": the arena's weekly settlement, 0 ends it).
+// ".card TEMPLATE [STAR]", ".arena_settle SECONDS": the arena's weekly settlement, 0 ends it; in battle ".mana 1": the
+// allies' mana is full, ".defeat 1": the enemies defeat the allies (revive offered), each at the end of the next move).
 using System;
 
 namespace GameServer
@@ -34,6 +35,8 @@ namespace GameServer
                     case ".energy": d.energy = n; break;
                     case ".level": d.level = n; d.exp = 0; break;
                     case ".arena_settle": ArenaWeekSettle(c, n); break;
+                    case ".mana": ok = c.Player.Battle != null; if (ok) c.Player.Battle.FillMana = true; break;
+                    case ".defeat": ok = c.Player.Battle != null; if (ok) c.Player.Battle.Defeat = true; break;
                     case ".card":
                         if (w.Length < 3 || !int.TryParse(w[2], out star)) star = Dbc.Int(Dbc.Row("card", n), "born_star", 1);
                         ok = Dbc.Row("card", n) != null;

@@ -107,14 +107,16 @@ namespace GameServer
         }
 
         /// <summary>One power-up step of the rune: 0 done, 1 no rune (or at the top level), 2 short of gold.</summary>
-        static int RuneUp(Player p, pb.common.Rune rune)
+        static int RuneUp(Client c, pb.common.Rune rune)
         {
+            Player p = c.Player;
             if (rune == null || rune.data == null || rune.data.level >= Dbc.Int(Dbc.Table("config"), "rune_max_level", 15)) return 1;
             JArray costs = Dbc.Row("rune_up", rune.data.star)?["up_cost"] as JArray;
             int cost = costs != null && rune.data.level < costs.Count ? (int)costs[rune.data.level] : 0;
             if (p.Data.gold < cost) return 2;
             p.Data.gold -= cost;
             rune.data.level++;
+            if (rune.data.level == Dbc.Int(Dbc.Table("config"), "rune_max_level", 15)) Announce(c, pb.chat.MESSAGE_TYPE.RUNE_LEVEL_MAX, rune: rune.data);
             if (rune.data.main_attr != null)
             {
                 JToken row = Dbc.Row("rune_level_up_attr", rune.data.star);
@@ -128,7 +130,7 @@ namespace GameServer
         static void RUNE_C_POWER_UP(Client c, pb.rune.C_POWER_UP m)
         {
             pb.common.Rune rune = c.Player.Data.rune.Find(x => x.id == m.rune_id);
-            int r = RuneUp(c.Player, rune);
+            int r = RuneUp(c, rune);
             if (r == 0) { PushRune(c, rune); PushUser(c); }
             c.Send(pb.OPCODE.RUNE_S_POWER_UP, new pb.rune.S_POWER_UP { error_code = (pb.rune.S_POWER_UP.ERROR_CODE)r, success = r == 0 });
         }
@@ -138,7 +140,7 @@ namespace GameServer
             pb.common.Card card;
             pb.common.Rune rune = EngravedRune(c.Player, m.card_id, m.slot, false, out card);
             pb.rune.S_CARD_POWER_UP.ERROR_CODE e = card == null ? pb.rune.S_CARD_POWER_UP.ERROR_CODE.NO_CARD : pb.rune.S_CARD_POWER_UP.ERROR_CODE.NO_RUNE;
-            int r = card == null ? 1 : RuneUp(c.Player, rune);
+            int r = card == null ? 1 : RuneUp(c, rune);
             if (r == 0) { e = pb.rune.S_CARD_POWER_UP.ERROR_CODE.OK; PushCard(c, card, false); PushUser(c); }
             else if (r == 2) e = pb.rune.S_CARD_POWER_UP.ERROR_CODE.NOT_ENOUGH_GOLD;
             c.Send(pb.OPCODE.RUNE_S_CARD_POWER_UP, new pb.rune.S_CARD_POWER_UP { error_code = e, success = r == 0 });
@@ -149,7 +151,7 @@ namespace GameServer
             pb.common.Card card;
             pb.common.Rune rune = EngravedRune(c.Player, m.card_id, m.slot, true, out card);
             pb.rune.S_STORAGE_CARD_POWER_UP.ERROR_CODE e = card == null ? pb.rune.S_STORAGE_CARD_POWER_UP.ERROR_CODE.NO_CARD : pb.rune.S_STORAGE_CARD_POWER_UP.ERROR_CODE.NO_RUNE;
-            int r = card == null ? 1 : RuneUp(c.Player, rune);
+            int r = card == null ? 1 : RuneUp(c, rune);
             if (r == 0) { e = pb.rune.S_STORAGE_CARD_POWER_UP.ERROR_CODE.OK; PushCard(c, card, true); PushUser(c); }
             else if (r == 2) e = pb.rune.S_STORAGE_CARD_POWER_UP.ERROR_CODE.NOT_ENOUGH_GOLD;
             c.Send(pb.OPCODE.RUNE_S_STORAGE_CARD_POWER_UP, new pb.rune.S_STORAGE_CARD_POWER_UP { error_code = e, success = r == 0 });

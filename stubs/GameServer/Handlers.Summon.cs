@@ -57,6 +57,7 @@ namespace GameServer
             pb.card.S_ADD add = new pb.card.S_ADD();
             add.card.Add(card);
             c.Send(pb.OPCODE.CARD_S_ADD, add);
+            if (card.star == 5) Announce(c, pb.chat.MESSAGE_TYPE.SUMMON_BORN_STAR_5, templateId);
         }
 
         static void SUMMON_C_SUMMON_SCROLL(Client c, pb.summon.C_SUMMON_SCROLL m)

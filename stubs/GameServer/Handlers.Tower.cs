@@ -30,11 +30,13 @@ namespace GameServer
             int count = packs == null || packs.Count == 0 ? 1 : packs.Count;
             if (Dbc.Enum<commdef.TOWER_DIFFICULTY>(row, "difficulty") == commdef.TOWER_DIFFICULTY.TD_HARD)
             {
+                if (stage > t.hard_level && stage == 100) Announce(c, pb.chat.MESSAGE_TYPE.TOWER_100_HARD);
                 if (stage > t.hard_level) t.hard_level = stage;
                 t.hard_monster_index = (t.hard_monster_index + 1) % count;
             }
             else
             {
+                if (stage > t.normal_level && stage == 100) Announce(c, pb.chat.MESSAGE_TYPE.TOWER_100_NORMAL);
                 if (stage > t.normal_level) t.normal_level = stage;
                 t.normal_monster_index = (t.normal_monster_index + 1) % count;
             }

@@ -8,11 +8,24 @@ namespace GameServer
     public static partial class Handlers
     {
         const int CapacityStep = 5;
+        // No table of the client's names a recovery interval (it only counts down to next_*_utc): one point each interval.
+        const long EnergyInterval = 300, TicketInterval = 1800;
+
+        /// <summary>Energy and arena tickets come back one point an interval up to their max; the next point's time is 0 when full.</summary>
+        static void Regenerate(pb.login.S_INIT_DATA d)
+        {
+            long now = World.UtcNow();
+            for (; d.energy < d.max_energy && d.next_energy_utc != 0 && d.next_energy_utc <= now; d.next_energy_utc += EnergyInterval) d.energy++;
+            d.next_energy_utc = d.energy >= d.max_energy ? 0 : d.next_energy_utc == 0 ? now + EnergyInterval : d.next_energy_utc;
+            for (; d.ticket < d.max_ticket && d.next_ticket_utc != 0 && d.next_ticket_utc <= now; d.next_ticket_utc += TicketInterval) d.ticket++;
+            d.next_ticket_utc = d.ticket >= d.max_ticket ? 0 : d.next_ticket_utc == 0 ? now + TicketInterval : d.next_ticket_utc;
+        }
 
         /// <summary>USER_S_UPDATE with the player's absolute values.</summary>
         static void PushUser(Client c)
         {
             pb.login.S_INIT_DATA d = c.Player.Data;
+            Regenerate(d);
             c.Send(pb.OPCODE.USER_S_UPDATE, new pb.user.S_UPDATE
             {
                 level = d.level, exp = d.exp, gold = d.gold, diamond = d.diamond, friend_point = d.friend_point,
@@ -114,6 +127,7 @@ namespace GameServer
             su.dungeon_secret.AddRange(d.dungeon_secret);
             c.Send(pb.OPCODE.USER_S_SECRET_UPDATE, su);
             c.Send(pb.OPCODE.USER_S_USE_SECRET_TICKET, new pb.user.S_USE_SECRET_TICKET { error_code = pb.user.S_USE_SECRET_TICKET.ERROR_CODE.OK });
+            Announce(c, pb.chat.MESSAGE_TYPE.OPEN_SECRET, m.card_template);
         }
 
         static void BestTime(List<pb.common.BattleBestTime> list, int battleId, int second)

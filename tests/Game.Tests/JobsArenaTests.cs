@@ -179,4 +179,91 @@ public class JobsArenaTests
         Until(() => GameFixture.Text("WorldBossRankBar(Clone)/PlayerName#0") == GameFixture.PlayerData().name);
         Assert.Equal(dev.WorldBossDamage.ToString(), GameFixture.Text("WorldBossRankBar(Clone)/WorldBossDamage#0"));
     }
+
+    /// <summary>Empties the arena formation's saved cards, so the panel opens with none placed.</summary>
+    static void ClearFormation() { GamePrefs.GetArenaFormation()?.Clear(); }
+
+    /// <summary>Picks the first waiting card, starts the battle with auto play and taps through
+    /// the dialogs and the end panel until the arena score shows.</summary>
+    static void FightToArenaScore(string formationPanel)
+    {
+        TapWhen("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        Host.Tap(formationPanel + "/BattleBtn");
+        Until(() =>
+        {
+            if (GameFixture.Active("PanelNpcDialog(Clone)/NextBtn") != null) Host.Tap("PanelNpcDialog(Clone)/NextBtn");
+            else if (GameFixture.Active("AutoToggle/m_UncheckBtn") != null) Host.Tap("AutoToggle/m_UncheckBtn");
+            Host.Wait(0.5f);
+            return GameFixture.Active("PanelBattleEnd(Clone)") != null;
+        }, 120f);
+        Until(() =>
+        {
+            if (GameFixture.Active("PanelNpcDialog(Clone)/NextBtn") != null) Host.Tap("PanelNpcDialog(Clone)/NextBtn");
+            else if (GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            Host.Wait(0.5f);
+            return GameFixture.Active("PanelBattleEnd(Clone)/BattleArenaScore/UserName") != null;
+        }, 60f);
+        Assert.Equal(GameFixture.PlayerData().name, GameFixture.Text("PanelBattleEnd(Clone)/BattleArenaScore/UserName"));
+    }
+
+    [Fact]
+    public void ArenaNpcChallengeEndsWithTheArenaScore()
+    {
+        ClearFormation();
+        OpenFromMap("ArenaCheck", "PanelArena(Clone)");
+        Tab("PanelArena(Clone)", 1);
+        int ticket = GameFixture.PlayerData().ticket, point = Arena().arena_point;
+        TapWhen("ArenaNpcBar(Clone)/ChallengeBtn#0");
+        // no card in the formation: the server's check
+        TapWhen("PanelFormationArenaNpc(Clone)/BattleBtn");
+        Alert(Ui(garravex.UIText.alert_please_select_card_to_fight));
+        Assert.Equal(ticket, GameFixture.PlayerData().ticket);
+
+        FightToArenaScore("PanelFormationArenaNpc(Clone)");
+        Assert.Equal(ticket - 1, GameFixture.PlayerData().ticket);
+        Assert.Equal(point + 10, Arena().arena_point);
+    }
+
+    [Fact]
+    public void ArenaDuelListRefreshAndBattleEndWithTheArenaScore()
+    {
+        ClearFormation();
+        OpenFromMap("ArenaCheck", "PanelArena(Clone)");
+        Tab("PanelArena(Clone)", 0);
+        Until(() => GameFixture.Active("ArenaDuelPlayerBar(Clone)/ChallengeBtn#0") != null);
+        // the list just came: a refresh waits for its countdown
+        Host.Tap("TableArenaDuel(Clone)/RefreshBtn");
+        Alert(Ui(garravex.UIText.alert_refresh_cooldowning));
+        // the countdown over (on the server; the tab asks again): a new list and a new countdown
+        GameServer.Player dev = GameFixture.Server.World.Accounts["dev"];
+        dev.ArenaDuelRefreshUtc = 0;
+        Tab("PanelArena(Clone)", 1);
+        Tab("PanelArena(Clone)", 0);
+        Until(() => GameFixture.Active("ArenaDuelPlayerBar(Clone)/ChallengeBtn#0") != null);
+        Host.Wait(0.5f);
+        Host.Tap("TableArenaDuel(Clone)/RefreshBtn");
+        Until(() => dev.ArenaDuelRefreshUtc > 0);
+        Host.Wait(0.5f);
+        Assert.Null(GameFixture.Active("PanelAlert(Clone)"));
+        string rival = GameFixture.Text("ArenaDuelPlayerBar(Clone)/PlayerName#0");
+        int point = Arena().arena_point;
+        TapWhen("ArenaDuelPlayerBar(Clone)/ChallengeBtn#0");
+        Until(() => GameFixture.Active("PanelFormationArenaDuel(Clone)/BattleBtn") != null);
+        FightToArenaScore("PanelFormationArenaDuel(Clone)");
+        Assert.Equal(rival, GameFixture.Text("PanelBattleEnd(Clone)/BattleArenaScore/RivalName"));
+        Assert.Equal(point + 10, Arena().arena_point);
+    }
+
+    [Fact]
+    public void ArenaRevengeEndsWithTheArenaScore()
+    {
+        ClearFormation();
+        OpenFromMap("ArenaCheck", "PanelArena(Clone)");
+        Tab("PanelArena(Clone)", 2);
+        TapWhen("ArenaRevengeRecordBar(Clone)/RevengeBtn#0");
+        Until(() => GameFixture.Active("PanelFormationArenaRevenge(Clone)/BattleBtn") != null);
+        int point = Arena().arena_point;
+        FightToArenaScore("PanelFormationArenaRevenge(Clone)");
+        Assert.Equal(point + 10, Arena().arena_point);
+    }
 }

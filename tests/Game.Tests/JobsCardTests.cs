@@ -218,4 +218,142 @@ public class JobsCardTests
         Assert.False(Data.PlayerDataMgr.User.CardId2BagCardInfo.ContainsKey(material));
         lock (World) Dev.card_in_bag.RemoveAll(c => c.id == id);
     }
+
+    [Fact]
+    public void CardFusion_MakesTheDemonCard()
+    {
+        // card_fusion: 1005 from 1004, 1001 and 1002, each awakened at the target's born star (5) and its top level.
+        int a = BagCard(1004, 5, 50), b = BagCard(1001, 5, 50), e = BagCard(1002, 5, 50);
+        lock (World) foreach (pb.common.Card x in Dev.card_in_bag.Where(x => x.id == a || x.id == b || x.id == e)) x.awakened = true;
+        long gold = Dev.gold;
+        GameFixture.EnterCity();
+        TapWhen("CardFusionBtn/MainBtn");
+        // The mistake: no target chosen yet.
+        TapWhen("PanelCardFusion(Clone)/FusionLockedBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == DbcManager.GetUIText(garravex.UIText.alert_please_select_card));
+        Host.Tap("PanelAlert(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
+
+        TapWhen("CardFusionSlot(Clone)/SlotToggle_0/m_UncheckBtn");
+        TapWhen("PanelCardFusion(Clone)/FusionBtn");
+        TapWhen("PanelCardFusionConsumeConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => Dev.card_in_bag.Any(c => c.template_id == 1005));
+        Assert.DoesNotContain(Dev.card_in_bag, c => c.id == a || c.id == b || c.id == e);
+        Assert.True(Dev.gold < gold);
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.User.CardId2BagCardInfo.Values.Any(c => c.TemplateId == 1005));
+        Assert.False(Data.PlayerDataMgr.User.CardId2BagCardInfo.ContainsKey(a));
+    }
+
+    /// <summary>Checks the card's cell in the card-up bag (the target first, then its materials).</summary>
+    static void TapCardUpCell(int id)
+    {
+        GameFixture.RunUntil(() => GameFixture.Active("CardUpBagSlot(Clone)#0") != null);
+        Host.Wait(0.2f);
+        GameObject cell = Enumerable.Range(0, 30).Select(i => GameFixture.Active("CardUpBagSlot(Clone)#" + i)).TakeWhile(c => c != null)
+            .First(c => c.GetComponent<CardUpBagSlot>().CardInfo?.Id == id);
+        Host.Tap(cell.transform.Find("SlotToggle/m_UncheckBtn").gameObject);
+    }
+
+    [Fact]
+    public void CardUp_EvolvesWithThreeMaterials()
+    {
+        // A three-star card at its top level evolves with three three-star cards (the bag holds only the main card besides, so all show).
+        lock (World) Dev.card_in_bag.RemoveAll(c => c.id != Dev.main_card_id);
+        int id = BagCard(1003, 3, 30);
+        int[] materials = { BagCard(1003, 3, 1), BagCard(1003, 3, 1), BagCard(1003, 3, 1) };
+        long gold = Dev.gold;
+        GameFixture.EnterCity();
+        TapWhen("CardUpBtn/MainBtn");
+        TapCardUpCell(id);
+        TapCardUpCell(materials[0]);
+        TapCardUpCell(materials[1]);
+        // The mistake: two materials where the star asks three (the panel names it a star error).
+        TapWhen("PanelCardUp(Clone)/EvolveLockedBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == string.Format(DbcManager.GetUIText(garravex.UIText.alert_card_evolve_material_star_error), 3, 3, 3));
+        Host.Tap("PanelAlert(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
+
+        TapCardUpCell(materials[2]);
+        TapWhen("PanelCardUp(Clone)/EvolveBtn");
+        TapWhen("PanelCardEvolveConsumeConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => Dev.card_in_bag.Single(c => c.id == id).star == 4);
+        Assert.DoesNotContain(Dev.card_in_bag, c => materials.Contains(c.id));
+        Assert.Equal(gold - 3000, Dev.gold);
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.User.CardId2BagCardInfo[id].Star == 4);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelCardUpResult(Clone)") != null, 40f);
+    }
+
+    [Fact]
+    public void CardUp_TopLevelCardRaisesASpell()
+    {
+        // At its top level the card takes a material of its family for a spell level only.
+        int id = BagCard(1003, 6, 60), material = BagCard(1003, 6, 1);
+        GameFixture.EnterCity();
+        TapWhen("CardUpBtn/MainBtn");
+        TapCardUpCell(id);
+        TapCardUpCell(material);
+        TapWhen("PanelCardUp(Clone)/CardUpBtn");
+        TapWhen("PanelCardUpSpellOnlyConfirm(Clone)/OkBtn");
+        TapWhen("PanelCardUpConsumeConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => !Dev.card_in_bag.Any(c => c.id == material));
+        pb.common.Card card = Dev.card_in_bag.Single(c => c.id == id);
+        Assert.Equal(60, card.level);
+        Assert.Equal(2, card.spells.spell_level_1);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelSpellLevelUp(Clone)") != null, 40f);
+    }
+
+    /// <summary>Checks the summon panel's bar that answers the test, then summons, skips the animation and waits for the result.</summary>
+    static void SummonWith(int rows, System.Func<SummonInfo, bool> bar)
+    {
+        GameFixture.EnterCity();
+        TapWhen("SummonBtn/MainBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("SummonBar(Clone)#1") != null);
+        // The list builds the cells in view: scrolled down by some rows, as a player drags it, the later bars show.
+        UIGridLayoutGroup grid = GameFixture.Active("PanelSummon(Clone)").GetComponent<PanelSummon>().GridLayoutGroup;
+        grid.content.anchoredPosition = new Vector2(0, (grid.cellSize.y + grid.spacing.y) * rows);
+        Host.Wait(0.2f);
+        GameObject cell = Enumerable.Range(0, 30).Select(i => GameFixture.Active("SummonBar(Clone)#" + i)).TakeWhile(b => b != null)
+            .First(b => b.GetComponent<SummonBar>().BarToggle.data is SummonInfo info && bar(info));
+        Host.Tap(cell.transform.Find("BarToggle/m_UncheckBtn").gameObject);
+        TapWhen("PanelSummon(Clone)/SummonBtn");
+        Host.Tap("PanelSummon(Clone)/SkipBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelSummonResult(Clone)") != null, 40f);
+    }
+
+    [Fact]
+    public void Summon_Pieces_ShowsTheirCard()
+    {
+        // The seed's dev holds 12 pieces of card 1005; a summon takes 10. No scrolls, so the pieces' bar shows among the first.
+        lock (World) Dev.scroll.Clear();
+        int pieces = Dev.piece.Find(p => p.template_id == 1005).number;
+        // Six scroll bars always lead the list (two a row); the pieces' follow.
+        SummonWith(4, info => info.IsCardPiece && info.CardPieceTemplateId == 1005);
+        Assert.Contains(Dev.card_in_bag, c => c.template_id == 1005);
+        Assert.Equal(pieces - 10, Dev.piece.Find(p => p.template_id == 1005).number);
+        TapWhen("PanelSummonResult(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelSummonResult(Clone)") == null);
+    }
+
+    [Fact]
+    public void Summon_Exclusive_GivesACardOfTheList()
+    {
+        lock (World) Dev.scroll.Clear();
+        GameFixture.EnterCity();
+        TapWhen("SummonBtn/MainBtn");
+        TapWhen("SummonBar(Clone)/BarToggle/m_UncheckBtn#5");
+        // The mistake: no exclusive scroll; its bar says what is lacking.
+        TapWhen("PanelSummon(Clone)/SummonBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == DbcManager.GetGlobalText(DbcManager.GetSummon(commdef.SCROLL_TYPE.SCROLL_STONE).lack_desc_lang_id));
+        Host.Tap("PanelAlert(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
+
+        lock (World) Dev.scroll.Add(new pb.common.ScrollInfo { type = commdef.SCROLL_TYPE.SCROLL_STONE, number = 1 });
+        int cards = Dev.card_in_bag.Count;
+        SummonWith(0, info => !info.IsCardPiece && info.ScrollType == commdef.SCROLL_TYPE.SCROLL_STONE);
+        Assert.Equal(cards + 1, Dev.card_in_bag.Count);
+        Assert.Contains(Dev.card_in_bag.Last().template_id, Dev.stone_list[0].card_id);
+        Assert.Equal(0, Dev.scroll.Find(s => s.type == commdef.SCROLL_TYPE.SCROLL_STONE).number);
+        TapWhen("PanelSummonResult(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelSummonResult(Clone)") == null);
+    }
 }

@@ -399,4 +399,74 @@ public class JobsSocialTests
         Until(() => data.newbie_group_id == 0);
         Assert.Null(GameFixture.Active("NewbieGuider(Clone)/Mask"));
     }
+
+    [Fact]
+    public void TheGuidesBattleStepMakesTheChapterBattleTheNewbieBattle()
+    {
+        // the guide's group 2 waits for the battle scene at its first step
+        lock (World)
+        {
+            GameFixture.PlayerData().newbie_group_id = 2;
+            GameFixture.PlayerData().newbie_progress = 1;
+        }
+        GameFixture.EnterCity();
+        GamePrefs.GetChapterFormation()?.Clear();
+        TapWhen("MapBtn/AnimBtn");
+        TapWhen("ChapterChecks0/m_CheckBtn");
+        TapWhen("ChapterBattleBar(Clone)/BattleBtn#0");
+        Until(() => GameFixture.Active("PanelFormationChapter(Clone)/BattleBtn") != null);
+        Pause(0.2);
+        Host.Tap("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        Host.Tap("PanelFormationChapter(Clone)/BattleBtn");
+        // the dragger is off from the battle's first step until the player's turn waits
+        Until(() => GameFixture.Active("BattleUI/GemDragger") != null && !GameFixture.Active("BattleUI/GemDragger").GetComponent<GemDragger>().enabled);
+        Until(() => GameFixture.Active("BattleUI/GemDragger").GetComponent<GemDragger>().enabled);
+        Assert.True(Data.BattleDataMgr.Data.IsNewbieBattle);
+        Assert.True(Host.Find("BattleUI").GetComponent<BattleUI>().AutoToggle.isLocked);
+
+        // giving the newbie battle up is refused with the alert
+        Pause(0.2);
+        Host.Tap("BattleUI/SettingBtn");
+        TapWhen("PanelBattlePause(Clone)/GiveUpBtn");
+        string refused = DbcManager.GetUIText(garravex.UIText.alert_cannot_give_up_newbie_battle);
+        Until(() => GameFixture.Text("PanelAlert(Clone)/Content") == refused);
+        Host.Tap("PanelAlert(Clone)/OkBtn");
+        Assert.Null(GameFixture.Active("PanelBattleGiveUp(Clone)"));
+    }
+
+    [Fact]
+    public void AFiveStarSummonShowsItsSystemLineInTheChat()
+    {
+        lock (World)
+        {
+            pb.login.S_INIT_DATA dev = GameFixture.PlayerData();
+            // no other scrolls: the exclusive ones show at the top of the summon list
+            foreach (pb.common.ScrollInfo other in dev.scroll) other.number = 0;
+            pb.common.ScrollInfo scroll = dev.scroll.Find(s => s.type == commdef.SCROLL_TYPE.SCROLL_STONE_LEGEND);
+            if (scroll == null) dev.scroll.Add(scroll = new pb.common.ScrollInfo { type = commdef.SCROLL_TYPE.SCROLL_STONE_LEGEND });
+            scroll.number = 1;
+        }
+        GameFixture.EnterCity();
+        Until(() => Data.PlayerDataMgr.Chat.IsChatServerConnected);
+        // the exclusive legend scroll summons a card born 5 stars
+        TapWhen("SummonBtn/MainBtn");
+        Until(() => GameFixture.Active("SummonBar(Clone)#1") != null);
+        Func<GameObject> legend = () => Enumerable.Range(0, 30).Select(i => GameFixture.Active("SummonBar(Clone)#" + i))
+            .FirstOrDefault(b => b != null && b.GetComponent<SummonBar>().ScrollType == commdef.SCROLL_TYPE.SCROLL_STONE_LEGEND);
+        Until(() => legend() != null);
+        GameObject bar = legend();
+        Host.Tap(bar.transform.Find("BarToggle/m_UncheckBtn").gameObject);
+        TapWhen("PanelSummon(Clone)/SummonBtn");
+        Host.Tap("PanelSummon(Clone)/SkipBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelSummonResult(Clone)") != null, 40f);
+        TapWhen("PanelSummonResult(Clone)/OkBtn");
+        Until(() => GameFixture.Active("PanelSummonResult(Clone)") == null);
+        Host.Tap("PanelSummon(Clone)/CloseBtn");
+        Until(() => GameFixture.Active("PanelSummon(Clone)") == null);
+
+        OpenChat();
+        Until(() => GameFixture.Text("CellCardSummon/PlayerName") != null);
+        Assert.Contains(GameFixture.PlayerData().name, GameFixture.Text("CellCardSummon/PlayerName"));
+        Host.Tap("PanelChat(Clone)/CloseBtn");
+    }
 }

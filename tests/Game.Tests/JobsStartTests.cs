@@ -508,4 +508,29 @@ public class JobsStartTests
             SceneLoader.Load(SceneType.title);
         }
     }
+
+    [Fact]
+    public void SpentEnergyComesBackAfterItsCountdown()
+    {
+        pb.login.S_INIT_DATA dev = GameFixture.PlayerData();
+        lock (GameFixture.Server.World)
+        {
+            dev.energy = dev.max_energy - 2;
+            dev.next_energy_utc = 0;
+        }
+        GameFixture.EnterCity();
+        // the log-in starts the next point's countdown, and the city shows it
+        Assert.InRange(dev.next_energy_utc, GameServer.World.UtcNow() + 1, GameServer.World.UtcNow() + 3600);
+        Assert.Equal(dev.energy + "/" + dev.max_energy, GameFixture.Text("CityUI/Energy"));
+        Assert.NotNull(GameFixture.Active("CityUI/EnergyCountdownText"));
+
+        // the interval over (the server's clock moved on): the next log-in finds one point back
+        long next;
+        lock (GameFixture.Server.World) next = dev.next_energy_utc = GameServer.World.UtcNow() - 1;
+        GameFixture.EnterCity();
+        Assert.Equal(dev.max_energy - 1, dev.energy);
+        Assert.True(dev.next_energy_utc > next);
+        Assert.Equal(dev.energy + "/" + dev.max_energy, GameFixture.Text("CityUI/Energy"));
+        SceneLoader.Load(SceneType.title);
+    }
 }

@@ -36,6 +36,21 @@ namespace UnityEngine {
             { "TableCollectionFire", ": RectTransform TableCollection" }, { "TableCollectionWater", ": RectTransform TableCollection" },
             { "TableCollectionWood", ": RectTransform TableCollection" }, { "TableCollectionLight", ": RectTransform TableCollection" },
             { "TableCollectionDark", ": RectTransform TableCollection" },
+            // The fusion panel's card detail is a plain BaseCardDetail.
+            { "CardFusionDetail", ": RectTransform BaseCardDetail" },
+            // The dungeon has a tab of TableDungeon (and its card-used panel one of TableDungeonCardUsed) for each dungeon type (its DungeonType,
+            // in the values below), each with its own floor bar.
+            { "TableDungeonGiant", ": RectTransform TableDungeon" }, { "TableDungeonDragon", ": RectTransform TableDungeon" }, { "TableDungeonDeath", ": RectTransform TableDungeon" },
+            { "TableDungeonMagic", ": RectTransform TableDungeon" }, { "TableDungeonFire", ": RectTransform TableDungeon" }, { "TableDungeonWater", ": RectTransform TableDungeon" },
+            { "TableDungeonWood", ": RectTransform TableDungeon" }, { "TableDungeonLight", ": RectTransform TableDungeon" }, { "TableDungeonDark", ": RectTransform TableDungeon" },
+            { "DungeonGiantBar", ": RectTransform DungeonBar" }, { "DungeonDragonBar", ": RectTransform DungeonBar" }, { "DungeonDeathBar", ": RectTransform DungeonBar" },
+            { "DungeonMagicBar", ": RectTransform DungeonBar" }, { "DungeonFireBar", ": RectTransform DungeonBar" }, { "DungeonWaterBar", ": RectTransform DungeonBar" },
+            { "DungeonWoodBar", ": RectTransform DungeonBar" }, { "DungeonLightBar", ": RectTransform DungeonBar" }, { "DungeonDarkBar", ": RectTransform DungeonBar" },
+            // A tower row holds the ten stages of its group.
+            { "TowerStageBar", ": RectTransform TowerStageBar; StageSlotList3: ; StageSlotList4: ; StageSlotList5: ; StageSlotList6: ; StageSlotList7: ; StageSlotList8: ; StageSlotList9: " },
+            { "TableDungeonCardUsedGiant", ": RectTransform TableDungeonCardUsed" }, { "TableDungeonCardUsedDragon", ": RectTransform TableDungeonCardUsed" }, { "TableDungeonCardUsedDeath", ": RectTransform TableDungeonCardUsed" },
+            { "TableDungeonCardUsedMagic", ": RectTransform TableDungeonCardUsed" }, { "TableDungeonCardUsedFire", ": RectTransform TableDungeonCardUsed" }, { "TableDungeonCardUsedWater", ": RectTransform TableDungeonCardUsed" },
+            { "TableDungeonCardUsedWood", ": RectTransform TableDungeonCardUsed" }, { "TableDungeonCardUsedLight", ": RectTransform TableDungeonCardUsed" }, { "TableDungeonCardUsedDark", ": RectTransform TableDungeonCardUsed" },
             // The newbie guide's pointer, put on the button a step points at.
             { "NewbieGuideArrow", ": RectTransform" },
             // PanelNpcDialog shows one of the name boxes (LeftName's or RightName's parent) and puts an avatar (dialog_npc.image) in its parent.
@@ -63,6 +78,8 @@ namespace UnityEngine {
             { "TooltipBattleSpellSlot", ": RectTransform TooltipBattleSpellSlot LayoutElement" },
             // The world boss formation has a slot for each of its battle_card_max (5) cards.
             { "PanelFormationWorldBoss", ": Canvas GraphicRaycaster PanelFormationWorldBoss; CardSlotParents3: RectTransform; CardSlotParents4: RectTransform; CardGuideShines3: ; CardGuideShines4: " },
+            // The guild battle formation lights a guide for each of its two rounds' three slots.
+            { "PanelFormationGuildBattle", ": Canvas GraphicRaycaster PanelFormationGuildBattle; AllyCardGuideShine3: ; AllyCardGuideShine4: ; AllyCardGuideShine5: " },
             // SummonBar and ScrollFusionBar size ScrollName's LayoutElement from ScrollNameLayout's width and layout spacing.
             { "SummonBar", ": SummonBar; ScrollNameLayout: RectTransform HorizontalLayoutGroup; ScrollNameLayout/ScrollName: Text LayoutElement" },
             { "ScrollFusionBar", ": ScrollFusionBar; ScrollNameLayout: RectTransform HorizontalLayoutGroup; ScrollNameLayout/ScrollName: Text LayoutElement" },
@@ -93,6 +110,7 @@ namespace UnityEngine {
             { "PanelBattleEnd.BattleDraw", "BattleEndResultCommon" },
             { "PanelBattleEnd.WorldBossBattleVictory", "BattleEndResultWorldBoss" },
             { "OpeningActivitySlot.Countdown", "LongCountdown" },
+            { "DungeonSecretBar.Countdown", "LongCountdown" },
         };
         // Serialized plain values the prefab asset sets: prefab name -> "child path: Type.field=value; ...".
         static readonly Dictionary<string, string> s_Values = new Dictionary<string, string> {
@@ -100,6 +118,12 @@ namespace UnityEngine {
             { "TableCollectionFire", ": TableCollection.CollectionSchool=SCH_FIRE" }, { "TableCollectionWater", ": TableCollection.CollectionSchool=SCH_WATER" },
             { "TableCollectionWood", ": TableCollection.CollectionSchool=SCH_WOOD" }, { "TableCollectionLight", ": TableCollection.CollectionSchool=SCH_LIGHT" },
             { "TableCollectionDark", ": TableCollection.CollectionSchool=SCH_DARK" },
+            { "TableDungeonGiant", ": TableDungeon.DungeonType=D_GIANT" }, { "TableDungeonDragon", ": TableDungeon.DungeonType=D_DRAGON" }, { "TableDungeonDeath", ": TableDungeon.DungeonType=D_DEATH" },
+            { "TableDungeonMagic", ": TableDungeon.DungeonType=D_MAGIC" }, { "TableDungeonFire", ": TableDungeon.DungeonType=D_FIRE" }, { "TableDungeonWater", ": TableDungeon.DungeonType=D_WATER" },
+            { "TableDungeonWood", ": TableDungeon.DungeonType=D_WOOD" }, { "TableDungeonLight", ": TableDungeon.DungeonType=D_LIGHT" }, { "TableDungeonDark", ": TableDungeon.DungeonType=D_DARK" },
+            { "TableDungeonCardUsedGiant", ": TableDungeonCardUsed.DungeonType=D_GIANT" }, { "TableDungeonCardUsedDragon", ": TableDungeonCardUsed.DungeonType=D_DRAGON" }, { "TableDungeonCardUsedDeath", ": TableDungeonCardUsed.DungeonType=D_DEATH" },
+            { "TableDungeonCardUsedMagic", ": TableDungeonCardUsed.DungeonType=D_MAGIC" }, { "TableDungeonCardUsedFire", ": TableDungeonCardUsed.DungeonType=D_FIRE" }, { "TableDungeonCardUsedWater", ": TableDungeonCardUsed.DungeonType=D_WATER" },
+            { "TableDungeonCardUsedWood", ": TableDungeonCardUsed.DungeonType=D_WOOD" }, { "TableDungeonCardUsedLight", ": TableDungeonCardUsed.DungeonType=D_LIGHT" }, { "TableDungeonCardUsedDark", ": TableDungeonCardUsed.DungeonType=D_DARK" },
             // "@path" is the component of the field's type at that path: the quest button's own newbie pointer.
             { "CityScene", "QuestBtn: NewbieIndicatorPointMainButton.GuideTypeName=main_btn; QuestBtn: NewbieIndicatorPointMainButton.MainBtn=@QuestBtn" },
             // "new" is a blank object of the field's type: a battle card's art.
