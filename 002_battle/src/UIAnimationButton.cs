@@ -227,8 +227,7 @@ public class UIAnimationButton : MonoBehaviour, IPointerDownHandler, IPointerUpH
 
     private void OnButtonClick()
     {
-        // Without a controller no exit animation ever starts, so the click fires at once.
-        if (m_IsQuitAnimation || mAnimator == null || mAnimator.runtimeAnimatorController == null)
+        if (m_IsQuitAnimation)
         {
             ClickTrgger();
         }

@@ -13,6 +13,11 @@ namespace UnityEngine {
     public class AnimationClip : Object {
         public float length { get; set; }
         public WrapMode wrapMode { get; set; }
+        public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
+    }
+
+    public class AnimationEvent {
+        public string functionName { get; set; }
     }
 
     public class AudioClip : Object {
@@ -54,7 +59,12 @@ namespace UnityEngine {
         public void Play(string stateName) { playing = stateName; }
         public void Play(string stateName, int layer) { playing = stateName; }
         public void Play(string stateName, int layer, float normalizedTime) { playing = stateName; }
-        public void SetTrigger(string name) { m_Triggers[name] = true; }
+        // The state a trigger leads to plays its clip (named like the trigger), whose events reach the object's scripts.
+        public void SetTrigger(string name) {
+            m_Triggers[name] = true;
+            foreach (AnimationClip clip in runtimeAnimatorController?.animationClips ?? new AnimationClip[0])
+                if (clip.name == name) foreach (AnimationEvent e in clip.events) gameObject.SendMessage(e.functionName);
+        }
         public void ResetTrigger(string name) { m_Triggers[name] = false; }
         public bool GetBool(string name) { bool v; return m_Triggers.TryGetValue(name, out v) && v; }
     }

@@ -131,6 +131,11 @@ namespace UnityEngine {
             // A path "" is the root: a gem slot's own RectTransform.
             { "GemSlot", ": GemSlot.SlotRectTrans=@" },
         };
+        // The animator a game component requires plays these clips (named like the trigger that plays each) with their
+        // events: component class -> "Clip: Event; ...". An animated button clicks once its exit animation has begun.
+        static readonly Dictionary<string, string> s_Clips = new Dictionary<string, string> {
+            { "UIAnimationButton", "Pressed: OnEnterAnimation; Normal: OnQuitAnimation" },
+        };
         static readonly Dictionary<string, string> s_Scenes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) {
             // The first scene: its controller is StartController. The UI camera and the
             // panel root are kept for every scene (the city outlives the battle scene, so they cannot be per scene);
@@ -243,6 +248,10 @@ namespace UnityEngine {
         static void Fill(Component c, List<Type> chain) {
             Type type = c.GetType();
             if (type.Assembly == typeof(Object).Assembly || chain.Count >= MaxDepth || chain.Contains(type)) return;
+            if (s_Clips.TryGetValue(type.Name, out string clips) && c.GetComponent<Animator>() != null)
+                c.GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController {
+                    animationClips = clips.Split(';').Select(p => p.Split(':')).Select(kv => new AnimationClip {
+                        name = kv[0].Trim(), events = new[] { new AnimationEvent { functionName = kv[1].Trim() } } }).ToArray() };
             chain.Add(type);
             for (Type t = type; t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
