@@ -7,6 +7,12 @@ using Newtonsoft.Json.Linq;
 
 namespace GameServer
 {
+    public partial class World
+    {
+        /// <summary>The cards used on won dungeon floors, all players together, by dungeon type (USER_S_GET_CARD_USED).</summary>
+        public readonly Dictionary<commdef.DUNGEON_TYPE, List<pb.user.BattleCardUsed>> CardUsed = new Dictionary<commdef.DUNGEON_TYPE, List<pb.user.BattleCardUsed>>();
+    }
+
     public static partial class Handlers
     {
         // Plainest loot of a won battle.
@@ -174,7 +180,7 @@ namespace GameServer
             BattleSim b = new BattleSim { Type = commdef.BATTLE_TYPE.PVE_SECRET, SecretTemplate = m.template_id, SecretLevel = m.level };
             b.Stages.Add(new List<BattleUnit>());
             int err = BuildAllies(c.Player, m.formation, b.Stages[0]);
-            int energy = Dbc.Int(row, "energy_cost");
+            int energy = c.World.OpenActivity(commdef.GAME_ACTIVITY_TYPE.GAT_DUNGEON_FREE) != null ? 0 : Dbc.Int(row, "energy_cost");
             if (row == null || !c.Player.Data.dungeon_secret.Exists(s => s.card_template_id == m.template_id)) r.error_code = pb.battle.S_BATTLE_START_SECRET.ERROR_CODE.BATTLE_NOT_EXISTS;
             else if (c.Player.Data.energy < energy) r.error_code = pb.battle.S_BATTLE_START_SECRET.ERROR_CODE.NOT_ENOUGH_ENERGY;
             else if (err == 1) r.error_code = pb.battle.S_BATTLE_START_SECRET.ERROR_CODE.CARD_NOT_EXISTS;
@@ -199,7 +205,7 @@ namespace GameServer
             BattleSim b = new BattleSim { Type = commdef.BATTLE_TYPE.PVE_TOWER, BattleId = m.battle_id };
             b.Stages.Add(new List<BattleUnit>());
             int err = BuildAllies(c.Player, m.formation, b.Stages[0]);
-            int energy = Dbc.Int(row, "energy_cost");
+            int energy = c.World.OpenActivity(commdef.GAME_ACTIVITY_TYPE.GAT_TOWER_FREE) != null ? 0 : Dbc.Int(row, "energy_cost");
             if (row == null) r.error_code = pb.battle.S_BATTLE_START_TOWER.ERROR_CODE.BATTLE_NOT_EXISTS;
             else if (Dbc.Int(row, "stage") > TowerLevel(c.Player, Dbc.Enum<commdef.TOWER_DIFFICULTY>(row, "difficulty")) + 1) r.error_code = pb.battle.S_BATTLE_START_TOWER.ERROR_CODE.LEVEL_CANT_ARRIVE;
             else if (c.Player.Data.energy < energy) r.error_code = pb.battle.S_BATTLE_START_TOWER.ERROR_CODE.NOT_ENOUGH_ENERGY;
@@ -423,15 +429,16 @@ namespace GameServer
             bool arena = b.Type == commdef.BATTLE_TYPE.PVE_ARENA_NPC || b.Type == commdef.BATTLE_TYPE.PVE_ARENA_DUEL || b.Type == commdef.BATTLE_TYPE.PVE_ARENA_REVENGE;
             if (win && b.Type != commdef.BATTLE_TYPE.PVE_GUILD_BATTLE && !arena)
             {
-                end.loot_gold = LootGold;
-                end.loot_card_exp = LootCardExp;
-                p.Data.gold += LootGold;
+                // the double gold and double exp activities multiply the loot by their param
+                end.loot_gold = LootGold * c.World.ActivityParam(commdef.GAME_ACTIVITY_TYPE.GAT_DOUBLE_GOLD, 1);
+                end.loot_card_exp = LootCardExp * c.World.ActivityParam(commdef.GAME_ACTIVITY_TYPE.GAT_DOUBLE_EXP, 1);
+                p.Data.gold += end.loot_gold;
                 pb.card.S_UPDATE cards = new pb.card.S_UPDATE();
                 foreach (BattleUnit u in b.Stages[0])
                 {
                     pb.common.Card card = u.Ally && u.CardId != 0 ? FindCard(p, u.CardId) : null;
                     if (card == null) continue;
-                    card.exp += LootCardExp;
+                    card.exp += end.loot_card_exp;
                     cards.card.Add(card);
                 }
                 if (cards.card.Count > 0) c.Send(pb.OPCODE.CARD_S_UPDATE, cards);
@@ -443,7 +450,8 @@ namespace GameServer
                 c.World.GuildAttackEnd(p, b.RivalUserId, win);
             }
             if (win && b.Type == commdef.BATTLE_TYPE.PVE_CHAPTER) end.chapter_pass_reward = ChapterWin(c, b.BattleId);
-            if (win && b.Type == commdef.BATTLE_TYPE.PVE_DUNGEON) DungeonWin(c, b.BattleId);
+            if (win && b.Type == commdef.BATTLE_TYPE.PVE_DUNGEON) DungeonWin(c, b);
+            if (win && b.Type == commdef.BATTLE_TYPE.PVE_SECRET) end.loot_chest = SecretLoot(c, b.SecretTemplate);
             if (win && b.Type == commdef.BATTLE_TYPE.PVE_TOWER) TowerWin(c, b.BattleId);
             if (win && arena) end.loot_glory = LootGlory;
             BattleUserUpdate(c);
@@ -478,18 +486,30 @@ namespace GameServer
                 up.chapter_progress.Add(next);
             }
             c.Send(pb.OPCODE.USER_S_CHAPTER_UPDATE, up);
-            return cleared && difficulty == commdef.DIFFICULTY.LEVEL_NORMAL;
+            if (!cleared || difficulty != commdef.DIFFICULTY.LEVEL_NORMAL) return false;
+            // The clear reward the end panel shows: the chapter's rune, with as many extra attributes as its quality.
+            JToken rune = Dbc.Row("chapter", chapterId)["clear_reward_rune"];
+            if (rune != null && Dbc.Enum<commdef.RUNE_TYPE>(rune, "type") != commdef.RUNE_TYPE.RUNE_NONE)
+            {
+                pb.common.RuneData data = new pb.common.RuneData { type = Dbc.Enum<commdef.RUNE_TYPE>(rune, "type"), position = commdef.RUNE_SLOT.RS_1, star = Dbc.Int(rune, "star", 1),
+                    main_attr = new pb.common.RuneAttrData { attr_type = commdef.ATTR_TYPE.ATTACK_FIXED, value = 10 } };
+                for (int i = 0; i < (int)Dbc.Enum<commdef.RUNE_QUALITY>(rune, "quality"); i++) data.extra_attr.Add(new pb.common.RuneAttrData { attr_type = commdef.ATTR_TYPE.SPEED_FIXED, value = 3 });
+                ShopGiveRune(c, data);
+            }
+            return true;
         }
 
         /// <summary>A dungeon's progress is the deepest basement cleared (0-based index of its battle + 1).</summary>
-        static void DungeonWin(Client c, int battleId)
+        static void DungeonWin(Client c, BattleSim b)
         {
+            int battleId = b.BattleId;
             JToken row = Dbc.Row("dungeon_battle", battleId);
             commdef.DUNGEON_TYPE type = Dbc.Enum<commdef.DUNGEON_TYPE>(row, "dungeon_type");
             int basement = 0;
             JToken all = Dbc.Table("dungeon_battle");
             foreach (JToken d in all is JArray ? (IEnumerable<JToken>)all : ((JObject)all).PropertyValues())
                 if (d != null && d.Type == JTokenType.Object && Dbc.Enum<commdef.DUNGEON_TYPE>(d, "dungeon_type") == type && Dbc.Int(d, "battle_id") <= battleId) basement++;
+            RecordCardUsed(c.World, type, battleId, b.Stages[0]);
             pb.common.DungeonProgress dp = c.Player.Data.dungeon_progress.Find(x => x.dungeon_type == type);
             if (dp == null) c.Player.Data.dungeon_progress.Add(dp = new pb.common.DungeonProgress { dungeon_type = type });
             if (basement <= dp.progress) return;
@@ -497,6 +517,36 @@ namespace GameServer
             pb.user.S_DUNGEON_UPDATE up = new pb.user.S_DUNGEON_UPDATE();
             up.dungeon_progress.Add(dp);
             c.Send(pb.OPCODE.USER_S_DUNGEON_UPDATE, up);
+        }
+
+        /// <summary>Counts the allies' cards of a won dungeon floor into the floor's card-used ranking.</summary>
+        static void RecordCardUsed(World w, commdef.DUNGEON_TYPE type, int battleId, List<BattleUnit> stage)
+        {
+            List<pb.user.BattleCardUsed> list;
+            if (!w.CardUsed.TryGetValue(type, out list)) w.CardUsed[type] = list = new List<pb.user.BattleCardUsed>();
+            pb.user.BattleCardUsed used = list.Find(x => x.battle_id == battleId);
+            if (used == null) list.Add(used = new pb.user.BattleCardUsed { battle_id = battleId });
+            foreach (BattleUnit u in stage)
+            {
+                if (!u.Ally) continue;
+                pb.user.CardUsedCount n = used.info.Find(x => x.card_template_id == u.TemplateId);
+                if (n == null) used.info.Add(n = new pb.user.CardUsedCount { card_template_id = u.TemplateId });
+                n.count++;
+                used.total_card_count++;
+            }
+            used.info.Sort((x, y) => y.count.CompareTo(x.count));
+        }
+
+        /// <summary>A won secret's chest: one piece of the secret's card (the secret table's loot is card pieces).</summary>
+        static pb.battle.Chest SecretLoot(Client c, int templateId)
+        {
+            pb.common.PieceInfo piece = c.Player.Data.piece.Find(x => x.template_id == templateId);
+            if (piece == null) c.Player.Data.piece.Add(piece = new pb.common.PieceInfo { template_id = templateId });
+            piece.number++;
+            pb.user.S_PIECE_UPDATE up = new pb.user.S_PIECE_UPDATE();
+            up.piece.Add(piece);
+            c.Send(pb.OPCODE.USER_S_PIECE_UPDATE, up);
+            return new pb.battle.Chest { loot_piece = new pb.common.PieceInfo { template_id = templateId, number = 1 } };
         }
 
         static pb.battle.GuildDuelResult GuildDuelSettle(Client c, BattleSim b, bool win)

@@ -1,6 +1,7 @@
 // Stand-in server: the guild side of guild battle (enrol, auto-renew, members, defense, open, the enemy buildings,
-// logs, records, ranks, surrender and declare win). The attack itself is a battle (BATTLE_C_BATTLE_START_GUILD, the
-// battle handlers); they read the rival's rounds with GuildRivalFormation and report the result with GuildAttackEnd.
+// logs, records, ranks, surrender and declare win, the weekly settlement). The attack itself is a battle
+// (BATTLE_C_BATTLE_START_GUILD, the battle handlers); they read the rival's rounds with GuildRivalFormation and report
+// the result with GuildAttackEnd.
 // Phases are plain: a guild that has not enrolled is in the enrol phase; an enrolled guild is in the fighting phase,
 // and its leader or vice leader opens a fight against another guild, whose defensers become the enemy buildings.
 using System;
@@ -449,6 +450,52 @@ namespace GameServer
             else if (World.UtcNow() < g.Fight.start_utc + World.ShopConfig().guild_battle_surrender_lock_seconds) reply.error_code = pb.guild.S_SURRENDER.ERROR_CODE.TIME_LIMIT;
             else c.World.GuildFightEnd(g, false);
             c.Send(pb.OPCODE.GUILD_S_SURRENDER, reply);
+        }
+
+        /// <summary>The weekly settlement (GM ".guild_settle N"): it starts, ending in N seconds (fights under way end by their
+        /// hp, guild battles are broken off), or with N 0 it ends: the members of the guilds that fought get the reward of the
+        /// guild's level, and only the guilds with auto-renew stay enrolled.</summary>
+        static void GuildWeekSettle(Client c, int seconds)
+        {
+            World w = c.World;
+            long end = seconds > 0 ? World.UtcNow() + seconds : 0;
+            foreach (Player p in w.Players.Values) if (p.Data != null) p.Data.guild_battle_weekly_settle_end_utc = end;
+            foreach (Guild g in w.Guilds.Values)
+            {
+                if (end > 0 && g.Fight != null) w.GuildFightEnd(g, g.Fight.hp_rate_current >= g.Fight.hp_rate_victory);
+                if (end > 0 || g.Summaries.Count == 0) continue;
+                int total = 0;
+                foreach (int v in g.Contribution.Values) total += v;
+                foreach (pb.common.GuildMemberInfo member in g.Members)
+                {
+                    Player p = w.FindPlayer(member.user_id);
+                    int points;
+                    g.Contribution.TryGetValue(member.user_id, out points);
+                    if (p != null && p.Data != null)
+                        p.Data.guild_battle_settle = new pb.login.GuildBattleSettle
+                        {
+                            level = g.Info.guild_level, contribution_rate = total == 0 ? 0 : points * 10000 / total,
+                            summon_stone_reward = Dbc.Int(Dbc.Row("guild_level", g.Info.guild_level), "summon_stone_reward"),
+                        };
+                }
+                g.Enrolled = g.AutoRenew;
+                if (!g.AutoRenew) g.Defensers.Clear();
+                g.BattleChance = -1;
+                g.Summaries.Clear();
+                g.Contribution.Clear();
+            }
+            foreach (Client o in c.Server.Clients())
+            {
+                if (o.IsChat || o.Player == null) continue;
+                BattleSim b = o.Player.Battle;
+                if (end > 0 && b != null && b.Type == commdef.BATTLE_TYPE.PVE_GUILD_BATTLE)
+                {
+                    o.Player.Battle = null;
+                    o.Send(pb.OPCODE.BATTLE_S_INTERRUPT, new pb.battle.S_INTERRUPT { interrupt_type = pb.battle.S_INTERRUPT.INTERRUPT_TYPE.GUILD_WAR_SETTLE });
+                }
+                if (end > 0) o.Send(pb.OPCODE.GUILD_S_WEEKLY_SETTLE_START, new pb.guild.S_WEEKLY_SETTLE_START { end_utc = end });
+                else o.Send(pb.OPCODE.GUILD_S_WEEKLY_SETTLE_END, new pb.guild.S_WEEKLY_SETTLE_END { guild_battle_settle = o.Player.Data.guild_battle_settle });
+            }
         }
 
         static void GUILD_C_DECLARE_WIN(Client c, pb.guild.C_DECLARE_WIN m)

@@ -155,6 +155,7 @@ namespace GameServer
             pb.activity.S_PAY_ACTIVITY_UPDATE pay = new pb.activity.S_PAY_ACTIVITY_UPDATE();
             pay.data.AddRange(c.World.PayActivities);
             c.Send(pb.OPCODE.ACTIVITY_S_PAY_ACTIVITY_UPDATE, pay);
+            OnlineEnergy(c);
             if (p.Mail.Count > 0) c.Send(pb.OPCODE.MAIL_S_NEW_MAIL_NOTIFY, new pb.mail.S_NEW_MAIL_NOTIFY { mail_count = p.Mail.Count });
             c.Send(pb.OPCODE.LOGIN_S_ENTER_WORLD, new pb.login.S_ENTER_WORLD());
         }

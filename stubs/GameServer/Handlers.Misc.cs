@@ -1,6 +1,8 @@
 // Stand-in server, newbie guide progress and GM commands (".gold N", ".diamond N", ".energy N", ".level N",
-// ".card TEMPLATE [STAR]", ".arena_settle SECONDS": the arena's weekly settlement, 0 ends it; in battle ".mana 1": the
-// allies' mana is full, ".defeat 1": the enemies defeat the allies (revive offered), each at the end of the next move).
+// ".card TEMPLATE [STAR]", ".arena_settle SECONDS": the arena's weekly settlement, 0 ends it, ".guild_settle SECONDS": the
+// guild battle's; in battle ".mana 1": the allies' mana is full, ".defeat 1": the enemies defeat the allies (revive
+// offered), each at the end of the next move), and the online-energy activity's present, mailed once a window to a
+// player who logs in while it runs.
 using System;
 
 namespace GameServer
@@ -35,6 +37,7 @@ namespace GameServer
                     case ".energy": d.energy = n; break;
                     case ".level": d.level = n; d.exp = 0; break;
                     case ".arena_settle": ArenaWeekSettle(c, n); break;
+                    case ".guild_settle": GuildWeekSettle(c, n); break;
                     case ".mana": ok = c.Player.Battle != null; if (ok) c.Player.Battle.FillMana = true; break;
                     case ".defeat": ok = c.Player.Battle != null; if (ok) c.Player.Battle.Defeat = true; break;
                     case ".card":
@@ -54,6 +57,17 @@ namespace GameServer
             }
             if (ok) PushUser(c);
             c.Send(pb.OPCODE.GM_S_COMMAND_RESPONSE, new pb.gm.S_COMMAND_RESPONSE { success = ok, info = ok ? m.text : "unknown command: " + m.text });
+        }
+
+        /// <summary>The online-energy activity's energy (its sub-activity's param) as an activity mail, once for each window.</summary>
+        static void OnlineEnergy(Client c)
+        {
+            pb.activity.GameActivityInfo a = c.World.OpenActivity(commdef.GAME_ACTIVITY_TYPE.GAT_ONLINE_PRESENT_ENERGY);
+            int energy = c.World.ActivityParam(commdef.GAME_ACTIVITY_TYPE.GAT_ONLINE_PRESENT_ENERGY, 0);
+            if (a == null || energy <= 0 || c.Player.OnlineEnergyUtc == a.activity_info.expire_utc) return;
+            c.Player.OnlineEnergyUtc = a.activity_info.expire_utc;
+            c.Player.Mail.Add(new pb.mail.MailData { mail_id = c.World.NextId(), item_type = commdef.MAIL_ITEM_TYPE.MI_ENERGY, item_count = energy,
+                expire_utc = a.activity_info.expire_utc, desc_type = commdef.MAIL_DESC.MD_ACTIVITY });
         }
 
         /// <summary>A new level-1 card of the template, with its table attrs and its spells at level 1.</summary>

@@ -155,10 +155,12 @@ namespace GameServer
             else if (m.second < t.second) t.second = m.second;
         }
 
-        /// <summary>Which cards players used on the dungeon's battles: no usage is recorded here, so the list is empty.</summary>
+        /// <summary>Which cards players used on the dungeon's won battles (recorded as each battle is won).</summary>
         static void USER_C_GET_CARD_USED(Client c, pb.user.C_GET_CARD_USED m)
         {
             pb.user.S_GET_CARD_USED r = new pb.user.S_GET_CARD_USED { dungeon_type = m.dungeon_type };
+            List<pb.user.BattleCardUsed> used;
+            if (c.World.CardUsed.TryGetValue(m.dungeon_type, out used)) r.battle_card_used.AddRange(used);
             c.Send(pb.OPCODE.USER_S_GET_CARD_USED, r);
         }
 

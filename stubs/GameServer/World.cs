@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -59,6 +60,23 @@ namespace GameServer
         }
 
         public static long UtcNow() { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+
+        /// <summary>The open game activity whose running sub-activity is of the type, or null.</summary>
+        public pb.activity.GameActivityInfo OpenActivity(commdef.GAME_ACTIVITY_TYPE type)
+        {
+            long now = UtcNow();
+            return GameActivities.Find(a => a.open_utc <= now && a.activity_info != null && a.activity_info.type == type && a.activity_info.expire_utc > now);
+        }
+
+        /// <summary>The running sub-activity's param in the tables (game_activity, game_subactivity), or otherwise when none runs.</summary>
+        public int ActivityParam(commdef.GAME_ACTIVITY_TYPE type, int otherwise)
+        {
+            pb.activity.GameActivityInfo a = OpenActivity(type);
+            JToken sub = a == null ? null : Dbc.Row("game_subactivity", Dbc.Int(Dbc.Row("game_activity", a.id), "subactivity_id"));
+            JArray infos = sub == null ? null : sub["activity_info"] as JArray;
+            JToken info = infos == null ? null : infos.FirstOrDefault(i => (string)i["type"] == type.ToString());
+            return info == null ? otherwise : Dbc.Int(info, "param");
+        }
     }
 
     public partial class Player
@@ -71,5 +89,7 @@ namespace GameServer
         public JObject Seed;
         /// <summary>The game connection the player is on, for pushes.</summary>
         public Client Game;
+        /// <summary>The end of the online-energy window whose energy the player was given.</summary>
+        public long OnlineEnergyUtc;
     }
 }

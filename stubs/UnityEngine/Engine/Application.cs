@@ -1,4 +1,5 @@
-// Stand-in for Unity's Application: a desktop player that is online; plain folders for its paths.
+// Stand-in for Unity's Application: a desktop player (the host's, or the one UNITY_PLATFORM names) that is online;
+// plain folders for its paths.
 using System;
 using System.IO;
 
@@ -16,7 +17,17 @@ namespace UnityEngine {
         public static event LogCallback logMessageReceived;
         internal static void RaiseLog(string condition, string stackTrace, LogType type) { logMessageReceived?.Invoke(condition, stackTrace, type); }
 
-        public static RuntimePlatform platform { get { return OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : RuntimePlatform.LinuxPlayer; } }
+        // The desktop player this host is, or the one UNITY_PLATFORM names (OSXPlayer, WindowsPlayer, LinuxPlayer).
+        public static RuntimePlatform platform {
+            get {
+                switch (Environment.GetEnvironmentVariable("UNITY_PLATFORM")) {
+                    case "OSXPlayer": return RuntimePlatform.OSXPlayer;
+                    case "WindowsPlayer": return RuntimePlatform.WindowsPlayer;
+                    case "LinuxPlayer": return RuntimePlatform.LinuxPlayer;
+                }
+                return OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
+            }
+        }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static bool isMobilePlatform { get { return false; } }
         public static bool isEditor { get { return false; } }

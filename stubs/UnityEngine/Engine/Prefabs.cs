@@ -68,14 +68,17 @@ namespace UnityEngine {
                 + " flutter_effect_cast_spell: FlutterCastSpell; flutter_effect_trigger_spell: FlutterTriggerSpell; flutter_effect_trigger_rune_prefix: FlutterTriggerRunePrefix;"
                 + " flutter_effect_reflect: FlutterReflect; flutter_effect_killed_loot_gold: FlutterKilledLoot; flutter_effect_killed_loot_diamond: FlutterKilledLoot;"
                 + " flutter_effect_killed_loot_energy: FlutterKilledLoot; flutter_effect_killed_loot_ticket: FlutterKilledLoot" },
-            // The battle end's results play their animation.
+            // The battle end's results and the chapter-clear reward play their animation.
             { "PanelBattleEnd", ": Canvas GraphicRaycaster PanelBattleEnd; BattleVictory: BattleEndResultCommon Animator; BattleDefeated: BattleEndResultCommon Animator;"
-                + " BattleDraw: BattleEndResultCommon Animator; WorldBossBattleVictory: BattleEndResultWorldBoss Animator" },
-            // A battle's card prefabs (card.default_prefab_name ...).
-            { "Battle/Card/*", ": RectTransform BattleCardNormal" },
+                + " BattleDraw: BattleEndResultCommon Animator; WorldBossBattleVictory: BattleEndResultWorldBoss Animator; BattleClearReward: BattleEndClearReward Animator" },
+            // A battle's card prefabs (card.default_prefab_name ...); the card shows and hides SpellIcon's parent: a box of its own.
+            { "Battle/Card/*", ": RectTransform BattleCardNormal; SpellIconBox/SpellIcon: Image" },
             // A boss's stacked spells: slots of a layout height in a vertical layout.
             { "BattleSpell", ": RectTransform BattleSpell; BossSpellSlotParent: RectTransform VerticalLayoutGroup" },
             { "TooltipBattleSpellSlot", ": RectTransform TooltipBattleSpellSlot LayoutElement" },
+            // A card detail's spell slots are sized through their layout element.
+            { "SpellSlot", ": RectTransform SpellSlot LayoutElement" },
+            { "LeaderSpellSlot", ": RectTransform LeaderSpellSlot LayoutElement" },
             // The world boss formation has a slot for each of its battle_card_max (5) cards.
             { "PanelFormationWorldBoss", ": Canvas GraphicRaycaster PanelFormationWorldBoss; CardSlotParents3: RectTransform; CardSlotParents4: RectTransform; CardGuideShines3: ; CardGuideShines4: " },
             // The guild battle formation lights a guide for each of its two rounds' three slots.

@@ -35,7 +35,8 @@ namespace UnityEngine.Purchasing {
 
     class StoreConfiguration : IAppleConfiguration {
         public string appReceipt { get { return ""; } }
-        public bool canMakePayments { get { return false; } }
+        // Payments are allowed; the store declines each one.
+        public bool canMakePayments { get { return true; } }
     }
 
     public class ConfigurationBuilder {

@@ -1,0 +1,256 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Issue 13 (remainder): in battle, casting a spell at a chosen target, pause and give up, revive and not revive,
+// and the arena's weekly settlement breaking off an arena battle, against the stand-in server.
+[Collection("session")]
+public class JobsBattleActionsTests
+{
+    public JobsBattleActionsTests() { GameFixture.ResetWorld(); }
+
+    static void Frames()
+    {
+        int frames = 0;
+        GameFixture.RunUntil(() => ++frames > 5);
+    }
+
+    /// <summary>From the city to chapter 1's first battle with one card; runs until the player's turn waits.</summary>
+    static BattleUI Fight()
+    {
+        GamePrefs.GetChapterFormation()?.Clear();
+        Host.Tap("MapBtn/AnimBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("ChapterChecks0/m_CheckBtn") != null);
+        Frames();
+        Host.Tap("ChapterChecks0/m_CheckBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("ChapterBattleBar(Clone)/BattleBtn#0") != null);
+        Frames();
+        Host.Tap("ChapterBattleBar(Clone)/BattleBtn#0");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelFormationChapter(Clone)/BattleBtn") != null);
+        Frames();
+        Host.Tap("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        Host.Tap("PanelFormationChapter(Clone)/BattleBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("BattleUI/GemDragger") != null && !GameFixture.Active("BattleUI/GemDragger").GetComponent<GemDragger>().enabled, 30f);
+        BattleUI ui = Host.Find("BattleUI").GetComponent<BattleUI>();
+        WaitTurn(ui);
+        return ui;
+    }
+
+    static void WaitTurn(BattleUI ui) { GameFixture.RunUntil(() => ui.GemDragger.enabled, 60f); }
+
+    static List<battle.Unit> Units(BattleUI ui)
+    {
+        battle.Battle b = (battle.Battle)typeof(BattleUI).GetField("mBattle", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ui);
+        return b.UnitList.FindAll(u => u.Card != null && u.Card.gameObject.activeInHierarchy);
+    }
+
+    /// <summary>The player's move: the first swap of the client's board that makes a line; runs until the move is sent.</summary>
+    static void Move(BattleUI ui)
+    {
+        int n = ui.GemMatrixSize;
+        commdef.MANA[,] board = new commdef.MANA[n, n];
+        for (int x = 0; x < n; x++) for (int y = 0; y < n; y++) board[x, y] = ui.GemArray[x, y].ManaType;
+        Func<int, int, bool> line = (x, y) =>
+        {
+            commdef.MANA m = board[x, y];
+            int h = 1, v = 1;
+            for (int i = x - 1; i >= 0 && board[i, y] == m; i--) h++;
+            for (int i = x + 1; i < n && board[i, y] == m; i++) h++;
+            for (int i = y - 1; i >= 0 && board[x, i] == m; i--) v++;
+            for (int i = y + 1; i < n && board[x, i] == m; i++) v++;
+            return h >= 3 || v >= 3;
+        };
+        for (int x = 0; x < n; x++)
+            for (int y = 0; y < n; y++)
+                foreach ((int dx, int dy) in new[] { (1, 0), (0, 1) })
+                {
+                    int x2 = x + dx, y2 = y + dy;
+                    if (x2 >= n || y2 >= n) continue;
+                    commdef.MANA a = board[x, y];
+                    board[x, y] = board[x2, y2];
+                    board[x2, y2] = a;
+                    bool made = line(x, y) || line(x2, y2);
+                    board[x2, y2] = board[x, y];
+                    board[x, y] = a;
+                    if (!made) continue;
+                    Host.Drag(ui.GemArray[x, y].gameObject, ui.GemArray[x2, y2].gameObject);
+                    GameFixture.RunUntil(() => !ui.GemDragger.enabled, 10f);
+                    return;
+                }
+        throw new InvalidOperationException("no swap makes a line");
+    }
+
+    /// <summary>A GM command as the game's console sends it.</summary>
+    static void Gm(string text, Func<bool> done)
+    {
+        Session.SendMessage(pb.OPCODE.GM_C_COMMAND_REQUEST, new pb.gm.C_COMMAND_REQUEST { text = text });
+        GameFixture.RunUntil(done);
+    }
+
+    /// <summary>Runs until the battle end shows the defeat (once started, the panel hides its other results).</summary>
+    static void Defeated()
+    {
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleEnd(Clone)/BattleDefeated") != null && GameFixture.Active("PanelBattleEnd(Clone)/BattleVictory") == null, 30f);
+    }
+
+    static GameServer.BattleSim ServerBattle() { return GameFixture.Server.World.Accounts["dev"].Battle; }
+
+    [Fact]
+    public void PauseAndGiveUpLosesTheBattle()
+    {
+        GameFixture.EnterCity();
+        long gold = GameFixture.PlayerData().gold;
+        BattleUI ui = Fight();
+        Host.Tap("BattleUI/SettingBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattlePause(Clone)/GiveUpBtn") != null);
+        Frames();
+        Host.Tap("PanelBattlePause(Clone)/GiveUpBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleGiveUpConfirm(Clone)/CancelBtn") != null);
+        Frames();
+        // cancelled: nothing is sent, the battle goes on
+        Host.Tap("PanelBattleGiveUpConfirm(Clone)/CancelBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleGiveUpConfirm(Clone)") == null);
+        Assert.NotNull(ServerBattle());
+
+        Host.Tap("PanelBattlePause(Clone)/GiveUpBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleGiveUpConfirm(Clone)/OkBtn") != null);
+        Frames();
+        Host.Tap("PanelBattleGiveUpConfirm(Clone)/OkBtn");
+        Defeated();
+        Assert.Null(ServerBattle());
+        Assert.Equal(gold, GameFixture.PlayerData().gold);
+        Assert.Null(GameFixture.Active("PanelBattlePause(Clone)"));
+        // through the end panel back to the chapter the battle was started from
+        GameFixture.RunUntil(() =>
+        {
+            if (GameFixture.Active("BattleAgain/GotoMapBtn") != null) return true;
+            Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            return false;
+        }, 30f);
+        Host.Tap("BattleAgain/GotoMapBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelChapter(Clone)/PanelName") == "Chapter 1", 30f);
+    }
+
+    [Fact]
+    public void ArenaWeeklySettlementInterruptsAnArenaBattle()
+    {
+        GameFixture.EnterCity();
+        GamePrefs.GetArenaFormation()?.Clear();
+        Host.Tap("MapBtn/AnimBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("ArenaCheck/m_CheckBtn") != null);
+        Frames();
+        Host.Tap("ArenaCheck/m_CheckBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelArena(Clone)/m_TableToggleParent") != null);
+        Frames();
+        Host.Tap(Host.Find("PanelArena(Clone)/m_TableToggleParent").transform.GetChild(1).Find("m_UncheckBtn").gameObject);
+        GameFixture.RunUntil(() => GameFixture.Active("ArenaNpcBar(Clone)/ChallengeBtn#0") != null);
+        Frames();
+        Host.Tap("ArenaNpcBar(Clone)/ChallengeBtn#0");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelFormationArenaNpc(Clone)/BattleBtn") != null);
+        Frames();
+        Host.Tap("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        Host.Tap("PanelFormationArenaNpc(Clone)/BattleBtn");
+        GameFixture.RunUntil(() =>
+        {
+            if (GameFixture.Active("PanelNpcDialog(Clone)/NextBtn") != null) Host.Tap("PanelNpcDialog(Clone)/NextBtn");
+            GameObject dragger = GameFixture.Active("BattleUI/GemDragger");
+            return dragger != null && dragger.GetComponent<GemDragger>().enabled;
+        }, 60f);
+
+        Gm(".arena_settle 600", () => ServerBattle() == null);
+        string settle = DbcManager.GetUIText(garravex.UIText.popup_arena_weekly_settle);
+        GameFixture.RunUntil(() => GameFixture.Text("PanelBattleInterrupt(Clone)/Content") == settle);
+        Frames();
+        // back to the city's map, whose arena is closed while the week settles
+        Host.Tap("PanelBattleInterrupt(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelMap(Clone)") != null && GameFixture.Active("PanelBattleInterrupt(Clone)") == null, 30f);
+        Assert.Null(GameFixture.Active("BattleUI"));
+        Assert.True(Data.PlayerDataMgr.User.ArenaInfo.WeeklySettleEndUtc > 0);
+        // the battle saved its formation on the device; saved empty again, as JobsArenaTests expects none
+        GamePrefs.GetArenaFormation().Clear();
+        typeof(GamePrefs).GetMethod("SaveUserSave", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+    }
+
+    [Fact]
+    public void NotReviveLosesAndTooFewDiamondsSendsNothing()
+    {
+        GameFixture.EnterCity();
+        BattleUI ui = Fight();
+        Gm(".diamond 5", () => GameFixture.PlayerData().diamond == 5);
+        Gm(".defeat 1", () => ServerBattle().Defeat);
+        Move(ui);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleRevive(Clone)/OkBtn") != null, 90f);
+        Frames();
+        // too few diamonds: the shortage panel, no revive request
+        Host.Tap("PanelBattleRevive(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelDiamondDeficiency(Clone)") != null);
+        Assert.Equal(5, GameFixture.PlayerData().diamond);
+        Frames();
+        Host.Tap("PanelDiamondDeficiency(Clone)/CancelBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelDiamondDeficiency(Clone)") == null);
+        // refused: the battle is lost
+        Host.Tap("PanelBattleRevive(Clone)/CancelBtn");
+        Defeated();
+        Assert.Null(ServerBattle());
+    }
+
+    [Fact]
+    public void ReviveForDiamondsGoesOnWithTheBattle()
+    {
+        GameFixture.EnterCity();
+        BattleUI ui = Fight();
+        long diamond = GameFixture.PlayerData().diamond;
+        Gm(".defeat 1", () => ServerBattle().Defeat);
+        Move(ui);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleRevive(Clone)/OkBtn") != null, 90f);
+        Frames();
+        Assert.Equal(GameServer.BattleSim.ReviveDiamond.ToString(), GameFixture.Text("PanelBattleRevive(Clone)/ReviveCost"));
+        Assert.True(Units(ui).Find(u => u.UnitData.IsAlly).IsDead);
+        Host.Tap("PanelBattleRevive(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleRevive(Clone)") == null);
+        // the cards live again and the player's turn waits
+        WaitTurn(ui);
+        Assert.False(Units(ui).Find(u => u.UnitData.IsAlly).IsDead);
+        Assert.Equal(diamond - GameServer.BattleSim.ReviveDiamond, GameFixture.PlayerData().diamond);
+        Assert.Equal(diamond - GameServer.BattleSim.ReviveDiamond, Data.PlayerDataMgr.User.BaseAttr.Diamond);
+        Assert.NotNull(ServerBattle());
+    }
+
+    [Fact]
+    public void SpellCastAtAChosenEnemyOnceTheManaIsFull()
+    {
+        GameFixture.EnterCity();
+        BattleUI ui = Fight();
+        battle.Unit caster = Units(ui).Find(u => u.UnitData.IsAlly);
+
+        // mana not full: a tap on the card shows its details, not the cast
+        Host.Tap(((BattleCardNormal)caster.Card).CardBtn.gameObject);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleCardDetail(Clone)/CloseBtn") != null);
+        Assert.Null(GameFixture.Active("PanelSpellCast(Clone)"));
+        Frames();
+        Host.Tap("PanelBattleCardDetail(Clone)/CloseBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleCardDetail(Clone)") == null);
+
+        Gm(".mana 1", () => ServerBattle().FillMana);
+        Move(ui);
+        WaitTurn(ui);
+        Host.Tap(((BattleCardNormal)caster.Card).CardBtn.gameObject);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelSpellCast(Clone)/CastBtn") != null);
+        Frames();
+        Host.Tap("PanelSpellCast(Clone)/CastBtn");
+        // the target select: the living enemies wait on the select layer
+        GameFixture.RunUntil(() => ui.SelectTargetLayer.gameObject.activeInHierarchy);
+        battle.Unit target = Units(ui).FindLast(u => !u.UnitData.IsAlly && !u.IsDead);
+        GameServer.BattleUnit server = ServerBattle().Unit(target.UnitData.UnitId);
+        int hp = server.Hp;
+        Host.Tap(((BattleCardNormal)target.Card).CardBtn.gameObject);
+        GameFixture.RunUntil(() => !ui.SelectTargetLayer.gameObject.activeInHierarchy, 10f);
+        // the server plays the cast on the chosen enemy; the next turn comes back (or the end, when it killed the last enemy)
+        GameFixture.RunUntil(() => ui.GemDragger.enabled || GameFixture.Active("PanelBattleEnd(Clone)") != null, 60f);
+        Assert.Equal(Math.Max(0, hp - GameServer.BattleSim.SpellDamage), server.Hp);
+        Assert.Equal(server.Hp, target.Attr.Hp);
+        Assert.Equal(0, caster.GetManaSpell().Mana);
+    }
+}
