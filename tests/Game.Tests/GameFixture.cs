@@ -48,17 +48,37 @@ public class GameFixture : IDisposable
         return port;
     }
 
-    /// <summary>Runs frames, in real time as the Player does (the title loads its tables on worker threads), until done holds.</summary>
+    /// <summary>Runs frames, in real time as the Player does (the title loads its tables on worker threads), until done holds;
+    /// prints the panels when it times out.</summary>
     public static void RunUntil(Func<bool> done, float seconds = 20f)
     {
         Stopwatch clock = Stopwatch.StartNew();
         while (!done())
         {
+            if (clock.Elapsed.TotalSeconds >= seconds) Console.WriteLine(Host.Show("PanelRoot"));
             Assert.True(clock.Elapsed.TotalSeconds < seconds, "timed out");
             Runtime.Tick(Host.FrameStep);
             Thread.Sleep(5);
         }
     }
+
+    /// <summary>Runs a few frames, so that a panel just made has started (its buttons listen).</summary>
+    public static void Frames()
+    {
+        int frames = 0;
+        RunUntil(() => ++frames > 5);
+    }
+
+    /// <summary>Taps the object once it shows and its panel has started.</summary>
+    public static void TapWhen(string path)
+    {
+        RunUntil(() => Active(path) != null);
+        Host.Wait(0.2f);
+        RunUntil(() => Active(path) != null);
+        Host.Tap(path);
+    }
+
+    public static string Ui(garravex.UIText id) { return DbcManager.GetUIText(id); }
 
     /// <summary>The server's players back to its data file, so a test does not see what the tests before it changed.</summary>
     public static void ResetWorld()

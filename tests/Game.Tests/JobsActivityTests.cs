@@ -10,12 +10,6 @@ public class JobsActivityTests
 
     static GameServer.World World { get { return GameFixture.Server.World; } }
 
-    static void Frames()
-    {
-        int frames = 0;
-        GameFixture.RunUntil(() => ++frames > 5);
-    }
-
     /// <summary>Opens an activity of the game_activity id on the server, running for a day, and pushes the list to
     /// the dev account's game connection as the server does when one opens.</summary>
     static void OpenActivity(int id, commdef.GAME_ACTIVITY_TYPE type)
@@ -37,10 +31,10 @@ public class JobsActivityTests
     {
         Host.Tap("MapBtn/AnimBtn");
         GameFixture.RunUntil(() => GameFixture.Active(check + "/m_CheckBtn") != null);
-        Frames();
+        GameFixture.Frames();
         Host.Tap(check + "/m_CheckBtn");
         GameFixture.RunUntil(() => GameFixture.Active(shows) != null);
-        Frames();
+        GameFixture.Frames();
     }
 
     static void Battle(string formationPanel)
@@ -64,11 +58,11 @@ public class JobsActivityTests
         OpenFromMap("TowerCheck", "StageNormalOpenedBtn");
         Host.Tap("StageNormalOpenedBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationTower(Clone)/BattleBtn") != null);
-        Frames();
+        GameFixture.Frames();
         // no energy, no free tower: the energy popup
         Battle("PanelFormationTower(Clone)");
         GameFixture.RunUntil(() => GameFixture.Active("PanelEnergyDeficiency(Clone)/CancelBtn") != null);
-        Frames();
+        GameFixture.Frames();
         Host.Tap("PanelEnergyDeficiency(Clone)/CancelBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelEnergyDeficiency(Clone)") == null);
 
@@ -86,7 +80,7 @@ public class JobsActivityTests
         OpenFromMap("DungeonCheck", "DungeonGiantBar(Clone)/BattleBtn#1");
         Host.Tap("DungeonGiantBar(Clone)/BattleBtn#1");
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationDungeon(Clone)/BattleBtn") != null);
-        Frames();
+        GameFixture.Frames();
         Battle("PanelFormationDungeon(Clone)");
         GameFixture.RunUntil(() => InBattle(commdef.BATTLE_TYPE.PVE_DUNGEON), 30f);
         Assert.Null(GameFixture.Active("PanelEnergyDeficiency(Clone)"));
@@ -102,7 +96,7 @@ public class JobsActivityTests
         OpenFromMap("TowerCheck", "StageNormalOpenedBtn");
         Host.Tap("StageNormalOpenedBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationTower(Clone)/BattleBtn") != null);
-        Frames();
+        GameFixture.Frames();
         Battle("PanelFormationTower(Clone)");
         // auto play lets the server's play win it; the end panel counts the gold up to the loot
         GameFixture.RunUntil(() =>
@@ -126,7 +120,7 @@ public class JobsActivityTests
         int energy = p.Data.energy;
         Host.Tap("CityUI/MailBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Text("InboxMailBar(Clone)/RewardCount") == "+20");
-        Frames();
+        GameFixture.Frames();
         Host.Tap("InboxMailBar(Clone)/ReceiveBtn");
         GameFixture.RunUntil(() => GameFixture.Active("InboxMailBar(Clone)") == null);
         Assert.Equal(energy + 20, p.Data.energy);

@@ -10,38 +10,20 @@ public class JobsArenaTests
 {
     public JobsArenaTests() { GameFixture.ResetWorld(); }
 
-    static string Ui(garravex.UIText id) { return DbcManager.GetUIText(id); }
-
-    /// <summary>RunUntil, printing the panels when it times out.</summary>
-    static void Until(Func<bool> done, float seconds = 20f)
-    {
-        try { GameFixture.RunUntil(done, seconds); }
-        catch (Exception) { Console.WriteLine(Host.Show("PanelRoot")); throw; }
-    }
-
-    /// <summary>Taps the object once it shows.</summary>
-    static void TapWhen(string path)
-    {
-        Until(() => GameFixture.Active(path) != null);
-        Host.Wait(0.1f);
-        Until(() => GameFixture.Active(path) != null);
-        Host.Tap(path);
-    }
-
     static void Alert(string text)
     {
-        Until(() => GameFixture.Text("PanelAlert(Clone)/Content") == text);
+        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == text);
         Host.Tap("PanelAlert(Clone)/OkBtn");
-        Until(() => GameFixture.Active("PanelAlert(Clone)") == null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
     }
 
     /// <summary>From the city through the map to the area's panel.</summary>
     static void OpenFromMap(string check, string panel)
     {
         GameFixture.EnterCity();
-        TapWhen("MapBtn/AnimBtn");
-        TapWhen(check + "/m_CheckBtn");
-        Until(() => GameFixture.Active(panel) != null);
+        GameFixture.TapWhen("MapBtn/AnimBtn");
+        GameFixture.TapWhen(check + "/m_CheckBtn");
+        GameFixture.RunUntil(() => GameFixture.Active(panel) != null);
         Host.Wait(0.2f);
     }
 
@@ -62,18 +44,18 @@ public class JobsArenaTests
         Tab("PanelArena(Clone)", 3);
         string wait = "TableArenaDefense(Clone)/GridLayoutGroup/m_Content/FormationWaitCardSlot(Clone)/SlotToggle/m_CheckBtn";
         int before = GameFixture.PlayerData().arena_defense_formation.Count;
-        Until(() => GameFixture.Active(wait + "#" + (before - 1)) != null);
+        GameFixture.RunUntil(() => GameFixture.Active(wait + "#" + (before - 1)) != null);
 
         // every card taken out: the tab's own check
-        for (int i = 0; i < before; i++) TapWhen(wait + "#0");
+        for (int i = 0; i < before; i++) GameFixture.TapWhen(wait + "#0");
         Host.Tap("TableArenaDefense(Clone)/SettingBtn");
-        Alert(Ui(garravex.UIText.alert_need_defense_one_card_at_least));
+        Alert(GameFixture.Ui(garravex.UIText.alert_need_defense_one_card_at_least));
         Assert.Equal(before, GameFixture.PlayerData().arena_defense_formation.Count);
 
         // one card in: saved
-        TapWhen("TableArenaDefense(Clone)/GridLayoutGroup/m_Content/FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        GameFixture.TapWhen("TableArenaDefense(Clone)/GridLayoutGroup/m_Content/FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
         Host.Tap("TableArenaDefense(Clone)/SettingBtn");
-        Alert(Ui(garravex.UIText.alert_setting_success));
+        Alert(GameFixture.Ui(garravex.UIText.alert_setting_success));
         Assert.Single(GameFixture.PlayerData().arena_defense_formation);
         Assert.Single(Data.PlayerDataMgr.User.ArenaInfo.DefenseFormation);
     }
@@ -83,57 +65,57 @@ public class JobsArenaTests
     {
         OpenFromMap("ArenaCheck", "PanelArena(Clone)");
         Tab("PanelArena(Clone)", 4);
-        Until(() => GameFixture.Active("ArenaWorldRankBar(Clone)#0") != null);
+        GameFixture.RunUntil(() => GameFixture.Active("ArenaWorldRankBar(Clone)#0") != null);
         // the server's order: by arena point, highest first
         string[] names = GameFixture.Server.World.Players.Values.Where(p => p.Data != null)
             .OrderByDescending(p => p.Data.current_rank == null ? 0 : p.Data.current_rank.arena_point).Select(p => p.Data.name).ToArray();
         for (int i = 0; i < names.Length; i++) Assert.Equal(names[i], GameFixture.Text("ArenaWorldRankBar(Clone)/PlayerName#" + i));
-        Until(() => GameFixture.Text("PanelArena(Clone)/MyRank") == (Array.IndexOf(names, GameFixture.PlayerData().name) + 1).ToString());
+        GameFixture.RunUntil(() => GameFixture.Text("PanelArena(Clone)/MyRank") == (Array.IndexOf(names, GameFixture.PlayerData().name) + 1).ToString());
 
         Tab("PanelArena(Clone)", 5);
-        Until(() => GameFixture.Active("ArenaWeeklyRewardBar(Clone)#0") != null);
+        GameFixture.RunUntil(() => GameFixture.Active("ArenaWeeklyRewardBar(Clone)#0") != null);
         Assert.False(string.IsNullOrEmpty(GameFixture.Text("ArenaWeeklyRewardBar(Clone)/LevelName#0")));
 
         Host.Tap("PanelArena(Clone)/HistoryRankBtn");
-        Until(() => GameFixture.Active("PanelArenaHistoryRank(Clone)") != null);
-        Until(() => GameFixture.Text("PanelArenaHistoryRank(Clone)/CurrentRankBar/MyArenaScore") == Arena().arena_point.ToString());
-        Assert.Equal(Ui(garravex.UIText.text_no_rank_info), GameFixture.Text("PanelArenaHistoryRank(Clone)/LastWeekRankBar/NoRankInfoText"));
+        GameFixture.RunUntil(() => GameFixture.Active("PanelArenaHistoryRank(Clone)") != null);
+        GameFixture.RunUntil(() => GameFixture.Text("PanelArenaHistoryRank(Clone)/CurrentRankBar/MyArenaScore") == Arena().arena_point.ToString());
+        Assert.Equal(GameFixture.Ui(garravex.UIText.text_no_rank_info), GameFixture.Text("PanelArenaHistoryRank(Clone)/LastWeekRankBar/NoRankInfoText"));
         Host.Tap("PanelArenaHistoryRank(Clone)/CloseBtn");
-        Until(() => GameFixture.Active("PanelArenaHistoryRank(Clone)") == null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelArenaHistoryRank(Clone)") == null);
     }
 
     /// <summary>A GM command typed in the map's chat, as the game's GM player does.</summary>
     static void Gm(string command)
     {
-        Until(() => Data.PlayerDataMgr.Chat.IsChatServerConnected);
-        TapWhen("PanelMap(Clone)/MiniChat/ChatBtn");
-        Until(() => GameFixture.Active("TableChatGeneral(Clone)/ClickSendBtn") != null);
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.Chat.IsChatServerConnected);
+        GameFixture.TapWhen("PanelMap(Clone)/MiniChat/ChatBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("TableChatGeneral(Clone)/ClickSendBtn") != null);
         Host.Type("ChatClickInputField", command);
         Host.Tap("ClickSendBtn");
         Host.Tap("PanelChat(Clone)/CloseBtn");
-        Until(() => GameFixture.Active("PanelChat(Clone)") == null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelChat(Clone)") == null);
     }
 
     [Fact]
     public void ArenaWeeklySettlementNotices()
     {
         GameFixture.EnterCity();
-        TapWhen("MapBtn/AnimBtn");
+        GameFixture.TapWhen("MapBtn/AnimBtn");
         Gm(".arena_settle 600");
-        Until(() => Data.PlayerDataMgr.User.ArenaInfo.WeeklySettleEndUtc > 0);
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.User.ArenaInfo.WeeklySettleEndUtc > 0);
         Assert.Equal(GameFixture.PlayerData().arena_weekly_settle_end_utc, Data.PlayerDataMgr.User.ArenaInfo.WeeklySettleEndUtc);
         // the arena is closed while the week settles: its countdown instead
-        TapWhen("ArenaCheck/m_CheckBtn");
-        Until(() => GameFixture.Text("PanelCountdown(Clone)/Content") == Ui(garravex.UIText.popup_arena_weekly_settle));
+        GameFixture.TapWhen("ArenaCheck/m_CheckBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelCountdown(Clone)/Content") == GameFixture.Ui(garravex.UIText.popup_arena_weekly_settle));
         Assert.Null(GameFixture.Active("PanelArena(Clone)"));
         Host.Tap("PanelCountdown(Clone)/OkBtn");
-        Until(() => GameFixture.Active("PanelCountdown(Clone)") == null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelCountdown(Clone)") == null);
 
         Gm(".arena_settle 0");
-        Until(() => Data.PlayerDataMgr.User.ArenaInfo.WeeklySettleEndUtc == 0);
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.User.ArenaInfo.WeeklySettleEndUtc == 0);
         Assert.Equal(0, GameFixture.PlayerData().arena_weekly_settle_end_utc);
         Host.Tap("ArenaCheck/m_CheckBtn");
-        Until(() => GameFixture.Active("PanelArena(Clone)") != null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelArena(Clone)") != null);
     }
 
     [Fact]
@@ -142,33 +124,33 @@ public class JobsArenaTests
         OpenFromMap("WorldBossCheck", "PanelWorldBoss(Clone)");
         GameServer.Player dev = GameFixture.Server.World.Accounts["dev"];
         int damage = dev.WorldBossDamage, remain = dev.WorldBossRemain;
-        Until(() => GameFixture.Text("PanelWorldBoss(Clone)/MyDamage") == damage.ToString());
+        GameFixture.RunUntil(() => GameFixture.Text("PanelWorldBoss(Clone)/MyDamage") == damage.ToString());
 
-        TapWhen("TableWorldBossBattle(Clone)/BattleBtn");
+        GameFixture.TapWhen("TableWorldBossBattle(Clone)/BattleBtn");
         // no card in the formation: the formation's own check
-        TapWhen("PanelFormationWorldBoss(Clone)/BattleBtn");
-        Alert(string.Format(Ui(garravex.UIText.alert_select_xxx_card_at_least), DbcManager.GetConfig().world_boss_formation_min));
+        GameFixture.TapWhen("PanelFormationWorldBoss(Clone)/BattleBtn");
+        Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_select_xxx_card_at_least), DbcManager.GetConfig().world_boss_formation_min));
 
         long gold = GameFixture.PlayerData().gold;
         Host.Tap("PanelFormationWorldBoss(Clone)/AutoPlaceBtn");
         Host.Tap("PanelFormationWorldBoss(Clone)/BattleBtn");
         // the server's damage, replayed, then the chest's grade
-        Until(() => GameFixture.Active("PanelBattleEnd(Clone)/WorldBossBattleVictory/WorldBossChestGrade/GradeF") != null, 60f);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleEnd(Clone)/WorldBossBattleVictory/WorldBossChestGrade/GradeF") != null, 60f);
         Assert.Equal(remain - 1, dev.WorldBossRemain);
-        Until(() => GameFixture.Text("PanelBattleEnd(Clone)/BattleWorldBoss/Damage") == (dev.WorldBossDamage - damage).ToString("N0"));
+        GameFixture.RunUntil(() => GameFixture.Text("PanelBattleEnd(Clone)/BattleWorldBoss/Damage") == (dev.WorldBossDamage - damage).ToString("N0"));
         Assert.Equal(gold + 100, GameFixture.PlayerData().gold);
 
         // a tap ends the count, the next opens the chest, and its items show
         Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
         Host.Wait(1f);
         Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
-        Until(() => GameFixture.Text("WorldBossLootSlot(Clone)/LootCount") == "x100");
-        Assert.Equal(Ui(garravex.UIText.text_chest_reward), GameFixture.Text("PanelBattleLootWorldBossChest(Clone)/ChestRewardText"));
+        GameFixture.RunUntil(() => GameFixture.Text("WorldBossLootSlot(Clone)/LootCount") == "x100");
+        Assert.Equal(GameFixture.Ui(garravex.UIText.text_chest_reward), GameFixture.Text("PanelBattleLootWorldBossChest(Clone)/ChestRewardText"));
         Assert.NotNull(GameFixture.Active("PanelBattleLootWorldBossChest(Clone)/ChestGrade/GradeF"));
 
         // back at the world boss (the battle's jump): the rank list has the player's damage
-        TapWhen("PanelBattleLootWorldBossChest(Clone)/OkBtn");
-        Until(() =>
+        GameFixture.TapWhen("PanelBattleLootWorldBossChest(Clone)/OkBtn");
+        GameFixture.RunUntil(() =>
         {
             if (GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
             Host.Wait(0.5f);
@@ -176,7 +158,7 @@ public class JobsArenaTests
         }, 30f);
         Assert.Equal("1", GameFixture.Text("PanelWorldBoss(Clone)/MyRank"));
         Tab("PanelWorldBoss(Clone)", 1);
-        Until(() => GameFixture.Text("WorldBossRankBar(Clone)/PlayerName#0") == GameFixture.PlayerData().name);
+        GameFixture.RunUntil(() => GameFixture.Text("WorldBossRankBar(Clone)/PlayerName#0") == GameFixture.PlayerData().name);
         Assert.Equal(dev.WorldBossDamage.ToString(), GameFixture.Text("WorldBossRankBar(Clone)/WorldBossDamage#0"));
     }
 
@@ -187,16 +169,16 @@ public class JobsArenaTests
     /// the dialogs and the end panel until the arena score shows.</summary>
     static void FightToArenaScore(string formationPanel)
     {
-        TapWhen("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        GameFixture.TapWhen("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
         Host.Tap(formationPanel + "/BattleBtn");
-        Until(() =>
+        GameFixture.RunUntil(() =>
         {
             if (GameFixture.Active("PanelNpcDialog(Clone)/NextBtn") != null) Host.Tap("PanelNpcDialog(Clone)/NextBtn");
             else if (GameFixture.Active("AutoToggle/m_UncheckBtn") != null) Host.Tap("AutoToggle/m_UncheckBtn");
             Host.Wait(0.5f);
             return GameFixture.Active("PanelBattleEnd(Clone)") != null;
         }, 120f);
-        Until(() =>
+        GameFixture.RunUntil(() =>
         {
             if (GameFixture.Active("PanelNpcDialog(Clone)/NextBtn") != null) Host.Tap("PanelNpcDialog(Clone)/NextBtn");
             else if (GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
@@ -213,10 +195,10 @@ public class JobsArenaTests
         OpenFromMap("ArenaCheck", "PanelArena(Clone)");
         Tab("PanelArena(Clone)", 1);
         int ticket = GameFixture.PlayerData().ticket, point = Arena().arena_point;
-        TapWhen("ArenaNpcBar(Clone)/ChallengeBtn#0");
+        GameFixture.TapWhen("ArenaNpcBar(Clone)/ChallengeBtn#0");
         // no card in the formation: the server's check
-        TapWhen("PanelFormationArenaNpc(Clone)/BattleBtn");
-        Alert(Ui(garravex.UIText.alert_please_select_card_to_fight));
+        GameFixture.TapWhen("PanelFormationArenaNpc(Clone)/BattleBtn");
+        Alert(GameFixture.Ui(garravex.UIText.alert_please_select_card_to_fight));
         Assert.Equal(ticket, GameFixture.PlayerData().ticket);
 
         FightToArenaScore("PanelFormationArenaNpc(Clone)");
@@ -230,25 +212,25 @@ public class JobsArenaTests
         ClearFormation();
         OpenFromMap("ArenaCheck", "PanelArena(Clone)");
         Tab("PanelArena(Clone)", 0);
-        Until(() => GameFixture.Active("ArenaDuelPlayerBar(Clone)/ChallengeBtn#0") != null);
+        GameFixture.RunUntil(() => GameFixture.Active("ArenaDuelPlayerBar(Clone)/ChallengeBtn#0") != null);
         // the list just came: a refresh waits for its countdown
         Host.Tap("TableArenaDuel(Clone)/RefreshBtn");
-        Alert(Ui(garravex.UIText.alert_refresh_cooldowning));
+        Alert(GameFixture.Ui(garravex.UIText.alert_refresh_cooldowning));
         // the countdown over (on the server; the tab asks again): a new list and a new countdown
         GameServer.Player dev = GameFixture.Server.World.Accounts["dev"];
         dev.ArenaDuelRefreshUtc = 0;
         Tab("PanelArena(Clone)", 1);
         Tab("PanelArena(Clone)", 0);
-        Until(() => GameFixture.Active("ArenaDuelPlayerBar(Clone)/ChallengeBtn#0") != null);
+        GameFixture.RunUntil(() => GameFixture.Active("ArenaDuelPlayerBar(Clone)/ChallengeBtn#0") != null);
         Host.Wait(0.5f);
         Host.Tap("TableArenaDuel(Clone)/RefreshBtn");
-        Until(() => dev.ArenaDuelRefreshUtc > 0);
+        GameFixture.RunUntil(() => dev.ArenaDuelRefreshUtc > 0);
         Host.Wait(0.5f);
         Assert.Null(GameFixture.Active("PanelAlert(Clone)"));
         string rival = GameFixture.Text("ArenaDuelPlayerBar(Clone)/PlayerName#0");
         int point = Arena().arena_point;
-        TapWhen("ArenaDuelPlayerBar(Clone)/ChallengeBtn#0");
-        Until(() => GameFixture.Active("PanelFormationArenaDuel(Clone)/BattleBtn") != null);
+        GameFixture.TapWhen("ArenaDuelPlayerBar(Clone)/ChallengeBtn#0");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelFormationArenaDuel(Clone)/BattleBtn") != null);
         FightToArenaScore("PanelFormationArenaDuel(Clone)");
         Assert.Equal(rival, GameFixture.Text("PanelBattleEnd(Clone)/BattleArenaScore/RivalName"));
         Assert.Equal(point + 10, Arena().arena_point);
@@ -260,8 +242,8 @@ public class JobsArenaTests
         ClearFormation();
         OpenFromMap("ArenaCheck", "PanelArena(Clone)");
         Tab("PanelArena(Clone)", 2);
-        TapWhen("ArenaRevengeRecordBar(Clone)/RevengeBtn#0");
-        Until(() => GameFixture.Active("PanelFormationArenaRevenge(Clone)/BattleBtn") != null);
+        GameFixture.TapWhen("ArenaRevengeRecordBar(Clone)/RevengeBtn#0");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelFormationArenaRevenge(Clone)/BattleBtn") != null);
         int point = Arena().arena_point;
         FightToArenaScore("PanelFormationArenaRevenge(Clone)");
         Assert.Equal(point + 10, Arena().arena_point);

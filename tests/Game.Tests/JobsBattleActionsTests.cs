@@ -11,25 +11,19 @@ public class JobsBattleActionsTests
 {
     public JobsBattleActionsTests() { GameFixture.ResetWorld(); }
 
-    static void Frames()
-    {
-        int frames = 0;
-        GameFixture.RunUntil(() => ++frames > 5);
-    }
-
     /// <summary>From the city to chapter 1's first battle with one card; runs until the player's turn waits.</summary>
     static BattleUI Fight()
     {
         GamePrefs.GetChapterFormation()?.Clear();
         Host.Tap("MapBtn/AnimBtn");
         GameFixture.RunUntil(() => GameFixture.Active("ChapterChecks0/m_CheckBtn") != null);
-        Frames();
+        GameFixture.Frames();
         Host.Tap("ChapterChecks0/m_CheckBtn");
         GameFixture.RunUntil(() => GameFixture.Active("ChapterBattleBar(Clone)/BattleBtn#0") != null);
-        Frames();
+        GameFixture.Frames();
         Host.Tap("ChapterBattleBar(Clone)/BattleBtn#0");
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationChapter(Clone)/BattleBtn") != null);
-        Frames();
+        GameFixture.Frames();
         Host.Tap("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
         Host.Tap("PanelFormationChapter(Clone)/BattleBtn");
         GameFixture.RunUntil(() => GameFixture.Active("BattleUI/GemDragger") != null && !GameFixture.Active("BattleUI/GemDragger").GetComponent<GemDragger>().enabled, 30f);
@@ -105,10 +99,10 @@ public class JobsBattleActionsTests
         BattleUI ui = Fight();
         Host.Tap("BattleUI/SettingBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelBattlePause(Clone)/GiveUpBtn") != null);
-        Frames();
+        GameFixture.Frames();
         Host.Tap("PanelBattlePause(Clone)/GiveUpBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelBattleGiveUpConfirm(Clone)/CancelBtn") != null);
-        Frames();
+        GameFixture.Frames();
         // cancelled: nothing is sent, the battle goes on
         Host.Tap("PanelBattleGiveUpConfirm(Clone)/CancelBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelBattleGiveUpConfirm(Clone)") == null);
@@ -116,7 +110,7 @@ public class JobsBattleActionsTests
 
         Host.Tap("PanelBattlePause(Clone)/GiveUpBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelBattleGiveUpConfirm(Clone)/OkBtn") != null);
-        Frames();
+        GameFixture.Frames();
         Host.Tap("PanelBattleGiveUpConfirm(Clone)/OkBtn");
         Defeated();
         Assert.Null(ServerBattle());
@@ -140,16 +134,16 @@ public class JobsBattleActionsTests
         GamePrefs.GetArenaFormation()?.Clear();
         Host.Tap("MapBtn/AnimBtn");
         GameFixture.RunUntil(() => GameFixture.Active("ArenaCheck/m_CheckBtn") != null);
-        Frames();
+        GameFixture.Frames();
         Host.Tap("ArenaCheck/m_CheckBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelArena(Clone)/m_TableToggleParent") != null);
-        Frames();
+        GameFixture.Frames();
         Host.Tap(Host.Find("PanelArena(Clone)/m_TableToggleParent").transform.GetChild(1).Find("m_UncheckBtn").gameObject);
         GameFixture.RunUntil(() => GameFixture.Active("ArenaNpcBar(Clone)/ChallengeBtn#0") != null);
-        Frames();
+        GameFixture.Frames();
         Host.Tap("ArenaNpcBar(Clone)/ChallengeBtn#0");
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationArenaNpc(Clone)/BattleBtn") != null);
-        Frames();
+        GameFixture.Frames();
         Host.Tap("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
         Host.Tap("PanelFormationArenaNpc(Clone)/BattleBtn");
         GameFixture.RunUntil(() =>
@@ -162,7 +156,7 @@ public class JobsBattleActionsTests
         Gm(".arena_settle 600", () => ServerBattle() == null);
         string settle = DbcManager.GetUIText(garravex.UIText.popup_arena_weekly_settle);
         GameFixture.RunUntil(() => GameFixture.Text("PanelBattleInterrupt(Clone)/Content") == settle);
-        Frames();
+        GameFixture.Frames();
         // back to the city's map, whose arena is closed while the week settles
         Host.Tap("PanelBattleInterrupt(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelMap(Clone)") != null && GameFixture.Active("PanelBattleInterrupt(Clone)") == null, 30f);
@@ -182,12 +176,12 @@ public class JobsBattleActionsTests
         Gm(".defeat 1", () => ServerBattle().Defeat);
         Move(ui);
         GameFixture.RunUntil(() => GameFixture.Active("PanelBattleRevive(Clone)/OkBtn") != null, 90f);
-        Frames();
+        GameFixture.Frames();
         // too few diamonds: the shortage panel, no revive request
         Host.Tap("PanelBattleRevive(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelDiamondDeficiency(Clone)") != null);
         Assert.Equal(5, GameFixture.PlayerData().diamond);
-        Frames();
+        GameFixture.Frames();
         Host.Tap("PanelDiamondDeficiency(Clone)/CancelBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelDiamondDeficiency(Clone)") == null);
         // refused: the battle is lost
@@ -205,7 +199,7 @@ public class JobsBattleActionsTests
         Gm(".defeat 1", () => ServerBattle().Defeat);
         Move(ui);
         GameFixture.RunUntil(() => GameFixture.Active("PanelBattleRevive(Clone)/OkBtn") != null, 90f);
-        Frames();
+        GameFixture.Frames();
         Assert.Equal(GameServer.BattleSim.ReviveDiamond.ToString(), GameFixture.Text("PanelBattleRevive(Clone)/ReviveCost"));
         Assert.True(Units(ui).Find(u => u.UnitData.IsAlly).IsDead);
         Host.Tap("PanelBattleRevive(Clone)/OkBtn");
@@ -229,7 +223,7 @@ public class JobsBattleActionsTests
         Host.Tap(((BattleCardNormal)caster.Card).CardBtn.gameObject);
         GameFixture.RunUntil(() => GameFixture.Active("PanelBattleCardDetail(Clone)/CloseBtn") != null);
         Assert.Null(GameFixture.Active("PanelSpellCast(Clone)"));
-        Frames();
+        GameFixture.Frames();
         Host.Tap("PanelBattleCardDetail(Clone)/CloseBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelBattleCardDetail(Clone)") == null);
 
@@ -238,7 +232,7 @@ public class JobsBattleActionsTests
         WaitTurn(ui);
         Host.Tap(((BattleCardNormal)caster.Card).CardBtn.gameObject);
         GameFixture.RunUntil(() => GameFixture.Active("PanelSpellCast(Clone)/CastBtn") != null);
-        Frames();
+        GameFixture.Frames();
         Host.Tap("PanelSpellCast(Clone)/CastBtn");
         // the target select: the living enemies wait on the select layer
         GameFixture.RunUntil(() => ui.SelectTargetLayer.gameObject.activeInHierarchy);

@@ -16,20 +16,13 @@ public class JobsBattleTests
         GamePrefs.GetChapterFormation()?.Clear();
         Host.Tap("MapBtn/AnimBtn");
         GameFixture.RunUntil(() => GameFixture.Active("ChapterChecks0/m_CheckBtn") != null);
-        Frames();
+        GameFixture.Frames();
         Host.Tap("ChapterChecks0/m_CheckBtn");
         GameFixture.RunUntil(() => GameFixture.Active("ChapterBattleBar(Clone)/BattleBtn#0") != null);
-        Frames();
+        GameFixture.Frames();
         Host.Tap("ChapterBattleBar(Clone)/BattleBtn#0");
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationChapter(Clone)/BattleBtn") != null);
-        Frames();
-    }
-
-    /// <summary>Runs a few frames, so that a panel just made has started (its buttons listen).</summary>
-    static void Frames()
-    {
-        int frames = 0;
-        GameFixture.RunUntil(() => ++frames > 5);
+        GameFixture.Frames();
     }
 
     /// <summary>Picks the first waiting card and starts the battle; runs until the player's turn waits.</summary>

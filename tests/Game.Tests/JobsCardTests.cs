@@ -12,14 +12,6 @@ public class JobsCardTests
     static GameServer.World World { get { return GameFixture.Server.World; } }
     static pb.login.S_INIT_DATA Dev { get { return GameFixture.PlayerData(); } }
 
-    /// <summary>Taps the object once it shows and its panel has started.</summary>
-    static void TapWhen(string path)
-    {
-        GameFixture.RunUntil(() => GameFixture.Active(path) != null);
-        Host.Wait(0.2f);
-        Host.Tap(path);
-    }
-
     /// <summary>A card of the server's making put in the dev player's bag.</summary>
     static int BagCard(int templateId, int star, int level)
     {
@@ -44,7 +36,7 @@ public class JobsCardTests
         int id = BagCard(1003, 6, 1);
         int main = Dev.main_card_id;
         GameFixture.EnterCity();
-        TapWhen("CardBtn/MainBtn");
+        GameFixture.TapWhen("CardBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Active("TableCardInfo(Clone)/CardLockBtn") != null);
         Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetCard(1003).name_lang_id), GameFixture.Text("TableCardInfo(Clone)/CardName"));
         Assert.Equal("1", GameFixture.Text("TableCardInfo(Clone)/CardLevel"));
@@ -80,11 +72,11 @@ public class JobsCardTests
         }
         long gold = Dev.gold;
         GameFixture.EnterCity();
-        TapWhen("SummonBtn/MainBtn");
-        TapWhen("SummonBar(Clone)/BarToggle/m_UncheckBtn#0");
-        TapWhen("PanelSummon(Clone)/SummonBtn");
+        GameFixture.TapWhen("SummonBtn/MainBtn");
+        GameFixture.TapWhen("SummonBar(Clone)/BarToggle/m_UncheckBtn#0");
+        GameFixture.TapWhen("PanelSummon(Clone)/SummonBtn");
         // The mistake: a full bag; the bag expansion opens instead of a summon.
-        TapWhen("PanelBagFullExpand(Clone)/GoldExpandBtn");
+        GameFixture.TapWhen("PanelBagFullExpand(Clone)/GoldExpandBtn");
         int full = Dev.card_in_bag.Count;
         GameFixture.RunUntil(() => Data.PlayerDataMgr.User.BaseAttr.BagCapacity == full + 5);
         Assert.Equal(full + 5, Dev.bag_capacity);
@@ -100,18 +92,18 @@ public class JobsCardTests
         lock (World) Dev.scroll.Find(s => s.type == commdef.SCROLL_TYPE.SCROLL_FIRE).number = 5;
         int cards = Dev.card_in_bag.Count;
         GameFixture.EnterCity();
-        TapWhen("SummonBtn/MainBtn");
+        GameFixture.TapWhen("SummonBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Active("SummonBar(Clone)#1") != null);
         // The fire scroll's bar.
         GameObject bar = Enumerable.Range(0, 20).Select(i => GameFixture.Active("SummonBar(Clone)#" + i))
             .First(b => b.GetComponent<SummonBar>().ScrollType == commdef.SCROLL_TYPE.SCROLL_FIRE);
         Host.Tap(bar.transform.Find("BarToggle/m_UncheckBtn").gameObject);
-        TapWhen("PanelSummon(Clone)/SummonBtn");
+        GameFixture.TapWhen("PanelSummon(Clone)/SummonBtn");
         Host.Tap("PanelSummon(Clone)/SkipBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelSummonResult(Clone)") != null, 40f);
         Assert.Equal(cards + 1, Dev.card_in_bag.Count);
         Assert.Equal(4, Dev.scroll.Find(s => s.type == commdef.SCROLL_TYPE.SCROLL_FIRE).number);
-        TapWhen("PanelSummonResult(Clone)/OkBtn");
+        GameFixture.TapWhen("PanelSummonResult(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelSummonResult(Clone)") == null);
     }
 
@@ -121,10 +113,10 @@ public class JobsCardTests
         lock (World) Dev.scroll.Find(s => s.type == commdef.SCROLL_TYPE.SCROLL_UNKNOWN).number = 12;
         int mystic = Dev.scroll.Find(s => s.type == commdef.SCROLL_TYPE.SCROLL_MYSTIC).number;
         GameFixture.EnterCity();
-        TapWhen("ScrollFusionBtn/MainBtn");
-        TapWhen("ScrollFusionBar(Clone)/BarToggle/m_UncheckBtn#0");
-        TapWhen("PanelScrollFusion(Clone)/FusionBtn");
-        TapWhen("PanelScrollFusionConfirm(Clone)/OkBtn");
+        GameFixture.TapWhen("ScrollFusionBtn/MainBtn");
+        GameFixture.TapWhen("ScrollFusionBar(Clone)/BarToggle/m_UncheckBtn#0");
+        GameFixture.TapWhen("PanelScrollFusion(Clone)/FusionBtn");
+        GameFixture.TapWhen("PanelScrollFusionConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => Dev.scroll.Find(s => s.type == commdef.SCROLL_TYPE.SCROLL_MYSTIC).number == mystic + 1);
         GameFixture.RunUntil(() => Data.PlayerDataMgr.User.ScrollType2Count[commdef.SCROLL_TYPE.SCROLL_UNKNOWN] == 2);
         Assert.Equal(2, Dev.scroll.Find(s => s.type == commdef.SCROLL_TYPE.SCROLL_UNKNOWN).number);
@@ -139,16 +131,16 @@ public class JobsCardTests
         int id = BagCard(1003, 6, 1);
         int storage = Dev.storage_capacity;
         GameFixture.EnterCity();
-        TapWhen("StorageBtn/MainBtn");
+        GameFixture.TapWhen("StorageBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Active("CardStorageBagSlot(Clone)#0") != null);
         Host.Tap("CardStorageBagSlot(Clone)/SlotToggle/m_UncheckBtn#0");
-        TapWhen("PanelStorage(Clone)/Bag2StorageBtn");
+        GameFixture.TapWhen("PanelStorage(Clone)/Bag2StorageBtn");
         GameFixture.RunUntil(() => Data.PlayerDataMgr.User.CardId2StorageCardInfo.ContainsKey(id));
         Assert.Contains(Dev.card_in_storage, c => c.id == id);
         Assert.Equal(Dev.card_in_storage.Count.ToString(), GameFixture.Text("PanelStorage(Clone)/StorageCurrentCapacity"));
 
-        TapWhen("PanelStorage(Clone)/StorageExpandBtn");
-        TapWhen("PanelStorageExpand(Clone)/GoldExpandBtn");
+        GameFixture.TapWhen("PanelStorage(Clone)/StorageExpandBtn");
+        GameFixture.TapWhen("PanelStorageExpand(Clone)/GoldExpandBtn");
         GameFixture.RunUntil(() => Data.PlayerDataMgr.User.BaseAttr.StorageCapacity == storage + 5);
         Assert.Equal(storage + 5, Dev.storage_capacity);
         Host.Tap("PanelStorage(Clone)/CloseBtn");
@@ -162,16 +154,16 @@ public class JobsCardTests
         int id = BagCard(1001, 6, 1);
         lock (World) foreach (pb.common.EssenceInfo e in Dev.essence) e.number = 20;
         GameFixture.EnterCity();
-        TapWhen("CardBtn/MainBtn");
+        GameFixture.TapWhen("CardBtn/MainBtn");
         // The sheet's third tab: awaken.
-        TapWhen("m_TableToggleParent/TableToggle(Clone)/m_UncheckBtn#1");
-        TapWhen("TableCardAwaken(Clone)/AwakenBtn");
-        TapWhen("PanelCardAwakenConfirm(Clone)/OkBtn");
+        GameFixture.TapWhen("m_TableToggleParent/TableToggle(Clone)/m_UncheckBtn#1");
+        GameFixture.TapWhen("TableCardAwaken(Clone)/AwakenBtn");
+        GameFixture.TapWhen("PanelCardAwakenConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelCardAwaken(Clone)") != null);
         Assert.True(Dev.card_in_bag.Single(c => c.id == id).awakened);
         Assert.True(Data.PlayerDataMgr.User.CardId2BagCardInfo[id].Awakened);
         Assert.Equal(18, Dev.essence.Find(e => e.type == commdef.AWAKEN_MATERIAL.ESSENCE_FIRE && e.level == commdef.ESSENCE_LEVEL.LOW).number);
-        TapWhen("PanelCardAwaken(Clone)/PanelBtn");
+        GameFixture.TapWhen("PanelCardAwaken(Clone)/PanelBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelCardAwaken(Clone)") == null);
 
         lock (World) Dev.card_in_bag.RemoveAll(c => c.id == id);
@@ -183,10 +175,10 @@ public class JobsCardTests
         // The seed holds no water essence.
         int id = BagCard(1002, 6, 1);
         GameFixture.EnterCity();
-        TapWhen("CardBtn/MainBtn");
-        TapWhen("m_TableToggleParent/TableToggle(Clone)/m_UncheckBtn#1");
-        TapWhen("TableCardAwaken(Clone)/AwakenBtn");
-        TapWhen("PanelCardAwakenConfirm(Clone)/OkBtn");
+        GameFixture.TapWhen("CardBtn/MainBtn");
+        GameFixture.TapWhen("m_TableToggleParent/TableToggle(Clone)/m_UncheckBtn#1");
+        GameFixture.TapWhen("TableCardAwaken(Clone)/AwakenBtn");
+        GameFixture.TapWhen("PanelCardAwakenConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == DbcManager.GetUIText(garravex.UIText.alert_material_not_enough));
         Assert.False(Dev.card_in_bag.Single(c => c.id == id).awakened);
         Host.Tap("PanelAlert(Clone)/OkBtn");
@@ -200,17 +192,17 @@ public class JobsCardTests
         // Two six-star cards sort first: the first is powered up, the second is its material.
         int id = BagCard(1003, 6, 1), material = BagCard(1003, 6, 1);
         GameFixture.EnterCity();
-        TapWhen("CardUpBtn/MainBtn");
-        TapWhen("CardUpBagSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        GameFixture.TapWhen("CardUpBtn/MainBtn");
+        GameFixture.TapWhen("CardUpBagSlot(Clone)/SlotToggle/m_UncheckBtn#0");
         // The mistake: no material chosen yet.
-        TapWhen("PanelCardUp(Clone)/CardUpLockedBtn");
+        GameFixture.TapWhen("PanelCardUp(Clone)/CardUpLockedBtn");
         GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == DbcManager.GetUIText(garravex.UIText.alert_please_select_material_card));
         Host.Tap("PanelAlert(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
 
-        TapWhen("CardUpBagSlot(Clone)/SlotToggle/m_UncheckBtn#0");
-        TapWhen("PanelCardUp(Clone)/CardUpBtn");
-        TapWhen("PanelCardUpConsumeConfirm(Clone)/OkBtn");
+        GameFixture.TapWhen("CardUpBagSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        GameFixture.TapWhen("PanelCardUp(Clone)/CardUpBtn");
+        GameFixture.TapWhen("PanelCardUpConsumeConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => !Dev.card_in_bag.Any(c => c.id == material));
         GameFixture.RunUntil(() => GameFixture.Active("PanelCardUpResult(Clone)") != null, 40f);
         pb.common.Card card = Dev.card_in_bag.Single(c => c.id == id);
@@ -227,16 +219,16 @@ public class JobsCardTests
         lock (World) foreach (pb.common.Card x in Dev.card_in_bag.Where(x => x.id == a || x.id == b || x.id == e)) x.awakened = true;
         long gold = Dev.gold;
         GameFixture.EnterCity();
-        TapWhen("CardFusionBtn/MainBtn");
+        GameFixture.TapWhen("CardFusionBtn/MainBtn");
         // The mistake: no target chosen yet.
-        TapWhen("PanelCardFusion(Clone)/FusionLockedBtn");
+        GameFixture.TapWhen("PanelCardFusion(Clone)/FusionLockedBtn");
         GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == DbcManager.GetUIText(garravex.UIText.alert_please_select_card));
         Host.Tap("PanelAlert(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
 
-        TapWhen("CardFusionSlot(Clone)/SlotToggle_0/m_UncheckBtn");
-        TapWhen("PanelCardFusion(Clone)/FusionBtn");
-        TapWhen("PanelCardFusionConsumeConfirm(Clone)/OkBtn");
+        GameFixture.TapWhen("CardFusionSlot(Clone)/SlotToggle_0/m_UncheckBtn");
+        GameFixture.TapWhen("PanelCardFusion(Clone)/FusionBtn");
+        GameFixture.TapWhen("PanelCardFusionConsumeConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => Dev.card_in_bag.Any(c => c.template_id == 1005));
         Assert.DoesNotContain(Dev.card_in_bag, c => c.id == a || c.id == b || c.id == e);
         Assert.True(Dev.gold < gold);
@@ -263,19 +255,19 @@ public class JobsCardTests
         int[] materials = { BagCard(1003, 3, 1), BagCard(1003, 3, 1), BagCard(1003, 3, 1) };
         long gold = Dev.gold;
         GameFixture.EnterCity();
-        TapWhen("CardUpBtn/MainBtn");
+        GameFixture.TapWhen("CardUpBtn/MainBtn");
         TapCardUpCell(id);
         TapCardUpCell(materials[0]);
         TapCardUpCell(materials[1]);
         // The mistake: two materials where the star asks three (the panel names it a star error).
-        TapWhen("PanelCardUp(Clone)/EvolveLockedBtn");
+        GameFixture.TapWhen("PanelCardUp(Clone)/EvolveLockedBtn");
         GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == string.Format(DbcManager.GetUIText(garravex.UIText.alert_card_evolve_material_star_error), 3, 3, 3));
         Host.Tap("PanelAlert(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
 
         TapCardUpCell(materials[2]);
-        TapWhen("PanelCardUp(Clone)/EvolveBtn");
-        TapWhen("PanelCardEvolveConsumeConfirm(Clone)/OkBtn");
+        GameFixture.TapWhen("PanelCardUp(Clone)/EvolveBtn");
+        GameFixture.TapWhen("PanelCardEvolveConsumeConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => Dev.card_in_bag.Single(c => c.id == id).star == 4);
         Assert.DoesNotContain(Dev.card_in_bag, c => materials.Contains(c.id));
         Assert.Equal(gold - 3000, Dev.gold);
@@ -289,12 +281,12 @@ public class JobsCardTests
         // At its top level the card takes a material of its family for a spell level only.
         int id = BagCard(1003, 6, 60), material = BagCard(1003, 6, 1);
         GameFixture.EnterCity();
-        TapWhen("CardUpBtn/MainBtn");
+        GameFixture.TapWhen("CardUpBtn/MainBtn");
         TapCardUpCell(id);
         TapCardUpCell(material);
-        TapWhen("PanelCardUp(Clone)/CardUpBtn");
-        TapWhen("PanelCardUpSpellOnlyConfirm(Clone)/OkBtn");
-        TapWhen("PanelCardUpConsumeConfirm(Clone)/OkBtn");
+        GameFixture.TapWhen("PanelCardUp(Clone)/CardUpBtn");
+        GameFixture.TapWhen("PanelCardUpSpellOnlyConfirm(Clone)/OkBtn");
+        GameFixture.TapWhen("PanelCardUpConsumeConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => !Dev.card_in_bag.Any(c => c.id == material));
         pb.common.Card card = Dev.card_in_bag.Single(c => c.id == id);
         Assert.Equal(60, card.level);
@@ -306,7 +298,7 @@ public class JobsCardTests
     static void SummonWith(int rows, System.Func<SummonInfo, bool> bar)
     {
         GameFixture.EnterCity();
-        TapWhen("SummonBtn/MainBtn");
+        GameFixture.TapWhen("SummonBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Active("SummonBar(Clone)#1") != null);
         // The list builds the cells in view: scrolled down by some rows, as a player drags it, the later bars show.
         UIGridLayoutGroup grid = GameFixture.Active("PanelSummon(Clone)").GetComponent<PanelSummon>().GridLayoutGroup;
@@ -315,7 +307,7 @@ public class JobsCardTests
         GameObject cell = Enumerable.Range(0, 30).Select(i => GameFixture.Active("SummonBar(Clone)#" + i)).TakeWhile(b => b != null)
             .First(b => b.GetComponent<SummonBar>().BarToggle.data is SummonInfo info && bar(info));
         Host.Tap(cell.transform.Find("BarToggle/m_UncheckBtn").gameObject);
-        TapWhen("PanelSummon(Clone)/SummonBtn");
+        GameFixture.TapWhen("PanelSummon(Clone)/SummonBtn");
         Host.Tap("PanelSummon(Clone)/SkipBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelSummonResult(Clone)") != null, 40f);
     }
@@ -330,7 +322,7 @@ public class JobsCardTests
         SummonWith(4, info => info.IsCardPiece && info.CardPieceTemplateId == 1005);
         Assert.Contains(Dev.card_in_bag, c => c.template_id == 1005);
         Assert.Equal(pieces - 10, Dev.piece.Find(p => p.template_id == 1005).number);
-        TapWhen("PanelSummonResult(Clone)/OkBtn");
+        GameFixture.TapWhen("PanelSummonResult(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelSummonResult(Clone)") == null);
     }
 
@@ -339,10 +331,10 @@ public class JobsCardTests
     {
         lock (World) Dev.scroll.Clear();
         GameFixture.EnterCity();
-        TapWhen("SummonBtn/MainBtn");
-        TapWhen("SummonBar(Clone)/BarToggle/m_UncheckBtn#5");
+        GameFixture.TapWhen("SummonBtn/MainBtn");
+        GameFixture.TapWhen("SummonBar(Clone)/BarToggle/m_UncheckBtn#5");
         // The mistake: no exclusive scroll; its bar says what is lacking.
-        TapWhen("PanelSummon(Clone)/SummonBtn");
+        GameFixture.TapWhen("PanelSummon(Clone)/SummonBtn");
         GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == DbcManager.GetGlobalText(DbcManager.GetSummon(commdef.SCROLL_TYPE.SCROLL_STONE).lack_desc_lang_id));
         Host.Tap("PanelAlert(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
@@ -353,7 +345,7 @@ public class JobsCardTests
         Assert.Equal(cards + 1, Dev.card_in_bag.Count);
         Assert.Contains(Dev.card_in_bag.Last().template_id, Dev.stone_list[0].card_id);
         Assert.Equal(0, Dev.scroll.Find(s => s.type == commdef.SCROLL_TYPE.SCROLL_STONE).number);
-        TapWhen("PanelSummonResult(Clone)/OkBtn");
+        GameFixture.TapWhen("PanelSummonResult(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelSummonResult(Clone)") == null);
     }
 }

@@ -8,22 +8,15 @@ public class JobsDungeonTests
 {
     public JobsDungeonTests() { GameFixture.ResetWorld(); }
 
-    /// <summary>Runs a few frames, so that a panel just made has started (its buttons listen).</summary>
-    static void Frames()
-    {
-        int frames = 0;
-        GameFixture.RunUntil(() => ++frames > 5);
-    }
-
     /// <summary>From the city through the map to a map check's panel, until the given path shows.</summary>
     static void OpenFromMap(string check, string shows)
     {
         Host.Tap("MapBtn/AnimBtn");
         GameFixture.RunUntil(() => GameFixture.Active(check + "/m_CheckBtn") != null);
-        Frames();
+        GameFixture.Frames();
         Host.Tap(check + "/m_CheckBtn");
         GameFixture.RunUntil(() => GameFixture.Active(shows) != null);
-        Frames();
+        GameFixture.Frames();
     }
 
     /// <summary>Picks the first waiting card, starts the battle and wins it; runs until the end panel counts the gold.</summary>
@@ -71,7 +64,7 @@ public class JobsDungeonTests
 
         Host.Tap("DungeonGiantBar(Clone)/BattleBtn#1");
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationDungeon(Clone)/BattleBtn") != null);
-        Frames();
+        GameFixture.Frames();
         FightAndWin("PanelFormationDungeon(Clone)");
         Assert.Equal("Giant dungeon Dungeon xxx basement 2", GameFixture.Text("PanelBattleEnd(Clone)/BattleVictory/BattleName"));
         Assert.Equal(gold + 100, GameFixture.PlayerData().gold);
@@ -90,7 +83,7 @@ public class JobsDungeonTests
         // the giant dungeon's page offers its floors from the fifth on, and the server's reply lists no card used yet
         GameFixture.RunUntil(() => GameFixture.Text("TableDungeonCardUsedGiant(Clone)/BasementDropdown/m_CaptionText") == "B5");
         Assert.Equal("Dungeon card used", GameFixture.Text("PanelDungeonCardUsed(Clone)/PanelName"));
-        Frames();
+        GameFixture.Frames();
         Assert.Null(GameFixture.Active("DungeonCardUsedBarContainer(Clone)"));
         Host.Tap("PanelDungeonCardUsed(Clone)/CloseBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelDungeonCardUsed(Clone)") == null);
@@ -112,7 +105,7 @@ public class JobsDungeonTests
 
         Host.Tap("StageNormalOpenedBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationTower(Clone)/BattleBtn") != null);
-        Frames();
+        GameFixture.Frames();
         FightAndWin("PanelFormationTower(Clone)");
         Assert.Equal(1, GameFixture.PlayerData().tower.normal_level);
 
@@ -129,10 +122,10 @@ public class JobsDungeonTests
         OpenFromMap("DungeonCheck", "TableToggleDungeonSecret(Clone)/m_UncheckBtn");
         Host.Tap("TableToggleDungeonSecret(Clone)/m_UncheckBtn");
         GameFixture.RunUntil(() => GameFixture.Active("TableDungeonSecret(Clone)/SecretTicketBtn") != null);
-        Frames();
+        GameFixture.Frames();
         Host.Tap("TableDungeonSecret(Clone)/SecretTicketBtn");
         GameFixture.RunUntil(() => GameFixture.Active("SecretTicketCell(Clone)/UseBtn") != null);
-        Frames();
+        GameFixture.Frames();
 
         // each use opens the secret; with none left the server says so
         string opened = DbcManager.GetUIText(garravex.UIText.alert_open_secret_success);
@@ -154,7 +147,7 @@ public class JobsDungeonTests
         GameFixture.RunUntil(() => GameFixture.Active("DungeonSecretBar(Clone)/BattleBtn#0") != null);
         Host.Tap("DungeonSecretBar(Clone)/BattleBtn#0");
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationSecret(Clone)/BattleBtn") != null);
-        Frames();
+        GameFixture.Frames();
         FightAndWin("PanelFormationSecret(Clone)");
         Assert.NotNull(GameFixture.Active("PanelBattleEnd(Clone)/BattleVictory"));
     }

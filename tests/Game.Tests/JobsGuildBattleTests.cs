@@ -11,42 +11,24 @@ public class JobsGuildBattleTests
 
     static GameServer.World World { get { return GameFixture.Server.World; } }
 
-    static string Ui(garravex.UIText id) { return DbcManager.GetUIText(id); }
-
-    /// <summary>RunUntil, printing the panels when it times out.</summary>
-    static void Until(Func<bool> done)
-    {
-        try { GameFixture.RunUntil(done); }
-        catch (Exception) { Console.WriteLine(Host.Show("PanelRoot")); throw; }
-    }
-
-    /// <summary>Taps the object once it shows.</summary>
-    static void TapWhen(string path)
-    {
-        Until(() => GameFixture.Active(path) != null);
-        Host.Wait(0.1f);
-        Until(() => GameFixture.Active(path) != null);
-        Host.Tap(path);
-    }
-
     static void OpenGuild()
     {
         Host.Tap("GuildBtn/MainBtn");
-        Until(() => GameFixture.Active("PanelGuild(Clone)/m_TableToggleParent/TableToggle(Clone)#0") != null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelGuild(Clone)/m_TableToggleParent/TableToggle(Clone)#0") != null);
         Host.Wait(0.1f);
     }
 
     static void Alert(string text)
     {
-        Until(() => GameFixture.Text("PanelAlert(Clone)/Content") == text);
+        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == text);
         Host.Tap("PanelAlert(Clone)/OkBtn");
-        Until(() => GameFixture.Active("PanelAlert(Clone)") == null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
     }
 
     /// <summary>Turns the sheet panel's tab of that name on.</summary>
     static void Tab(string panel, string name)
     {
-        Until(() => GameFixture.Active(panel + "/m_TableToggleParent/TableToggle(Clone)#0") != null);
+        GameFixture.RunUntil(() => GameFixture.Active(panel + "/m_TableToggleParent/TableToggle(Clone)#0") != null);
         Transform tabs = Host.Find(panel + "/m_TableToggleParent").transform;
         for (int i = 0; i < tabs.childCount; i++)
         {
@@ -61,7 +43,7 @@ public class JobsGuildBattleTests
     {
         OpenGuild();
         Host.Tap("PanelGuild(Clone)/GuildBattleBtn");
-        Until(() => !string.IsNullOrEmpty(GameFixture.Text("PanelGuildBattle(Clone)/GuildBattleChance")));
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelGuildBattle(Clone)/GuildBattleChance")));
         Host.Wait(0.1f);
     }
 
@@ -77,13 +59,13 @@ public class JobsGuildBattleTests
     /// <summary>A GM line typed in the chat from the map.</summary>
     static void Gm(string command)
     {
-        Until(() => Data.PlayerDataMgr.Chat.IsChatServerConnected);
-        TapWhen("PanelMap(Clone)/MiniChat/ChatBtn");
-        Until(() => GameFixture.Active("TableChatGeneral(Clone)/ClickSendBtn") != null);
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.Chat.IsChatServerConnected);
+        GameFixture.TapWhen("PanelMap(Clone)/MiniChat/ChatBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("TableChatGeneral(Clone)/ClickSendBtn") != null);
         Host.Type("ChatClickInputField", command);
         Host.Tap("ClickSendBtn");
         Host.Tap("PanelChat(Clone)/CloseBtn");
-        Until(() => GameFixture.Active("PanelChat(Clone)") == null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelChat(Clone)") == null);
     }
 
     /// <summary>The active object of that name under a root, at any depth.</summary>
@@ -111,7 +93,7 @@ public class JobsGuildBattleTests
                 if (Host.Find(cell + "#" + i).GetComponent<GuildBattleMemberBarBase>().MemberName.text == name) return Under(Host.Find(cell + "#" + i), button);
             return null;
         };
-        Until(() => bar() != null);
+        GameFixture.RunUntil(() => bar() != null);
         Host.Wait(0.1f);
         Host.Tap(bar());
     }
@@ -122,27 +104,27 @@ public class JobsGuildBattleTests
         GameFixture.EnterCity();
         GameServer.Guild g = World.Guilds[1];
         OpenBattle();
-        TapWhen("PanelGuildBattle(Clone)/GuildBattleEnrollBtn");
+        GameFixture.TapWhen("PanelGuildBattle(Clone)/GuildBattleEnrollBtn");
 
         // nobody picked: the panel's own range check
-        TapWhen("PanelGuildBattleEnroll(Clone)/EnrollBtn");
-        Alert(string.Format(Ui(garravex.UIText.alert_guild_battle_member_join_battle_out_limit), DbcManager.GetConfig().guild_battle_defenser_count_min, DbcManager.GetConfig().guild_battle_defenser_count_max));
+        GameFixture.TapWhen("PanelGuildBattleEnroll(Clone)/EnrollBtn");
+        Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_guild_battle_member_join_battle_out_limit), DbcManager.GetConfig().guild_battle_defenser_count_min, DbcManager.GetConfig().guild_battle_defenser_count_max));
 
         // the dev (who has a defense) as the defenser
-        TapWhen("PanelGuildBattle(Clone)/GuildBattleEnrollBtn");
+        GameFixture.TapWhen("PanelGuildBattle(Clone)/GuildBattleEnrollBtn");
         TapMember("GuildBattleEnrollBar(Clone)", "Dev", "CheckBtn");
         Host.Tap("PanelGuildBattleEnroll(Clone)/EnrollBtn");
-        Alert(string.Format(Ui(garravex.UIText.alert_xxx_guild_member_enrolled_guild_battle), 1));
+        Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_xxx_guild_member_enrolled_guild_battle), 1));
         Assert.True(g.Enrolled);
         Assert.Equal(new long[] { 10001 }, g.Defensers);
 
         // open the battle with the dev as the attacker: the other guild's defenser is the building
-        TapWhen("PanelGuildBattle(Clone)/GuildBattleStartupBtn");
+        GameFixture.TapWhen("PanelGuildBattle(Clone)/GuildBattleStartupBtn");
         TapMember("GuildBattleStartupBar(Clone)", "Dev", "CheckBtn");
-        TapWhen("PanelGuildBattleStartup(Clone)/StartupBtn");
+        GameFixture.TapWhen("PanelGuildBattleStartup(Clone)/StartupBtn");
         // the open notice (its banner has no clip in the stand-in: it closes the next frame)
         bool notified = false;
-        Until(() => (notified |= GameFixture.Active("PanelGuildBattleStartupNotify(Clone)") != null) && Building(null) != null);
+        GameFixture.RunUntil(() => (notified |= GameFixture.Active("PanelGuildBattleStartupNotify(Clone)") != null) && Building(null) != null);
         string enemy = Building(null).UserName.text;
         Assert.Equal(g.Fight.building[0].name, enemy);
         Assert.Equal(g.Opponent.Info.guild_name, GameFixture.Text("PanelGuildBattle(Clone)/EnemyGuildName"));
@@ -150,27 +132,27 @@ public class JobsGuildBattleTests
 
         // surrender at once: the server's lock says how many minutes first
         Host.Tap("PanelGuildBattle(Clone)/GuildBattleSurrenderBtn");
-        TapWhen("PanelGuildBattleSurrenderConfirm(Clone)/OkBtn");
-        Alert(string.Format(Ui(garravex.UIText.alert_can_surrender_guild_battle_after_xxx_minutes), DbcManager.GetConfig().guild_battle_surrender_lock_seconds / 60));
+        GameFixture.TapWhen("PanelGuildBattleSurrenderConfirm(Clone)/OkBtn");
+        Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_can_surrender_guild_battle_after_xxx_minutes), DbcManager.GetConfig().guild_battle_surrender_lock_seconds / 60));
 
         // attack the building: its panel, the formation, an auto battle
         Host.Tap(Building(enemy).transform.Find("m_CheckBtn").gameObject);
-        TapWhen("PanelGuildBattleAttack(Clone)/BattleBtn");
+        GameFixture.TapWhen("PanelGuildBattleAttack(Clone)/BattleBtn");
         // one card in the first round only: the formation wants a card in each round
         string wait = "FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0";
-        TapWhen(wait);
+        GameFixture.TapWhen(wait);
         Host.Wait(0.2f);
         Host.Tap("PanelFormationGuildBattle(Clone)/BattleBtn");
-        Alert(Ui(garravex.UIText.alert_guild_formation_need_place_one_card_each_round));
+        Alert(GameFixture.Ui(garravex.UIText.alert_guild_formation_need_place_one_card_each_round));
         // a second card, dragged to the second round
-        TapWhen(wait);
+        GameFixture.TapWhen(wait);
         Host.Wait(0.2f);
         Host.Drag("PanelFormationGuildBattle(Clone)/AllyCardRound1Parents1", "PanelFormationGuildBattle(Clone)/AllyCardRound2Parents0");
-        Until(() => GameFixture.Active("PanelFormationGuildBattle(Clone)/AllyCardRound2Parents0/FormationCardSlot(Clone)") != null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelFormationGuildBattle(Clone)/AllyCardRound2Parents0/FormationCardSlot(Clone)") != null);
         Host.Tap("PanelFormationGuildBattle(Clone)/BattleBtn");
         try
         {
-            TapWhen("AutoToggle/m_UncheckBtn");
+            GameFixture.TapWhen("AutoToggle/m_UncheckBtn");
             // auto play again in the second round
             GameFixture.RunUntil(() =>
             {
@@ -184,7 +166,7 @@ public class JobsGuildBattleTests
         Assert.Equal(1, g.AttackWins);
 
         // back on the map, the building ruined: declare the win
-        Until(() =>
+        GameFixture.RunUntil(() =>
         {
             if (GameFixture.Text("PanelGuildBattle(Clone)/GuildBattleHpBarPercent") == "100%") return true;
             if (GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
@@ -193,9 +175,9 @@ public class JobsGuildBattleTests
         int score = g.Info.guild_score;
         Assert.Null(GameFixture.Active("PanelGuildBattle(Clone)/GuildBattleSurrenderBtn"));
         Host.Tap("PanelGuildBattle(Clone)/GuildBattleWinBtn");
-        TapWhen("PanelGuildBattleSettleConfirm(Clone)/OkBtn");
-        Until(() => g.Fight == null && GameFixture.Active("PanelGuildBattle(Clone)/GuildBattleStartupBtn") != null);
-        Until(() => !string.IsNullOrEmpty(GameFixture.Text("PanelGuildBattleResultNotify(Clone)/GainGuildScore")));
+        GameFixture.TapWhen("PanelGuildBattleSettleConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => g.Fight == null && GameFixture.Active("PanelGuildBattle(Clone)/GuildBattleStartupBtn") != null);
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelGuildBattleResultNotify(Clone)/GainGuildScore")));
         Assert.NotNull(GameFixture.Active("PanelGuildBattleResultNotify(Clone)/WinText"));
         Assert.True(g.Summaries[0].is_victory);
         Assert.Equal(score + g.Summaries[0].reward_score, g.Info.guild_score);
@@ -212,14 +194,14 @@ public class JobsGuildBattleTests
         OpenBattle();
         Host.Tap("PanelGuildBattle(Clone)/GuildBattleDefenseBtn");
         string wait = "FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0";
-        TapWhen(wait);
+        GameFixture.TapWhen(wait);
         Host.Wait(0.2f);
-        TapWhen(wait);
+        GameFixture.TapWhen(wait);
         Host.Tap("TableGuildBattleInfoPlaceDefense(Clone)/SettingBtn");
-        Alert(Ui(garravex.UIText.alert_guild_formation_need_place_one_card_each_round));
+        Alert(GameFixture.Ui(garravex.UIText.alert_guild_formation_need_place_one_card_each_round));
         Host.Drag("TableGuildBattleInfoPlaceDefense(Clone)/FormationSlotRound1Parents1", "TableGuildBattleInfoPlaceDefense(Clone)/FormationSlotRound2Parents0");
         Host.Tap("TableGuildBattleInfoPlaceDefense(Clone)/SettingBtn");
-        Alert(Ui(garravex.UIText.alert_setting_success));
+        Alert(GameFixture.Ui(garravex.UIText.alert_setting_success));
         pb.login.S_INIT_DATA rival = GameFixture.PlayerData("rival");
         Assert.Single(rival.guild_defense_formation_round_1);
         Assert.Single(rival.guild_defense_formation_round_2);
@@ -227,8 +209,8 @@ public class JobsGuildBattleTests
 
         // only the leader or a vice leader sets the auto-renewal
         Host.Tap("PanelGuildBattle(Clone)/GuildBattleMemberBtn");
-        TapWhen("PanelGuildBattleMember(Clone)/AutoEnrollBtn");
-        Alert(Ui(garravex.UIText.alert_only_leader_or_vice_leader_can_set_auto_enroll));
+        GameFixture.TapWhen("PanelGuildBattleMember(Clone)/AutoEnrollBtn");
+        Alert(GameFixture.Ui(garravex.UIText.alert_only_leader_or_vice_leader_can_set_auto_enroll));
 
         // the leader: the rival's defense from the members list, then the auto-renewal
         GameServer.Guild g = Enrolled(10001, 10002);
@@ -236,11 +218,11 @@ public class JobsGuildBattleTests
         OpenBattle();
         Host.Tap("PanelGuildBattle(Clone)/GuildBattleMemberBtn");
         TapMember("GuildBattleMemberBar(Clone)", "Rival", "BattleInfoBtn");
-        Until(() => GameFixture.Active("TableGuildBattleInfoAllyDefense(Clone)/FormationSlotRound2Parent0/GuildBattleAllyFormationSlot(Clone)") != null);
+        GameFixture.RunUntil(() => GameFixture.Active("TableGuildBattleInfoAllyDefense(Clone)/FormationSlotRound2Parent0/GuildBattleAllyFormationSlot(Clone)") != null);
         Assert.Equal("Rival", GameFixture.Text("PanelGuildBattleMemberBattleInfo(Clone)/UserName"));
         Host.Tap("PanelGuildBattleMemberBattleInfo(Clone)/CloseBtn");
-        TapWhen("PanelGuildBattleMember(Clone)/AutoEnrollBtn");
-        Alert(Ui(garravex.UIText.alert_enroll_guild_battle_next_week_success));
+        GameFixture.TapWhen("PanelGuildBattleMember(Clone)/AutoEnrollBtn");
+        Alert(GameFixture.Ui(garravex.UIText.alert_enroll_guild_battle_next_week_success));
         Assert.True(g.AutoRenew);
         Assert.NotNull(GameFixture.Active("PanelGuildBattleMember(Clone)/AutoEnrollMark"));
         Host.Tap("PanelGuildBattleMember(Clone)/CloseBtn");
@@ -253,35 +235,35 @@ public class JobsGuildBattleTests
         GameServer.Guild g = Enrolled(10001);
         GameFixture.EnterCity();
         OpenBattle();
-        TapWhen("PanelGuildBattle(Clone)/GuildBattleStartupBtn");
+        GameFixture.TapWhen("PanelGuildBattle(Clone)/GuildBattleStartupBtn");
         TapMember("GuildBattleStartupBar(Clone)", "Dev", "CheckBtn");
-        TapWhen("PanelGuildBattleStartup(Clone)/StartupBtn");
-        Until(() => Building(null) != null);
+        GameFixture.TapWhen("PanelGuildBattleStartup(Clone)/StartupBtn");
+        GameFixture.RunUntil(() => Building(null) != null);
         // an attack lost, and the surrender lock past
         World.GuildAttackEnd(World.Accounts["dev"], g.Fight.building[0].id, false);
         g.Fight.start_utc -= DbcManager.GetConfig().guild_battle_surrender_lock_seconds;
         string enemy = g.Fight.opponent_guild_name, building = g.Fight.building[0].name;
-        TapWhen("PanelGuildBattle(Clone)/GuildBattleSurrenderBtn");
-        TapWhen("PanelGuildBattleSurrenderConfirm(Clone)/OkBtn");
-        Until(() => GameFixture.Text("PanelGuildBattleResultNotify(Clone)/ChallengeFailureText") == string.Format(Ui(garravex.UIText.text_guild_battle_defeated_notify), enemy));
+        GameFixture.TapWhen("PanelGuildBattle(Clone)/GuildBattleSurrenderBtn");
+        GameFixture.TapWhen("PanelGuildBattleSurrenderConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelGuildBattleResultNotify(Clone)/ChallengeFailureText") == string.Format(GameFixture.Ui(garravex.UIText.text_guild_battle_defeated_notify), enemy));
         Assert.NotNull(GameFixture.Active("PanelGuildBattleResultNotify(Clone)/LoseText"));
         Assert.False(g.Summaries[0].is_victory);
         Host.Tap("PanelGuildBattleResultNotify(Clone)/CloseBtn");
 
         // the logs: the attack, the battle record, the contribution, the ranks
-        TapWhen("PanelGuildBattle(Clone)/GuildBattleLogBtn");
-        Until(() => GameFixture.Text("GuildBattleDuelLogBar(Clone)/EnemyGuildName#0") == enemy);
+        GameFixture.TapWhen("PanelGuildBattle(Clone)/GuildBattleLogBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("GuildBattleDuelLogBar(Clone)/EnemyGuildName#0") == enemy);
         Assert.Equal("Dev", GameFixture.Text("GuildBattleDuelLogBar(Clone)/AllyUserName#1"));
         Tab("PanelGuildBattleLog(Clone)", "Record");
-        Until(() => GameFixture.Text("GuildBattleRecordBar(Clone)/GuildName") == enemy);
+        GameFixture.RunUntil(() => GameFixture.Text("GuildBattleRecordBar(Clone)/GuildName") == enemy);
         Assert.NotNull(GameFixture.Active("GuildBattleRecordBar(Clone)/BattleLoseText"));
         Tab("PanelGuildBattleLog(Clone)", "Contribution");
-        Until(() => GameFixture.Text("GuildBattleContributionBar(Clone)/PlayerName#1") != null);
+        GameFixture.RunUntil(() => GameFixture.Text("GuildBattleContributionBar(Clone)/PlayerName#1") != null);
         Tab("PanelGuildBattleLog(Clone)", "Rank");
-        Until(() => GameFixture.Text("GuildBattleRankBar(Clone)/GuildName#1") != null);
+        GameFixture.RunUntil(() => GameFixture.Text("GuildBattleRankBar(Clone)/GuildName#1") != null);
         Assert.Equal("DevGuild", GameFixture.Text("PanelGuildBattleLog(Clone)/GuildName"));
         Host.Tap("PanelGuildBattleLog(Clone)/HistoryRankBtn");
-        Until(() => !string.IsNullOrEmpty(GameFixture.Text("CurrentRankBar/GuildScore")));
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("CurrentRankBar/GuildScore")));
         Assert.Equal(g.Info.guild_score.ToString(), GameFixture.Text("CurrentRankBar/GuildScore"));
         Host.Tap("PanelGuildBattleHistoryRank(Clone)/CloseBtn");
         Host.Tap("PanelGuildBattleLog(Clone)/CloseBtn");
@@ -289,7 +271,7 @@ public class JobsGuildBattleTests
         // the dev's own record: the attack on the building
         Host.Tap("PanelGuildBattle(Clone)/GuildBattleDefenseBtn");
         Tab("PanelGuildBattleDefense(Clone)", "Offense log");
-        Until(() => GameFixture.Text("GuildBattleOffenseLogBar(Clone)/GuildName") == enemy);
+        GameFixture.RunUntil(() => GameFixture.Text("GuildBattleOffenseLogBar(Clone)/GuildName") == enemy);
         Assert.Equal(building, GameFixture.Text("GuildBattleOffenseLogBar(Clone)/UserName"));
         Host.Tap("PanelGuildBattleDefense(Clone)/CloseBtn");
         Host.Tap("PanelGuildBattle(Clone)/CloseBtn");
@@ -303,23 +285,23 @@ public class JobsGuildBattleTests
         g.Contribution[10001] = 3;
         g.Contribution[10002] = 1;
         GameFixture.EnterCity();
-        TapWhen("MapBtn/AnimBtn");
+        GameFixture.TapWhen("MapBtn/AnimBtn");
         Gm(".guild_settle 600");
-        Until(() => Data.PlayerDataMgr.GuildBattle.WeeklySettleEndUtc > 0);
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.GuildBattle.WeeklySettleEndUtc > 0);
         // the guild battle is closed while the week settles: its countdown instead
-        TapWhen("GuildBattleCheck/m_CheckBtn");
-        Until(() => GameFixture.Text("PanelCountdown(Clone)/Content") == Ui(garravex.UIText.popup_guild_battle_weekly_settle));
+        GameFixture.TapWhen("GuildBattleCheck/m_CheckBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelCountdown(Clone)/Content") == GameFixture.Ui(garravex.UIText.popup_guild_battle_weekly_settle));
         Assert.Null(GameFixture.Active("PanelGuildBattle(Clone)"));
         Host.Tap("PanelCountdown(Clone)/OkBtn");
-        Until(() => GameFixture.Active("PanelCountdown(Clone)") == null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelCountdown(Clone)") == null);
 
         // the end: the reward shows on the next entry to the city; no auto-renewal, no enrolment
         Gm(".guild_settle 0");
-        Until(() => Data.PlayerDataMgr.GuildBattle.WeeklySettleEndUtc == 0);
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.GuildBattle.WeeklySettleEndUtc == 0);
         Assert.False(g.Enrolled);
         GameFixture.EnterCity();
-        Until(() => GameFixture.Text("PanelWeeklyGuildBattleReward(Clone)/ContributionRate") == common.Logic.Percent(7500, "0.#"));
+        GameFixture.RunUntil(() => GameFixture.Text("PanelWeeklyGuildBattleReward(Clone)/ContributionRate") == common.Logic.Percent(7500, "0.#"));
         Host.Tap("PanelWeeklyGuildBattleReward(Clone)/OkBtn");
-        Until(() => GameFixture.Active("PanelWeeklyGuildBattleReward(Clone)") == null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelWeeklyGuildBattleReward(Clone)") == null);
     }
 }

@@ -11,28 +11,10 @@ public class JobsGuildTests
 
     static GameServer.World World { get { return GameFixture.Server.World; } }
 
-    static string Ui(garravex.UIText id) { return DbcManager.GetUIText(id); }
-
-    /// <summary>RunUntil, printing the panels when it times out.</summary>
-    static void Until(Func<bool> done)
-    {
-        try { GameFixture.RunUntil(done); }
-        catch (Exception) { Console.WriteLine(Host.Show("PanelRoot")); throw; }
-    }
-
-    /// <summary>Taps the object once it shows.</summary>
-    static void TapWhen(string path)
-    {
-        Until(() => GameFixture.Active(path) != null);
-        Host.Wait(0.1f);
-        Until(() => GameFixture.Active(path) != null);
-        Host.Tap(path);
-    }
-
     static void OpenGuild()
     {
         Host.Tap("GuildBtn/MainBtn");
-        Until(() => GameFixture.Active("PanelGuild(Clone)/m_TableToggleParent/TableToggle(Clone)#0") != null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelGuild(Clone)/m_TableToggleParent/TableToggle(Clone)#0") != null);
         Host.Wait(0.1f);
     }
 
@@ -50,9 +32,9 @@ public class JobsGuildTests
 
     static void Alert(string text)
     {
-        Until(() => GameFixture.Text("PanelAlert(Clone)/Content") == text);
+        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == text);
         Host.Tap("PanelAlert(Clone)/OkBtn");
-        Until(() => GameFixture.Active("PanelAlert(Clone)") == null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
     }
 
     static GameServer.Guild GuildOf(string account) { return World.GuildOf(World.Accounts[account]); }
@@ -68,8 +50,8 @@ public class JobsGuildTests
         if (GuildOf("stranger") == null) return;
         OpenGuild();
         Host.Tap("PanelGuild(Clone)/DisbandBtn");
-        TapWhen("PanelGuildDisbandConfirm(Clone)/OkBtn");
-        Alert(Ui(garravex.UIText.alert_disband_guild));
+        GameFixture.TapWhen("PanelGuildDisbandConfirm(Clone)/OkBtn");
+        Alert(GameFixture.Ui(garravex.UIText.alert_disband_guild));
         Assert.Null(GuildOf("stranger"));
         Host.Tap("PanelGuild(Clone)/CloseBtn");
     }
@@ -95,7 +77,7 @@ public class JobsGuildTests
 
     static void TapIn(string cell, string userName, string child)
     {
-        Until(() => Cell(cell, userName) != null && Under(Cell(cell, userName), child) != null);
+        GameFixture.RunUntil(() => Cell(cell, userName) != null && Under(Cell(cell, userName), child) != null);
         Host.Wait(0.1f);
         Host.Tap(Under(Cell(cell, userName), child));
     }
@@ -117,41 +99,41 @@ public class JobsGuildTests
         long gold = GameFixture.PlayerData("stranger").gold;
         OpenGuild();
         // the recommended guilds list the seed's DevGuild
-        Until(() => GameFixture.Text("GuildListBar(Clone)/GuildName#0") == "DevGuild");
+        GameFixture.RunUntil(() => GameFixture.Text("GuildListBar(Clone)/GuildName#0") == "DevGuild");
 
         // a name no guild has: the server says so
         Host.Type("TableGuildList(Clone)/SearchClickInputField", "NoSuchGuild");
         Host.Tap("TableGuildList(Clone)/ClickSearchBtn");
-        Alert(Ui(garravex.UIText.alert_searched_guild_not_exsit));
+        Alert(GameFixture.Ui(garravex.UIText.alert_searched_guild_not_exsit));
 
         // search, the guild's info, apply from there
         Host.Type("TableGuildList(Clone)/SearchClickInputField", "DevG");
         Host.Tap("TableGuildList(Clone)/ClickSearchBtn");
-        Until(() => GameFixture.Text("PanelGuildInfo(Clone)/GuildName") == "DevGuild");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelGuildInfo(Clone)/GuildName") == "DevGuild");
         Assert.Equal("Dev", GameFixture.Text("PanelGuildInfo(Clone)/LeaderName"));
         Host.Tap("PanelGuildInfo(Clone)/ApplyBtn");
-        Until(() => GameFixture.Text("ApplyingGuildBar/GuildName") == "DevGuild");
+        GameFixture.RunUntil(() => GameFixture.Text("ApplyingGuildBar/GuildName") == "DevGuild");
         Assert.Contains(World.Guilds[1].Requests, r => r.user_id == 10003);
         if (GameFixture.Active("PanelGuildInfo(Clone)") != null) Host.Tap("PanelGuildInfo(Clone)/CloseBtn");
         if (GameFixture.Active("PanelAlert(Clone)") != null) Host.Tap("PanelAlert(Clone)/OkBtn");
 
         // cancel the application
         Host.Tap("ApplyingGuildBar/CancelApplyBtn");
-        TapWhen("PanelGuildCancelApplyConfirm(Clone)/OkBtn");
-        Until(() => GameFixture.Active("TableGuildList(Clone)/NoApplicationText") != null);
+        GameFixture.TapWhen("PanelGuildCancelApplyConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("TableGuildList(Clone)/NoApplicationText") != null);
         Assert.DoesNotContain(World.Guilds[1].Requests, r => r.user_id == 10003);
         if (GameFixture.Active("PanelAlert(Clone)") != null) Host.Tap("PanelAlert(Clone)/OkBtn");
 
         // make a guild: without an introduction the panel asks for one
         Tab("Guild new");
-        Until(() => GameFixture.Active("TableGuildNew(Clone)/MakeGuildBtn") != null);
+        GameFixture.RunUntil(() => GameFixture.Active("TableGuildNew(Clone)/MakeGuildBtn") != null);
         Host.Type("TableGuildNew(Clone)/GuildNameInputField", "Strays");
         Host.Tap("TableGuildNew(Clone)/MakeGuildBtn");
-        Alert(Ui(garravex.UIText.text_guild_introduction_input_placeholder));
+        Alert(GameFixture.Ui(garravex.UIText.text_guild_introduction_input_placeholder));
         Host.Type("TableGuildNew(Clone)/GuildIntroductionInputField", "Lost and found");
         Host.Tap("TableGuildNew(Clone)/MakeGuildBtn");
-        TapWhen("PanelGuildMakeConfirm(Clone)/OkBtn");
-        Until(() => GameFixture.Text("TableGuildInfo(Clone)/GuildIntroduction") == "Lost and found");
+        GameFixture.TapWhen("PanelGuildMakeConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("TableGuildInfo(Clone)/GuildIntroduction") == "Lost and found");
         Assert.Equal("Strays", GameFixture.Text("PanelGuild(Clone)/GuildName"));
         Assert.Equal("Strays", GuildOf("stranger").Info.guild_name);
         Assert.Equal(gold - DbcManager.GetConfig().make_guild_cost_gold, GameFixture.PlayerData("stranger").gold);
@@ -170,84 +152,84 @@ public class JobsGuildTests
         // requests: agree one, refuse one, refuse the rest
         Tab("Guild request");
         TapIn("GuildRequestBar(Clone)", "Drifter", "AgreeBtn");
-        Until(() => GameFixture.Text("PanelGuild(Clone)/MemberCount") == g.Members.Count.ToString() && g.Member(20950) != null);
+        GameFixture.RunUntil(() => GameFixture.Text("PanelGuild(Clone)/MemberCount") == g.Members.Count.ToString() && g.Member(20950) != null);
         TapIn("GuildRequestBar(Clone)", "Loner", "RefuseBtn");
-        Until(() => Cell("GuildRequestBar(Clone)", "Loner") == null);
+        GameFixture.RunUntil(() => Cell("GuildRequestBar(Clone)", "Loner") == null);
         Assert.DoesNotContain(g.Requests, r => r.user_name == "Loner");
-        TapWhen("TableGuildRequest(Clone)/RefuseAllBtn");
-        TapWhen("PanelGuildRefuseAllConfirm(Clone)/OkBtn");
-        Until(() => Cell("GuildRequestBar(Clone)", "Rover") == null);
+        GameFixture.TapWhen("TableGuildRequest(Clone)/RefuseAllBtn");
+        GameFixture.TapWhen("PanelGuildRefuseAllConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => Cell("GuildRequestBar(Clone)", "Rover") == null);
         Assert.Empty(g.Requests);
 
         // members: kick the new one
         Tab("Guild member");
-        TapWhen("TableGuildMember(Clone)/ManageBtn");
+        GameFixture.TapWhen("TableGuildMember(Clone)/ManageBtn");
         // the manage animation (no clips in the stand-in) is what shows the row's remove button
-        Until(() => Cell("GuildMemberBar(Clone)", "Drifter") != null);
+        GameFixture.RunUntil(() => Cell("GuildMemberBar(Clone)", "Drifter") != null);
         GameObject remove = Cell("GuildMemberBar(Clone)", "Drifter").GetComponent<GuildMemberBar>().DeleteBtn.gameObject;
         remove.SetActive(true);
         Host.Tap(remove);
-        TapWhen("PanelGuildDeleteMemberConfirm(Clone)/OkBtn");
-        Alert(Ui(garravex.UIText.alert_delete_guild_member_success));
-        Until(() => Cell("GuildMemberBar(Clone)", "Drifter") == null);
+        GameFixture.TapWhen("PanelGuildDeleteMemberConfirm(Clone)/OkBtn");
+        Alert(GameFixture.Ui(garravex.UIText.alert_delete_guild_member_success));
+        GameFixture.RunUntil(() => Cell("GuildMemberBar(Clone)", "Drifter") == null);
         Assert.Null(g.Member(20950));
 
         // the leader cannot quit, nor disband while others are in
         Host.Tap("PanelGuild(Clone)/QuitBtn");
-        TapWhen("PanelGuildQuitConfirm(Clone)/OkBtn");
-        Alert(Ui(garravex.UIText.alert_leader_cannot_quit_guild));
+        GameFixture.TapWhen("PanelGuildQuitConfirm(Clone)/OkBtn");
+        Alert(GameFixture.Ui(garravex.UIText.alert_leader_cannot_quit_guild));
         Host.Tap("PanelGuild(Clone)/DisbandBtn");
-        Alert(Ui(garravex.UIText.alert_can_disband_guild_when_only_one_in));
+        Alert(GameFixture.Ui(garravex.UIText.alert_can_disband_guild_when_only_one_in));
 
         // introduction and notice
         Tab("Guild info");
-        TapWhen("TableGuildInfo(Clone)/GuildIntroductionEditBtn");
+        GameFixture.TapWhen("TableGuildInfo(Clone)/GuildIntroductionEditBtn");
         Host.Type("TableGuildInfo(Clone)/GuildIntroductionClickInputField", "We fight on Sundays");
-        TapWhen("TableGuildInfo(Clone)/GuildIntroductionEditClickOkBtn");
-        Until(() => GameFixture.Text("TableGuildInfo(Clone)/GuildIntroduction") == "We fight on Sundays");
-        TapWhen("TableGuildInfo(Clone)/GuildNoticeEditBtn");
+        GameFixture.TapWhen("TableGuildInfo(Clone)/GuildIntroductionEditClickOkBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("TableGuildInfo(Clone)/GuildIntroduction") == "We fight on Sundays");
+        GameFixture.TapWhen("TableGuildInfo(Clone)/GuildNoticeEditBtn");
         Host.Type("TableGuildInfo(Clone)/GuildNoticeClickInputField", "Defense first");
-        TapWhen("TableGuildInfo(Clone)/GuildNoticeEditClickOkBtn");
-        Until(() => GameFixture.Text("TableGuildInfo(Clone)/GuildNotice") == "Defense first");
+        GameFixture.TapWhen("TableGuildInfo(Clone)/GuildNoticeEditClickOkBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("TableGuildInfo(Clone)/GuildNotice") == "Defense first");
         Assert.Equal("We fight on Sundays", g.Info.guild_introduction);
         Assert.Equal("Defense first", g.Info.guild_notice);
 
         // the rival as vice leader
         Host.Tap("PanelGuild(Clone)/AppointViceLeaderBtn");
         TapIn("AppointViceLeaderBar(Clone)", "Rival", "CheckBtn");
-        TapWhen("PanelGuildAppointViceLeader(Clone)/OkBtn");
-        Alert(string.Format(Ui(garravex.UIText.alert_appointed_xxx_vice_leader), "[Rival]"));
+        GameFixture.TapWhen("PanelGuildAppointViceLeader(Clone)/OkBtn");
+        Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_appointed_xxx_vice_leader), "[Rival]"));
         Assert.Equal(commdef.GUILD_POSITION.GP_VICE_LEADER, g.Member(10002).position);
 
         // the rival as leader: a wrong number first, then the one shown
         Host.Tap("PanelGuild(Clone)/AppointLeaderBtn");
         TapIn("AppointLeaderBar(Clone)", "Rival", "m_UncheckBtn");
-        TapWhen("PanelGuildAppointLeader(Clone)/OkBtn");
-        Until(() => !string.IsNullOrEmpty(GameFixture.Text("PanelGuildAppointLeaderConfirm(Clone)/RandomNum")));
+        GameFixture.TapWhen("PanelGuildAppointLeader(Clone)/OkBtn");
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelGuildAppointLeaderConfirm(Clone)/RandomNum")));
         Host.Type("PanelGuildAppointLeaderConfirm(Clone)/InputBox", "1");
-        TapWhen("PanelGuildAppointLeaderConfirm(Clone)/OkBtn");
-        Alert(Ui(garravex.UIText.alert_input_error));
+        GameFixture.TapWhen("PanelGuildAppointLeaderConfirm(Clone)/OkBtn");
+        Alert(GameFixture.Ui(garravex.UIText.alert_input_error));
         Host.Type("PanelGuildAppointLeaderConfirm(Clone)/InputBox", GameFixture.Text("PanelGuildAppointLeaderConfirm(Clone)/RandomNum"));
-        TapWhen("PanelGuildAppointLeaderConfirm(Clone)/OkBtn");
-        Until(() => GameFixture.Text("PanelGuild(Clone)/LeaderName") == "Rival");
+        GameFixture.TapWhen("PanelGuildAppointLeaderConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelGuild(Clone)/LeaderName") == "Rival");
         Assert.Equal(commdef.GUILD_POSITION.GP_LEADER, g.Member(10002).position);
-        Alert(string.Format(Ui(garravex.UIText.alert_appointed_xxx_leader), "Rival"));
+        Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_appointed_xxx_leader), "Rival"));
 
         // the rival gives it back, and the dev quits... as the rival instead: the rival leaves and comes back
         GameFixture.EnterCity("rival", "rival");
         OpenGuild();
         Host.Tap("PanelGuild(Clone)/AppointLeaderBtn");
         TapIn("AppointLeaderBar(Clone)", "Dev", "m_UncheckBtn");
-        TapWhen("PanelGuildAppointLeader(Clone)/OkBtn");
-        Until(() => !string.IsNullOrEmpty(GameFixture.Text("PanelGuildAppointLeaderConfirm(Clone)/RandomNum")));
+        GameFixture.TapWhen("PanelGuildAppointLeader(Clone)/OkBtn");
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelGuildAppointLeaderConfirm(Clone)/RandomNum")));
         Host.Type("PanelGuildAppointLeaderConfirm(Clone)/InputBox", GameFixture.Text("PanelGuildAppointLeaderConfirm(Clone)/RandomNum"));
-        TapWhen("PanelGuildAppointLeaderConfirm(Clone)/OkBtn");
-        Until(() => GameFixture.Text("PanelGuild(Clone)/LeaderName") == "Dev");
-        Alert(string.Format(Ui(garravex.UIText.alert_appointed_xxx_leader), "Dev"));
+        GameFixture.TapWhen("PanelGuildAppointLeaderConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelGuild(Clone)/LeaderName") == "Dev");
+        Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_appointed_xxx_leader), "Dev"));
         Host.Tap("PanelGuild(Clone)/QuitBtn");
-        TapWhen("PanelGuildQuitConfirm(Clone)/OkBtn");
-        Alert(Ui(garravex.UIText.alert_quit_guild));
-        Until(() => GameFixture.Active("TableGuildList(Clone)") != null);
+        GameFixture.TapWhen("PanelGuildQuitConfirm(Clone)/OkBtn");
+        Alert(GameFixture.Ui(garravex.UIText.alert_quit_guild));
+        GameFixture.RunUntil(() => GameFixture.Active("TableGuildList(Clone)") != null);
         Assert.Null(g.Member(10002));
         Host.Tap("PanelGuild(Clone)/CloseBtn");
 
@@ -276,13 +258,13 @@ public class JobsGuildTests
         Tab("Guild shop");
 
         // a scroll from the shop
-        Until(() => ShopCell("Mystic scroll") != null);
+        GameFixture.RunUntil(() => ShopCell("Mystic scroll") != null);
         Host.Wait(0.1f);
         string times = ShopCell("Mystic scroll").GetComponent<GuildShopCell>().BoughtTimes.text;
         Host.Tap(ShopCell("Mystic scroll").GetComponent<GuildShopCell>().NormalCellBtn.gameObject);
-        TapWhen("PanelGuildShopBuyScroll(Clone)/BuyBtn");
-        TapWhen("PanelGuildShopBuyConfirm(Clone)/OkBtn");
-        Alert(Ui(garravex.UIText.alert_shop_buy_complete));
+        GameFixture.TapWhen("PanelGuildShopBuyScroll(Clone)/BuyBtn");
+        GameFixture.TapWhen("PanelGuildShopBuyConfirm(Clone)/OkBtn");
+        Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
         Assert.Equal(points - 100, d.guild_point);
         Assert.Equal(int.Parse(times.Split('/')[0]) + 1 + "/" + times.Split('/')[1], ShopCell("Mystic scroll").GetComponent<GuildShopCell>().BoughtTimes.text);
         Assert.Equal((points - 100).ToString(), GameFixture.Text("PanelGuild(Clone)/GuildPoint"));
@@ -291,9 +273,9 @@ public class JobsGuildTests
         pb.common.TechInfo tech = d.guild_tech.Find(x => x.tech_id == 1);
         int level = tech == null ? 0 : tech.level;
         Host.Tap(ShopCell("Attack rate").GetComponent<GuildShopCell>().TechCellBtn.gameObject);
-        TapWhen("PanelGuildShopBuyTech(Clone)/BuyBtn");
-        TapWhen("PanelGuildTechBuyConfirm(Clone)/OkBtn");
-        Alert(Ui(garravex.UIText.alert_shop_buy_complete));
+        GameFixture.TapWhen("PanelGuildShopBuyTech(Clone)/BuyBtn");
+        GameFixture.TapWhen("PanelGuildTechBuyConfirm(Clone)/OkBtn");
+        Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
         Assert.Equal(level + 1, d.guild_tech.Find(x => x.tech_id == 1).level);
         Assert.True(d.guild_point < points - 100);
         Host.Tap("PanelGuild(Clone)/CloseBtn");
@@ -303,12 +285,12 @@ public class JobsGuildTests
         GameFixture.EnterCity("stranger", "stranger");
         OpenGuild();
         Tab("Guild shop");
-        Until(() => ShopCell("Mystic scroll") != null);
+        GameFixture.RunUntil(() => ShopCell("Mystic scroll") != null);
         Host.Wait(0.1f);
         Host.Tap(ShopCell("Mystic scroll").GetComponent<GuildShopCell>().NormalCellBtn.gameObject);
-        TapWhen("PanelGuildShopBuyScroll(Clone)/BuyBtn");
-        TapWhen("PanelGuildShopBuyConfirm(Clone)/OkBtn");
-        Alert(Ui(garravex.UIText.alert_guild_point_not_enough));
+        GameFixture.TapWhen("PanelGuildShopBuyScroll(Clone)/BuyBtn");
+        GameFixture.TapWhen("PanelGuildShopBuyConfirm(Clone)/OkBtn");
+        Alert(GameFixture.Ui(garravex.UIText.alert_guild_point_not_enough));
         Host.Tap("PanelGuild(Clone)/CloseBtn");
     }
 }

@@ -10,18 +10,11 @@ public class JobsPayTests
 {
     public JobsPayTests() { GameFixture.ResetWorld(); }
 
-    static void TapWhen(string path)
-    {
-        GameFixture.RunUntil(() => GameFixture.Active(path) != null);
-        Host.Wait(0.2f);
-        Host.Tap(path);
-    }
-
     static void Alert(garravex.UIText id)
     {
         GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelAlert(Clone)/Content")));
         Assert.Equal(DbcManager.GetUIText(id), GameFixture.Text("PanelAlert(Clone)/Content"));
-        TapWhen("PanelAlert(Clone)/OkBtn");
+        GameFixture.TapWhen("PanelAlert(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
     }
 
@@ -63,13 +56,13 @@ public class JobsPayTests
         dev.diamond = 0;
         OnAMac(() =>
         {
-            TapWhen("StorageBtn/MainBtn");
-            TapWhen("PanelStorage(Clone)/StorageExpandBtn");
-            TapWhen("PanelStorageExpand(Clone)/DiamondExpandBtn");
-            TapWhen("PanelDiamondDeficiency(Clone)/OkBtn");
-            TapWhen("PayShopCell(Clone)/CellBtn#2");
-            TapWhen("PanelPayShopBuyPackage(Clone)/BuyBtn");
-            TapWhen("PanelIAPConfirm(Clone)/OkBtn");
+            GameFixture.TapWhen("StorageBtn/MainBtn");
+            GameFixture.TapWhen("PanelStorage(Clone)/StorageExpandBtn");
+            GameFixture.TapWhen("PanelStorageExpand(Clone)/DiamondExpandBtn");
+            GameFixture.TapWhen("PanelDiamondDeficiency(Clone)/OkBtn");
+            GameFixture.TapWhen("PayShopCell(Clone)/CellBtn#2");
+            GameFixture.TapWhen("PanelPayShopBuyPackage(Clone)/BuyBtn");
+            GameFixture.TapWhen("PanelIAPConfirm(Clone)/OkBtn");
             Alert(garravex.UIText.alert_buy_failed_payment_declined);
             Assert.Equal(0, dev.diamond);
 
@@ -78,11 +71,11 @@ public class JobsPayTests
             shop.pay_shop_info.Add(new pb.common.ShopSlotInfo { slot = 2, current_buy_times = 1, refresh_utc = GameServer.World.NextDayUtc() });
             GameClient().Send(pb.OPCODE.SHOP_S_PAY_SHOP_UPDATE, shop);
             GameFixture.RunUntil(() => GameFixture.Active("PayShopCell(Clone)/LockedMask") != null);
-            TapWhen("PayShopCell(Clone)/CellBtn#2");
-            TapWhen("PanelPayShopBuyPackage(Clone)/OkBtn");
+            GameFixture.TapWhen("PayShopCell(Clone)/CellBtn#2");
+            GameFixture.TapWhen("PanelPayShopBuyPackage(Clone)/OkBtn");
             Assert.Null(GameFixture.Active("PanelPayShopBuyPackage(Clone)/BuyBtn"));
-            TapWhen("PanelPayShop(Clone)/CloseBtn");
-            TapWhen("PanelStorage(Clone)/CloseBtn");
+            GameFixture.TapWhen("PanelPayShop(Clone)/CloseBtn");
+            GameFixture.TapWhen("PanelStorage(Clone)/CloseBtn");
         });
     }
 
@@ -91,11 +84,11 @@ public class JobsPayTests
     {
         OnAMac(() =>
         {
-            TapWhen("CityUI/LimitedGiftBtn/MainBtn");
-            TapWhen("MonthlyLimitGiftCell(Clone)/BuyBtn");
-            TapWhen("PanelIAPConfirm(Clone)/OkBtn");
+            GameFixture.TapWhen("CityUI/LimitedGiftBtn/MainBtn");
+            GameFixture.TapWhen("MonthlyLimitGiftCell(Clone)/BuyBtn");
+            GameFixture.TapWhen("PanelIAPConfirm(Clone)/OkBtn");
             Alert(garravex.UIText.alert_buy_failed_payment_declined);
-            TapWhen("PanelGiftMonthlyLimit(Clone)/CloseBtn");
+            GameFixture.TapWhen("PanelGiftMonthlyLimit(Clone)/CloseBtn");
         });
     }
 
@@ -103,7 +96,7 @@ public class JobsPayTests
     public void PushedLimitedGiftSoldOutRefusesTheBuyAndItsEndClosesThePanel()
     {
         GameFixture.EnterCity();
-        TapWhen("CityUI/LimitedGiftBtn/MainBtn");
+        GameFixture.TapWhen("CityUI/LimitedGiftBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Active("MonthlyLimitGiftCell(Clone)/BuyBtn") != null);
 
         // the server pushes the one purchase as made: none remain, and Buy stops before the store
@@ -114,7 +107,7 @@ public class JobsPayTests
         GameClient().Send(pb.OPCODE.ACTIVITY_S_PAY_ACTIVITY_UPDATE, pay);
         string none = string.Format(DbcManager.GetUIText(garravex.UIText.text_xxx_buy_times_remaining), 0);
         GameFixture.RunUntil(() => GameFixture.Text("PanelGiftMonthlyLimit(Clone)/RemainBuyTimes") == none);
-        TapWhen("MonthlyLimitGiftCell(Clone)/BuyBtn");
+        GameFixture.TapWhen("MonthlyLimitGiftCell(Clone)/BuyBtn");
         Alert(garravex.UIText.alert_shop_no_buy_times);
         Assert.Null(GameFixture.Active("PanelIAPConfirm(Clone)"));
 

@@ -14,16 +14,6 @@ public class JobsRuneTests
     static GameServer.World World { get { return GameFixture.Server.World; } }
     static pb.login.S_INIT_DATA Dev { get { return GameFixture.PlayerData(); } }
 
-    static string Ui(garravex.UIText id) { return DbcManager.GetUIText(id); }
-
-    /// <summary>Taps the object once it shows and its panel has started.</summary>
-    static void TapWhen(string path)
-    {
-        GameFixture.RunUntil(() => GameFixture.Active(path) != null);
-        Host.Wait(0.2f);
-        Host.Tap(path);
-    }
-
     /// <summary>The runes these tests made: a test first drops those left in the bag, so the blade bag stays short.</summary>
     static readonly System.Collections.Generic.HashSet<int> s_Made = new System.Collections.Generic.HashSet<int>();
 
@@ -139,7 +129,7 @@ public class JobsRuneTests
     /// <summary>The engraved slot's toggle (slots RS_1.. are the list's elements 0..): the engraved rune's detail.</summary>
     static void SelectEngraved(pb.common.Rune rune)
     {
-        TapWhen("EngravedRuneSlotList" + ((int)rune.data.position - 1) + "/SlotToggle/m_UncheckBtn");
+        GameFixture.TapWhen("EngravedRuneSlotList" + ((int)rune.data.position - 1) + "/SlotToggle/m_UncheckBtn");
         GameFixture.RunUntil(() => GameFixture.Text("EngravedRuneDetail/RuneName") == Name(rune));
         Host.Wait(0.2f);
     }
@@ -175,7 +165,7 @@ public class JobsRuneTests
 
         SelectBagRune(rune);
         Host.Tap("BagRuneDetail/EngraveBtn");
-        GameFixture.RunUntil(() => GameFixture.Text("PanelEngraveRuneConfirm(Clone)/Content") == Ui(garravex.UIText.popup_engrave_rune_bind_hint));
+        GameFixture.RunUntil(() => GameFixture.Text("PanelEngraveRuneConfirm(Clone)/Content") == GameFixture.Ui(garravex.UIText.popup_engrave_rune_bind_hint));
         Host.Tap("PanelEngraveRuneConfirm(Clone)/OkBtn");
 
         GameFixture.RunUntil(() => EngravedShown(commdef.RUNE_SLOT.RS_2) == 1);
@@ -195,7 +185,7 @@ public class JobsRuneTests
         OpenRuneTab(card.id);
         SelectBagRune(rune);
         Host.Tap("BagRuneDetail/EngraveBtn");
-        GameFixture.RunUntil(() => GameFixture.Text("PanelEngraveRuneReplaceConfirm(Clone)/Content") == Ui(garravex.UIText.popup_engrave_rune_replace_hint_1));
+        GameFixture.RunUntil(() => GameFixture.Text("PanelEngraveRuneReplaceConfirm(Clone)/Content") == GameFixture.Ui(garravex.UIText.popup_engrave_rune_replace_hint_1));
         Host.Tap("PanelEngraveRuneReplaceConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => Engraved(card, commdef.RUNE_SLOT.RS_1).id == rune.id && GameFixture.Active("PanelEngraveRuneReplaceConfirm(Clone)") == null);
         Assert.False(InBag(rune));
@@ -209,9 +199,9 @@ public class JobsRuneTests
         OpenRuneTab(card.id);
         SelectBagRune(next);
         Host.Tap("BagRuneDetail/EngraveBtn");
-        GameFixture.RunUntil(() => GameFixture.Text("PanelEngraveRuneReplaceConfirm(Clone)/Content") == Ui(garravex.UIText.popup_engrave_rune_replace_hint_1));
+        GameFixture.RunUntil(() => GameFixture.Text("PanelEngraveRuneReplaceConfirm(Clone)/Content") == GameFixture.Ui(garravex.UIText.popup_engrave_rune_replace_hint_1));
         Host.Tap("PanelEngraveRuneReplaceConfirm(Clone)/OkBtn");
-        GameFixture.RunUntil(() => GameFixture.Text("PanelEngraveRuneReplaceConfirm(Clone)/Content") == Ui(garravex.UIText.popup_engrave_rune_replace_hint_2));
+        GameFixture.RunUntil(() => GameFixture.Text("PanelEngraveRuneReplaceConfirm(Clone)/Content") == GameFixture.Ui(garravex.UIText.popup_engrave_rune_replace_hint_2));
         Assert.Equal(strong.id, Engraved(card, commdef.RUNE_SLOT.RS_1).id);
         Host.Tap("PanelEngraveRuneReplaceConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => Engraved(card, commdef.RUNE_SLOT.RS_1).id == next.id);
@@ -235,7 +225,7 @@ public class JobsRuneTests
             OpenRuneTab(card.id);
             SelectEngraved(rune);
             Host.Tap("EngravedRuneDetail/RemoveBtn");
-            GameFixture.RunUntil(() => GameFixture.Text("PanelRemoveBagCardRuneConfirm(Clone)/Content") == string.Format(Ui(garravex.UIText.popup_remove_rune), cost));
+            GameFixture.RunUntil(() => GameFixture.Text("PanelRemoveBagCardRuneConfirm(Clone)/Content") == string.Format(GameFixture.Ui(garravex.UIText.popup_remove_rune), cost));
             Host.Tap("PanelRemoveBagCardRuneConfirm(Clone)/OkBtn");
             GameFixture.RunUntil(() => GameFixture.Active("PanelGoldDeficiency(Clone)") != null);
             Assert.Equal(rune.id, Engraved(card, commdef.RUNE_SLOT.RS_2).id);
@@ -249,7 +239,7 @@ public class JobsRuneTests
         OpenRuneTab(card.id);
         SelectEngraved(rune);
         Host.Tap("EngravedRuneDetail/RemoveBtn");
-        TapWhen("PanelRemoveBagCardRuneConfirm(Clone)/OkBtn");
+        GameFixture.TapWhen("PanelRemoveBagCardRuneConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => EngravedShown(commdef.RUNE_SLOT.RS_2) == 0);
         Assert.Null(Engraved(card, commdef.RUNE_SLOT.RS_2));
         Assert.True(InBag(rune));
@@ -278,7 +268,7 @@ public class JobsRuneTests
             OpenRuneTab(card.id);
             SelectEngraved(rune);
             Host.Tap("EngravedRuneDetail/RemoveBtn");
-            GameFixture.RunUntil(() => GameFixture.Text("PanelRemoveBagCardRuneConfirm(Clone)/Content") == string.Format(Ui(garravex.UIText.popup_remove_rune), 0));
+            GameFixture.RunUntil(() => GameFixture.Text("PanelRemoveBagCardRuneConfirm(Clone)/Content") == string.Format(GameFixture.Ui(garravex.UIText.popup_remove_rune), 0));
             Host.Tap("PanelRemoveBagCardRuneConfirm(Clone)/OkBtn");
             GameFixture.RunUntil(() => EngravedShown(commdef.RUNE_SLOT.RS_2) == 0);
             Assert.True(InBag(rune));
@@ -302,7 +292,7 @@ public class JobsRuneTests
         OpenRuneTab(Dev.main_card_id);
         SelectBagRune(rune);
         Host.Tap("BagRuneDetail/SellBtn");
-        GameFixture.RunUntil(() => GameFixture.Text("PanelSellRuneConfirm(Clone)/Content") == string.Format(Ui(garravex.UIText.popup_sell_with_gold), rune.price));
+        GameFixture.RunUntil(() => GameFixture.Text("PanelSellRuneConfirm(Clone)/Content") == string.Format(GameFixture.Ui(garravex.UIText.popup_sell_with_gold), rune.price));
         Host.Tap("PanelSellRuneConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Text("CityUI/Gold") == (gold + rune.price).ToString("N0"));
         Assert.False(InBag(rune));
@@ -311,8 +301,8 @@ public class JobsRuneTests
         // the mistake: a 5-star rune, so the sale asks again
         SelectBagRune(strong);
         Host.Tap("BagRuneDetail/SellBtn");
-        TapWhen("PanelSellRuneConfirm(Clone)/OkBtn");
-        GameFixture.RunUntil(() => GameFixture.Text("PanelSellRuneConfirm(Clone)/Content") == Ui(garravex.UIText.popup_sell_high_quality_rune_hint));
+        GameFixture.TapWhen("PanelSellRuneConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelSellRuneConfirm(Clone)/Content") == GameFixture.Ui(garravex.UIText.popup_sell_high_quality_rune_hint));
         Assert.True(InBag(strong));
         Host.Tap("PanelSellRuneConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => !InBag(strong) && GameFixture.Text("CityUI/Gold") == (gold + rune.price + strong.price).ToString("N0"));
@@ -378,8 +368,8 @@ public class JobsRuneTests
         // the mistake: a rune at the top level; the panel says so and sends nothing
         SelectBagRune(top);
         Host.Tap("BagRuneDetail/PowerupBtn");
-        TapWhen("TableRuneUp(Clone)/RuneUpBtn");
-        Alert(Ui(garravex.UIText.alert_rune_reach_max_level));
+        GameFixture.TapWhen("TableRuneUp(Clone)/RuneUpBtn");
+        Alert(GameFixture.Ui(garravex.UIText.alert_rune_reach_max_level));
         Assert.Equal(DbcManager.GetConfig().rune_max_level, top.data.level);
         CloseCard();
     }
@@ -430,7 +420,7 @@ public class JobsRuneTests
             {
                 RuneBelong = MixedRuneInfo.Belong.storage_card, RuneType = rune.data.type, SlotId = rune.data.position, RuneId = rune.id, CardId = card.id,
             });
-            TapWhen("TableRuneUp(Clone)/RuneUpBtn");
+            GameFixture.TapWhen("TableRuneUp(Clone)/RuneUpBtn");
             GameFixture.RunUntil(() => GameFixture.Active("PanelGoldDeficiency(Clone)") != null);
             Assert.Equal(1, rune.data.level);
         }
@@ -452,7 +442,7 @@ public class JobsRuneTests
         OpenRuneTab(Dev.main_card_id);
         SelectBagRune(rune);
         Host.Tap("BagRuneDetail/PowerupBtn");
-        TapWhen("PanelRuneUp(Clone)/m_TableToggleParent/TableToggle(Clone)/m_UncheckBtn");
+        GameFixture.TapWhen("PanelRuneUp(Clone)/m_TableToggleParent/TableToggle(Clone)/m_UncheckBtn");
         GameFixture.RunUntil(() => GameFixture.Active("TableRunePrefixTransform(Clone)/NoPrefixText") != null);
         Host.Tap("TableRunePrefixTransform(Clone)/PrefixTransformBtn");
         GameFixture.RunUntil(() => rune.data.rune_prefix != null
@@ -470,9 +460,9 @@ public class JobsRuneTests
             OpenRuneTab(Dev.main_card_id);
             SelectBagRune(rune);
             Host.Tap("BagRuneDetail/PowerupBtn");
-            TapWhen("PanelRuneUp(Clone)/m_TableToggleParent/TableToggle(Clone)/m_UncheckBtn");
-            TapWhen("TableRunePrefixTransform(Clone)/PrefixTransformBtn");
-            Alert(Ui(garravex.UIText.alert_rune_prefix_stone_not_enough));
+            GameFixture.TapWhen("PanelRuneUp(Clone)/m_TableToggleParent/TableToggle(Clone)/m_UncheckBtn");
+            GameFixture.TapWhen("TableRunePrefixTransform(Clone)/PrefixTransformBtn");
+            Alert(GameFixture.Ui(garravex.UIText.alert_rune_prefix_stone_not_enough));
             CloseCard();
         }
         finally

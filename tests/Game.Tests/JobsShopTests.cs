@@ -11,8 +11,6 @@ public class JobsShopTests
 {
     public JobsShopTests() { GameFixture.ResetWorld(); }
 
-    static string UIText(garravex.UIText id) { return DbcManager.GetUIText(id); }
-
     /// <summary>A tap once the object has had its Start (new cells and panels wire their buttons there).</summary>
     static void Tap(GameObject target)
     {
@@ -113,7 +111,7 @@ public class JobsShopTests
             Tap(cell.Find("BuyBtn").gameObject);
             GameFixture.RunUntil(() => GameFixture.Active(buyPanels[k] + "/BuyBtn") != null);
             TapAndConfirm(Host.Find(buyPanels[k] + "/BuyBtn"), "PanelMagicShopBuyConfirm(Clone)");
-            Alert(UIText(garravex.UIText.alert_shop_buy_complete));
+            Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
 
             Assert.Equal(gold - slot.goods.price, dev.gold);
             Assert.Equal(dev.gold.ToString("N0"), GameFixture.Text("PanelShop(Clone)/Gold"));
@@ -142,7 +140,7 @@ public class JobsShopTests
             GameFixture.RunUntil(() => GameFixture.Active("UnlockBtn") != null);
 
             TapAndConfirm(Host.Find("UnlockBtn"), "PanelMagicShopUnlockConfirm(Clone)");
-            GameFixture.RunUntil(() => GameFixture.Text("PanelGoldDeficiency(Clone)/Content") == UIText(garravex.UIText.popup_gold_not_enough));
+            GameFixture.RunUntil(() => GameFixture.Text("PanelGoldDeficiency(Clone)/Content") == GameFixture.Ui(garravex.UIText.popup_gold_not_enough));
             Tap("PanelGoldDeficiency(Clone)/OkBtn");
             GameFixture.RunUntil(() => GameFixture.Active("TableShopDiamond(Clone)") != null);
             Assert.Null(GameFixture.Active("TableShopMagic(Clone)"));
@@ -150,7 +148,7 @@ public class JobsShopTests
             Tap(Host.Find("PanelShop(Clone)/m_TableToggleParent").transform.GetChild(0).Find("m_UncheckBtn").gameObject);
             GameFixture.RunUntil(() => GameFixture.Active("TableShopMagic(Clone)") != null);
             TapAndConfirm(Host.Find("RefreshBtn"), "PanelMagicShopRefreshConfirm(Clone)");
-            GameFixture.RunUntil(() => GameFixture.Text("PanelDiamondDeficiency(Clone)/Content") == UIText(garravex.UIText.popup_diamond_not_enough));
+            GameFixture.RunUntil(() => GameFixture.Text("PanelDiamondDeficiency(Clone)/Content") == GameFixture.Ui(garravex.UIText.popup_diamond_not_enough));
             Tap("PanelDiamondDeficiency(Clone)/OkBtn");
             GameFixture.RunUntil(() => GameFixture.Active("TableShopPay(Clone)") != null);
 
@@ -187,7 +185,7 @@ public class JobsShopTests
             Tap(Cell("GloryShopCell(Clone)", i).Find("NormalContainer/NormalCellBtn").gameObject);
             GameFixture.RunUntil(() => GameFixture.Active(panel + "/BuyBtn") != null);
             TapAndConfirm(Host.Find(panel + "/BuyBtn"), "PanelGloryShopBuyConfirm(Clone)");
-            Alert(UIText(garravex.UIText.alert_shop_buy_complete));
+            Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
 
             Assert.Equal(glory - row.price, dev.glory);
             Assert.Equal(dev.glory.ToString(), GameFixture.Text("PanelShop(Clone)/Glory"));
@@ -205,7 +203,7 @@ public class JobsShopTests
         Tap(techCell.Find("TechContainer/TechCellBtn").gameObject);
         GameFixture.RunUntil(() => GameFixture.Active("PanelGloryShopBuyTech(Clone)/BuyBtn") != null);
         TapAndConfirm(Host.Find("PanelGloryShopBuyTech(Clone)/BuyBtn"), "PanelGloryTechBuyConfirm(Clone)");
-        Alert(UIText(garravex.UIText.alert_shop_buy_complete));
+        Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
         Assert.Equal(level + 1, dev.tech_info.Find(t => t.tech_id == tech.id).level);
         Assert.Equal(before - DbcManager.GetGloryTechLevel(tech.id, level + 1).price, dev.glory);
         Assert.Equal("Lv." + (level + 1), techCell.Find("CurrentLevel").GetComponent<UnityEngine.UI.Text>().text);
@@ -224,7 +222,7 @@ public class JobsShopTests
         Tap(Cell("GloryShopCell(Clone)", 0).Find("NormalContainer/NormalCellBtn").gameObject);
         GameFixture.RunUntil(() => GameFixture.Active("PanelGloryShopBuyScroll(Clone)/BuyBtn") != null);
         TapAndConfirm(Host.Find("PanelGloryShopBuyScroll(Clone)/BuyBtn"), "PanelGloryShopBuyConfirm(Clone)");
-        Alert(UIText(garravex.UIText.alert_glory_not_enough));
+        Alert(GameFixture.Ui(garravex.UIText.alert_glory_not_enough));
         Assert.DoesNotContain(rival.glory_shop_info, s => s.current_buy_times > 0);
         Tap("PanelShop(Clone)/CloseBtn");
     }
@@ -242,7 +240,7 @@ public class JobsShopTests
         garravex.MiscItem pack = DbcManager.GetMiscItem(rows[i].misc_item_id);
         long gold = dev.gold, diamond = dev.diamond;
         TapAndConfirm(Cell("DiamondShopCell(Clone)", i).Find("CellBtn").gameObject, "PanelDiamondShopBuyConfirm(Clone)");
-        Alert(UIText(garravex.UIText.alert_shop_buy_complete));
+        Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
         Assert.Equal(diamond - rows[i].price, dev.diamond);
         Assert.Equal(gold + pack.base_gold + pack.addition_gold, dev.gold);
         Assert.Equal(dev.gold.ToString("N0"), GameFixture.Text("PanelShop(Clone)/Gold"));
@@ -253,7 +251,7 @@ public class JobsShopTests
         Tap(Cell("DiamondShopCell(Clone)", i).Find("CellBtn").gameObject);
         GameFixture.RunUntil(() => GameFixture.Active("PanelDiamondShopBuyDoubleExp(Clone)/BuyBtn") != null);
         TapAndConfirm(Host.Find("PanelDiamondShopBuyDoubleExp(Clone)/BuyBtn"), "PanelDiamondShopBuyConfirm(Clone)");
-        Alert(UIText(garravex.UIText.alert_shop_buy_complete));
+        Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
         Assert.Equal(diamond - rows[i].price, dev.diamond);
         Assert.True(dev.double_exp.expired_utc > GameServer.World.UtcNow());
 
@@ -263,7 +261,7 @@ public class JobsShopTests
         Tap(Cell("DiamondShopCell(Clone)", i).Find("CellBtn").gameObject);
         GameFixture.RunUntil(() => GameFixture.Active("PanelDiamondShopBuyPackage(Clone)/BuyBtn") != null);
         TapAndConfirm(Host.Find("PanelDiamondShopBuyPackage(Clone)/BuyBtn"), "PanelDiamondShopBuyConfirm(Clone)");
-        Alert(UIText(garravex.UIText.alert_shop_buy_complete));
+        Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
         Assert.True(dev.diamond < diamond);
         Assert.Equal(dev.diamond.ToString("N0"), GameFixture.Text("PanelShop(Clone)/Diamond"));
         Tap("PanelShop(Clone)/CloseBtn");
@@ -282,7 +280,7 @@ public class JobsShopTests
         GameFixture.RunUntil(() => GameFixture.Active("DiamondShopCell(Clone)#" + i) != null);
         long diamond = dev.diamond;
         TapAndConfirm(Cell("DiamondShopCell(Clone)", i).Find("CellBtn").gameObject, "PanelDiamondShopBuyConfirm(Clone)");
-        Alert(UIText(garravex.UIText.alert_energy_sufficient_cannot_buy));
+        Alert(GameFixture.Ui(garravex.UIText.alert_energy_sufficient_cannot_buy));
         Assert.Equal(diamond, dev.diamond);
         Tap("PanelShop(Clone)/CloseBtn");
     }

@@ -14,21 +14,6 @@ public class JobsSocialTests
 
     static GameServer.World World { get { return GameFixture.Server.World; } }
 
-    /// <summary>RunUntil, printing the panels when it times out.</summary>
-    static void Until(Func<bool> done)
-    {
-        try { GameFixture.RunUntil(done); }
-        catch (Exception) { Console.WriteLine(Host.Show("PanelRoot")); throw; }
-    }
-
-    /// <summary>Taps the object once it shows.</summary>
-    static void TapWhen(string path)
-    {
-        Until(() => GameFixture.Active(path) != null);
-        Host.Wait(0.1f);
-        Host.Tap(path);
-    }
-
     /// <summary>The texts of every active object at the path (list cells share a name).</summary>
     static List<string> Texts(string path)
     {
@@ -67,9 +52,9 @@ public class JobsSocialTests
 
     static void OpenChat()
     {
-        Until(() => Data.PlayerDataMgr.Chat.IsChatServerConnected);
-        TapWhen("CityUI/MiniChat/ChatBtn");
-        Until(() => GameFixture.Active("TableChatGeneral(Clone)/ClickSendBtn") != null);
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.Chat.IsChatServerConnected);
+        GameFixture.TapWhen("CityUI/MiniChat/ChatBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("TableChatGeneral(Clone)/ClickSendBtn") != null);
     }
 
     static void SendChat(string text)
@@ -98,27 +83,27 @@ public class JobsSocialTests
         }
         GameFixture.EnterCity();
         long gold = dev.gold;
-        TapWhen("CityScene(Clone)/QuestBtn/MainBtn");
-        Until(() => GameFixture.Text("DailyQuestBar(Clone)/QuestNameSubmit") != null);
+        GameFixture.TapWhen("CityScene(Clone)/QuestBtn/MainBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("DailyQuestBar(Clone)/QuestNameSubmit") != null);
         Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetDailyQuest(1).name_lang_id), GameFixture.Text("DailyQuestBar(Clone)/QuestNameSubmit"));
-        TapWhen("DailyQuestBar(Clone)/ReceiveBtn");
-        Until(() => GameFixture.Active("PanelDailyQuestReward(Clone)") != null);
+        GameFixture.TapWhen("DailyQuestBar(Clone)/ReceiveBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelDailyQuestReward(Clone)") != null);
         Assert.True(quest.is_completed);
         Assert.True(dev.gold > gold);
-        TapWhen("PanelDailyQuestReward(Clone)/OkBtn");
+        GameFixture.TapWhen("PanelDailyQuestReward(Clone)/OkBtn");
         // the taken quest shows as completed, with nothing left to take on this tab
-        Until(() => GameFixture.Active("PanelDailyQuestReward(Clone)") == null && GameFixture.Active("DailyQuestBar(Clone)/ReceiveBtn") == null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelDailyQuestReward(Clone)") == null && GameFixture.Active("DailyQuestBar(Clone)/ReceiveBtn") == null);
         Assert.Contains(DbcManager.GetGlobalText(DbcManager.GetDailyQuest(1).name_lang_id), Texts("DailyQuestBar(Clone)/QuestNameCompleted"));
 
-        TapWhen("TableToggleQuestAchievement(Clone)/m_UncheckBtn");
+        GameFixture.TapWhen("TableToggleQuestAchievement(Clone)/m_UncheckBtn");
         long exp = dev.exp + dev.level * 1000000L, diamond = dev.diamond;
         gold = dev.gold;
-        TapWhen("AchievementBar(Clone)/ReceiveBtn");
-        Until(() => GameFixture.Active("PanelAchievementReward(Clone)") != null);
+        GameFixture.TapWhen("AchievementBar(Clone)/ReceiveBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelAchievementReward(Clone)") != null);
         Assert.True(ach.is_completed);
         Assert.True(dev.gold > gold || dev.diamond > diamond || dev.exp + dev.level * 1000000L > exp);
-        TapWhen("PanelAchievementReward(Clone)/OkBtn");
-        Until(() => GameFixture.Active("PanelAchievementReward(Clone)") == null);
+        GameFixture.TapWhen("PanelAchievementReward(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelAchievementReward(Clone)") == null);
         Host.Tap("PanelQuest(Clone)/CloseBtn");
     }
 
@@ -141,26 +126,26 @@ public class JobsSocialTests
         {
             GameFixture.EnterCity();
             long gold = dev.gold;
-            TapWhen("CityUI/MailBtn/MainBtn");
-            Until(() => Texts("InboxMailBar(Clone)/Title").Count == 2);
+            GameFixture.TapWhen("CityUI/MailBtn/MainBtn");
+            GameFixture.RunUntil(() => Texts("InboxMailBar(Clone)/Title").Count == 2);
             Host.Wait(0.1f);
             Assert.Equal("2", GameFixture.Text("TableToggleInboxMail(Clone)/MailCount"));
             Assert.Equal("+500", GameFixture.Text("InboxMailBar(Clone)/RewardCount#0"));
             Host.Tap("InboxMailBar(Clone)/ReceiveBtn#0");
-            Until(() => Texts("InboxMailBar(Clone)/Title").Count == 1);
+            GameFixture.RunUntil(() => Texts("InboxMailBar(Clone)/Title").Count == 1);
             Assert.Equal(gold + 500, dev.gold);
             Assert.Equal("1", GameFixture.Text("TableToggleInboxMail(Clone)/MailCount"));
 
             // the double-exp item is used, after its confirmation
             Assert.Null(GameFixture.Active("CityUI/DoubleExp"));
-            TapWhen("InboxMailBar(Clone)/UseBtn");
-            TapWhen("PanelUseDoubleExpConfirm(Clone)/OkBtn");
-            Until(() => GameFixture.Active("CityUI/DoubleExp") != null);
+            GameFixture.TapWhen("InboxMailBar(Clone)/UseBtn");
+            GameFixture.TapWhen("PanelUseDoubleExpConfirm(Clone)/OkBtn");
+            GameFixture.RunUntil(() => GameFixture.Active("CityUI/DoubleExp") != null);
             Assert.True(dev.double_exp.expired_utc > UtcNow() + 3600);
             Assert.Empty(p.Mail);
 
-            TapWhen("TableToggleInboxNotice(Clone)/m_UncheckBtn");
-            Until(() => GameFixture.Active("InboxNoticeBar(Clone)/Title") != null);
+            GameFixture.TapWhen("TableToggleInboxNotice(Clone)/m_UncheckBtn");
+            GameFixture.RunUntil(() => GameFixture.Active("InboxNoticeBar(Clone)/Title") != null);
             Host.Tap("PanelInbox(Clone)/CloseBtn");
         }
         finally
@@ -191,9 +176,9 @@ public class JobsSocialTests
         try
         {
             GameFixture.EnterCity();
-            TapWhen("CityUI/MailBtn/MainBtn");
-            TapWhen("InboxMailBar(Clone)/ReceiveBtn");
-            Until(() => GameFixture.Active("PanelBagFullExpand(Clone)") != null || GameFixture.Active("PanelAlert(Clone)") != null);
+            GameFixture.TapWhen("CityUI/MailBtn/MainBtn");
+            GameFixture.TapWhen("InboxMailBar(Clone)/ReceiveBtn");
+            GameFixture.RunUntil(() => GameFixture.Active("PanelBagFullExpand(Clone)") != null || GameFixture.Active("PanelAlert(Clone)") != null);
             Assert.Single(p.Mail);
             Assert.Equal(dev.bag_capacity, dev.card_in_bag.Count);
         }
@@ -215,17 +200,17 @@ public class JobsSocialTests
         lock (World) GameFixture.PlayerData().is_gm = true;
         GameFixture.EnterCity();
         OpenChat();
-        Until(() => GameFixture.Text("ChannelClickSetBtnName") == string.Format(DbcManager.GetUIText(garravex.UIText.btn_chat_channel), 1));
+        GameFixture.RunUntil(() => GameFixture.Text("ChannelClickSetBtnName") == string.Format(DbcManager.GetUIText(garravex.UIText.btn_chat_channel), 1));
 
         string line = "hello " + DateTime.UtcNow.Ticks % 100000;
         SendChat(line);
-        Until(() => Texts("CellTextGeneral/Content").Contains(line));
+        GameFixture.RunUntil(() => Texts("CellTextGeneral/Content").Contains(line));
         Assert.Contains("[" + GameFixture.PlayerData().name + "]", Texts("CellTextGeneral/UserName"));
 
         // too soon after the last line: the client warns and sends nothing
         SendChat("again");
-        Until(() => GameFixture.Text("PanelAlert(Clone)/Content") == DbcManager.GetUIText(garravex.UIText.alert_chat_too_often));
-        TapWhen("PanelAlert(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == DbcManager.GetUIText(garravex.UIText.alert_chat_too_often));
+        GameFixture.TapWhen("PanelAlert(Clone)/OkBtn");
         Pause(1.1);
         Assert.DoesNotContain("again", Texts("CellTextGeneral/Content"));
 
@@ -234,23 +219,23 @@ public class JobsSocialTests
         Host.Tap("ChannelClickSetBtn");
         Host.Type("ChannelClickInputField", "7");
         Host.Tap("ChannelClickSetBtn");
-        Until(() => GameFixture.Text("ChannelClickSetBtnName") == string.Format(DbcManager.GetUIText(garravex.UIText.btn_chat_channel), 7));
+        GameFixture.RunUntil(() => GameFixture.Text("ChannelClickSetBtnName") == string.Format(DbcManager.GetUIText(garravex.UIText.btn_chat_channel), 7));
         Assert.Contains(World.ChatChannels, x => x.Key.Player.Account == "dev" && x.Value == 7);
 
         // a GM command typed in the chat comes back as a GM line
         Pause(1.1);
         SendChat(".gold " + GameFixture.PlayerData().gold);
-        Until(() => Texts("CellGM/Content").Any(t => t != null && t.Contains(".gold")));
+        GameFixture.RunUntil(() => Texts("CellGM/Content").Any(t => t != null && t.Contains(".gold")));
 
         // the guild channel (the dev account's guild, unless a guild job left it)
         if (GameFixture.PlayerData().guild_info == null || GameFixture.PlayerData().guild_info.guild_id == 0) return;
-        TapWhen("TableToggle(Clone)/m_UncheckBtn#0");
-        Until(() => GameFixture.Active("TableChatGuild(Clone)/ClickSendBtn") != null);
+        GameFixture.TapWhen("TableToggle(Clone)/m_UncheckBtn#0");
+        GameFixture.RunUntil(() => GameFixture.Active("TableChatGuild(Clone)/ClickSendBtn") != null);
         Pause(1.1);
         string guildLine = "guild " + DateTime.UtcNow.Ticks % 100000;
         Host.Type("TableChatGuild(Clone)/ChatClickInputField", guildLine);
         Host.Tap("TableChatGuild(Clone)/ClickSendBtn");
-        Until(() => Texts("TableChatGuild(Clone)/Content").Contains(guildLine) || Texts("CellTextGuild/Content").Contains(guildLine));
+        GameFixture.RunUntil(() => Texts("TableChatGuild(Clone)/Content").Contains(guildLine) || Texts("CellTextGuild/Content").Contains(guildLine));
         Assert.Contains(guildLine, World.GuildChat[GameFixture.PlayerData().guild_info.guild_id].Select(m => m.content));
         Host.Tap("PanelChat(Clone)/CloseBtn");
     }
@@ -264,14 +249,14 @@ public class JobsSocialTests
         int card = rival.card_in_bag[0].template_id;
         Say("rival", "", pb.chat.MESSAGE_TYPE.SUMMON_BORN_STAR_5, card);
         Say("rival", "", pb.chat.MESSAGE_TYPE.TOWER_100_NORMAL);
-        Until(() => GameFixture.Text("CellCardSummon/PlayerName") != null && GameFixture.Text("CellTower100Clear/PlayerName") != null);
+        GameFixture.RunUntil(() => GameFixture.Text("CellCardSummon/PlayerName") != null && GameFixture.Text("CellTower100Clear/PlayerName") != null);
         Assert.Contains(rival.name, GameFixture.Text("CellCardSummon/PlayerName"));
         Assert.Contains(rival.name, GameFixture.Text("CellTower100Clear/PlayerName"));
         // the summoned card's detail
-        TapWhen("CellCardSummon/CardBtn");
-        Until(() => GameFixture.Active("PanelBaseCardDetail(Clone)") != null);
-        TapWhen("PanelBaseCardDetail(Clone)/CloseBtn");
-        Until(() => GameFixture.Active("PanelBaseCardDetail(Clone)") == null);
+        GameFixture.TapWhen("CellCardSummon/CardBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBaseCardDetail(Clone)") != null);
+        GameFixture.TapWhen("PanelBaseCardDetail(Clone)/CloseBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBaseCardDetail(Clone)") == null);
         Host.Tap("PanelChat(Clone)/CloseBtn");
     }
 
@@ -284,25 +269,25 @@ public class JobsSocialTests
         GameFixture.EnterCity();
         OpenChat();
         Say("rival", "rival says hi");
-        Until(() => Texts("CellTextGeneral/Content").Contains("rival says hi"));
+        GameFixture.RunUntil(() => Texts("CellTextGeneral/Content").Contains("rival says hi"));
         Host.Wait(0.1f);
         int i = Texts("CellTextGeneral/UserName").IndexOf("[" + rival.name + "]");
         Host.Tap("CellTextGeneral/UserNameBtn#" + i);
-        Until(() => GameFixture.Text("PanelFilterSpeak(Clone)/PlayerName") == rival.name + " Lv." + rival.level);
+        GameFixture.RunUntil(() => GameFixture.Text("PanelFilterSpeak(Clone)/PlayerName") == rival.name + " Lv." + rival.level);
 
         // the player's detail: their cards
-        TapWhen("PanelFilterSpeak(Clone)/PlayerDetailBtn");
-        Until(() => GameFixture.Active("PanelPlayerDetail(Clone)") != null);
+        GameFixture.TapWhen("PanelFilterSpeak(Clone)/PlayerDetailBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelPlayerDetail(Clone)") != null);
         List<string> names = rival.card_in_bag.Select(c => DbcManager.GetGlobalText(DbcManager.GetCard(c.template_id).name_lang_id)).ToList();
-        Until(() => names.Contains(GameFixture.Text("PanelPlayerDetail(Clone)/CardName")));
+        GameFixture.RunUntil(() => names.Contains(GameFixture.Text("PanelPlayerDetail(Clone)/CardName")));
         Assert.NotEmpty(Texts("PlayerCardBagSlot(Clone)/SlotToggle/m_CheckBtnName"));
-        TapWhen("PanelPlayerDetail(Clone)/CloseBtn");
-        Until(() => GameFixture.Active("PanelPlayerDetail(Clone)") == null);
+        GameFixture.TapWhen("PanelPlayerDetail(Clone)/CloseBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelPlayerDetail(Clone)") == null);
 
         // blocking: the server stops relaying their lines
         Host.Tap("PanelFilterSpeak(Clone)/FilterSpeakBtn");
-        TapWhen("PanelFilterSpeakConfirm(Clone)/OkBtn");
-        Until(() => dev.Blocked.Contains(rival.user_id));
+        GameFixture.TapWhen("PanelFilterSpeakConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => dev.Blocked.Contains(rival.user_id));
         Say("rival", "rival again");
         Pause(0.5);
         Assert.DoesNotContain("rival again", Texts("CellTextGeneral/Content"));
@@ -323,8 +308,8 @@ public class JobsSocialTests
             Assert.True(Data.PlayerDataMgr.User.FreeMark.IsTowerFree);
             Assert.True(Data.PlayerDataMgr.User.FreeMark.IsDungeonFree);
             Assert.True(Data.PlayerDataMgr.User.FreeMark.IsRuneRemoveFree);
-            TapWhen("CityUI/ActivityBtn/MainBtn");
-            Until(() => Texts("PanelGameActivity(Clone)/m_TableToggleParent/TableToggle(Clone)/m_CheckBtnName").Count == World.GameActivities.Count);
+            GameFixture.TapWhen("CityUI/ActivityBtn/MainBtn");
+            GameFixture.RunUntil(() => Texts("PanelGameActivity(Clone)/m_TableToggleParent/TableToggle(Clone)/m_CheckBtnName").Count == World.GameActivities.Count);
             List<string> tabs = Texts("PanelGameActivity(Clone)/m_TableToggleParent/TableToggle(Clone)/m_CheckBtnName");
             Assert.Contains(TabName(garravex.PanelTableId.activity_panel_table_tower_free), tabs);
             Assert.Contains(TabName(garravex.PanelTableId.activity_panel_table_double_exp_gold), tabs);
@@ -341,20 +326,20 @@ public class JobsSocialTests
     {
         GameFixture.EnterCity();
         pb.login.S_INIT_DATA dev = GameFixture.PlayerData();
-        TapWhen("CityScene(Clone)/CollectionBtn/MainBtn");
-        Until(() => !string.IsNullOrEmpty(GameFixture.Text("PanelCollectionTile(Clone)/CollectionCount")));
+        GameFixture.TapWhen("CityScene(Clone)/CollectionBtn/MainBtn");
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelCollectionTile(Clone)/CollectionCount")));
         Assert.Equal(dev.card_collected.Count.ToString(), GameFixture.Text("PanelCollectionTile(Clone)/CollectionCount"));
         // the first school's album: a collected card opens its page
-        TapWhen("CollectionSlot(Clone)/SlotBtn#0");
-        Until(() => GameFixture.Active("PanelCollectionPage(Clone)") != null);
-        TapWhen("PanelCollectionPage(Clone)/OkBtn");
-        Until(() => GameFixture.Active("PanelCollectionPage(Clone)") == null);
-        TapWhen("PanelCollectionTile(Clone)/CloseBtn");
-        Until(() => GameFixture.Active("PanelCollectionTile(Clone)") == null);
+        GameFixture.TapWhen("CollectionSlot(Clone)/SlotBtn#0");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelCollectionPage(Clone)") != null);
+        GameFixture.TapWhen("PanelCollectionPage(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelCollectionPage(Clone)") == null);
+        GameFixture.TapWhen("PanelCollectionTile(Clone)/CloseBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelCollectionTile(Clone)") == null);
 
-        TapWhen("CityScene(Clone)/EssenceBtn/MainBtn");
-        Until(() => Texts("EssenceBar(Clone)/EssenceTypeName").Count == 6);
-        TapWhen("PanelEssence(Clone)/CloseBtn");
+        GameFixture.TapWhen("CityScene(Clone)/EssenceBtn/MainBtn");
+        GameFixture.RunUntil(() => Texts("EssenceBar(Clone)/EssenceTypeName").Count == 6);
+        GameFixture.TapWhen("PanelEssence(Clone)/CloseBtn");
     }
 
     [Fact]
@@ -362,41 +347,41 @@ public class JobsSocialTests
     {
         string account = "guide" + DateTime.UtcNow.Ticks;
         SceneLoader.Load(SceneType.title);
-        Until(() => !string.IsNullOrEmpty(GameFixture.Text("LoginBtnName")) && GameFixture.Active("PanelAlert(Clone)") == null);
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("LoginBtnName")) && GameFixture.Active("PanelAlert(Clone)") == null);
         Host.Type("AccountInput", account);
         Host.Type("PasswordInput", account);
         Host.Tap("LoginBtn");
-        TapWhen("TouchToStartBtn");
-        Until(() => GameFixture.Active("NicknameInput") != null);
+        GameFixture.TapWhen("TouchToStartBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("NicknameInput") != null);
         Host.Type("NicknameInput", "G" + DateTime.UtcNow.Ticks % 100000);
         Host.Tap("NicknameBtn");
 
         // the group's first step: the guide's dialog over a mask
-        Until(() => GameFixture.Active("PanelNpcDialog(Clone)") != null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelNpcDialog(Clone)") != null);
         Assert.NotNull(GameFixture.Active("NewbieGuider(Clone)/Mask"));
-        Until(() => !string.IsNullOrEmpty(GameFixture.Text("PanelNpcDialog(Clone)/Content")));
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelNpcDialog(Clone)/Content")));
         string first = GameFixture.Text("PanelNpcDialog(Clone)/Content");
         Host.Tap("PanelNpcDialog(Clone)/NextBtn");
         Assert.NotEqual(first, GameFixture.Text("PanelNpcDialog(Clone)/Content"));
         Host.Tap("PanelNpcDialog(Clone)/NextBtn");
-        Until(() => GameFixture.Active("PanelNpcDialog(Clone)") == null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelNpcDialog(Clone)") == null);
         pb.login.S_INIT_DATA data = GameFixture.PlayerData(account);
-        Until(() => data.newbie_progress == 2);
+        GameFixture.RunUntil(() => data.newbie_progress == 2);
 
         // the pointer sits on the quest button; another button does not complete the step
-        Until(() => GameFixture.Active("CityScene(Clone)/QuestBtn/NewbieGuideArrow(Clone)") != null);
+        GameFixture.RunUntil(() => GameFixture.Active("CityScene(Clone)/QuestBtn/NewbieGuideArrow(Clone)") != null);
         Host.Tap("CityScene(Clone)/CardBtn/MainBtn");
-        TapWhen("PanelCard(Clone)/CloseBtn");
-        Until(() => GameFixture.Active("PanelCard(Clone)") == null);
+        GameFixture.TapWhen("PanelCard(Clone)/CloseBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelCard(Clone)") == null);
         Assert.Equal(2, data.newbie_progress);
         Assert.NotNull(GameFixture.Active("CityScene(Clone)/QuestBtn/NewbieGuideArrow(Clone)"));
 
         Host.Tap("CityScene(Clone)/QuestBtn/MainBtn");
-        Until(() => GameFixture.Active("PanelQuest(Clone)") != null && data.newbie_progress == 3);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelQuest(Clone)") != null && data.newbie_progress == 3);
         Assert.Null(GameFixture.Active("CityScene(Clone)/QuestBtn/NewbieGuideArrow(Clone)"));
         // the last step done, the group is over on the server too
-        TapWhen("PanelQuest(Clone)/CloseBtn");
-        Until(() => data.newbie_group_id == 0);
+        GameFixture.TapWhen("PanelQuest(Clone)/CloseBtn");
+        GameFixture.RunUntil(() => data.newbie_group_id == 0);
         Assert.Null(GameFixture.Active("NewbieGuider(Clone)/Mask"));
     }
 
@@ -411,25 +396,25 @@ public class JobsSocialTests
         }
         GameFixture.EnterCity();
         GamePrefs.GetChapterFormation()?.Clear();
-        TapWhen("MapBtn/AnimBtn");
-        TapWhen("ChapterChecks0/m_CheckBtn");
-        TapWhen("ChapterBattleBar(Clone)/BattleBtn#0");
-        Until(() => GameFixture.Active("PanelFormationChapter(Clone)/BattleBtn") != null);
+        GameFixture.TapWhen("MapBtn/AnimBtn");
+        GameFixture.TapWhen("ChapterChecks0/m_CheckBtn");
+        GameFixture.TapWhen("ChapterBattleBar(Clone)/BattleBtn#0");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelFormationChapter(Clone)/BattleBtn") != null);
         Pause(0.2);
         Host.Tap("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
         Host.Tap("PanelFormationChapter(Clone)/BattleBtn");
         // the dragger is off from the battle's first step until the player's turn waits
-        Until(() => GameFixture.Active("BattleUI/GemDragger") != null && !GameFixture.Active("BattleUI/GemDragger").GetComponent<GemDragger>().enabled);
-        Until(() => GameFixture.Active("BattleUI/GemDragger").GetComponent<GemDragger>().enabled);
+        GameFixture.RunUntil(() => GameFixture.Active("BattleUI/GemDragger") != null && !GameFixture.Active("BattleUI/GemDragger").GetComponent<GemDragger>().enabled);
+        GameFixture.RunUntil(() => GameFixture.Active("BattleUI/GemDragger").GetComponent<GemDragger>().enabled);
         Assert.True(Data.BattleDataMgr.Data.IsNewbieBattle);
         Assert.True(Host.Find("BattleUI").GetComponent<BattleUI>().AutoToggle.isLocked);
 
         // giving the newbie battle up is refused with the alert
         Pause(0.2);
         Host.Tap("BattleUI/SettingBtn");
-        TapWhen("PanelBattlePause(Clone)/GiveUpBtn");
+        GameFixture.TapWhen("PanelBattlePause(Clone)/GiveUpBtn");
         string refused = DbcManager.GetUIText(garravex.UIText.alert_cannot_give_up_newbie_battle);
-        Until(() => GameFixture.Text("PanelAlert(Clone)/Content") == refused);
+        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == refused);
         Host.Tap("PanelAlert(Clone)/OkBtn");
         Assert.Null(GameFixture.Active("PanelBattleGiveUp(Clone)"));
     }
@@ -447,25 +432,25 @@ public class JobsSocialTests
             scroll.number = 1;
         }
         GameFixture.EnterCity();
-        Until(() => Data.PlayerDataMgr.Chat.IsChatServerConnected);
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.Chat.IsChatServerConnected);
         // the exclusive legend scroll summons a card born 5 stars
-        TapWhen("SummonBtn/MainBtn");
-        Until(() => GameFixture.Active("SummonBar(Clone)#1") != null);
+        GameFixture.TapWhen("SummonBtn/MainBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("SummonBar(Clone)#1") != null);
         Func<GameObject> legend = () => Enumerable.Range(0, 30).Select(i => GameFixture.Active("SummonBar(Clone)#" + i))
             .FirstOrDefault(b => b != null && b.GetComponent<SummonBar>().ScrollType == commdef.SCROLL_TYPE.SCROLL_STONE_LEGEND);
-        Until(() => legend() != null);
+        GameFixture.RunUntil(() => legend() != null);
         GameObject bar = legend();
         Host.Tap(bar.transform.Find("BarToggle/m_UncheckBtn").gameObject);
-        TapWhen("PanelSummon(Clone)/SummonBtn");
+        GameFixture.TapWhen("PanelSummon(Clone)/SummonBtn");
         Host.Tap("PanelSummon(Clone)/SkipBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelSummonResult(Clone)") != null, 40f);
-        TapWhen("PanelSummonResult(Clone)/OkBtn");
-        Until(() => GameFixture.Active("PanelSummonResult(Clone)") == null);
+        GameFixture.TapWhen("PanelSummonResult(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelSummonResult(Clone)") == null);
         Host.Tap("PanelSummon(Clone)/CloseBtn");
-        Until(() => GameFixture.Active("PanelSummon(Clone)") == null);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelSummon(Clone)") == null);
 
         OpenChat();
-        Until(() => GameFixture.Text("CellCardSummon/PlayerName") != null);
+        GameFixture.RunUntil(() => GameFixture.Text("CellCardSummon/PlayerName") != null);
         Assert.Contains(GameFixture.PlayerData().name, GameFixture.Text("CellCardSummon/PlayerName"));
         Host.Tap("PanelChat(Clone)/CloseBtn");
     }
