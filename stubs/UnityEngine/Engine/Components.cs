@@ -1,6 +1,7 @@
 // Stand-in for Unity's rendering, animation and sound components (Animator, AudioSource, Canvas, CanvasGroup,
 // Camera, Renderer, SpriteRenderer, ParticleSystem) and assets (Sprite, Texture, Material, AnimationClip, AudioClip):
-// each holds the state the game sets and reads; nothing is drawn, animated or heard.
+// each holds the state the game sets and reads; nothing is drawn, animated or heard, but a trigger that plays a clip
+// raises the clip's events.
 using System.Collections.Generic;
 
 namespace UnityEngine {
