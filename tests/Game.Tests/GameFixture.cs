@@ -80,6 +80,26 @@ public class GameFixture : IDisposable
 
     public static string Ui(garravex.UIText id) { return DbcManager.GetUIText(id); }
 
+    /// <summary>Waits for the alert saying text, and closes it.</summary>
+    public static void Alert(string text)
+    {
+        RunUntil(() => Text("PanelAlert(Clone)/Content") == text);
+        Host.Tap("PanelAlert(Clone)/OkBtn");
+        RunUntil(() => Active("PanelAlert(Clone)") == null);
+    }
+
+    /// <summary>A GM command typed in the map's chat, as the game's GM player does.</summary>
+    public static void Gm(string command)
+    {
+        RunUntil(() => Data.PlayerDataMgr.Chat.IsChatServerConnected);
+        TapWhen("PanelMap(Clone)/MiniChat/ChatBtn");
+        RunUntil(() => Active("TableChatGeneral(Clone)/ClickSendBtn") != null);
+        Host.Type("ChatClickInputField", command);
+        Host.Tap("ClickSendBtn");
+        Host.Tap("PanelChat(Clone)/CloseBtn");
+        RunUntil(() => Active("PanelChat(Clone)") == null);
+    }
+
     /// <summary>The server's players back to its data file, so a test does not see what the tests before it changed.</summary>
     public static void ResetWorld()
     {

@@ -10,13 +10,6 @@ public class JobsArenaTests
 {
     public JobsArenaTests() { GameFixture.ResetWorld(); }
 
-    static void Alert(string text)
-    {
-        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == text);
-        Host.Tap("PanelAlert(Clone)/OkBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
-    }
-
     /// <summary>From the city through the map to the area's panel.</summary>
     static void OpenFromMap(string check, string panel)
     {
@@ -49,13 +42,13 @@ public class JobsArenaTests
         // every card taken out: the tab's own check
         for (int i = 0; i < before; i++) GameFixture.TapWhen(wait + "#0");
         Host.Tap("TableArenaDefense(Clone)/SettingBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_need_defense_one_card_at_least));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_need_defense_one_card_at_least));
         Assert.Equal(before, GameFixture.PlayerData().arena_defense_formation.Count);
 
         // one card in: saved
         GameFixture.TapWhen("TableArenaDefense(Clone)/GridLayoutGroup/m_Content/FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
         Host.Tap("TableArenaDefense(Clone)/SettingBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_setting_success));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_setting_success));
         Assert.Single(GameFixture.PlayerData().arena_defense_formation);
         Assert.Single(Data.PlayerDataMgr.User.ArenaInfo.DefenseFormation);
     }
@@ -84,24 +77,12 @@ public class JobsArenaTests
         GameFixture.RunUntil(() => GameFixture.Active("PanelArenaHistoryRank(Clone)") == null);
     }
 
-    /// <summary>A GM command typed in the map's chat, as the game's GM player does.</summary>
-    static void Gm(string command)
-    {
-        GameFixture.RunUntil(() => Data.PlayerDataMgr.Chat.IsChatServerConnected);
-        GameFixture.TapWhen("PanelMap(Clone)/MiniChat/ChatBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("TableChatGeneral(Clone)/ClickSendBtn") != null);
-        Host.Type("ChatClickInputField", command);
-        Host.Tap("ClickSendBtn");
-        Host.Tap("PanelChat(Clone)/CloseBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("PanelChat(Clone)") == null);
-    }
-
     [Fact]
     public void ArenaWeeklySettlementNotices()
     {
         GameFixture.EnterCity();
         GameFixture.TapWhen("MapBtn/AnimBtn");
-        Gm(".arena_settle 600");
+        GameFixture.Gm(".arena_settle 600");
         GameFixture.RunUntil(() => Data.PlayerDataMgr.User.ArenaInfo.WeeklySettleEndUtc > 0);
         Assert.Equal(GameFixture.PlayerData().arena_weekly_settle_end_utc, Data.PlayerDataMgr.User.ArenaInfo.WeeklySettleEndUtc);
         // the arena is closed while the week settles: its countdown instead
@@ -111,7 +92,7 @@ public class JobsArenaTests
         Host.Tap("PanelCountdown(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelCountdown(Clone)") == null);
 
-        Gm(".arena_settle 0");
+        GameFixture.Gm(".arena_settle 0");
         GameFixture.RunUntil(() => Data.PlayerDataMgr.User.ArenaInfo.WeeklySettleEndUtc == 0);
         Assert.Equal(0, GameFixture.PlayerData().arena_weekly_settle_end_utc);
         Host.Tap("ArenaCheck/m_CheckBtn");
@@ -129,7 +110,7 @@ public class JobsArenaTests
         GameFixture.TapWhen("TableWorldBossBattle(Clone)/BattleBtn");
         // no card in the formation: the formation's own check
         GameFixture.TapWhen("PanelFormationWorldBoss(Clone)/BattleBtn");
-        Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_select_xxx_card_at_least), DbcManager.GetConfig().world_boss_formation_min));
+        GameFixture.Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_select_xxx_card_at_least), DbcManager.GetConfig().world_boss_formation_min));
 
         long gold = GameFixture.PlayerData().gold;
         Host.Tap("PanelFormationWorldBoss(Clone)/AutoPlaceBtn");
@@ -198,7 +179,7 @@ public class JobsArenaTests
         GameFixture.TapWhen("ArenaNpcBar(Clone)/ChallengeBtn#0");
         // no card in the formation: the server's check
         GameFixture.TapWhen("PanelFormationArenaNpc(Clone)/BattleBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_please_select_card_to_fight));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_please_select_card_to_fight));
         Assert.Equal(ticket, GameFixture.PlayerData().ticket);
 
         FightToArenaScore("PanelFormationArenaNpc(Clone)");
@@ -215,7 +196,7 @@ public class JobsArenaTests
         GameFixture.RunUntil(() => GameFixture.Active("ArenaDuelPlayerBar(Clone)/ChallengeBtn#0") != null);
         // the list just came: a refresh waits for its countdown
         Host.Tap("TableArenaDuel(Clone)/RefreshBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_refresh_cooldowning));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_refresh_cooldowning));
         // the countdown over (on the server; the tab asks again): a new list and a new countdown
         GameServer.Player dev = GameFixture.Server.World.Accounts["dev"];
         dev.ArenaDuelRefreshUtc = 0;

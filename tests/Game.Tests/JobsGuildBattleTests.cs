@@ -18,13 +18,6 @@ public class JobsGuildBattleTests
         Host.Wait(0.1f);
     }
 
-    static void Alert(string text)
-    {
-        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == text);
-        Host.Tap("PanelAlert(Clone)/OkBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
-    }
-
     /// <summary>Turns the sheet panel's tab of that name on.</summary>
     static void Tab(string panel, string name)
     {
@@ -54,18 +47,6 @@ public class JobsGuildBattleTests
         g.Enrolled = true;
         g.Defensers.AddRange(defensers);
         return g;
-    }
-
-    /// <summary>A GM line typed in the chat from the map.</summary>
-    static void Gm(string command)
-    {
-        GameFixture.RunUntil(() => Data.PlayerDataMgr.Chat.IsChatServerConnected);
-        GameFixture.TapWhen("PanelMap(Clone)/MiniChat/ChatBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("TableChatGeneral(Clone)/ClickSendBtn") != null);
-        Host.Type("ChatClickInputField", command);
-        Host.Tap("ClickSendBtn");
-        Host.Tap("PanelChat(Clone)/CloseBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("PanelChat(Clone)") == null);
     }
 
     /// <summary>The active object of that name under a root, at any depth.</summary>
@@ -108,13 +89,13 @@ public class JobsGuildBattleTests
 
         // nobody picked: the panel's own range check
         GameFixture.TapWhen("PanelGuildBattleEnroll(Clone)/EnrollBtn");
-        Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_guild_battle_member_join_battle_out_limit), DbcManager.GetConfig().guild_battle_defenser_count_min, DbcManager.GetConfig().guild_battle_defenser_count_max));
+        GameFixture.Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_guild_battle_member_join_battle_out_limit), DbcManager.GetConfig().guild_battle_defenser_count_min, DbcManager.GetConfig().guild_battle_defenser_count_max));
 
         // the dev (who has a defense) as the defenser
         GameFixture.TapWhen("PanelGuildBattle(Clone)/GuildBattleEnrollBtn");
         TapMember("GuildBattleEnrollBar(Clone)", "Dev", "CheckBtn");
         Host.Tap("PanelGuildBattleEnroll(Clone)/EnrollBtn");
-        Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_xxx_guild_member_enrolled_guild_battle), 1));
+        GameFixture.Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_xxx_guild_member_enrolled_guild_battle), 1));
         Assert.True(g.Enrolled);
         Assert.Equal(new long[] { 10001 }, g.Defensers);
 
@@ -133,7 +114,7 @@ public class JobsGuildBattleTests
         // surrender at once: the server's lock says how many minutes first
         Host.Tap("PanelGuildBattle(Clone)/GuildBattleSurrenderBtn");
         GameFixture.TapWhen("PanelGuildBattleSurrenderConfirm(Clone)/OkBtn");
-        Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_can_surrender_guild_battle_after_xxx_minutes), DbcManager.GetConfig().guild_battle_surrender_lock_seconds / 60));
+        GameFixture.Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_can_surrender_guild_battle_after_xxx_minutes), DbcManager.GetConfig().guild_battle_surrender_lock_seconds / 60));
 
         // attack the building: its panel, the formation, an auto battle
         Host.Tap(Building(enemy).transform.Find("m_CheckBtn").gameObject);
@@ -143,7 +124,7 @@ public class JobsGuildBattleTests
         GameFixture.TapWhen(wait);
         Host.Wait(0.2f);
         Host.Tap("PanelFormationGuildBattle(Clone)/BattleBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_guild_formation_need_place_one_card_each_round));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_guild_formation_need_place_one_card_each_round));
         // a second card, dragged to the second round
         GameFixture.TapWhen(wait);
         Host.Wait(0.2f);
@@ -198,10 +179,10 @@ public class JobsGuildBattleTests
         Host.Wait(0.2f);
         GameFixture.TapWhen(wait);
         Host.Tap("TableGuildBattleInfoPlaceDefense(Clone)/SettingBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_guild_formation_need_place_one_card_each_round));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_guild_formation_need_place_one_card_each_round));
         Host.Drag("TableGuildBattleInfoPlaceDefense(Clone)/FormationSlotRound1Parents1", "TableGuildBattleInfoPlaceDefense(Clone)/FormationSlotRound2Parents0");
         Host.Tap("TableGuildBattleInfoPlaceDefense(Clone)/SettingBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_setting_success));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_setting_success));
         pb.login.S_INIT_DATA rival = GameFixture.PlayerData("rival");
         Assert.Single(rival.guild_defense_formation_round_1);
         Assert.Single(rival.guild_defense_formation_round_2);
@@ -210,7 +191,7 @@ public class JobsGuildBattleTests
         // only the leader or a vice leader sets the auto-renewal
         Host.Tap("PanelGuildBattle(Clone)/GuildBattleMemberBtn");
         GameFixture.TapWhen("PanelGuildBattleMember(Clone)/AutoEnrollBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_only_leader_or_vice_leader_can_set_auto_enroll));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_only_leader_or_vice_leader_can_set_auto_enroll));
 
         // the leader: the rival's defense from the members list, then the auto-renewal
         GameServer.Guild g = Enrolled(10001, 10002);
@@ -222,7 +203,7 @@ public class JobsGuildBattleTests
         Assert.Equal("Rival", GameFixture.Text("PanelGuildBattleMemberBattleInfo(Clone)/UserName"));
         Host.Tap("PanelGuildBattleMemberBattleInfo(Clone)/CloseBtn");
         GameFixture.TapWhen("PanelGuildBattleMember(Clone)/AutoEnrollBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_enroll_guild_battle_next_week_success));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_enroll_guild_battle_next_week_success));
         Assert.True(g.AutoRenew);
         Assert.NotNull(GameFixture.Active("PanelGuildBattleMember(Clone)/AutoEnrollMark"));
         Host.Tap("PanelGuildBattleMember(Clone)/CloseBtn");
@@ -286,7 +267,7 @@ public class JobsGuildBattleTests
         g.Contribution[10002] = 1;
         GameFixture.EnterCity();
         GameFixture.TapWhen("MapBtn/AnimBtn");
-        Gm(".guild_settle 600");
+        GameFixture.Gm(".guild_settle 600");
         GameFixture.RunUntil(() => Data.PlayerDataMgr.GuildBattle.WeeklySettleEndUtc > 0);
         // the guild battle is closed while the week settles: its countdown instead
         GameFixture.TapWhen("GuildBattleCheck/m_CheckBtn");
@@ -296,7 +277,7 @@ public class JobsGuildBattleTests
         GameFixture.RunUntil(() => GameFixture.Active("PanelCountdown(Clone)") == null);
 
         // the end: the reward shows on the next entry to the city; no auto-renewal, no enrolment
-        Gm(".guild_settle 0");
+        GameFixture.Gm(".guild_settle 0");
         GameFixture.RunUntil(() => Data.PlayerDataMgr.GuildBattle.WeeklySettleEndUtc == 0);
         Assert.False(g.Enrolled);
         GameFixture.EnterCity();

@@ -30,13 +30,6 @@ public class JobsGuildTests
         }
     }
 
-    static void Alert(string text)
-    {
-        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == text);
-        Host.Tap("PanelAlert(Clone)/OkBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
-    }
-
     static GameServer.Guild GuildOf(string account) { return World.GuildOf(World.Accounts[account]); }
 
     /// <summary>The stranger out of any guild (disbanding the guild it leads alone, through the panel) and free to apply.</summary>
@@ -51,7 +44,7 @@ public class JobsGuildTests
         OpenGuild();
         Host.Tap("PanelGuild(Clone)/DisbandBtn");
         GameFixture.TapWhen("PanelGuildDisbandConfirm(Clone)/OkBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_disband_guild));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_disband_guild));
         Assert.Null(GuildOf("stranger"));
         Host.Tap("PanelGuild(Clone)/CloseBtn");
     }
@@ -104,7 +97,7 @@ public class JobsGuildTests
         // a name no guild has: the server says so
         Host.Type("TableGuildList(Clone)/SearchClickInputField", "NoSuchGuild");
         Host.Tap("TableGuildList(Clone)/ClickSearchBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_searched_guild_not_exsit));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_searched_guild_not_exsit));
 
         // search, the guild's info, apply from there
         Host.Type("TableGuildList(Clone)/SearchClickInputField", "DevG");
@@ -129,7 +122,7 @@ public class JobsGuildTests
         GameFixture.RunUntil(() => GameFixture.Active("TableGuildNew(Clone)/MakeGuildBtn") != null);
         Host.Type("TableGuildNew(Clone)/GuildNameInputField", "Strays");
         Host.Tap("TableGuildNew(Clone)/MakeGuildBtn");
-        Alert(GameFixture.Ui(garravex.UIText.text_guild_introduction_input_placeholder));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.text_guild_introduction_input_placeholder));
         Host.Type("TableGuildNew(Clone)/GuildIntroductionInputField", "Lost and found");
         Host.Tap("TableGuildNew(Clone)/MakeGuildBtn");
         GameFixture.TapWhen("PanelGuildMakeConfirm(Clone)/OkBtn");
@@ -170,16 +163,16 @@ public class JobsGuildTests
         remove.SetActive(true);
         Host.Tap(remove);
         GameFixture.TapWhen("PanelGuildDeleteMemberConfirm(Clone)/OkBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_delete_guild_member_success));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_delete_guild_member_success));
         GameFixture.RunUntil(() => Cell("GuildMemberBar(Clone)", "Drifter") == null);
         Assert.Null(g.Member(20950));
 
         // the leader cannot quit, nor disband while others are in
         Host.Tap("PanelGuild(Clone)/QuitBtn");
         GameFixture.TapWhen("PanelGuildQuitConfirm(Clone)/OkBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_leader_cannot_quit_guild));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_leader_cannot_quit_guild));
         Host.Tap("PanelGuild(Clone)/DisbandBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_can_disband_guild_when_only_one_in));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_can_disband_guild_when_only_one_in));
 
         // introduction and notice
         Tab("Guild info");
@@ -198,7 +191,7 @@ public class JobsGuildTests
         Host.Tap("PanelGuild(Clone)/AppointViceLeaderBtn");
         TapIn("AppointViceLeaderBar(Clone)", "Rival", "CheckBtn");
         GameFixture.TapWhen("PanelGuildAppointViceLeader(Clone)/OkBtn");
-        Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_appointed_xxx_vice_leader), "[Rival]"));
+        GameFixture.Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_appointed_xxx_vice_leader), "[Rival]"));
         Assert.Equal(commdef.GUILD_POSITION.GP_VICE_LEADER, g.Member(10002).position);
 
         // the rival as leader: a wrong number first, then the one shown
@@ -208,12 +201,12 @@ public class JobsGuildTests
         GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelGuildAppointLeaderConfirm(Clone)/RandomNum")));
         Host.Type("PanelGuildAppointLeaderConfirm(Clone)/InputBox", "1");
         GameFixture.TapWhen("PanelGuildAppointLeaderConfirm(Clone)/OkBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_input_error));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_input_error));
         Host.Type("PanelGuildAppointLeaderConfirm(Clone)/InputBox", GameFixture.Text("PanelGuildAppointLeaderConfirm(Clone)/RandomNum"));
         GameFixture.TapWhen("PanelGuildAppointLeaderConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Text("PanelGuild(Clone)/LeaderName") == "Rival");
         Assert.Equal(commdef.GUILD_POSITION.GP_LEADER, g.Member(10002).position);
-        Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_appointed_xxx_leader), "Rival"));
+        GameFixture.Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_appointed_xxx_leader), "Rival"));
 
         // the rival gives it back, and the dev quits... as the rival instead: the rival leaves and comes back
         GameFixture.EnterCity("rival", "rival");
@@ -225,10 +218,10 @@ public class JobsGuildTests
         Host.Type("PanelGuildAppointLeaderConfirm(Clone)/InputBox", GameFixture.Text("PanelGuildAppointLeaderConfirm(Clone)/RandomNum"));
         GameFixture.TapWhen("PanelGuildAppointLeaderConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Text("PanelGuild(Clone)/LeaderName") == "Dev");
-        Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_appointed_xxx_leader), "Dev"));
+        GameFixture.Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_appointed_xxx_leader), "Dev"));
         Host.Tap("PanelGuild(Clone)/QuitBtn");
         GameFixture.TapWhen("PanelGuildQuitConfirm(Clone)/OkBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_quit_guild));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_quit_guild));
         GameFixture.RunUntil(() => GameFixture.Active("TableGuildList(Clone)") != null);
         Assert.Null(g.Member(10002));
         Host.Tap("PanelGuild(Clone)/CloseBtn");
@@ -264,7 +257,7 @@ public class JobsGuildTests
         Host.Tap(ShopCell("Mystic scroll").GetComponent<GuildShopCell>().NormalCellBtn.gameObject);
         GameFixture.TapWhen("PanelGuildShopBuyScroll(Clone)/BuyBtn");
         GameFixture.TapWhen("PanelGuildShopBuyConfirm(Clone)/OkBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
         Assert.Equal(points - 100, d.guild_point);
         Assert.Equal(int.Parse(times.Split('/')[0]) + 1 + "/" + times.Split('/')[1], ShopCell("Mystic scroll").GetComponent<GuildShopCell>().BoughtTimes.text);
         Assert.Equal((points - 100).ToString(), GameFixture.Text("PanelGuild(Clone)/GuildPoint"));
@@ -275,7 +268,7 @@ public class JobsGuildTests
         Host.Tap(ShopCell("Attack rate").GetComponent<GuildShopCell>().TechCellBtn.gameObject);
         GameFixture.TapWhen("PanelGuildShopBuyTech(Clone)/BuyBtn");
         GameFixture.TapWhen("PanelGuildTechBuyConfirm(Clone)/OkBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
         Assert.Equal(level + 1, d.guild_tech.Find(x => x.tech_id == 1).level);
         Assert.True(d.guild_point < points - 100);
         Host.Tap("PanelGuild(Clone)/CloseBtn");
@@ -290,7 +283,7 @@ public class JobsGuildTests
         Host.Tap(ShopCell("Mystic scroll").GetComponent<GuildShopCell>().NormalCellBtn.gameObject);
         GameFixture.TapWhen("PanelGuildShopBuyScroll(Clone)/BuyBtn");
         GameFixture.TapWhen("PanelGuildShopBuyConfirm(Clone)/OkBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_guild_point_not_enough));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_guild_point_not_enough));
         Host.Tap("PanelGuild(Clone)/CloseBtn");
     }
 }

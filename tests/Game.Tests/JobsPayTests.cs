@@ -10,14 +10,6 @@ public class JobsPayTests
 {
     public JobsPayTests() { GameFixture.ResetWorld(); }
 
-    static void Alert(garravex.UIText id)
-    {
-        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelAlert(Clone)/Content")));
-        Assert.Equal(DbcManager.GetUIText(id), GameFixture.Text("PanelAlert(Clone)/Content"));
-        GameFixture.TapWhen("PanelAlert(Clone)/OkBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
-    }
-
     /// <summary>The game's IAPManager starts the store at the first log-in of a run; dropping it makes the next
     /// log-in start it again, as a fresh start of the player would.</summary>
     static void RestartStore()
@@ -63,7 +55,7 @@ public class JobsPayTests
             GameFixture.TapWhen("PayShopCell(Clone)/CellBtn#2");
             GameFixture.TapWhen("PanelPayShopBuyPackage(Clone)/BuyBtn");
             GameFixture.TapWhen("PanelIAPConfirm(Clone)/OkBtn");
-            Alert(garravex.UIText.alert_buy_failed_payment_declined);
+            GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_buy_failed_payment_declined));
             Assert.Equal(0, dev.diamond);
 
             // the server pushes the package as sold: its cell locks, and its panel offers no Buy
@@ -87,7 +79,7 @@ public class JobsPayTests
             GameFixture.TapWhen("CityUI/LimitedGiftBtn/MainBtn");
             GameFixture.TapWhen("MonthlyLimitGiftCell(Clone)/BuyBtn");
             GameFixture.TapWhen("PanelIAPConfirm(Clone)/OkBtn");
-            Alert(garravex.UIText.alert_buy_failed_payment_declined);
+            GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_buy_failed_payment_declined));
             GameFixture.TapWhen("PanelGiftMonthlyLimit(Clone)/CloseBtn");
         });
     }
@@ -108,7 +100,7 @@ public class JobsPayTests
         string none = string.Format(DbcManager.GetUIText(garravex.UIText.text_xxx_buy_times_remaining), 0);
         GameFixture.RunUntil(() => GameFixture.Text("PanelGiftMonthlyLimit(Clone)/RemainBuyTimes") == none);
         GameFixture.TapWhen("MonthlyLimitGiftCell(Clone)/BuyBtn");
-        Alert(garravex.UIText.alert_shop_no_buy_times);
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_shop_no_buy_times));
         Assert.Null(GameFixture.Active("PanelIAPConfirm(Clone)"));
 
         // then the activity ends: the panel closes itself and the city's button goes

@@ -141,13 +141,6 @@ public class JobsRuneTests
         GameFixture.RunUntil(() => GameFixture.Active("PanelCard(Clone)") == null);
     }
 
-    static void Alert(string text)
-    {
-        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == text);
-        Host.Tap("PanelAlert(Clone)/OkBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
-    }
-
     static int EngravedShown(commdef.RUNE_SLOT slot)
     {
         return GameFixture.Active("EngravedRuneSlotList" + ((int)slot - 1)) == null ? 0 : 1;
@@ -369,7 +362,7 @@ public class JobsRuneTests
         SelectBagRune(top);
         Host.Tap("BagRuneDetail/PowerupBtn");
         GameFixture.TapWhen("TableRuneUp(Clone)/RuneUpBtn");
-        Alert(GameFixture.Ui(garravex.UIText.alert_rune_reach_max_level));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_rune_reach_max_level));
         Assert.Equal(DbcManager.GetConfig().rune_max_level, top.data.level);
         CloseCard();
     }
@@ -462,7 +455,7 @@ public class JobsRuneTests
             Host.Tap("BagRuneDetail/PowerupBtn");
             GameFixture.TapWhen("PanelRuneUp(Clone)/m_TableToggleParent/TableToggle(Clone)/m_UncheckBtn");
             GameFixture.TapWhen("TableRunePrefixTransform(Clone)/PrefixTransformBtn");
-            Alert(GameFixture.Ui(garravex.UIText.alert_rune_prefix_stone_not_enough));
+            GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_rune_prefix_stone_not_enough));
             CloseCard();
         }
         finally

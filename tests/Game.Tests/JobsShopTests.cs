@@ -40,15 +40,6 @@ public class JobsShopTests
         Tap(confirmPanel + "/OkBtn");
     }
 
-    /// <summary>Waits for the alert saying text, and closes it.</summary>
-    static void Alert(string text)
-    {
-        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelAlert(Clone)/Content")));
-        Assert.Equal(text, GameFixture.Text("PanelAlert(Clone)/Content"));
-        Tap("PanelAlert(Clone)/OkBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
-    }
-
     /// <summary>The dev account in the city with at least this much to spend (other tests spend it, or start the account over)
     /// and room in its card bag.</summary>
     static pb.login.S_INIT_DATA EnterCityWith(int gold, int diamond, int glory)
@@ -111,7 +102,7 @@ public class JobsShopTests
             Tap(cell.Find("BuyBtn").gameObject);
             GameFixture.RunUntil(() => GameFixture.Active(buyPanels[k] + "/BuyBtn") != null);
             TapAndConfirm(Host.Find(buyPanels[k] + "/BuyBtn"), "PanelMagicShopBuyConfirm(Clone)");
-            Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
+            GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
 
             Assert.Equal(gold - slot.goods.price, dev.gold);
             Assert.Equal(dev.gold.ToString("N0"), GameFixture.Text("PanelShop(Clone)/Gold"));
@@ -185,7 +176,7 @@ public class JobsShopTests
             Tap(Cell("GloryShopCell(Clone)", i).Find("NormalContainer/NormalCellBtn").gameObject);
             GameFixture.RunUntil(() => GameFixture.Active(panel + "/BuyBtn") != null);
             TapAndConfirm(Host.Find(panel + "/BuyBtn"), "PanelGloryShopBuyConfirm(Clone)");
-            Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
+            GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
 
             Assert.Equal(glory - row.price, dev.glory);
             Assert.Equal(dev.glory.ToString(), GameFixture.Text("PanelShop(Clone)/Glory"));
@@ -203,7 +194,7 @@ public class JobsShopTests
         Tap(techCell.Find("TechContainer/TechCellBtn").gameObject);
         GameFixture.RunUntil(() => GameFixture.Active("PanelGloryShopBuyTech(Clone)/BuyBtn") != null);
         TapAndConfirm(Host.Find("PanelGloryShopBuyTech(Clone)/BuyBtn"), "PanelGloryTechBuyConfirm(Clone)");
-        Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
         Assert.Equal(level + 1, dev.tech_info.Find(t => t.tech_id == tech.id).level);
         Assert.Equal(before - DbcManager.GetGloryTechLevel(tech.id, level + 1).price, dev.glory);
         Assert.Equal("Lv." + (level + 1), techCell.Find("CurrentLevel").GetComponent<UnityEngine.UI.Text>().text);
@@ -222,7 +213,7 @@ public class JobsShopTests
         Tap(Cell("GloryShopCell(Clone)", 0).Find("NormalContainer/NormalCellBtn").gameObject);
         GameFixture.RunUntil(() => GameFixture.Active("PanelGloryShopBuyScroll(Clone)/BuyBtn") != null);
         TapAndConfirm(Host.Find("PanelGloryShopBuyScroll(Clone)/BuyBtn"), "PanelGloryShopBuyConfirm(Clone)");
-        Alert(GameFixture.Ui(garravex.UIText.alert_glory_not_enough));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_glory_not_enough));
         Assert.DoesNotContain(rival.glory_shop_info, s => s.current_buy_times > 0);
         Tap("PanelShop(Clone)/CloseBtn");
     }
@@ -240,7 +231,7 @@ public class JobsShopTests
         garravex.MiscItem pack = DbcManager.GetMiscItem(rows[i].misc_item_id);
         long gold = dev.gold, diamond = dev.diamond;
         TapAndConfirm(Cell("DiamondShopCell(Clone)", i).Find("CellBtn").gameObject, "PanelDiamondShopBuyConfirm(Clone)");
-        Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
         Assert.Equal(diamond - rows[i].price, dev.diamond);
         Assert.Equal(gold + pack.base_gold + pack.addition_gold, dev.gold);
         Assert.Equal(dev.gold.ToString("N0"), GameFixture.Text("PanelShop(Clone)/Gold"));
@@ -251,7 +242,7 @@ public class JobsShopTests
         Tap(Cell("DiamondShopCell(Clone)", i).Find("CellBtn").gameObject);
         GameFixture.RunUntil(() => GameFixture.Active("PanelDiamondShopBuyDoubleExp(Clone)/BuyBtn") != null);
         TapAndConfirm(Host.Find("PanelDiamondShopBuyDoubleExp(Clone)/BuyBtn"), "PanelDiamondShopBuyConfirm(Clone)");
-        Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
         Assert.Equal(diamond - rows[i].price, dev.diamond);
         Assert.True(dev.double_exp.expired_utc > GameServer.World.UtcNow());
 
@@ -261,7 +252,7 @@ public class JobsShopTests
         Tap(Cell("DiamondShopCell(Clone)", i).Find("CellBtn").gameObject);
         GameFixture.RunUntil(() => GameFixture.Active("PanelDiamondShopBuyPackage(Clone)/BuyBtn") != null);
         TapAndConfirm(Host.Find("PanelDiamondShopBuyPackage(Clone)/BuyBtn"), "PanelDiamondShopBuyConfirm(Clone)");
-        Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
         Assert.True(dev.diamond < diamond);
         Assert.Equal(dev.diamond.ToString("N0"), GameFixture.Text("PanelShop(Clone)/Diamond"));
         Tap("PanelShop(Clone)/CloseBtn");
@@ -280,7 +271,7 @@ public class JobsShopTests
         GameFixture.RunUntil(() => GameFixture.Active("DiamondShopCell(Clone)#" + i) != null);
         long diamond = dev.diamond;
         TapAndConfirm(Cell("DiamondShopCell(Clone)", i).Find("CellBtn").gameObject, "PanelDiamondShopBuyConfirm(Clone)");
-        Alert(GameFixture.Ui(garravex.UIText.alert_energy_sufficient_cannot_buy));
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_energy_sufficient_cannot_buy));
         Assert.Equal(diamond, dev.diamond);
         Tap("PanelShop(Clone)/CloseBtn");
     }
@@ -299,7 +290,7 @@ public class JobsShopTests
         string answer = "当前平台不支持IAP。";
         long diamond = dev.diamond;
         TapAndConfirm(Cell("PayShopCell(Clone)", 0).Find("CellBtn").gameObject, "PanelIAPConfirm(Clone)");
-        Alert(answer);
+        GameFixture.Alert(answer);
         Assert.Equal(diamond, dev.diamond);
 
         // the month card opens its own panel first; the same answer
@@ -307,7 +298,7 @@ public class JobsShopTests
         Tap(Cell("PayShopCell(Clone)", m).Find("CellBtn").gameObject);
         GameFixture.RunUntil(() => GameFixture.Active("PanelPayShopBuyMonthCard(Clone)/BuyBtn") != null);
         TapAndConfirm(Host.Find("PanelPayShopBuyMonthCard(Clone)/BuyBtn"), "PanelIAPConfirm(Clone)");
-        Alert(answer);
+        GameFixture.Alert(answer);
 
         // the server pushes the month card as bought, and a pay activity the table does not hold
         GameServer.Client client = GameClient("dev");
