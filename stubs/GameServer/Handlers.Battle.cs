@@ -450,7 +450,11 @@ namespace GameServer
                 c.World.GuildAttackEnd(p, b.RivalUserId, win);
             }
             if (win && b.Type == commdef.BATTLE_TYPE.PVE_CHAPTER) end.chapter_pass_reward = ChapterWin(c, b.BattleId);
-            if (win && b.Type == commdef.BATTLE_TYPE.PVE_DUNGEON) DungeonWin(c, b);
+            if (win && b.Type == commdef.BATTLE_TYPE.PVE_DUNGEON)
+            {
+                DungeonWin(c, b);
+                end.loot_chest = DungeonLoot(c, b.BattleId);
+            }
             if (win && b.Type == commdef.BATTLE_TYPE.PVE_SECRET) end.loot_chest = SecretLoot(c, b.SecretTemplate);
             if (win && b.Type == commdef.BATTLE_TYPE.PVE_TOWER) TowerWin(c, b.BattleId);
             if (win && arena) end.loot_glory = LootGlory;
@@ -517,6 +521,22 @@ namespace GameServer
             pb.user.S_DUNGEON_UPDATE up = new pb.user.S_DUNGEON_UPDATE();
             up.dungeon_progress.Add(dp);
             c.Send(pb.OPCODE.USER_S_DUNGEON_UPDATE, up);
+        }
+
+        /// <summary>A won dungeon floor's chest: one secret ticket of the floor's first monster card (no table names the
+        /// dungeon's loot), announced in the chat.</summary>
+        static pb.battle.Chest DungeonLoot(Client c, int battleId)
+        {
+            JToken pack = Dbc.Row("monster_pack", Dbc.Int(Dbc.Row("dungeon_battle", battleId), "monster_pack_id"));
+            int templateId = Dbc.Int(pack["monster"][0], "template_id");
+            pb.common.SecretTicket ticket = c.Player.Data.secret_ticket.Find(x => x.card_template == templateId);
+            if (ticket == null) c.Player.Data.secret_ticket.Add(ticket = new pb.common.SecretTicket { card_template = templateId });
+            ticket.count++;
+            pb.user.S_SECRET_TICKET_UPDATE up = new pb.user.S_SECRET_TICKET_UPDATE();
+            up.secret_ticket.Add(ticket);
+            c.Send(pb.OPCODE.USER_S_SECRET_TICKET_UPDATE, up);
+            Announce(c, pb.chat.MESSAGE_TYPE.GAIN_SECRET_ITEM, templateId);
+            return new pb.battle.Chest { loot_secret_ticket = templateId };
         }
 
         /// <summary>Counts the allies' cards of a won dungeon floor into the floor's card-used ranking.</summary>

@@ -40,6 +40,7 @@ public class JobsBattleEndTests
             GameObject dragger = GameFixture.Active("BattleUI/GemDragger");
             if (dragger != null && dragger.GetComponent<GemDragger>().enabled && GameFixture.Active("AutoToggle/m_UncheckBtn") != null) Host.Tap("AutoToggle/m_UncheckBtn");
             if (seen == 0 && GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            if (seen == 0 && GameFixture.Active("PanelBattleLootOther(Clone)/OkBtn") != null) Host.Tap("PanelBattleLootOther(Clone)/OkBtn");
             return false;
         }, 150f);
         GamePrefs.SaveBattleAutoFight(false);

@@ -43,6 +43,7 @@ public class JobsDungeonTests
         {
             if (GameFixture.Active(path) != null) return true;
             Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            if (GameFixture.Active("PanelBattleLootOther(Clone)/OkBtn") != null) Host.Tap("PanelBattleLootOther(Clone)/OkBtn");
             return false;
         }, 30f);
     }
