@@ -121,10 +121,9 @@ public class JobsArenaTests
         GameFixture.RunUntil(() => GameFixture.Text("PanelBattleEnd(Clone)/BattleWorldBoss/Damage") == (dev.WorldBossDamage - damage).ToString("N0"));
         Assert.Equal(gold + 100, GameFixture.PlayerData().gold);
 
-        // a tap ends the count, the next opens the chest, and its items show
+        // the count has ended: a tap opens the chest, and its items show
         Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
         Host.Wait(1f);
-        Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
         GameFixture.RunUntil(() => GameFixture.Text("WorldBossLootSlot(Clone)/LootCount") == "x100");
         Assert.Equal(GameFixture.Ui(garravex.UIText.text_chest_reward), GameFixture.Text("PanelBattleLootWorldBossChest(Clone)/ChestRewardText"));
         Assert.NotNull(GameFixture.Active("PanelBattleLootWorldBossChest(Clone)/ChestGrade/GradeF"));

@@ -300,7 +300,7 @@ public class JobsStartTests
             // the other language, confirmed: saved, back to the title
             Host.Tap("SelectLanguageBtn");
             GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelSelectLanguage(Clone)/OkBtnName")));
-            Host.Tap("LanguageToggleParent/LanguageToggle(Clone)/m_UncheckBtn");
+            Host.Tap("LanguageToggleParent/LanguageToggle(Clone)/m_UncheckBtn#0");
             Host.Tap("PanelSelectLanguage(Clone)/OkBtn");
             GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelChangeLanguageConfirm(Clone)/OkBtnName")));
             Host.Tap("PanelChangeLanguageConfirm(Clone)/OkBtn");

@@ -1,11 +1,13 @@
 // Stand-in for Unity's prefab and scene assets: a prefab load or a scene load builds the objects from the
 // game's own classes. A prefab is a GameObject named like the prefab holding the game's MonoBehaviour of
 // that name; a scene is a root object holding its game component. Where that is not enough, the table below
-// says which components (game or engine, by simple name) sit on the root ("" key) and on named children.
+// says which components (game or engine, by simple name) sit on the root ("" key) and on named children;
+// a child name written "!Name" starts inactive, as a part the game's code shows itself (SetActive(true)) when it needs it.
 // Then every unset serialized field (public or [SerializeField]) of the game's components whose type is
 // GameObject or a Component becomes a blank child named like the field, holding that component and filled
 // the same way (at most 6 deep; a type already being filled up the chain is left null); arrays and lists
-// of them get 3 blank elements named field + index (an array named with a larger digit, as Ally5CardParent, that many). Abstract types get a child only when their assembly has
+// of them get 3 blank elements named field + index (an array named with a larger digit, as Ally5CardParent, that many; one
+// whose elements from 0 the table names, as many as it names). Abstract types get a child only when their assembly has
 // exactly one concrete kind of them, or the kinds table below names one for that field. Null serialized plain values are made as Unity makes them ([Serializable]
 // classes new, arrays and lists of other things empty). A blank child made for a Text field also gets an Outline (the game
 // reads Text.GetComponent<Outline>()). An unset serialized TextAsset field gets the text file named like the field
@@ -58,6 +60,8 @@ namespace UnityEngine {
             { "City/Rune/*", ": RuneStone" },
             // The arena NPCs' avatars (arena_npc.avatar_prefab_name), also the dialog NPCs' (dialog_npc.image, with its face).
             { "npc_1", ": RectTransform NpcAvatar" }, { "npc_2", ": RectTransform NpcAvatar" }, { "npc_3", ": RectTransform NpcAvatar" },
+            // The map has a chapter check for each chapter of the table (chapter.json: 2).
+            { "PanelMap", ": Canvas GraphicRaycaster PanelMap; ChapterChecks0: ; ChapterChecks1: " },
             // The chapter's clear reward preview plays its animation as the panel opens.
             { "PanelChapter", ": Canvas GraphicRaycaster PanelChapter; ClearReward: ChapterClearReward Animator" },
             { "FormationCardSlot", ": RectTransform FormationCardSlot" },
@@ -68,9 +72,14 @@ namespace UnityEngine {
                 + " flutter_effect_cast_spell: FlutterCastSpell; flutter_effect_trigger_spell: FlutterTriggerSpell; flutter_effect_trigger_rune_prefix: FlutterTriggerRunePrefix;"
                 + " flutter_effect_reflect: FlutterReflect; flutter_effect_killed_loot_gold: FlutterKilledLoot; flutter_effect_killed_loot_diamond: FlutterKilledLoot;"
                 + " flutter_effect_killed_loot_energy: FlutterKilledLoot; flutter_effect_killed_loot_ticket: FlutterKilledLoot" },
-            // The battle end's results and the chapter-clear reward play their animation.
-            { "PanelBattleEnd", ": Canvas GraphicRaycaster PanelBattleEnd; BattleVictory: BattleEndResultCommon Animator; BattleDefeated: BattleEndResultCommon Animator;"
-                + " BattleDraw: BattleEndResultCommon Animator; WorldBossBattleVictory: BattleEndResultWorldBoss Animator; BattleClearReward: BattleEndClearReward Animator" },
+            // The battle end's results and the chapter-clear reward play their animation. Its parts start hidden; its procedures show each they use.
+            // The reward hides GloryReward's parent: a box of its own.
+            { "PanelBattleEnd", ": Canvas GraphicRaycaster PanelBattleEnd; !BattleVictory: BattleEndResultCommon Animator; !BattleDefeated: BattleEndResultCommon Animator;"
+                + " !BattleDraw: BattleEndResultCommon Animator; !WorldBossBattleVictory: BattleEndResultWorldBoss Animator; !BattleClearReward: BattleEndClearReward Animator;"
+                + " !Background: ; !BattleTime: ; !SettleAnimator: ; !BattleReward/GloryRewardBox/GloryReward: ; !BattleArenaScore: ; !BattleGuildDuel: ; !BattleWorldBoss: ; !BattleLootChest: ;"
+                + " !BattleAgain: ; !BattleAgainChapter: ; !BattleAgainDungeon: ; !BattleAgainSecret: ; !BattleAgainTower: " },
+            // The pause panel shows a boss setting only as its toggle turns on.
+            { "PanelBattlePause", ": Canvas GraphicRaycaster PanelBattlePause; !DungeonBossSetting: ; !DeathBossSetting: " },
             // A battle's card prefabs (card.default_prefab_name ...); the card shows and hides SpellIcon's parent: a box of its own.
             { "Battle/Card/*", ": RectTransform BattleCardNormal; SpellIconBox/SpellIcon: Image" },
             // A boss's stacked spells: slots of a layout height in a vertical layout.
@@ -99,8 +108,13 @@ namespace UnityEngine {
             // The settings' language and server choices are plain toggles.
             { "LanguageToggle", ": UIToggle" },
             { "ServerToggle", ": UIToggle" },
-            // TableChatGeneral sizes ChatScroll's LayoutElement from ContentLayout's rect, less ServerNotice's height.
+            // TableChatGeneral and TableChatGuild size ChatScroll's LayoutElement from ContentLayout's rect, less ServerNotice's height.
             { "TableChatGeneral", ": RectTransform TableChatGeneral; ContentLayout: RectTransform VerticalLayoutGroup; ChatScroll: ScrollRect LayoutElement; ServerNotice: Text LayoutElement" },
+            { "TableChatGuild", ": RectTransform TableChatGuild; ContentLayout: RectTransform VerticalLayoutGroup; ChatScroll: ScrollRect LayoutElement; ServerNotice: Text LayoutElement" },
+            // A chat line's system cells size their button through its layout element.
+            { "GeneralChatCell", ": RectTransform GeneralChatCell; CellCardSummon/CardBtn: Button LayoutElement; CellCardEvolve/CardBtn: Button LayoutElement;"
+                + " CellRuneMaxLevel/RuneBtn: Button LayoutElement; CellTower100Clear/TowerBtn: Button LayoutElement; CellSecretGain/CardPieceBtn: Button LayoutElement;"
+                + " CellSecretOpen/CardPieceBtn: Button LayoutElement" },
         };
         // Fields of an abstract type with several concrete kinds: "Owner.field" -> the kind its blank holds.
         static readonly Dictionary<string, string> s_Kinds = new Dictionary<string, string> {
@@ -209,8 +223,10 @@ namespace UnityEngine {
                     GameObject go = roots.FirstOrDefault(r => r.name == names[0]);
                     if (go == null) { go = new GameObject(names[0]); roots.Add(go); }
                     for (int i = 1; i < names.Length; i++) {
-                        Transform c = go.transform.Find(names[i]);
-                        go = c != null ? c.gameObject : NewChild(names[i], go);
+                        string n = names[i].TrimStart('!');
+                        Transform c = go.transform.Find(n);
+                        go = c != null ? c.gameObject : NewChild(n, go);
+                        if (n != names[i]) go.m_ActiveSelf = false;
                         if (!s_Made.Contains(go)) s_Made.Add(go);
                     }
                     foreach (string typeName in kv[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) {
@@ -268,8 +284,8 @@ namespace UnityEngine {
                         if (et == null || (v != null && ((Array)v).Length > 0)) continue;
                         // A layout's slots say their count in the name (Ally5CardParent: 5).
                         string digits = new string(f.Name.SkipWhile(ch => !char.IsDigit(ch)).TakeWhile(char.IsDigit).ToArray());
-                        int n = Math.Max(Elements, digits.Length > 0 ? int.Parse(digits) : 0);
-                        // Or as many as the table names (CardSlotParents4 in the table: 5).
+                        int n = s_Made.Any(m => m.name == f.Name + 0 && m.transform.IsChildOf(c.transform)) ? 0 : Math.Max(Elements, digits.Length > 0 ? int.Parse(digits) : 0);
+                        // Or as many as the table names (CardSlotParents4 in the table: 5; ChapterChecks0 and 1 alone: 2).
                         while (s_Made.Any(m => m.name == f.Name + n && m.transform.IsChildOf(c.transform))) n++;
                         Array a = Array.CreateInstance(ft.GetElementType(), n);
                         for (int i = 0; i < n; i++) a.SetValue(Blank(f.Name + i, et, c.gameObject, chain), i);
