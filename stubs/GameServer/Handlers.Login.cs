@@ -148,6 +148,8 @@ namespace GameServer
             p.Data.utc = World.UtcNow();
             Regenerate(p.Data);
             c.Send(pb.OPCODE.LOGIN_S_INIT_DATA, p.Data);
+            // The weekly guild battle reward is told at the first log-in after the settlement only.
+            p.Data.guild_battle_settle = null;
             // The caches that S_INIT_DATA does not carry, after it (it resets the player's data).
             pb.activity.S_GAME_ACTIVITY_UPDATE game = new pb.activity.S_GAME_ACTIVITY_UPDATE();
             game.data.AddRange(c.World.GameActivities);

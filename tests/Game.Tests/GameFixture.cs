@@ -80,6 +80,17 @@ public class GameFixture : IDisposable
 
     public static string Ui(garravex.UIText id) { return DbcManager.GetUIText(id); }
 
+    /// <summary>From the city through the map to a map check's panel, until the given path shows.</summary>
+    public static void OpenFromMap(string check, string shows)
+    {
+        Host.Tap("MapBtn/AnimBtn");
+        RunUntil(() => Active(check + "/m_CheckBtn") != null);
+        Frames();
+        Host.Tap(check + "/m_CheckBtn");
+        RunUntil(() => Active(shows) != null);
+        Frames();
+    }
+
     /// <summary>Waits for the alert saying text, and closes it.</summary>
     public static void Alert(string text)
     {

@@ -27,16 +27,6 @@ public class JobsActivityTests
         }
     }
 
-    static void OpenFromMap(string check, string shows)
-    {
-        Host.Tap("MapBtn/AnimBtn");
-        GameFixture.RunUntil(() => GameFixture.Active(check + "/m_CheckBtn") != null);
-        GameFixture.Frames();
-        Host.Tap(check + "/m_CheckBtn");
-        GameFixture.RunUntil(() => GameFixture.Active(shows) != null);
-        GameFixture.Frames();
-    }
-
     static void Battle(string formationPanel)
     {
         Host.Tap("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
@@ -55,7 +45,7 @@ public class JobsActivityTests
         pb.login.S_INIT_DATA dev = GameFixture.PlayerData();
         lock (World) { dev.energy = 0; dev.next_energy_utc = GameServer.World.UtcNow() + 3600; }
         GameFixture.EnterCity();
-        OpenFromMap("TowerCheck", "StageNormalOpenedBtn");
+        GameFixture.OpenFromMap("TowerCheck", "StageNormalOpenedBtn");
         Host.Tap("StageNormalOpenedBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationTower(Clone)/BattleBtn") != null);
         GameFixture.Frames();
@@ -77,7 +67,7 @@ public class JobsActivityTests
         OpenActivity(7, commdef.GAME_ACTIVITY_TYPE.GAT_DUNGEON_FREE);
         GameFixture.EnterCity();
         Assert.True(Data.PlayerDataMgr.User.FreeMark.IsDungeonFree);
-        OpenFromMap("DungeonCheck", "DungeonGiantBar(Clone)/BattleBtn#1");
+        GameFixture.OpenFromMap("DungeonCheck", "DungeonGiantBar(Clone)/BattleBtn#1");
         Host.Tap("DungeonGiantBar(Clone)/BattleBtn#1");
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationDungeon(Clone)/BattleBtn") != null);
         GameFixture.Frames();
@@ -93,7 +83,7 @@ public class JobsActivityTests
         OpenActivity(1, commdef.GAME_ACTIVITY_TYPE.GAT_DOUBLE_GOLD);
         GameFixture.EnterCity();
         long gold = GameFixture.PlayerData().gold;
-        OpenFromMap("TowerCheck", "StageNormalOpenedBtn");
+        GameFixture.OpenFromMap("TowerCheck", "StageNormalOpenedBtn");
         Host.Tap("StageNormalOpenedBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationTower(Clone)/BattleBtn") != null);
         GameFixture.Frames();

@@ -16,15 +16,6 @@ public class JobsBattleEndTests
         GameFixture.RunUntil(() => ++frames > 5);
     }
 
-    /// <summary>From the city through the map to a map check's panel, until the given path shows.</summary>
-    static void OpenFromMap(string check, string shows)
-    {
-        Host.Tap("MapBtn/AnimBtn");
-        Shows(check + "/m_CheckBtn");
-        Host.Tap(check + "/m_CheckBtn");
-        Shows(shows);
-    }
-
     /// <summary>Picks the first waiting card, starts the battle with auto play, and taps through the end panel until the path shows.</summary>
     static void FightAndTapUntil(string formationPanel, string path)
     {
@@ -55,7 +46,7 @@ public class JobsBattleEndTests
         GameFixture.PlayerData().energy = 5;
         GameFixture.EnterCity();
         // the hero tab comes first and opens with the panel
-        OpenFromMap("DungeonCheck", "TableDungeonHero(Clone)/GridLayoutGroup/m_Content/DungeonSecretBar(Clone)/BattleBtn");
+        GameFixture.OpenFromMap("DungeonCheck", "TableDungeonHero(Clone)/GridLayoutGroup/m_Content/DungeonSecretBar(Clone)/BattleBtn");
         Assert.Equal("Dungeon xxx basement 3", GameFixture.Text("DungeonSecretBar(Clone)/BasementName"));
         Host.Tap("DungeonSecretBar(Clone)/BattleBtn");
 
@@ -80,7 +71,7 @@ public class JobsBattleEndTests
         int runes = GameFixture.PlayerData().rune.Count;
         GameFixture.EnterCity();
         GamePrefs.GetChapterFormation()?.Clear();
-        OpenFromMap("ChapterChecks0", "ChapterBattleBar(Clone)/BattleBtn#2");
+        GameFixture.OpenFromMap("ChapterChecks0", "ChapterBattleBar(Clone)/BattleBtn#2");
         Host.Tap("ChapterBattleBar(Clone)/BattleBtn#2");
 
         // the clear reward comes first: the chapter's rune, which the server puts in the rune bag
@@ -114,7 +105,7 @@ public class JobsBattleEndTests
         GameFixture.PlayerData().dungeon_progress.Find(p => p.dungeon_type == commdef.DUNGEON_TYPE.D_GIANT).progress = 4;
         GameFixture.EnterCity();
         GamePrefs.GetDungeonFormation(commdef.DUNGEON_TYPE.D_GIANT)?.Clear();
-        OpenFromMap("DungeonCheck", "DungeonGiantBar(Clone)/BattleBtn#4");
+        GameFixture.OpenFromMap("DungeonCheck", "DungeonGiantBar(Clone)/BattleBtn#4");
         Host.Tap("DungeonGiantBar(Clone)/BattleBtn#4");
         FightAndTapUntil("PanelFormationDungeon(Clone)", "BattleAgainDungeon/StopBtn");
         int template = GameFixture.Server.World.CardUsed[commdef.DUNGEON_TYPE.D_GIANT][0].info[0].card_template_id;

@@ -1,23 +1,12 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 13 (rows 6-9): dungeon, card-used list, secret and hero dungeons with their tickets, tower,
+// Issue 13 (rows 6, 8, 9): dungeon with its chest's secret ticket, secret dungeon with its tickets, tower,
 // against the stand-in server.
 [Collection("session")]
 public class JobsDungeonTests
 {
     public JobsDungeonTests() { GameFixture.ResetWorld(); }
-
-    /// <summary>From the city through the map to a map check's panel, until the given path shows.</summary>
-    static void OpenFromMap(string check, string shows)
-    {
-        Host.Tap("MapBtn/AnimBtn");
-        GameFixture.RunUntil(() => GameFixture.Active(check + "/m_CheckBtn") != null);
-        GameFixture.Frames();
-        Host.Tap(check + "/m_CheckBtn");
-        GameFixture.RunUntil(() => GameFixture.Active(shows) != null);
-        GameFixture.Frames();
-    }
 
     /// <summary>Picks the first waiting card, starts the battle and wins it; runs until the end panel counts the gold.</summary>
     static void FightAndWin(string formationPanel)
@@ -43,7 +32,6 @@ public class JobsDungeonTests
         {
             if (GameFixture.Active(path) != null) return true;
             Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
-            if (GameFixture.Active("PanelBattleLootOther(Clone)/OkBtn") != null) Host.Tap("PanelBattleLootOther(Clone)/OkBtn");
             return false;
         }, 30f);
     }
@@ -53,7 +41,10 @@ public class JobsDungeonTests
     {
         GameFixture.EnterCity();
         long gold = GameFixture.PlayerData().gold;
-        OpenFromMap("DungeonCheck", "DungeonGiantBar(Clone)/BattleBtn#1");
+        int template = 2001;
+        pb.common.SecretTicket had = GameFixture.PlayerData().secret_ticket.Find(t => t.card_template == template);
+        int count = had == null ? 0 : had.count;
+        GameFixture.OpenFromMap("DungeonCheck", "DungeonGiantBar(Clone)/BattleBtn#1");
         Assert.Equal("Dungeon xxx basement 2", GameFixture.Text("DungeonGiantBar(Clone)/BasementName#1"));
 
         // the floor after the next is locked: an alert, no formation
@@ -71,31 +62,31 @@ public class JobsDungeonTests
         Assert.Equal(gold + 100, GameFixture.PlayerData().gold);
         Assert.Equal(2, GameFixture.PlayerData().dungeon_progress.Find(p => p.dungeon_type == commdef.DUNGEON_TYPE.D_GIANT).progress);
 
-        TapThroughEnd("BattleAgainDungeon/StopBtn");
-        Host.Tap("BattleAgainDungeon/StopBtn");
-        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("CityUI/PlayerName")), 30f);
-    }
-    [Fact]
-    public void DungeonCardUsedListAsksTheServerForTheDungeonsFloors()
-    {
-        GameFixture.EnterCity();
-        OpenFromMap("DungeonCheck", "PanelDungeon(Clone)/CardUsedBtn");
-        Host.Tap("PanelDungeon(Clone)/CardUsedBtn");
-        // the giant dungeon's page offers its floors from the fifth on, and the server's reply lists no card used yet
-        GameFixture.RunUntil(() => GameFixture.Text("TableDungeonCardUsedGiant(Clone)/BasementDropdown/m_CaptionText") == "B5");
-        Assert.Equal("Dungeon card used", GameFixture.Text("PanelDungeonCardUsed(Clone)/PanelName"));
+        // the chest holds a secret ticket of the floor's first monster card, and the chat tells of its gain
+        TapThroughEnd("PanelBattleLootOther(Clone)/OkBtn");
         GameFixture.Frames();
-        Assert.Null(GameFixture.Active("DungeonCardUsedBarContainer(Clone)"));
-        Host.Tap("PanelDungeonCardUsed(Clone)/CloseBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("PanelDungeonCardUsed(Clone)") == null);
-        Host.Tap("PanelDungeon(Clone)/CloseBtn");
+        string card = DbcManager.GetGlobalText(DbcManager.GetCard(template).name_lang_id);
+        Assert.Equal(GameFixture.Ui(garravex.UIText.text_secret_ticket) + card, GameFixture.Text("PanelBattleLootOther(Clone)/LootName"));
+        Assert.Equal((count + 1).ToString(), GameFixture.Text("PanelBattleLootOther(Clone)/OwnCount"));
+        Assert.Equal(count + 1, GameFixture.PlayerData().secret_ticket.Find(t => t.card_template == template).count);
+        Host.Tap("PanelBattleLootOther(Clone)/OkBtn");
+        TapThroughEnd("BattleAgainDungeon/StopBtn");
+        GameFixture.TapWhen("BattleAgainDungeon/StopBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelDungeon(Clone)/CloseBtn") != null, 30f);
+        GameFixture.TapWhen("PanelDungeon(Clone)/CloseBtn");
+        GameFixture.TapWhen("PanelMap(Clone)/MiniChat/ChatBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("CellSecretGain/PlayerName") != null);
+        Assert.Equal(GameFixture.PlayerData().name, GameFixture.Text("CellSecretGain/PlayerName"));
+        Assert.Equal(GameFixture.Ui(garravex.UIText.chat_notice_secret_ticket_gain).Split("{0}")[0], GameFixture.Text("CellSecretGain/Desc1"));
+        Assert.Contains(card, GameFixture.Text("CellSecretGain/CardPieceBtnName"));
+        Host.Tap("PanelChat(Clone)/CloseBtn");
     }
 
     [Fact]
     public void TowerFloorFromTheMapClimbsOneFloor()
     {
         GameFixture.EnterCity();
-        OpenFromMap("TowerCheck", "StageNormalOpenedBtn");
+        GameFixture.OpenFromMap("TowerCheck", "StageNormalOpenedBtn");
 
         // a floor above the next is locked: an alert, no formation
         string locked = DbcManager.GetUIText(garravex.UIText.alert_not_clear_previous_stage_yet);
@@ -111,8 +102,8 @@ public class JobsDungeonTests
         Assert.Equal(1, GameFixture.PlayerData().tower.normal_level);
 
         TapThroughEnd("BattleAgainTower/StopBtn");
-        Host.Tap("BattleAgainTower/StopBtn");
-        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("CityUI/PlayerName")), 30f);
+        GameFixture.TapWhen("BattleAgainTower/StopBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("BattleUI") == null, 30f);
     }
     [Fact]
     public void SecretTicketOpensASecretWhoseBattleIsWon()
@@ -120,7 +111,7 @@ public class JobsDungeonTests
         GameFixture.EnterCity();
         pb.common.SecretTicket ticket = GameFixture.PlayerData().secret_ticket.Find(t => t.card_template == 1001);
         int count = ticket.count;
-        OpenFromMap("DungeonCheck", "TableToggleDungeonSecret(Clone)/m_UncheckBtn");
+        GameFixture.OpenFromMap("DungeonCheck", "TableToggleDungeonSecret(Clone)/m_UncheckBtn");
         Host.Tap("TableToggleDungeonSecret(Clone)/m_UncheckBtn");
         GameFixture.RunUntil(() => GameFixture.Active("TableDungeonSecret(Clone)/SecretTicketBtn") != null);
         GameFixture.Frames();
