@@ -76,6 +76,14 @@ public class JobsBattleActionsTests
         throw new InvalidOperationException("no swap makes a line");
     }
 
+    /// <summary>Moves until the revive is offered: a move that clears a stage leaves the defeat to the next move.</summary>
+    static void MoveUntilRevive(BattleUI ui)
+    {
+        Move(ui);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleRevive(Clone)/OkBtn") != null || ui.GemDragger.enabled, 90f);
+        if (GameFixture.Active("PanelBattleRevive(Clone)/OkBtn") == null) MoveUntilRevive(ui);
+    }
+
     /// <summary>A GM command as the game's console sends it.</summary>
     static void Gm(string text, Func<bool> done)
     {
@@ -174,8 +182,7 @@ public class JobsBattleActionsTests
         BattleUI ui = Fight();
         Gm(".diamond 5", () => GameFixture.PlayerData().diamond == 5);
         Gm(".defeat 1", () => ServerBattle().Defeat);
-        Move(ui);
-        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleRevive(Clone)/OkBtn") != null, 90f);
+        MoveUntilRevive(ui);
         GameFixture.Frames();
         // too few diamonds: the shortage panel, no revive request
         Host.Tap("PanelBattleRevive(Clone)/OkBtn");
@@ -197,8 +204,7 @@ public class JobsBattleActionsTests
         BattleUI ui = Fight();
         long diamond = GameFixture.PlayerData().diamond;
         Gm(".defeat 1", () => ServerBattle().Defeat);
-        Move(ui);
-        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleRevive(Clone)/OkBtn") != null, 90f);
+        MoveUntilRevive(ui);
         GameFixture.Frames();
         Assert.Equal(GameServer.BattleSim.ReviveDiamond.ToString(), GameFixture.Text("PanelBattleRevive(Clone)/ReviveCost"));
         Assert.True(Units(ui).Find(u => u.UnitData.IsAlly).IsDead);
@@ -227,9 +233,13 @@ public class JobsBattleActionsTests
         Host.Tap("PanelBattleCardDetail(Clone)/CloseBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelBattleCardDetail(Clone)") == null);
 
-        Gm(".mana 1", () => ServerBattle().FillMana);
-        Move(ui);
-        WaitTurn(ui);
+        // the mana fills at the end of the next move (again, when that move's stage end began a new stage)
+        do
+        {
+            Gm(".mana 1", () => ServerBattle().FillMana);
+            Move(ui);
+            WaitTurn(ui);
+        } while (caster.GetManaSpell().Mana < caster.GetManaSpell().MaxMana);
         Host.Tap(((BattleCardNormal)caster.Card).CardBtn.gameObject);
         GameFixture.RunUntil(() => GameFixture.Active("PanelSpellCast(Clone)/CastBtn") != null);
         GameFixture.Frames();
