@@ -284,8 +284,14 @@ public class AsyncSocket
             return;
         }
 
-        // Decoding runs outside the lock, before the next receive is posted.
-        DecodeData();
+        // Decoding runs outside the lock, before the next receive is posted. A Close from another
+        // thread meanwhile disposes the stream: nothing is left to decode or receive.
+        try {
+            DecodeData();
+        }
+        catch (ObjectDisposedException) {
+            return;
+        }
         CallReceive();
     }
 
