@@ -76,12 +76,11 @@ public class JobsBattleActionsTests
         throw new InvalidOperationException("no swap makes a line");
     }
 
-    /// <summary>Moves until the revive is offered: a move that clears a stage leaves the defeat to the next move.</summary>
-    static void MoveUntilRevive(BattleUI ui)
+    /// <summary>The server's enemies outlast the test's moves: a lucky chain would otherwise end the stage, and the GM
+    /// command's effect would wait for a move in the next.</summary>
+    static void Sturdy()
     {
-        Move(ui);
-        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleRevive(Clone)/OkBtn") != null || ui.GemDragger.enabled, 90f);
-        if (GameFixture.Active("PanelBattleRevive(Clone)/OkBtn") == null) MoveUntilRevive(ui);
+        foreach (GameServer.BattleUnit u in ServerBattle().Units) if (!u.Ally) u.Hp = u.MaxHp = 100000;
     }
 
     /// <summary>A GM command as the game's console sends it.</summary>
@@ -105,6 +104,12 @@ public class JobsBattleActionsTests
         GameFixture.EnterCity();
         long gold = GameFixture.PlayerData().gold;
         BattleUI ui = Fight();
+        // the speed button cycles the battle's speeds, saved for the next battles: 2, 3, then 1 again
+        Host.Tap("BattleUI/SpeedBtn");
+        Assert.Equal(2f, common.Logic.GetBattleSpeedMultiplier());
+        Host.Tap("BattleUI/SpeedBtn");
+        Host.Tap("BattleUI/SpeedBtn");
+        Assert.Equal(1, GamePrefs.GetBattleSpeedMultiplier());
         Host.Tap("BattleUI/SettingBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelBattlePause(Clone)/GiveUpBtn") != null);
         GameFixture.Frames();
@@ -182,7 +187,9 @@ public class JobsBattleActionsTests
         BattleUI ui = Fight();
         Gm(".diamond 5", () => GameFixture.PlayerData().diamond == 5);
         Gm(".defeat 1", () => ServerBattle().Defeat);
-        MoveUntilRevive(ui);
+        Sturdy();
+        Move(ui);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleRevive(Clone)/OkBtn") != null, 90f);
         GameFixture.Frames();
         // too few diamonds: the shortage panel, no revive request
         Host.Tap("PanelBattleRevive(Clone)/OkBtn");
@@ -204,7 +211,9 @@ public class JobsBattleActionsTests
         BattleUI ui = Fight();
         long diamond = GameFixture.PlayerData().diamond;
         Gm(".defeat 1", () => ServerBattle().Defeat);
-        MoveUntilRevive(ui);
+        Sturdy();
+        Move(ui);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleRevive(Clone)/OkBtn") != null, 90f);
         GameFixture.Frames();
         Assert.Equal(GameServer.BattleSim.ReviveDiamond.ToString(), GameFixture.Text("PanelBattleRevive(Clone)/ReviveCost"));
         Assert.True(Units(ui).Find(u => u.UnitData.IsAlly).IsDead);
@@ -233,13 +242,10 @@ public class JobsBattleActionsTests
         Host.Tap("PanelBattleCardDetail(Clone)/CloseBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelBattleCardDetail(Clone)") == null);
 
-        // the mana fills at the end of the next move (again, when that move's stage end began a new stage)
-        do
-        {
-            Gm(".mana 1", () => ServerBattle().FillMana);
-            Move(ui);
-            WaitTurn(ui);
-        } while (caster.GetManaSpell().Mana < caster.GetManaSpell().MaxMana);
+        Sturdy();
+        Gm(".mana 1", () => ServerBattle().FillMana);
+        Move(ui);
+        WaitTurn(ui);
         Host.Tap(((BattleCardNormal)caster.Card).CardBtn.gameObject);
         GameFixture.RunUntil(() => GameFixture.Active("PanelSpellCast(Clone)/CastBtn") != null);
         GameFixture.Frames();
@@ -251,9 +257,9 @@ public class JobsBattleActionsTests
         int hp = server.Hp;
         Host.Tap(((BattleCardNormal)target.Card).CardBtn.gameObject);
         GameFixture.RunUntil(() => !ui.SelectTargetLayer.gameObject.activeInHierarchy, 10f);
-        // the server plays the cast on the chosen enemy; the next turn comes back (or the end, when it killed the last enemy)
-        GameFixture.RunUntil(() => ui.GemDragger.enabled || GameFixture.Active("PanelBattleEnd(Clone)") != null, 60f);
-        Assert.Equal(Math.Max(0, hp - GameServer.BattleSim.SpellDamage), server.Hp);
+        // the server plays the cast on the chosen enemy, and the next turn comes back
+        WaitTurn(ui);
+        Assert.Equal(hp - GameServer.BattleSim.SpellDamage, server.Hp);
         Assert.Equal(server.Hp, target.Attr.Hp);
         Assert.Equal(0, caster.GetManaSpell().Mana);
     }

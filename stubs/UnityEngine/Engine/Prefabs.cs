@@ -129,7 +129,8 @@ namespace UnityEngine {
             { "OpeningActivitySlot.Countdown", "LongCountdown" },
             { "DungeonSecretBar.Countdown", "LongCountdown" },
         };
-        // Serialized plain values the prefab asset sets: prefab name -> "child path: Type.field=value; ...".
+        // Serialized plain values the prefab asset sets: prefab name -> "child path: Type.field=value; ..." (an array's elements
+        // joined with ",").
         static readonly Dictionary<string, string> s_Values = new Dictionary<string, string> {
             { "PanelMap", "ChapterChecks0: ChapterCheck.mChapterId=1; ChapterChecks1: ChapterCheck.mChapterId=2" },
             { "TableCollectionFire", ": TableCollection.CollectionSchool=SCH_FIRE" }, { "TableCollectionWater", ": TableCollection.CollectionSchool=SCH_WATER" },
@@ -147,6 +148,8 @@ namespace UnityEngine {
             { "Battle/Card/*", "Avatar: Image.m_Sprite=new" },
             // A path "" is the root: a gem slot's own RectTransform.
             { "GemSlot", ": GemSlot.SlotRectTrans=@" },
+            // The battle's speed button cycles the speeds 1, 2 and 3.
+            { "battle_config", ": battle_config.battle_speed_multiplier=1,2,3" },
         };
         // The animator a game component requires plays these clips (named like the trigger that plays each) with their
         // events: component class -> "Clip: Event; ...". An animated button clicks once its exit animation has begun.
@@ -192,7 +195,10 @@ namespace UnityEngine {
                     string[] kv = part.Split(':', '.', '=');
                     Component c = (kv[0].Trim() == "" ? go.transform : go.transform.Find(kv[0].Trim())).GetComponent(FindType(kv[1].Trim()));
                     FieldInfo f = c.GetType().GetField(kv[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                    f.SetValue(c, kv[3] == "@" ? go.GetComponent(f.FieldType) : kv[3].StartsWith("@") ? go.transform.Find(kv[3].Substring(1)).GetComponent(f.FieldType)
+                    string[] items = kv[3].Split(',');
+                    Array a = f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), items.Length) : null;
+                    for (int i = 0; a != null && i < items.Length; i++) a.SetValue(Convert.ChangeType(items[i], f.FieldType.GetElementType()), i);
+                    f.SetValue(c, a != null ? a : kv[3] == "@" ? go.GetComponent(f.FieldType) : kv[3].StartsWith("@") ? go.transform.Find(kv[3].Substring(1)).GetComponent(f.FieldType)
                         : kv[3] == "new" ? Activator.CreateInstance(f.FieldType) : f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv[3]) : Convert.ChangeType(kv[3], f.FieldType));
                 }
             return go;
