@@ -91,6 +91,22 @@ public class GameFixture : IDisposable
         Frames();
     }
 
+    /// <summary>Picks the first waiting card, starts the battle from the formation panel and leaves it to the server's play
+    /// (auto goes on once the player's turn waits) until done holds; the auto choice, saved for the next battles, goes off again.</summary>
+    public static void AutoBattle(string formationPanel, Func<bool> done, float seconds = 150f)
+    {
+        Host.Tap("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        Host.Tap(formationPanel + "/BattleBtn");
+        RunUntil(() =>
+        {
+            if (done()) return true;
+            GameObject dragger = Active("BattleUI/GemDragger");
+            if (dragger != null && dragger.GetComponent<GemDragger>().enabled && Active("AutoToggle/m_UncheckBtn") != null) Host.Tap("AutoToggle/m_UncheckBtn");
+            return false;
+        }, seconds);
+        GamePrefs.SaveBattleAutoFight(false);
+    }
+
     /// <summary>Waits for the alert saying text, and closes it.</summary>
     public static void Alert(string text)
     {

@@ -87,16 +87,8 @@ public class JobsActivityTests
         Host.Tap("StageNormalOpenedBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationTower(Clone)/BattleBtn") != null);
         GameFixture.Frames();
-        Battle("PanelFormationTower(Clone)");
         // auto play lets the server's play win it; the end panel counts the gold up to the loot
-        GameFixture.RunUntil(() =>
-        {
-            if (GameFixture.Text("PanelBattleEnd(Clone)/BattleReward/GoldReward") == "200") return true;
-            GameObject dragger = GameFixture.Active("BattleUI/GemDragger");
-            if (dragger != null && dragger.GetComponent<GemDragger>().enabled && GameFixture.Active("AutoToggle/m_UncheckBtn") != null) Host.Tap("AutoToggle/m_UncheckBtn");
-            return false;
-        }, 150f);
-        GamePrefs.SaveBattleAutoFight(false);
+        GameFixture.AutoBattle("PanelFormationTower(Clone)", () => GameFixture.Text("PanelBattleEnd(Clone)/BattleReward/GoldReward") == "200");
         Assert.Equal(gold + 200, GameFixture.PlayerData().gold);
     }
 

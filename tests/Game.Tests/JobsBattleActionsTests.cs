@@ -14,22 +14,9 @@ public class JobsBattleActionsTests
     /// <summary>From the city to chapter 1's first battle with one card; runs until the player's turn waits.</summary>
     static BattleUI Fight()
     {
-        GamePrefs.GetChapterFormation()?.Clear();
-        Host.Tap("MapBtn/AnimBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("ChapterChecks0/m_CheckBtn") != null);
-        GameFixture.Frames();
-        Host.Tap("ChapterChecks0/m_CheckBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("ChapterBattleBar(Clone)/BattleBtn#0") != null);
-        GameFixture.Frames();
-        Host.Tap("ChapterBattleBar(Clone)/BattleBtn#0");
-        GameFixture.RunUntil(() => GameFixture.Active("PanelFormationChapter(Clone)/BattleBtn") != null);
-        GameFixture.Frames();
-        Host.Tap("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
-        Host.Tap("PanelFormationChapter(Clone)/BattleBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("BattleUI/GemDragger") != null && !GameFixture.Active("BattleUI/GemDragger").GetComponent<GemDragger>().enabled, 30f);
-        BattleUI ui = Host.Find("BattleUI").GetComponent<BattleUI>();
-        WaitTurn(ui);
-        return ui;
+        JobsBattleTests.OpenChapterFormation();
+        JobsBattleTests.Fight("PanelFormationChapter(Clone)");
+        return Host.Find("BattleUI").GetComponent<BattleUI>();
     }
 
     static void WaitTurn(BattleUI ui) { GameFixture.RunUntil(() => ui.GemDragger.enabled, 60f); }
@@ -43,37 +30,9 @@ public class JobsBattleActionsTests
     /// <summary>The player's move: the first swap of the client's board that makes a line; runs until the move is sent.</summary>
     static void Move(BattleUI ui)
     {
-        int n = ui.GemMatrixSize;
-        commdef.MANA[,] board = new commdef.MANA[n, n];
-        for (int x = 0; x < n; x++) for (int y = 0; y < n; y++) board[x, y] = ui.GemArray[x, y].ManaType;
-        Func<int, int, bool> line = (x, y) =>
-        {
-            commdef.MANA m = board[x, y];
-            int h = 1, v = 1;
-            for (int i = x - 1; i >= 0 && board[i, y] == m; i--) h++;
-            for (int i = x + 1; i < n && board[i, y] == m; i++) h++;
-            for (int i = y - 1; i >= 0 && board[x, i] == m; i--) v++;
-            for (int i = y + 1; i < n && board[x, i] == m; i++) v++;
-            return h >= 3 || v >= 3;
-        };
-        for (int x = 0; x < n; x++)
-            for (int y = 0; y < n; y++)
-                foreach ((int dx, int dy) in new[] { (1, 0), (0, 1) })
-                {
-                    int x2 = x + dx, y2 = y + dy;
-                    if (x2 >= n || y2 >= n) continue;
-                    commdef.MANA a = board[x, y];
-                    board[x, y] = board[x2, y2];
-                    board[x2, y2] = a;
-                    bool made = line(x, y) || line(x2, y2);
-                    board[x2, y2] = board[x, y];
-                    board[x, y] = a;
-                    if (!made) continue;
-                    Host.Drag(ui.GemArray[x, y].gameObject, ui.GemArray[x2, y2].gameObject);
-                    GameFixture.RunUntil(() => !ui.GemDragger.enabled, 10f);
-                    return;
-                }
-        throw new InvalidOperationException("no swap makes a line");
+        (GemSlot a, GemSlot b) = JobsBattleTests.MatchingSwap();
+        Host.Drag(a.gameObject, b.gameObject);
+        GameFixture.RunUntil(() => !ui.GemDragger.enabled, 10f);
     }
 
     /// <summary>The server's enemies outlast the test's moves: a lucky chain would otherwise end the stage, and the GM

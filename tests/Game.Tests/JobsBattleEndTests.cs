@@ -20,21 +20,16 @@ public class JobsBattleEndTests
     static void FightAndTapUntil(string formationPanel, string path)
     {
         Shows(formationPanel + "/BattleBtn");
-        Host.Tap("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
-        Host.Tap(formationPanel + "/BattleBtn");
         // the end panel's parts are all active for the frame before it starts: the path must stay
         int seen = 0;
-        GameFixture.RunUntil(() =>
+        GameFixture.AutoBattle(formationPanel, () =>
         {
             seen = GameFixture.Active(path) != null ? seen + 1 : 0;
             if (seen > 3) return true;
-            GameObject dragger = GameFixture.Active("BattleUI/GemDragger");
-            if (dragger != null && dragger.GetComponent<GemDragger>().enabled && GameFixture.Active("AutoToggle/m_UncheckBtn") != null) Host.Tap("AutoToggle/m_UncheckBtn");
             if (seen == 0 && GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
             if (seen == 0 && GameFixture.Active("PanelBattleLootOther(Clone)/OkBtn") != null) Host.Tap("PanelBattleLootOther(Clone)/OkBtn");
             return false;
-        }, 150f);
-        GamePrefs.SaveBattleAutoFight(false);
+        });
         Shows(path);
     }
 

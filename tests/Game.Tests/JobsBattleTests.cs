@@ -11,7 +11,7 @@ public class JobsBattleTests
     public JobsBattleTests() { GameFixture.ResetWorld(); }
 
     /// <summary>From the city through the map and chapter 1 to the first battle's formation, its saved formation emptied.</summary>
-    static void OpenChapterFormation()
+    internal static void OpenChapterFormation()
     {
         GamePrefs.GetChapterFormation()?.Clear();
         Host.Tap("MapBtn/AnimBtn");
@@ -26,7 +26,7 @@ public class JobsBattleTests
     }
 
     /// <summary>Picks the first waiting card and starts the battle; runs until the player's turn waits.</summary>
-    static void Fight(string formationPanel)
+    internal static void Fight(string formationPanel)
     {
         Host.Tap("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
         Host.Tap(formationPanel + "/BattleBtn");
@@ -36,7 +36,7 @@ public class JobsBattleTests
     }
 
     /// <summary>Two neighbouring gems of the client's board whose swap makes a line of three.</summary>
-    static (GemSlot, GemSlot) MatchingSwap()
+    internal static (GemSlot, GemSlot) MatchingSwap()
     {
         BattleUI ui = Host.Find("BattleUI").GetComponent<BattleUI>();
         int n = ui.GemMatrixSize;
@@ -89,6 +89,7 @@ public class JobsBattleTests
         Host.Tap("AutoToggle/m_UncheckBtn");
         // the server's auto play wins; the end panel counts the loot
         GameFixture.RunUntil(() => GameFixture.Text("PanelBattleEnd(Clone)/BattleReward/GoldReward") == "100", 120f);
+        GamePrefs.SaveBattleAutoFight(false);
         Assert.Equal("Battle 1-1", GameFixture.Text("PanelBattleEnd(Clone)/BattleVictory/BattleName"));
         Assert.Equal(gold + 100, GameFixture.PlayerData().gold);
 

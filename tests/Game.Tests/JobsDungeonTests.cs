@@ -11,18 +11,7 @@ public class JobsDungeonTests
     /// <summary>Picks the first waiting card, starts the battle and wins it; runs until the end panel counts the gold.</summary>
     static void FightAndWin(string formationPanel)
     {
-        Host.Tap("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
-        Host.Tap(formationPanel + "/BattleBtn");
-        // auto play (kept from an earlier battle, or turned on as the player's turn waits) lets the server's play win it
-        GameFixture.RunUntil(() =>
-        {
-            if (!string.IsNullOrEmpty(GameFixture.Text("PanelBattleEnd(Clone)/BattleReward/GoldReward"))) return true;
-            GameObject dragger = GameFixture.Active("BattleUI/GemDragger");
-            if (dragger != null && dragger.GetComponent<GemDragger>().enabled && GameFixture.Active("AutoToggle/m_UncheckBtn") != null) Host.Tap("AutoToggle/m_UncheckBtn");
-            return false;
-        }, 150f);
-        // the auto choice is saved for the next battles: off again for the next test's battles
-        GamePrefs.SaveBattleAutoFight(false);
+        GameFixture.AutoBattle(formationPanel, () => !string.IsNullOrEmpty(GameFixture.Text("PanelBattleEnd(Clone)/BattleReward/GoldReward")));
     }
 
     /// <summary>Taps through the end panel's reward and chest until the path (a battle-again choice) shows.</summary>
