@@ -64,14 +64,6 @@ namespace GameServer
             c.Send(pb.OPCODE.RUNE_S_ENGRAVE, r);
         }
 
-        /// <summary>Whether the free rune removal activity is open.</summary>
-        static bool RuneRemoveFree(World w)
-        {
-            long now = World.UtcNow();
-            return w.GameActivities.Any(a => a.open_utc <= now && a.activity_info != null
-                && a.activity_info.type == commdef.GAME_ACTIVITY_TYPE.GAT_RUNE_REMOVE_FREE && a.activity_info.expire_utc > now);
-        }
-
         /// <summary>Takes the rune out of the card into the bag: 0 done, 1 short of gold, 2 rune bag full, 3 no such rune.</summary>
         static int RemoveRune(Client c, int cardId, commdef.RUNE_SLOT slot, bool storage)
         {
@@ -79,7 +71,7 @@ namespace GameServer
             pb.common.Card card;
             pb.common.Rune rune = EngravedRune(c.Player, cardId, slot, storage, out card);
             if (rune == null) return 3;
-            int cost = RuneRemoveFree(c.World) ? 0 : Dbc.Int(Dbc.Row("rune_up", rune.data.star), "remove_cost");
+            int cost = c.World.OpenActivity(commdef.GAME_ACTIVITY_TYPE.GAT_RUNE_REMOVE_FREE) != null ? 0 : Dbc.Int(Dbc.Row("rune_up", rune.data.star), "remove_cost");
             if (d.gold < cost) return 1;
             if (d.rune.Count >= Dbc.Int(Dbc.Table("config"), "rune_bag_capacity_limit", 200)) return 2;
             d.gold -= cost;
