@@ -3,6 +3,7 @@
 // and the first S_BATTLE_ACTION list; a win or loss sends the pushes and S_BATTLE_END before the last actions.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json.Linq;
 
 namespace GameServer
@@ -48,6 +49,22 @@ namespace GameServer
                 own = true;
             }
             return own ? 0 : 3;
+        }
+
+        /// <summary>The energy the allies cost (card_energy by each own card's born star; aid cards cost nothing), as the formation shows it.</summary>
+        static int FormationEnergy(List<BattleUnit> allies)
+        {
+            int energy = 0;
+            foreach (BattleUnit u in allies) if (!u.Aid) energy += Dbc.Int(Dbc.Row("card_energy", Dbc.Int(Dbc.Row("card", u.TemplateId), "born_star")), "energy_cost");
+            return energy;
+        }
+
+        /// <summary>Takes a started battle's energy and pushes the user's values.</summary>
+        static void TakeEnergy(Client c, int energy)
+        {
+            if (energy <= 0) return;
+            c.Player.Data.energy -= energy;
+            BattleUserUpdate(c);
         }
 
         /// <summary>The monsters of a monster pack (monster_pack or monster_pack_tower) as enemies.</summary>
@@ -111,11 +128,14 @@ namespace GameServer
             BattleSim b = new BattleSim { Type = commdef.BATTLE_TYPE.PVE_CHAPTER, BattleId = m.battle_id };
             b.Stages.Add(new List<BattleUnit>());
             int err = BuildAllies(c.Player, m.formation, b.Stages[0]);
+            int energy = FormationEnergy(b.Stages[0]);
             if (row == null || !ChapterOf(m.battle_id, out chapterId, out difficulty, out index)) r.error_code = pb.battle.S_BATTLE_START_CHAPTER.ERROR_CODE.BATTLE_NOT_EXISTS;
             else if (!ChapterOpen(c.Player, chapterId, difficulty, index)) r.error_code = pb.battle.S_BATTLE_START_CHAPTER.ERROR_CODE.PROGRESS_LIMIT;
+            else if (c.Player.Data.energy < energy) r.error_code = pb.battle.S_BATTLE_START_CHAPTER.ERROR_CODE.NOT_ENOUGH_ENERGY;
             else if (err == 1) r.error_code = pb.battle.S_BATTLE_START_CHAPTER.ERROR_CODE.CARD_NOT_EXISTS;
             else if (err == 2) r.error_code = pb.battle.S_BATTLE_START_CHAPTER.ERROR_CODE.AID_NOT_EXISTS;
             else if (err == 3) r.error_code = pb.battle.S_BATTLE_START_CHAPTER.ERROR_CODE.NO_MY_CARD;
+            if (r.error_code == pb.battle.S_BATTLE_START_CHAPTER.ERROR_CODE.OK) TakeEnergy(c, energy);
             c.Send(pb.OPCODE.BATTLE_S_BATTLE_START_CHAPTER, r);
             if (r.error_code != pb.battle.S_BATTLE_START_CHAPTER.ERROR_CODE.OK) return;
             AddMonsters(b.Stages[0], "monster_pack", Dbc.Int(row, "monster_pack_id"), 1, 1);
@@ -161,10 +181,13 @@ namespace GameServer
             BattleSim b = new BattleSim { Type = commdef.BATTLE_TYPE.PVE_DUNGEON, BattleId = m.battle_id };
             b.Stages.Add(new List<BattleUnit>());
             int err = BuildAllies(c.Player, m.formation, b.Stages[0]);
+            int energy = c.World.OpenActivity(commdef.GAME_ACTIVITY_TYPE.GAT_DUNGEON_FREE) != null ? 0 : FormationEnergy(b.Stages[0]);
             if (row == null) r.error_code = pb.battle.S_BATTLE_START_DUNGEON.ERROR_CODE.BATTLE_NOT_EXISTS;
+            else if (c.Player.Data.energy < energy) r.error_code = pb.battle.S_BATTLE_START_DUNGEON.ERROR_CODE.NOT_ENOUGH_ENERGY;
             else if (err == 1) r.error_code = pb.battle.S_BATTLE_START_DUNGEON.ERROR_CODE.CARD_NOT_EXISTS;
             else if (err == 2) r.error_code = pb.battle.S_BATTLE_START_DUNGEON.ERROR_CODE.AID_NOT_EXISTS;
             else if (err == 3) r.error_code = pb.battle.S_BATTLE_START_DUNGEON.ERROR_CODE.NO_MY_CARD;
+            if (r.error_code == pb.battle.S_BATTLE_START_DUNGEON.ERROR_CODE.OK) TakeEnergy(c, energy);
             c.Send(pb.OPCODE.BATTLE_S_BATTLE_START_DUNGEON, r);
             if (r.error_code != pb.battle.S_BATTLE_START_DUNGEON.ERROR_CODE.OK) return;
             AddMonsters(b.Stages[0], "monster_pack", Dbc.Int(row, "monster_pack_id"), 1, 1);
@@ -186,11 +209,7 @@ namespace GameServer
             else if (err == 1) r.error_code = pb.battle.S_BATTLE_START_SECRET.ERROR_CODE.CARD_NOT_EXISTS;
             else if (err == 2) r.error_code = pb.battle.S_BATTLE_START_SECRET.ERROR_CODE.AID_NOT_EXISTS;
             else if (err == 3) r.error_code = pb.battle.S_BATTLE_START_SECRET.ERROR_CODE.NO_MY_CARD;
-            if (r.error_code == pb.battle.S_BATTLE_START_SECRET.ERROR_CODE.OK && energy > 0)
-            {
-                c.Player.Data.energy -= energy;
-                BattleUserUpdate(c);
-            }
+            if (r.error_code == pb.battle.S_BATTLE_START_SECRET.ERROR_CODE.OK) TakeEnergy(c, energy);
             c.Send(pb.OPCODE.BATTLE_S_BATTLE_START_SECRET, r);
             if (r.error_code != pb.battle.S_BATTLE_START_SECRET.ERROR_CODE.OK) return;
             // The secret's own card is the enemy.
@@ -212,11 +231,7 @@ namespace GameServer
             else if (err == 1) r.error_code = pb.battle.S_BATTLE_START_TOWER.ERROR_CODE.WRONG_CARD;
             else if (err == 2) r.error_code = pb.battle.S_BATTLE_START_TOWER.ERROR_CODE.AID_NOT_EXISTS;
             else if (err == 3) r.error_code = pb.battle.S_BATTLE_START_TOWER.ERROR_CODE.NO_MY_CARD;
-            if (r.error_code == pb.battle.S_BATTLE_START_TOWER.ERROR_CODE.OK && energy > 0)
-            {
-                c.Player.Data.energy -= energy;
-                BattleUserUpdate(c);
-            }
+            if (r.error_code == pb.battle.S_BATTLE_START_TOWER.ERROR_CODE.OK) TakeEnergy(c, energy);
             c.Send(pb.OPCODE.BATTLE_S_BATTLE_START_TOWER, r);
             if (r.error_code != pb.battle.S_BATTLE_START_TOWER.ERROR_CODE.OK) return;
             JArray packs = row["monster_pack_id"] as JArray;
@@ -391,6 +406,9 @@ namespace GameServer
         static void BATTLE_C_REVIVE(Client c, pb.battle.C_REVIVE m)
         {
             BattleSim b = c.Player.Battle;
+            // No battle waits for a revive (a second tap, a battle over): nothing is taken, and no reply the client could
+            // take for a revive (its codes are OK and NOT_ENOUGH_DIAMOND).
+            if (b == null || !b.AwaitRevive) return;
             pb.battle.S_REVIVE r = new pb.battle.S_REVIVE();
             if (c.Player.Data.diamond < BattleSim.ReviveDiamond) r.error_code = pb.battle.S_REVIVE.ERROR_CODE.NOT_ENOUGH_DIAMOND;
             else
@@ -399,7 +417,7 @@ namespace GameServer
                 BattleUserUpdate(c);
             }
             c.Send(pb.OPCODE.BATTLE_S_REVIVE, r);
-            if (r.error_code == pb.battle.S_REVIVE.ERROR_CODE.OK && b != null) SendActions(c, b.Revive());
+            if (r.error_code == pb.battle.S_REVIVE.ERROR_CODE.OK) SendActions(c, b.Revive());
         }
 
         static void BATTLE_C_NOT_REVIVE(Client c, pb.battle.C_NOT_REVIVE m)
@@ -429,9 +447,10 @@ namespace GameServer
             bool arena = b.Type == commdef.BATTLE_TYPE.PVE_ARENA_NPC || b.Type == commdef.BATTLE_TYPE.PVE_ARENA_DUEL || b.Type == commdef.BATTLE_TYPE.PVE_ARENA_REVENGE;
             if (win && b.Type != commdef.BATTLE_TYPE.PVE_GUILD_BATTLE && !arena)
             {
-                // the double gold and double exp activities multiply the loot by their param
+                // the double gold and double exp activities multiply the loot by their param, the double exp item's time doubles the exp
                 end.loot_gold = LootGold * c.World.ActivityParam(commdef.GAME_ACTIVITY_TYPE.GAT_DOUBLE_GOLD, 1);
-                end.loot_card_exp = LootCardExp * c.World.ActivityParam(commdef.GAME_ACTIVITY_TYPE.GAT_DOUBLE_EXP, 1);
+                end.loot_card_exp = LootCardExp * c.World.ActivityParam(commdef.GAME_ACTIVITY_TYPE.GAT_DOUBLE_EXP, 1)
+                    * (p.Data.double_exp != null && p.Data.double_exp.expired_utc > World.UtcNow() ? 2 : 1);
                 p.Data.gold += end.loot_gold;
                 pb.card.S_UPDATE cards = new pb.card.S_UPDATE();
                 foreach (BattleUnit u in b.Stages[0])
@@ -450,11 +469,7 @@ namespace GameServer
                 c.World.GuildAttackEnd(p, b.RivalUserId, win);
             }
             if (win && b.Type == commdef.BATTLE_TYPE.PVE_CHAPTER) end.chapter_pass_reward = ChapterWin(c, b.BattleId);
-            if (win && b.Type == commdef.BATTLE_TYPE.PVE_DUNGEON)
-            {
-                DungeonWin(c, b);
-                end.loot_chest = DungeonLoot(c, b.BattleId);
-            }
+            if (win && b.Type == commdef.BATTLE_TYPE.PVE_DUNGEON) end.loot_chest = DungeonLoot(c, b.BattleId, DungeonWin(c, b));
             if (win && b.Type == commdef.BATTLE_TYPE.PVE_SECRET) end.loot_chest = SecretLoot(c, b.SecretTemplate);
             if (win && b.Type == commdef.BATTLE_TYPE.PVE_TOWER) TowerWin(c, b.BattleId);
             if (win && arena) end.loot_glory = LootGlory;
@@ -495,16 +510,15 @@ namespace GameServer
             JToken rune = Dbc.Row("chapter", chapterId)["clear_reward_rune"];
             if (rune != null && Dbc.Enum<commdef.RUNE_TYPE>(rune, "type") != commdef.RUNE_TYPE.RUNE_NONE)
             {
-                pb.common.RuneData data = new pb.common.RuneData { type = Dbc.Enum<commdef.RUNE_TYPE>(rune, "type"), position = commdef.RUNE_SLOT.RS_1, star = Dbc.Int(rune, "star", 1),
-                    main_attr = new pb.common.RuneAttrData { attr_type = commdef.ATTR_TYPE.ATTACK_FIXED, value = 10 } };
+                pb.common.RuneData data = NewRuneData(Dbc.Enum<commdef.RUNE_TYPE>(rune, "type"), Dbc.Int(rune, "star", 1));
                 for (int i = 0; i < (int)Dbc.Enum<commdef.RUNE_QUALITY>(rune, "quality"); i++) data.extra_attr.Add(new pb.common.RuneAttrData { attr_type = commdef.ATTR_TYPE.SPEED_FIXED, value = 3 });
                 ShopGiveRune(c, data);
             }
             return true;
         }
 
-        /// <summary>A dungeon's progress is the deepest basement cleared (0-based index of its battle + 1).</summary>
-        static void DungeonWin(Client c, BattleSim b)
+        /// <summary>A dungeon's progress is the deepest basement cleared (0-based index of its battle + 1); returns the won floor's basement.</summary>
+        static int DungeonWin(Client c, BattleSim b)
         {
             int battleId = b.BattleId;
             JToken row = Dbc.Row("dungeon_battle", battleId);
@@ -516,18 +530,25 @@ namespace GameServer
             RecordCardUsed(c.World, type, battleId, b.Stages[0]);
             pb.common.DungeonProgress dp = c.Player.Data.dungeon_progress.Find(x => x.dungeon_type == type);
             if (dp == null) c.Player.Data.dungeon_progress.Add(dp = new pb.common.DungeonProgress { dungeon_type = type });
-            if (basement <= dp.progress) return;
+            if (basement <= dp.progress) return basement;
             dp.progress = basement;
             pb.user.S_DUNGEON_UPDATE up = new pb.user.S_DUNGEON_UPDATE();
             up.dungeon_progress.Add(dp);
             c.Send(pb.OPCODE.USER_S_DUNGEON_UPDATE, up);
+            return basement;
         }
 
-        /// <summary>A won dungeon floor's chest: one secret ticket of the floor's first monster card (no table names the
-        /// dungeon's loot), announced in the chat.</summary>
-        static pb.battle.Chest DungeonLoot(Client c, int battleId)
+        /// <summary>A won dungeon floor's chest: where the dungeon loots runes (dungeon.is_loot_rune), a rune of its
+        /// loot_rune_type (one a basement, in turn) with as many stars as the basement; else an essence of the dungeon's
+        /// element, of the level the player holds fewest of (the lowest first). Beside it, one secret ticket of the floor's
+        /// first monster card (no table names that loot), announced in the chat; the client shows the rune or essence.</summary>
+        static pb.battle.Chest DungeonLoot(Client c, int battleId, int basement)
         {
-            JToken pack = Dbc.Row("monster_pack", Dbc.Int(Dbc.Row("dungeon_battle", battleId), "monster_pack_id"));
+            pb.login.S_INIT_DATA d = c.Player.Data;
+            JToken row = Dbc.Row("dungeon_battle", battleId);
+            commdef.DUNGEON_TYPE type = Dbc.Enum<commdef.DUNGEON_TYPE>(row, "dungeon_type");
+            JToken dungeon = Dbc.Row("dungeon", type);
+            JToken pack = Dbc.Row("monster_pack", Dbc.Int(row, "monster_pack_id"));
             int templateId = Dbc.Int(pack["monster"][0], "template_id");
             pb.common.SecretTicket ticket = c.Player.Data.secret_ticket.Find(x => x.card_template == templateId);
             if (ticket == null) c.Player.Data.secret_ticket.Add(ticket = new pb.common.SecretTicket { card_template = templateId });
@@ -536,7 +557,25 @@ namespace GameServer
             up.secret_ticket.Add(ticket);
             c.Send(pb.OPCODE.USER_S_SECRET_TICKET_UPDATE, up);
             Announce(c, pb.chat.MESSAGE_TYPE.GAIN_SECRET_ITEM, templateId);
-            return new pb.battle.Chest { loot_secret_ticket = templateId };
+            pb.battle.Chest chest = new pb.battle.Chest { loot_secret_ticket = templateId };
+            if ((bool)dungeon["is_loot_rune"])
+            {
+                JArray runes = (JArray)dungeon["loot_rune_type"];
+                commdef.RUNE_TYPE rune = (commdef.RUNE_TYPE)Enum.Parse(typeof(commdef.RUNE_TYPE), (string)runes[(basement - 1) % runes.Count]);
+                chest.loot_rune = new pb.battle.ChestLootRune();
+                chest.loot_rune.loot_rune.Add(new pb.battle.LootRune { data = ShopGiveRune(c, NewRuneData(rune, basement)) });
+                return chest;
+            }
+            commdef.AWAKEN_MATERIAL element = (commdef.AWAKEN_MATERIAL)Enum.Parse(typeof(commdef.AWAKEN_MATERIAL), "ESSENCE_" + type.ToString().Substring(2));
+            pb.common.EssenceInfo essence = new[] { commdef.ESSENCE_LEVEL.LOW, commdef.ESSENCE_LEVEL.MID, commdef.ESSENCE_LEVEL.HIGH }
+                .Select(l => d.essence.Find(e => e.type == element && e.level == l) ?? new pb.common.EssenceInfo { type = element, level = l }).OrderBy(e => e.number).First();
+            if (!d.essence.Contains(essence)) d.essence.Add(essence);
+            essence.number++;
+            pb.user.S_ESSENCE_UPDATE eu = new pb.user.S_ESSENCE_UPDATE();
+            eu.essence.Add(essence);
+            c.Send(pb.OPCODE.USER_S_ESSENCE_UPDATE, eu);
+            chest.loot_essence = new pb.common.EssenceInfo { type = element, level = essence.level, number = 1 };
+            return chest;
         }
 
         /// <summary>Counts the allies' cards of a won dungeon floor into the floor's card-used ranking.</summary>

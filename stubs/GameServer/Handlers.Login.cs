@@ -147,7 +147,10 @@ namespace GameServer
             p.RecvNumber = 0;
             p.Data.utc = World.UtcNow();
             Regenerate(p.Data);
+            Tower(p);
             c.Send(pb.OPCODE.LOGIN_S_INIT_DATA, p.Data);
+            // The exclusive summon lists its cards from the start, not from the first exclusive summon.
+            StoneList(c);
             // The weekly guild battle reward is told at the first log-in after the settlement only.
             p.Data.guild_battle_settle = null;
             // The caches that S_INIT_DATA does not carry, after it (it resets the player's data).

@@ -1,5 +1,6 @@
 // Stand-in server, newbie guide progress and GM commands (".gold N", ".diamond N", ".energy N", ".level N",
-// ".card TEMPLATE [STAR]", ".arena_settle SECONDS": the arena's weekly settlement, 0 ends it, ".guild_settle SECONDS": the
+// ".card TEMPLATE [STAR [LEVEL [AWAKENED]]]": AWAKENED 1 awakens it, ".scroll TYPE N": N scrolls of the SCROLL_TYPE
+// number, ".arena_settle SECONDS": the arena's weekly settlement, 0 ends it, ".guild_settle SECONDS": the
 // guild battle's; in battle ".mana 1": the allies' mana is full, ".defeat 1": the enemies defeat the allies (revive
 // offered), each at the end of the next move), and the online-energy activity's present, mailed once a window to a
 // player who logs in while it runs.
@@ -26,7 +27,7 @@ namespace GameServer
         {
             pb.login.S_INIT_DATA d = c.Player.Data;
             string[] w = (m.text ?? "").Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            int n = 0, star = 0;
+            int n = 0, star = 0, level = 0, count = 0;
             bool ok = d.is_gm && w.Length >= 2 && int.TryParse(w[1], out n);
             if (ok)
             {
@@ -46,11 +47,21 @@ namespace GameServer
                         if (ok)
                         {
                             pb.common.Card card = NewCard(c.World, n, star);
+                            if (w.Length > 3 && int.TryParse(w[3], out level))
+                            {
+                                card.level = level;
+                                card.awakened = w.Length > 4 && w[4] == "1";
+                                CardLevelAttr(card);
+                            }
                             d.card_in_bag.Add(card);
                             pb.card.S_ADD add = new pb.card.S_ADD();
                             add.card.Add(card);
                             c.Send(pb.OPCODE.CARD_S_ADD, add);
                         }
+                        break;
+                    case ".scroll":
+                        ok = w.Length >= 3 && int.TryParse(w[2], out count) && Enum.IsDefined(typeof(commdef.SCROLL_TYPE), n);
+                        if (ok) ShopGiveScroll(c, (commdef.SCROLL_TYPE)n, count);
                         break;
                     default: ok = false; break;
                 }

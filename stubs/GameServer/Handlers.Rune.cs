@@ -2,9 +2,9 @@
 // card rune) and prefix transform (the same three). Costs come from the config tables (config, rune_up,
 // rune_level_up_attr, rune_prefix); a bag rune's change goes out in RUNE_S_ADD/DEL/UPDATE and an engraved rune's in
 // its card's CARD_S_UPDATE / CARD_S_STORAGE_UPDATE, before the reply. Plainest rules where the client holds none: a
-// power-up always succeeds (main attribute to the table's value at the new level, extra attributes unchanged), a
-// prefix transform gives the next prefix of the rune_prefix table, a sale pays the rune's price, and a rune engraved
-// over another destroys the old one.
+// power-up always succeeds (main attribute to the table's value at the new level; every third level an extra attribute
+// appears or rises), a prefix transform gives the next prefix of the rune_prefix table, a sale pays the rune's price,
+// and a rune engraved over another destroys the old one.
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
@@ -98,10 +98,29 @@ namespace GameServer
             c.Send(pb.OPCODE.RUNE_S_STORAGE_REMOVE, new pb.rune.S_STORAGE_REMOVE());
         }
 
-        /// <summary>One power-up step of the rune: 0 done, 1 no rune (or at the top level), 2 short of gold.</summary>
-        static int RuneUp(Client c, pb.common.Rune rune)
+        /// <summary>An attribute's value on a rune of the star at the level (rune_level_up_attr), or otherwise when the table has none.</summary>
+        static int RuneAttrValue(int star, commdef.ATTR_TYPE type, int level, int otherwise)
+        {
+            JToken row = Dbc.Row("rune_level_up_attr", star);
+            JToken attr = row is JArray && (int)type < ((JArray)row).Count ? row[(int)type] : null;
+            JArray levels = attr == null || attr.Type == JTokenType.Null ? null : attr["level"] as JArray;
+            return levels != null && level < levels.Count ? (int)levels[level] : otherwise;
+        }
+
+        /// <summary>A new level-0 rune of the type and star in slot 1, whose main attribute is a fixed attack of the table's value.</summary>
+        static pb.common.RuneData NewRuneData(commdef.RUNE_TYPE type, int star)
+        {
+            return new pb.common.RuneData { type = type, position = commdef.RUNE_SLOT.RS_1, star = star,
+                main_attr = new pb.common.RuneAttrData { attr_type = commdef.ATTR_TYPE.ATTACK_FIXED, value = RuneAttrValue(star, commdef.ATTR_TYPE.ATTACK_FIXED, 0, 10) } };
+        }
+
+        /// <summary>One power-up step of the rune: 0 done, 1 no rune (or at the top level), 2 short of gold. Every third level
+        /// (as the client's hint says) an extra attribute appears, the first type the rune lacks at the table's first value,
+        /// or, once there, the one of that rank rises by that value; up tells which.</summary>
+        static int RuneUp(Client c, pb.common.Rune rune, out pb.rune.AttrPowerup up)
         {
             Player p = c.Player;
+            up = null;
             if (rune == null || rune.data == null || rune.data.level >= Dbc.Int(Dbc.Table("config"), "rune_max_level", 15)) return 1;
             JArray costs = Dbc.Row("rune_up", rune.data.star)?["up_cost"] as JArray;
             int cost = costs != null && rune.data.level < costs.Count ? (int)costs[rune.data.level] : 0;
@@ -109,22 +128,30 @@ namespace GameServer
             p.Data.gold -= cost;
             rune.data.level++;
             if (rune.data.level == Dbc.Int(Dbc.Table("config"), "rune_max_level", 15)) Announce(c, pb.chat.MESSAGE_TYPE.RUNE_LEVEL_MAX, rune: rune.data);
-            if (rune.data.main_attr != null)
+            if (rune.data.main_attr != null) rune.data.main_attr.value = RuneAttrValue(rune.data.star, rune.data.main_attr.attr_type, rune.data.level, rune.data.main_attr.value);
+            if (rune.data.level % 3 != 0) return 0;
+            int rank = rune.data.level / 3 - 1;
+            if (rank < rune.data.extra_attr.Count)
             {
-                JToken row = Dbc.Row("rune_level_up_attr", rune.data.star);
-                JToken attr = row is JArray && (int)rune.data.main_attr.attr_type < ((JArray)row).Count ? row[(int)rune.data.main_attr.attr_type] : null;
-                JArray levels = attr == null || attr.Type == JTokenType.Null ? null : attr["level"] as JArray;
-                if (levels != null && rune.data.level < levels.Count) rune.data.main_attr.value = (int)levels[rune.data.level];
+                pb.common.RuneAttrData extra = rune.data.extra_attr[rank];
+                extra.value += RuneAttrValue(rune.data.star, extra.attr_type, 0, 1);
+                up = new pb.rune.AttrPowerup { attr_index = rank };
+                return 0;
             }
+            commdef.ATTR_TYPE type = ((commdef.ATTR_TYPE[])System.Enum.GetValues(typeof(commdef.ATTR_TYPE))).First(t => t != commdef.ATTR_TYPE.NONE
+                && (rune.data.main_attr == null || t != rune.data.main_attr.attr_type) && !rune.data.extra_attr.Exists(x => x.attr_type == t));
+            rune.data.extra_attr.Add(new pb.common.RuneAttrData { attr_type = type, value = RuneAttrValue(rune.data.star, type, 0, 1) });
+            up = new pb.rune.AttrPowerup { attr_index = rune.data.extra_attr.Count - 1, is_new_attr = true };
             return 0;
         }
 
         static void RUNE_C_POWER_UP(Client c, pb.rune.C_POWER_UP m)
         {
             pb.common.Rune rune = c.Player.Data.rune.Find(x => x.id == m.rune_id);
-            int r = RuneUp(c, rune);
+            pb.rune.AttrPowerup up;
+            int r = RuneUp(c, rune, out up);
             if (r == 0) { PushRune(c, rune); PushUser(c); }
-            c.Send(pb.OPCODE.RUNE_S_POWER_UP, new pb.rune.S_POWER_UP { error_code = (pb.rune.S_POWER_UP.ERROR_CODE)r, success = r == 0 });
+            c.Send(pb.OPCODE.RUNE_S_POWER_UP, new pb.rune.S_POWER_UP { error_code = (pb.rune.S_POWER_UP.ERROR_CODE)r, success = r == 0, attr_powerup = up });
         }
 
         static void RUNE_C_CARD_POWER_UP(Client c, pb.rune.C_CARD_POWER_UP m)
@@ -132,10 +159,11 @@ namespace GameServer
             pb.common.Card card;
             pb.common.Rune rune = EngravedRune(c.Player, m.card_id, m.slot, false, out card);
             pb.rune.S_CARD_POWER_UP.ERROR_CODE e = card == null ? pb.rune.S_CARD_POWER_UP.ERROR_CODE.NO_CARD : pb.rune.S_CARD_POWER_UP.ERROR_CODE.NO_RUNE;
-            int r = card == null ? 1 : RuneUp(c, rune);
+            pb.rune.AttrPowerup up = null;
+            int r = card == null ? 1 : RuneUp(c, rune, out up);
             if (r == 0) { e = pb.rune.S_CARD_POWER_UP.ERROR_CODE.OK; PushCard(c, card, false); PushUser(c); }
             else if (r == 2) e = pb.rune.S_CARD_POWER_UP.ERROR_CODE.NOT_ENOUGH_GOLD;
-            c.Send(pb.OPCODE.RUNE_S_CARD_POWER_UP, new pb.rune.S_CARD_POWER_UP { error_code = e, success = r == 0 });
+            c.Send(pb.OPCODE.RUNE_S_CARD_POWER_UP, new pb.rune.S_CARD_POWER_UP { error_code = e, success = r == 0, attr_powerup = up });
         }
 
         static void RUNE_C_STORAGE_CARD_POWER_UP(Client c, pb.rune.C_STORAGE_CARD_POWER_UP m)
@@ -143,10 +171,11 @@ namespace GameServer
             pb.common.Card card;
             pb.common.Rune rune = EngravedRune(c.Player, m.card_id, m.slot, true, out card);
             pb.rune.S_STORAGE_CARD_POWER_UP.ERROR_CODE e = card == null ? pb.rune.S_STORAGE_CARD_POWER_UP.ERROR_CODE.NO_CARD : pb.rune.S_STORAGE_CARD_POWER_UP.ERROR_CODE.NO_RUNE;
-            int r = card == null ? 1 : RuneUp(c, rune);
+            pb.rune.AttrPowerup up = null;
+            int r = card == null ? 1 : RuneUp(c, rune, out up);
             if (r == 0) { e = pb.rune.S_STORAGE_CARD_POWER_UP.ERROR_CODE.OK; PushCard(c, card, true); PushUser(c); }
             else if (r == 2) e = pb.rune.S_STORAGE_CARD_POWER_UP.ERROR_CODE.NOT_ENOUGH_GOLD;
-            c.Send(pb.OPCODE.RUNE_S_STORAGE_CARD_POWER_UP, new pb.rune.S_STORAGE_CARD_POWER_UP { error_code = e, success = r == 0 });
+            c.Send(pb.OPCODE.RUNE_S_STORAGE_CARD_POWER_UP, new pb.rune.S_STORAGE_CARD_POWER_UP { error_code = e, success = r == 0, attr_powerup = up });
         }
 
         /// <summary>

@@ -67,9 +67,10 @@ namespace GameServer
             c.Send(pb.OPCODE.CARD_S_ADD, msg);
         }
 
+        /// <summary>A new rune in the bag; it sells for its star's removal cost (rune_up), the one gold value the tables give a rune.</summary>
         static pb.common.Rune ShopGiveRune(Client c, pb.common.RuneData data)
         {
-            pb.common.Rune rune = new pb.common.Rune { id = c.World.NextId(), data = data };
+            pb.common.Rune rune = new pb.common.Rune { id = c.World.NextId(), data = data, price = Dbc.Int(Dbc.Row("rune_up", data.star), "remove_cost") };
             c.Player.Data.rune.Add(rune);
             pb.rune.S_ADD msg = new pb.rune.S_ADD();
             msg.rune.Add(rune);
@@ -282,6 +283,9 @@ namespace GameServer
             {
                 d.glory -= price;
                 if (!d.tech_info.Contains(tech)) d.tech_info.Add(tech);
+                // The max energy tech's param is its level's whole gain: the step from the level below is added.
+                garravex.GloryTechLevel[] levels = World.ShopTable<Dictionary<int, garravex.GloryTechLevel[]>>("glory_tech_level")[m.tech_id];
+                if (levels[tech.level + 1].tech_type == commdef.TECH_TYPE.TEC_MAX_ENERGY) d.max_energy += levels[tech.level + 1].param - (tech.level > 0 ? levels[tech.level].param : 0);
                 tech.level++;
                 pb.shop.S_TECH_UPDATE update = new pb.shop.S_TECH_UPDATE();
                 update.tech_info.Add(tech);

@@ -1,14 +1,17 @@
 // Stand-in game server's tower: the client sends no TOWER_C_* request; a won tower battle moves the floor of
-// its difficulty on and the next monster pack comes up, pushed as TOWER_S_UPDATE.
+// its difficulty on and the next monster pack comes up, pushed as TOWER_S_UPDATE. A week on, the tower starts again.
 using Newtonsoft.Json.Linq;
 
 namespace GameServer
 {
     public static partial class Handlers
     {
+        /// <summary>The player's tower; missing, or past its reset time (the log-in sends that time), it starts again from the
+        /// first floor until a week on.</summary>
         static pb.login.TowerData Tower(Player p)
         {
-            return p.Data.tower ?? (p.Data.tower = new pb.login.TowerData { next_reset_time = World.UtcNow() + 7 * 24 * 3600 });
+            if (p.Data.tower == null || p.Data.tower.next_reset_time <= World.UtcNow()) p.Data.tower = new pb.login.TowerData { next_reset_time = World.UtcNow() + 7 * 24 * 3600 };
+            return p.Data.tower;
         }
 
         static int TowerLevel(Player p, commdef.TOWER_DIFFICULTY difficulty)

@@ -176,6 +176,8 @@ public class JobsBattleActionsTests
         GameFixture.Frames();
         Assert.Equal(GameServer.BattleSim.ReviveDiamond.ToString(), GameFixture.Text("PanelBattleRevive(Clone)/ReviveCost"));
         Assert.True(Units(ui).Find(u => u.UnitData.IsAlly).IsDead);
+        // a double tap: the second revive finds no battle waiting for one, and nothing is taken for it
+        Host.Tap("PanelBattleRevive(Clone)/OkBtn");
         Host.Tap("PanelBattleRevive(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelBattleRevive(Clone)") == null);
         // the cards live again and the player's turn waits

@@ -28,6 +28,7 @@ public class JobsBattleEndTests
             if (seen > 3) return true;
             if (seen == 0 && GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
             if (seen == 0 && GameFixture.Active("PanelBattleLootOther(Clone)/OkBtn") != null) Host.Tap("PanelBattleLootOther(Clone)/OkBtn");
+            if (seen == 0 && GameFixture.Active("PanelBattleLootRune(Clone)/PickUpBtn") != null) Host.Tap("PanelBattleLootRune(Clone)/PickUpBtn");
             return false;
         });
         Shows(path);

@@ -76,6 +76,7 @@ public class JobsBattleTests
     {
         GameFixture.EnterCity();
         long gold = GameFixture.PlayerData().gold;
+        int energy = GameFixture.PlayerData().energy;
         OpenChapterFormation();
 
         // no card in the formation: the formation says so and sends nothing
@@ -86,6 +87,9 @@ public class JobsBattleTests
         Assert.Null(GameFixture.Active("BattleUI"));
 
         Fight("PanelFormationChapter(Clone)");
+        // the formation's card cost its born star's energy
+        GameServer.BattleUnit ally = GameFixture.Server.World.Accounts["dev"].Battle.Stages[0].Find(u => u.Ally);
+        Assert.Equal(energy - DbcManager.GetCardEnergy(DbcManager.GetCard(ally.TemplateId).born_star), GameFixture.PlayerData().energy);
         Host.Tap("AutoToggle/m_UncheckBtn");
         // the server's auto play wins; the end panel counts the loot
         GameFixture.RunUntil(() => GameFixture.Text("PanelBattleEnd(Clone)/BattleReward/GoldReward") == "100", 120f);
@@ -103,6 +107,16 @@ public class JobsBattleTests
         Assert.NotNull(GameFixture.Active("BattleAgainChapter/BattleAgainBtn"));
         Host.Tap("BattleAgain/GotoMapBtn");
         GameFixture.RunUntil(() => GameFixture.Text("PanelChapter(Clone)/PanelName") == "Chapter 1", 30f);
+
+        // the mistake: the energy went elsewhere meanwhile (the city's count is behind), so the server refuses the battle
+        GameFixture.PlayerData().energy = 0;
+        GameFixture.TapWhen("ChapterBattleBar(Clone)/BattleBtn#0");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelFormationChapter(Clone)/BattleBtn") != null);
+        GameFixture.Frames();
+        Host.Tap("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        Host.Tap("PanelFormationChapter(Clone)/BattleBtn");
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_energy_not_enough));
+        Assert.Null(GameFixture.Server.World.Accounts["dev"].Battle);
     }
 
     [Fact]

@@ -211,14 +211,26 @@ public class JobsCardTests
         lock (World) Dev.card_in_bag.RemoveAll(c => c.id == id);
     }
 
+    /// <summary>GM commands typed in the map's chat, then back to the city.</summary>
+    static void Gm(params string[] commands)
+    {
+        GameFixture.TapWhen("MapBtn/AnimBtn");
+        foreach (string command in commands) GameFixture.Gm(command);
+        GameFixture.TapWhen("PanelMap(Clone)/CloseBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelMap(Clone)") == null);
+    }
+
     [Fact]
     public void CardFusion_MakesTheDemonCard()
     {
-        // card_fusion: 1005 from 1004, 1001 and 1002, each awakened at the target's born star (5) and its top level.
-        int a = BagCard(1004, 5, 50), b = BagCard(1001, 5, 50), e = BagCard(1002, 5, 50);
-        lock (World) foreach (pb.common.Card x in Dev.card_in_bag.Where(x => x.id == a || x.id == b || x.id == e)) x.awakened = true;
-        long gold = Dev.gold;
+        // card_fusion: 1005 from 1004, 1001 and 1002, each awakened at the target's born star (5) and its top level,
+        // as the GM command gives them.
         GameFixture.EnterCity();
+        int cards = Dev.card_in_bag.Count;
+        Gm(".card 1004 5 50 1", ".card 1001 5 50 1", ".card 1002 5 50 1");
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.User.CardId2BagCardInfo.Count == cards + 3);
+        int a = Dev.card_in_bag[cards].id, b = Dev.card_in_bag[cards + 1].id, e = Dev.card_in_bag[cards + 2].id;
+        long gold = Dev.gold;
         GameFixture.TapWhen("CardFusionBtn/MainBtn");
         // The mistake: no target chosen yet.
         GameFixture.TapWhen("PanelCardFusion(Clone)/FusionLockedBtn");
@@ -294,10 +306,9 @@ public class JobsCardTests
         GameFixture.RunUntil(() => GameFixture.Active("PanelSpellLevelUp(Clone)") != null, 40f);
     }
 
-    /// <summary>Checks the summon panel's bar that answers the test, then summons, skips the animation and waits for the result.</summary>
-    static void SummonWith(int rows, System.Func<SummonInfo, bool> bar)
+    /// <summary>Checks the summon panel's bar that answers the test.</summary>
+    static void SummonBar(int rows, System.Func<SummonInfo, bool> bar)
     {
-        GameFixture.EnterCity();
         GameFixture.TapWhen("SummonBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Active("SummonBar(Clone)#1") != null);
         // The list builds the cells in view: scrolled down by some rows, as a player drags it, the later bars show.
@@ -307,6 +318,13 @@ public class JobsCardTests
         GameObject cell = Enumerable.Range(0, 30).Select(i => GameFixture.Active("SummonBar(Clone)#" + i)).TakeWhile(b => b != null)
             .First(b => b.GetComponent<SummonBar>().BarToggle.data is SummonInfo info && bar(info));
         Host.Tap(cell.transform.Find("BarToggle/m_UncheckBtn").gameObject);
+    }
+
+    /// <summary>Checks the summon panel's bar that answers the test, then summons, skips the animation and waits for the result.</summary>
+    static void SummonWith(int rows, System.Func<SummonInfo, bool> bar)
+    {
+        GameFixture.EnterCity();
+        SummonBar(rows, bar);
         GameFixture.TapWhen("PanelSummon(Clone)/SummonBtn");
         Host.Tap("PanelSummon(Clone)/SkipBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelSummonResult(Clone)") != null, 40f);
@@ -315,10 +333,9 @@ public class JobsCardTests
     [Fact]
     public void Summon_Pieces_ShowsTheirCard()
     {
-        // The seed's dev holds 12 pieces of card 1005; a summon takes 10. No scrolls, so the pieces' bar shows among the first.
-        lock (World) Dev.scroll.Clear();
+        // The seed's dev holds 12 pieces of card 1005; a summon takes 10.
         int pieces = Dev.piece.Find(p => p.template_id == 1005).number;
-        // Six scroll bars always lead the list (two a row); the pieces' follow.
+        // Nine scroll bars (the six always listed and the dev's three others) lead the list, two a row; the pieces' follow.
         SummonWith(4, info => info.IsCardPiece && info.CardPieceTemplateId == 1005);
         Assert.Contains(Dev.card_in_bag, c => c.template_id == 1005);
         Assert.Equal(pieces - 10, Dev.piece.Find(p => p.template_id == 1005).number);
@@ -329,19 +346,24 @@ public class JobsCardTests
     [Fact]
     public void Summon_Exclusive_GivesACardOfTheList()
     {
-        lock (World) Dev.scroll.Clear();
+        System.Func<SummonInfo, bool> stone = info => !info.IsCardPiece && info.ScrollType == commdef.SCROLL_TYPE.SCROLL_STONE;
         GameFixture.EnterCity();
-        GameFixture.TapWhen("SummonBtn/MainBtn");
-        GameFixture.TapWhen("SummonBar(Clone)/BarToggle/m_UncheckBtn#5");
+        SummonBar(3, stone);
+        // The exclusive list shows its cards before any exclusive summon.
+        GameFixture.RunUntil(() => GameFixture.Active("ExclusiveSummonSlot(Clone)#0") != null);
+        Assert.NotEmpty(Dev.stone_list[0].card_id);
         // The mistake: no exclusive scroll; its bar says what is lacking.
         GameFixture.TapWhen("PanelSummon(Clone)/SummonBtn");
         GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == DbcManager.GetGlobalText(DbcManager.GetSummon(commdef.SCROLL_TYPE.SCROLL_STONE).lack_desc_lang_id));
         Host.Tap("PanelAlert(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
+        Host.Tap("PanelSummon(Clone)/CloseBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelSummon(Clone)") == null);
 
-        lock (World) Dev.scroll.Add(new pb.common.ScrollInfo { type = commdef.SCROLL_TYPE.SCROLL_STONE, number = 1 });
+        // an exclusive scroll, as the GM command gives it
+        Gm(".scroll " + (int)commdef.SCROLL_TYPE.SCROLL_STONE + " 1");
         int cards = Dev.card_in_bag.Count;
-        SummonWith(0, info => !info.IsCardPiece && info.ScrollType == commdef.SCROLL_TYPE.SCROLL_STONE);
+        SummonWith(3, stone);
         Assert.Equal(cards + 1, Dev.card_in_bag.Count);
         Assert.Contains(Dev.card_in_bag.Last().template_id, Dev.stone_list[0].card_id);
         Assert.Equal(0, Dev.scroll.Find(s => s.type == commdef.SCROLL_TYPE.SCROLL_STONE).number);

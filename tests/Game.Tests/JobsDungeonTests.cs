@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 13 (rows 6, 8, 9): dungeon with its chest's secret ticket, secret dungeon with its tickets, tower,
-// against the stand-in server.
+// Issue 13 (rows 6, 8, 9): dungeon with its chest's rune or essence and secret ticket, secret dungeon with its tickets,
+// tower, against the stand-in server.
 [Collection("session")]
 public class JobsDungeonTests
 {
@@ -30,6 +30,7 @@ public class JobsDungeonTests
     {
         GameFixture.EnterCity();
         long gold = GameFixture.PlayerData().gold;
+        int energy = GameFixture.PlayerData().energy;
         int template = 2001;
         pb.common.SecretTicket had = GameFixture.PlayerData().secret_ticket.Find(t => t.card_template == template);
         int count = had == null ? 0 : had.count;
@@ -50,24 +51,53 @@ public class JobsDungeonTests
         Assert.Equal("Giant dungeon Dungeon xxx basement 2", GameFixture.Text("PanelBattleEnd(Clone)/BattleVictory/BattleName"));
         Assert.Equal(gold + 100, GameFixture.PlayerData().gold);
         Assert.Equal(2, GameFixture.PlayerData().dungeon_progress.Find(p => p.dungeon_type == commdef.DUNGEON_TYPE.D_GIANT).progress);
+        // the formation's card cost its born star's energy
+        int used = GameFixture.Server.World.CardUsed[commdef.DUNGEON_TYPE.D_GIANT][0].info[0].card_template_id;
+        Assert.Equal(energy - DbcManager.GetCardEnergy(DbcManager.GetCard(used).born_star), GameFixture.PlayerData().energy);
 
-        // the chest holds a secret ticket of the floor's first monster card, and the chat tells of its gain
-        TapThroughEnd("PanelBattleLootOther(Clone)/OkBtn");
+        // the giant dungeon loots runes: the chest's rune, 2 stars on basement 2, sold from the loot panel for its price
+        TapThroughEnd("PanelBattleLootRune(Clone)/SellBtn");
         GameFixture.Frames();
-        string card = DbcManager.GetGlobalText(DbcManager.GetCard(template).name_lang_id);
-        Assert.Equal(GameFixture.Ui(garravex.UIText.text_secret_ticket) + card, GameFixture.Text("PanelBattleLootOther(Clone)/LootName"));
-        Assert.Equal((count + 1).ToString(), GameFixture.Text("PanelBattleLootOther(Clone)/OwnCount"));
+        pb.common.Rune rune = GameFixture.PlayerData().rune[^1];
+        Assert.Equal(2, rune.data.star);
+        Assert.Equal(DbcManager.GetRuneUp(2).remove_cost, rune.price);
+        Assert.Equal(rune.price.ToString(), GameFixture.Text("PanelBattleLootRune(Clone)/SellPrice"));
+        Host.Tap("PanelBattleLootRune(Clone)/SellBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleLootRune(Clone)") == null && GameFixture.PlayerData().gold == gold + 100 + rune.price);
+        Assert.DoesNotContain(GameFixture.PlayerData().rune, r => r.id == rune.id);
+        // beside it, a secret ticket of the floor's first monster card
         Assert.Equal(count + 1, GameFixture.PlayerData().secret_ticket.Find(t => t.card_template == template).count);
-        Host.Tap("PanelBattleLootOther(Clone)/OkBtn");
         TapThroughEnd("BattleAgainDungeon/StopBtn");
         GameFixture.TapWhen("BattleAgainDungeon/StopBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelDungeon(Clone)/CloseBtn") != null, 30f);
+
+        // the fire dungeon loots its element's essence: the level held fewest of (the lowest first), one more owned
+        pb.common.EssenceInfo low = GameFixture.PlayerData().essence.Find(e => e.type == commdef.AWAKEN_MATERIAL.ESSENCE_FIRE && e.level == commdef.ESSENCE_LEVEL.LOW);
+        int lows = low.number;
+        GameFixture.TapWhen("TableToggleDungeon(Clone)/m_UncheckBtn");
+        GameFixture.TapWhen("DungeonFireBar(Clone)/BattleBtn#1");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelFormationDungeon(Clone)/BattleBtn") != null);
+        GameFixture.Frames();
+        FightAndWin("PanelFormationDungeon(Clone)");
+        TapThroughEnd("PanelBattleLootEssence(Clone)/OkBtn");
+        GameFixture.Frames();
+        Assert.Equal(lows + 1, low.number);
+        Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetEssenceDesc(commdef.AWAKEN_MATERIAL.ESSENCE_FIRE).name_info[(int)commdef.ESSENCE_LEVEL.LOW - 1].name_lang_id),
+            GameFixture.Text("PanelBattleLootEssence(Clone)/LootName"));
+        Assert.Equal("x1", GameFixture.Text("PanelBattleLootEssence(Clone)/LootCount"));
+        Host.Tap("PanelBattleLootEssence(Clone)/OkBtn");
+        TapThroughEnd("BattleAgainDungeon/StopBtn");
+        GameFixture.TapWhen("BattleAgainDungeon/StopBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelDungeon(Clone)/CloseBtn") != null, 30f);
+
+        // the chat tells of the secret tickets' gain
+        string card = DbcManager.GetGlobalText(DbcManager.GetCard(template).name_lang_id);
         GameFixture.TapWhen("PanelDungeon(Clone)/CloseBtn");
         GameFixture.TapWhen("PanelMap(Clone)/MiniChat/ChatBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("CellSecretGain/PlayerName") != null);
-        Assert.Equal(GameFixture.PlayerData().name, GameFixture.Text("CellSecretGain/PlayerName"));
-        Assert.Equal(GameFixture.Ui(garravex.UIText.chat_notice_secret_ticket_gain).Split("{0}")[0], GameFixture.Text("CellSecretGain/Desc1"));
-        Assert.Contains(card, GameFixture.Text("CellSecretGain/CardPieceBtnName"));
+        GameFixture.RunUntil(() => GameFixture.Active("CellSecretGain/PlayerName#0") != null);
+        Assert.Equal(GameFixture.PlayerData().name, GameFixture.Text("CellSecretGain/PlayerName#0"));
+        Assert.Equal(GameFixture.Ui(garravex.UIText.chat_notice_secret_ticket_gain).Split("{0}")[0], GameFixture.Text("CellSecretGain/Desc1#0"));
+        Assert.Contains(card, GameFixture.Text("CellSecretGain/CardPieceBtnName#0"));
         Host.Tap("PanelChat(Clone)/CloseBtn");
     }
 
@@ -76,6 +106,9 @@ public class JobsDungeonTests
     {
         GameFixture.EnterCity();
         GameFixture.OpenFromMap("TowerCheck", "StageNormalOpenedBtn");
+        // the seed's tower had no reset time: it starts again, the next reset a week on (less the seconds gone by)
+        string day = GameFixture.Ui(garravex.UIText.time_refresh_after_some_day);
+        Assert.Contains(GameFixture.Text("PanelTower(Clone)/RefreshTime"), new[] { string.Format(day, 7), string.Format(day, 6) });
 
         // a floor above the next is locked: an alert, no formation
         string locked = DbcManager.GetUIText(garravex.UIText.alert_not_clear_previous_stage_yet);

@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 15: runes — engrave, replace, remove (gold, or free in the activity), sell (rune bag and battle loot); power up
-// ×1 / ×10 of a bag, bag card and storage card rune; prefix transform. Each test gives the dev player, on the server,
+// Issue 15: runes — engrave, replace, remove (gold, or free in the activity), sell (rune bag; battle loot in
+// JobsDungeonTests); power up ×1 / ×10 of a bag, bag card and storage card rune; prefix transform. Each test gives the dev player, on the server,
 // the runes it needs (blade runes, whose bag the rune tab lists), then logs in and drives the card sheet's rune tab.
 [Collection("session")]
 public class JobsRuneTests
@@ -75,7 +75,7 @@ public class JobsRuneTests
     }
 
     /// <summary>The rune's name as the game writes it.</summary>
-    static string Name(pb.common.Rune rune)
+    internal static string Name(pb.common.Rune rune)
     {
         return common.Logic.GetRuneFullName(rune.data.type, ServerMessageHandler.BuildRuneQuality(rune.data.extra_attr), rune.data.position,
             rune.data.rune_prefix == null ? commdef.RUNE_PREFIX.RP_NONE : rune.data.rune_prefix.prefix, rune.data.level);
@@ -103,7 +103,7 @@ public class JobsRuneTests
     }
 
     /// <summary>The card sheet on the card's rune tab.</summary>
-    static void OpenRuneTab(int cardId)
+    internal static void OpenRuneTab(int cardId)
     {
         Host.Tap("CardBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelCard(Clone)/m_TableParent") != null);
@@ -114,11 +114,11 @@ public class JobsRuneTests
         GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("TableCardRune(Clone)/RuneSetEffectText")));
     }
 
-    /// <summary>The blade bag, then the rune's cell in it: the bag rune's detail.</summary>
-    static void SelectBagRune(pb.common.Rune rune)
+    /// <summary>The bag of the rune's type, then the rune's cell in it: the bag rune's detail.</summary>
+    internal static void SelectBagRune(pb.common.Rune rune)
     {
         CardRuneTypeSlot type = null;
-        GameFixture.RunUntil(() => (type = Cell<CardRuneTypeSlot>("RuneTypeSlotParent", s => s.RuneType == commdef.RUNE_TYPE.BLADE)) != null);
+        GameFixture.RunUntil(() => (type = Cell<CardRuneTypeSlot>("RuneTypeSlotParent", s => s.RuneType == rune.data.type)) != null);
         Host.Tap(type.SlotBtn.gameObject);
         RuneBagSlot cell = null;
         GameFixture.RunUntil(() => (cell = Cell<RuneBagSlot>("RuneTypeBagGridLayout/m_Content", s => s.RuneId == rune.id)) != null);
@@ -134,7 +134,7 @@ public class JobsRuneTests
         Host.Wait(0.2f);
     }
 
-    static void CloseCard()
+    internal static void CloseCard()
     {
         if (GameFixture.Active("PanelRuneUp(Clone)") != null) Host.Tap("PanelRuneUp(Clone)/CloseBtn");
         Host.Tap("PanelCard(Clone)/CloseBtn");
@@ -302,31 +302,6 @@ public class JobsRuneTests
         CloseCard();
     }
 
-    [Fact]
-    public void Rune26_SellARuneFromBattleLoot_ASoldOneOnlyOffersOk()
-    {
-        Fresh();
-        // the battle's loot: a rune put in the bag, shown by the loot panel as the battle end's chest opens it
-        pb.common.Rune rune = BagRune(commdef.RUNE_SLOT.RS_4, 2, 0);
-        int gold = Gold();
-        GameFixture.EnterCity();
-        LootRune loot = new LootRune { RuneInfo = ServerMessageHandler.BuildRune(rune) };
-        GameUI.Open(garravex.PanelId.battle_loot_rune, loot);
-        GameFixture.RunUntil(() => GameFixture.Text("PanelBattleLootRune(Clone)/SellPrice") == rune.price.ToString());
-        Host.Tap("PanelBattleLootRune(Clone)/SellBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleLootRune(Clone)") == null && GameFixture.Text("CityUI/Gold") == (gold + rune.price).ToString("N0"));
-        Assert.False(InBag(rune));
-        Assert.Equal(gold + rune.price, Gold());
-
-        // the mistake: the same drop again, already sold: only OK, no sale
-        GameUI.Open(garravex.PanelId.battle_loot_rune, loot);
-        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleLootRune(Clone)/SellBtn") == null);
-        Assert.Null(GameFixture.Active("PanelBattleLootRune(Clone)/PickUpBtn"));
-        Host.Tap("PanelBattleLootRune(Clone)/OkBtn");
-        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleLootRune(Clone)") == null);
-        Assert.Equal(gold + rune.price, Gold());
-    }
-
     static garravex.RuneUp DbcManagerRuneUp(int star) { return DbcManager.GetRuneUp(star); }
 
     /// <summary>Taps the power-up button (×1 or ×10) and waits for the run to end with the rune one level up.</summary>
@@ -368,17 +343,23 @@ public class JobsRuneTests
     }
 
     [Fact]
-    public void Rune27_PowerUpAnEngravedRune()
+    public void Rune27_PowerUpAnEngravedRune_PastPlus8AnExtraAttributeAppears()
     {
         Fresh();
-        pb.common.Rune rune = NewRune(commdef.RUNE_SLOT.RS_3, 2, 4);
+        pb.common.Rune rune = NewRune(commdef.RUNE_SLOT.RS_3, 2, 8);
         pb.common.Card card = MainCard(commdef.RUNE_SLOT.RS_3, rune);
         GameFixture.EnterCity();
         OpenRuneTab(card.id);
         SelectEngraved(rune);
         Host.Tap("EngravedRuneDetail/PowerupBtn");
         GameFixture.RunUntil(() => GameFixture.Active("TableRuneUp(Clone)/RuneUpBtn") != null);
-        RuneUp("RuneUpBtn", rune, 4);
+        Assert.Equal(GameFixture.Ui(garravex.UIText.text_extra_attr_appear), GameFixture.Text("TableRuneUp(Clone)/AttrUpInstruction"));
+        Assert.Null(GameFixture.Active("TableRuneUp(Clone)/ExtraAttrList0"));
+        RuneUp("RuneUpBtn", rune, 8);
+        // at +9 the extra attribute is there, announced as new
+        pb.common.RuneAttrData extra = Assert.Single(rune.data.extra_attr);
+        Assert.NotNull(GameFixture.Active("TableRuneUp(Clone)/ExtraAttrList0"));
+        Assert.StartsWith(DbcManager.GetAttrName(extra.attr_type) + " +", GameFixture.Text("TableRuneUp(Clone)/NewAttrText"));
         CloseCard();
     }
 

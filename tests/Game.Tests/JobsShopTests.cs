@@ -114,6 +114,19 @@ public class JobsShopTests
                 Assert.Equal(scrolls + slot.goods.scroll.number, dev.scroll.Where(s => s.type == slot.goods.scroll.type).Sum(s => s.number));
         }
         Tap("PanelShop(Clone)/CloseBtn");
+
+        // the rune bought sells from the rune bag for its price, its star's removal cost
+        pb.common.Rune rune = dev.rune[^1];
+        Assert.Equal(DbcManager.GetRuneUp(rune.data.star).remove_cost, rune.price);
+        long before = dev.gold;
+        JobsRuneTests.OpenRuneTab(dev.main_card_id);
+        JobsRuneTests.SelectBagRune(rune);
+        Host.Tap("BagRuneDetail/SellBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelSellRuneConfirm(Clone)/Content") == string.Format(GameFixture.Ui(garravex.UIText.popup_sell_with_gold), rune.price));
+        Host.Tap("PanelSellRuneConfirm(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("CityUI/Gold") == (before + rune.price).ToString("N0"));
+        Assert.DoesNotContain(dev.rune, r => r.id == rune.id);
+        JobsRuneTests.CloseCard();
     }
 
     [Fact]
@@ -185,10 +198,12 @@ public class JobsShopTests
             else Assert.Equal(string.Format("{0}/{1}", bought + 1, row.buy_limit_count), Cell("GloryShopCell(Clone)", i).Find("BoughtTimes").GetComponent<UnityEngine.UI.Text>().text);
         }
 
-        // a tech: its level goes up by one
+        // a tech: its level goes up by one; the max energy tech's step shows in the city
         garravex.GloryTech tech = DbcManager.GloryTech[0];
         pb.common.TechInfo info = dev.tech_info.Find(t => t.tech_id == tech.id);
         int level = info == null ? 0 : info.level;
+        int energy = dev.max_energy + DbcManager.GetGloryTechLevel(tech.id, level + 1).param - (level > 0 ? DbcManager.GetGloryTechLevel(tech.id, level).param : 0);
+        Assert.Equal(commdef.TECH_TYPE.TEC_MAX_ENERGY, DbcManager.GetGloryTechLevel(tech.id, level + 1).tech_type);
         long before = dev.glory;
         Transform techCell = Cell("GloryShopCell(Clone)", shop.Count);
         Tap(techCell.Find("TechContainer/TechCellBtn").gameObject);
@@ -199,6 +214,8 @@ public class JobsShopTests
         Assert.Equal(before - DbcManager.GetGloryTechLevel(tech.id, level + 1).price, dev.glory);
         Assert.Equal("Lv." + (level + 1), techCell.Find("CurrentLevel").GetComponent<UnityEngine.UI.Text>().text);
         Tap("PanelShop(Clone)/CloseBtn");
+        Assert.Equal(energy, dev.max_energy);
+        GameFixture.RunUntil(() => GameFixture.Text("CityUI/Energy") == dev.energy + "/" + energy);
     }
 
     [Fact]
@@ -256,6 +273,17 @@ public class JobsShopTests
         Assert.True(dev.diamond < diamond);
         Assert.Equal(dev.diamond.ToString("N0"), GameFixture.Text("PanelShop(Clone)/Diamond"));
         Tap("PanelShop(Clone)/CloseBtn");
+
+        // while the double exp runs, a won battle's card exp is doubled: 50 a win, doubled by the seed's double exp
+        // activity and again by the item, for the formation's one card
+        int exp = dev.card_in_bag.Sum(c => c.exp);
+        GameFixture.OpenFromMap("TowerCheck", "StageNormalOpenedBtn");
+        Host.Tap("StageNormalOpenedBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelFormationTower(Clone)/BattleBtn") != null);
+        GameFixture.Frames();
+        GameFixture.AutoBattle("PanelFormationTower(Clone)", () => !string.IsNullOrEmpty(GameFixture.Text("PanelBattleEnd(Clone)/BattleReward/GoldReward")));
+        Assert.Equal(200, Data.BattleDataMgr.Settlement.LootExp);
+        Assert.Equal(exp + 200, dev.card_in_bag.Sum(c => c.exp));
     }
 
     [Fact]
