@@ -91,7 +91,7 @@ public class LoginTaskLoginSdk : LoginTask
         // With no UDID there is no guest account, so the alert reloads the title scene.
         if (string.IsNullOrEmpty(udid))
         {
-            GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(garravex.UIText.alert_get_udid_failed),OnReenterGameClick);
+            GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(garravex.UIText.alert_get_udid_failed),new Callback(OnReenterGameClick));
         }
         else
         {

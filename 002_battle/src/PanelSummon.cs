@@ -202,7 +202,7 @@ public class PanelSummon : PanelNormal
 
         if (refreshedUtc != newUtc)
         {
-            GameUI.Open(PanelId.exclusive_summon_refreshed, OnGotoExclusiveSummonBarClick);
+            GameUI.Open(PanelId.exclusive_summon_refreshed, new Callback(OnGotoExclusiveSummonBarClick));
         }
     }
 

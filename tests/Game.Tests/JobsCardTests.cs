@@ -347,8 +347,13 @@ public class JobsCardTests
     public void Summon_Exclusive_GivesACardOfTheList()
     {
         System.Func<SummonInfo, bool> stone = info => !info.IsCardPiece && info.ScrollType == commdef.SCROLL_TYPE.SCROLL_STONE;
+        // A list this device has not seen: the panel tells of it, and its Go picks the exclusive summon.
+        GamePrefs.SaveExclusiveSummonRefreshedUtc(0);
         GameFixture.EnterCity();
-        SummonBar(3, stone);
+        GameFixture.TapWhen("SummonBtn/MainBtn");
+        GameFixture.TapWhen("PanelExclusiveSummonRefreshed(Clone)/GoBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelExclusiveSummonRefreshed(Clone)") == null);
+        Assert.Equal(commdef.SCROLL_TYPE.SCROLL_STONE, GameFixture.Active("PanelSummon(Clone)").GetComponent<PanelSummon>().SelectedScrollType);
         // The exclusive list shows its cards before any exclusive summon.
         GameFixture.RunUntil(() => GameFixture.Active("ExclusiveSummonSlot(Clone)#0") != null);
         Assert.NotEmpty(Dev.stone_list[0].card_id);
