@@ -41,6 +41,7 @@ public class ArenaRevengeRecordBar : ScrollCell
         CostDigital.Refresh("Prefab/Icon/Common", "card_level_digital", config.arena_ticket_cost);
 
         RevengeBtn.onClick.AddListener(OnRevengeClick);
+        ClearedBtn.onClick.AddListener(OnClearedClick);
     }
 
     public void Refresh(arena.RevengePlayer player)
@@ -114,9 +115,6 @@ public class ArenaRevengeRecordBar : ScrollCell
         }
     }
 
-    /// <summary>
-    /// Not registered as a listener in Start, so ClearedBtn has no click handler here.
-    /// </summary>
     private void OnClearedClick()
     {
         GameUI.Open(PanelId.alert, DbcManager.GetUIText(UIText.alert_revenge_successfully));

@@ -70,6 +70,7 @@ public class PanelBattleRevive : PanelConfirm
 
     private void OnNotRevive(pb.battle.S_NOT_REVIVE msg)
     {
+        GameUI.Close(DbcPanel.id);
         mBattle.SwitchProcedure(new battle.BattleProcedureWaitSettle(mBattle));
     }
 

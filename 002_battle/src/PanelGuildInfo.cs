@@ -103,6 +103,7 @@ public class PanelGuildInfo : PanelPopupLarge
         }
         GuildName.text = pbGuildInfo.guild_name;
         GuildScore.text = pbGuildInfo.guild_score.ToString();
+        GuildIntroduction.text = pbGuildInfo.guild_introduction;
         MemberCount.text = pbMemberInfoList.Count.ToString();
         garravex.Config config = DbcManager.GetConfig();
         MemberMaxCount.text = config.guild_member_count_max.ToString();

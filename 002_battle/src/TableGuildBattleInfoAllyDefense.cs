@@ -65,9 +65,7 @@ public class TableGuildBattleInfoAllyDefense : PanelTable
                             }
                             else
                             {
-                                // IsActive stays false here as in RefreshMyFormation, so
-                                // GetLeaderCard finds no leader and both leader bars show no buff.
-                                mFormationSlotList[i].IsActive = false;
+                                mFormationSlotList[i].IsActive = true;
                                 mFormationSlotList[i].gameObject.SetActive(true);
                                 mFormationSlotList[i].Refresh(BuildCard(memberCard));
                             }
@@ -155,7 +153,7 @@ public class TableGuildBattleInfoAllyDefense : PanelTable
             }
             else
             {
-                mFormationSlotList[i].IsActive = false;
+                mFormationSlotList[i].IsActive = true;
                 mFormationSlotList[i].gameObject.SetActive(true);
                 mFormationSlotList[i].Refresh(card);
             }

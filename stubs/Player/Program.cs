@@ -3,6 +3,8 @@
 // (wait runs its frames in real time too):
 // tap PATH | type PATH TEXT | drag PATH PATH | wait SECONDS | show [PATH] | quit. The end of input quits too.
 // guitap TEXT | guitype TEXT: the immediate-mode GUI's button with that text, and its next text field.
+// Its StreamingAssets folder (the build's <platform>/dbc and dbc_patch_info.json) is Application.streamingAssetsPath,
+// unless UNITY_STREAMING_ASSETS_PATH names another.
 using System;
 using System.Diagnostics;
 using System.Globalization;
@@ -14,6 +16,8 @@ using UnityEngine.SceneManagement;
 
 static class Program {
     static int Main() {
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNITY_STREAMING_ASSETS_PATH")))
+            Environment.SetEnvironmentVariable("UNITY_STREAMING_ASSETS_PATH", Path.Combine(AppContext.BaseDirectory, "StreamingAssets"));
         TextReader input = new StreamReader(Console.OpenStandardInput());
         SceneManager.LoadScene("Start");
         Stopwatch clock = Stopwatch.StartNew();

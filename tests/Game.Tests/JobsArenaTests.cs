@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -146,26 +147,28 @@ public class JobsArenaTests
     static void ClearFormation() { GamePrefs.GetArenaFormation()?.Clear(); }
 
     /// <summary>Picks the first waiting card, starts the battle with auto play and taps through
-    /// the dialogs and the end panel until the arena score shows.</summary>
-    static void FightToArenaScore(string formationPanel)
+    /// the dialogs and the end panel until the arena score shows; returns the dialogs' lines.</summary>
+    static List<string> FightToArenaScore(string formationPanel)
     {
+        List<string> lines = new List<string>();
         GameFixture.TapWhen("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
         Host.Tap(formationPanel + "/BattleBtn");
         GameFixture.RunUntil(() =>
         {
-            if (GameFixture.Active("PanelNpcDialog(Clone)/NextBtn") != null) Host.Tap("PanelNpcDialog(Clone)/NextBtn");
+            if (GameFixture.Active("PanelNpcDialog(Clone)/NextBtn") != null) { lines.Add(GameFixture.Text("PanelNpcDialog(Clone)/Content")); Host.Tap("PanelNpcDialog(Clone)/NextBtn"); }
             else if (GameFixture.Active("AutoToggle/m_UncheckBtn") != null) Host.Tap("AutoToggle/m_UncheckBtn");
             Host.Wait(0.5f);
             return GameFixture.Active("PanelBattleEnd(Clone)") != null;
         }, 120f);
         GameFixture.RunUntil(() =>
         {
-            if (GameFixture.Active("PanelNpcDialog(Clone)/NextBtn") != null) Host.Tap("PanelNpcDialog(Clone)/NextBtn");
+            if (GameFixture.Active("PanelNpcDialog(Clone)/NextBtn") != null) { lines.Add(GameFixture.Text("PanelNpcDialog(Clone)/Content")); Host.Tap("PanelNpcDialog(Clone)/NextBtn"); }
             else if (GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
             Host.Wait(0.5f);
             return GameFixture.Active("PanelBattleEnd(Clone)/BattleArenaScore/UserName") != null;
         }, 60f);
         Assert.Equal(GameFixture.PlayerData().name, GameFixture.Text("PanelBattleEnd(Clone)/BattleArenaScore/UserName"));
+        return lines;
     }
 
     [Fact]
@@ -181,7 +184,11 @@ public class JobsArenaTests
         GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_please_select_card_to_fight));
         Assert.Equal(ticket, GameFixture.PlayerData().ticket);
 
-        FightToArenaScore("PanelFormationArenaNpc(Clone)");
+        // the NPC speaks before the battle and after it
+        List<string> lines = FightToArenaScore("PanelFormationArenaNpc(Clone)");
+        garravex.ArenaNpc npc = DbcManager.GetArenaNpc(1);
+        Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetNpcDialog(npc.dialog.battle_enter_dialog_id)[1].content_lang_id), lines[0]);
+        Assert.Equal(2, lines.Count);
         Assert.Equal(ticket - 1, GameFixture.PlayerData().ticket);
         Assert.Equal(point + 10, Arena().arena_point);
     }
@@ -227,5 +234,17 @@ public class JobsArenaTests
         int point = Arena().arena_point;
         FightToArenaScore("PanelFormationArenaRevenge(Clone)");
         Assert.Equal(point + 10, Arena().arena_point);
+
+        // back in the arena the record is revenged: its button says so
+        GameFixture.RunUntil(() =>
+        {
+            if (GameFixture.Active("PanelArena(Clone)") != null) return true;
+            if (GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            Host.Wait(0.5f);
+            return false;
+        }, 60f);
+        Tab("PanelArena(Clone)", 2);
+        GameFixture.TapWhen("ArenaRevengeRecordBar(Clone)/ClearedBtn#0");
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_revenge_successfully));
     }
 }

@@ -157,9 +157,10 @@ public class JobsBattleActionsTests
         GameFixture.Frames();
         Host.Tap("PanelDiamondDeficiency(Clone)/CancelBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelDiamondDeficiency(Clone)") == null);
-        // refused: the battle is lost
+        // refused: the prompt closes, the battle is lost
         Host.Tap("PanelBattleRevive(Clone)/CancelBtn");
         Defeated();
+        Assert.Null(GameFixture.Active("PanelBattleRevive(Clone)"));
         Assert.Null(ServerBattle());
     }
 

@@ -48,7 +48,7 @@ public class JobsBattleEndTests
 
         FightAndTapUntil("PanelFormationSecret(Clone)", "PanelBattleLootOther(Clone)/OkBtn");
         string card = DbcManager.GetGlobalText(DbcManager.GetCard(1001).name_lang_id);
-        Assert.EndsWith(card, GameFixture.Text("PanelBattleLootOther(Clone)/LootName"));
+        Assert.Equal("Card piece: " + card, GameFixture.Text("PanelBattleLootOther(Clone)/LootName"));
         Assert.Equal(1, GameFixture.PlayerData().piece.Find(x => x.template_id == 1001).number);
         Host.Tap("PanelBattleLootOther(Clone)/OkBtn");
 
@@ -114,5 +114,15 @@ public class JobsBattleEndTests
         Assert.Equal("B5", GameFixture.Text("TableDungeonCardUsedGiant(Clone)/BasementDropdown/m_CaptionText"));
         Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetCard(template).name_lang_id), GameFixture.Text("DungeonCardUsedBarContainer(Clone)/CardUsedBar1/CardName"));
         Assert.Equal("1", GameFixture.Text("DungeonCardUsedBarContainer(Clone)/CardUsedBar1/Rank"));
+
+        // every other dungeon's tab offers its floors from the fifth too
+        Transform tabs = Host.Find("PanelDungeonCardUsed(Clone)/m_TableToggleParent").transform;
+        string[] dungeons = { "Giant", "Dragon", "Death", "Magic", "Fire", "Water", "Wood", "Light", "Dark" };
+        for (int i = 1; i < dungeons.Length; i++)
+        {
+            Host.Tap(tabs.GetChild(i).Find("m_UncheckBtn").gameObject);
+            Shows("TableDungeonCardUsed" + dungeons[i] + "(Clone)/BasementDropdown");
+            Assert.Equal("B5", GameFixture.Text("TableDungeonCardUsed" + dungeons[i] + "(Clone)/BasementDropdown/m_CaptionText"));
+        }
     }
 }

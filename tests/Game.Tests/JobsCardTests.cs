@@ -52,6 +52,13 @@ public class JobsCardTests
         Assert.Equal(id, Data.PlayerDataMgr.User.BaseAttr.MainCardId);
         Assert.NotNull(GameFixture.Active("CityUI/AvatarBackground"));
 
+        // the next card, the seed's 4-star at level 40: its stats as the level table makes them, its rates in percent
+        Host.Tap("CardBagSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        GameFixture.RunUntil(() => GameFixture.Text("TableCardInfo(Clone)/CardLevel") == "40");
+        Assert.Equal("1400", GameFixture.Text("TableCardInfo(Clone)/HpAttr/AttrValue"));
+        Assert.Equal("15%", GameFixture.Text("TableCardInfo(Clone)/CritRateAttr/AttrValue"));
+        Assert.Equal("50%", GameFixture.Text("TableCardInfo(Clone)/CritDmgAttr/AttrValue"));
+
         Host.Tap("PanelCard(Clone)/CloseBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelCard(Clone)") == null);
         lock (World)
@@ -75,9 +82,12 @@ public class JobsCardTests
         GameFixture.TapWhen("SummonBtn/MainBtn");
         GameFixture.TapWhen("SummonBar(Clone)/BarToggle/m_UncheckBtn#0");
         GameFixture.TapWhen("PanelSummon(Clone)/SummonBtn");
-        // The mistake: a full bag; the bag expansion opens instead of a summon.
-        GameFixture.TapWhen("PanelBagFullExpand(Clone)/GoldExpandBtn");
+        // The mistake: a full bag; the bag expansion opens instead of a summon, telling the count and the 5 slots it adds.
         int full = Dev.card_in_bag.Count;
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelBagFullExpand(Clone)/Content")));
+        Assert.Contains("Card bag full " + full + "/" + full, GameFixture.Text("PanelBagFullExpand(Clone)/Content"));
+        Assert.Contains("Expand bag slot +5", GameFixture.Text("PanelBagFullExpand(Clone)/Content"));
+        GameFixture.TapWhen("PanelBagFullExpand(Clone)/GoldExpandBtn");
         GameFixture.RunUntil(() => Data.PlayerDataMgr.User.BaseAttr.BagCapacity == full + 5);
         Assert.Equal(full + 5, Dev.bag_capacity);
         Assert.True(Dev.gold < gold);
@@ -94,9 +104,12 @@ public class JobsCardTests
         GameFixture.EnterCity();
         GameFixture.TapWhen("SummonBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Active("SummonBar(Clone)#1") != null);
+        SummonBar[] bars = Enumerable.Range(0, 20).Select(i => GameFixture.Active("SummonBar(Clone)#" + i)).Where(b => b != null)
+            .Select(b => b.GetComponent<SummonBar>()).ToArray();
+        // The diamond summon counts the diamonds under their name and a colon.
+        Assert.Contains(bars, b => b.ScrollCountText.text == "Gr diamond: ");
         // The fire scroll's bar.
-        GameObject bar = Enumerable.Range(0, 20).Select(i => GameFixture.Active("SummonBar(Clone)#" + i))
-            .First(b => b.GetComponent<SummonBar>().ScrollType == commdef.SCROLL_TYPE.SCROLL_FIRE);
+        GameObject bar = bars.First(b => b.ScrollType == commdef.SCROLL_TYPE.SCROLL_FIRE).gameObject;
         Host.Tap(bar.transform.Find("BarToggle/m_UncheckBtn").gameObject);
         GameFixture.TapWhen("PanelSummon(Clone)/SummonBtn");
         Host.Tap("PanelSummon(Clone)/SkipBtn");
@@ -140,6 +153,8 @@ public class JobsCardTests
         Assert.Equal(Dev.card_in_storage.Count.ToString(), GameFixture.Text("PanelStorage(Clone)/StorageCurrentCapacity"));
 
         GameFixture.TapWhen("PanelStorage(Clone)/StorageExpandBtn");
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelStorageExpand(Clone)/Content")));
+        Assert.Contains("Storage space " + Dev.card_in_storage.Count + "/" + storage, GameFixture.Text("PanelStorageExpand(Clone)/Content"));
         GameFixture.TapWhen("PanelStorageExpand(Clone)/GoldExpandBtn");
         GameFixture.RunUntil(() => Data.PlayerDataMgr.User.BaseAttr.StorageCapacity == storage + 5);
         Assert.Equal(storage + 5, Dev.storage_capacity);

@@ -201,6 +201,14 @@ public class JobsGuildBattleTests
         TapMember("GuildBattleMemberBar(Clone)", "Rival", "BattleInfoBtn");
         GameFixture.RunUntil(() => GameFixture.Active("TableGuildBattleInfoAllyDefense(Clone)/FormationSlotRound2Parent0/GuildBattleAllyFormationSlot(Clone)") != null);
         Assert.Equal("Rival", GameFixture.Text("PanelGuildBattleMemberBattleInfo(Clone)/UserName"));
+        // each round's leader (its first card) gives its buff: a 3-star's attack +5%
+        Assert.Equal("Leader: attack +5%", GameFixture.Text("TableGuildBattleInfoAllyDefense(Clone)/LeaderSpellDescBarRound1/LeaderSpellValidDesc"));
+        Assert.Equal("Leader: attack +5%", GameFixture.Text("TableGuildBattleInfoAllyDefense(Clone)/LeaderSpellDescBarRound2/LeaderSpellValidDesc"));
+        Host.Tap("PanelGuildBattleMemberBattleInfo(Clone)/CloseBtn");
+        // the leader's own defense, two 3-stars
+        TapMember("GuildBattleMemberBar(Clone)", "Dev", "BattleInfoBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("TableGuildBattleInfoAllyDefense(Clone)/LeaderSpellDescBarRound2/LeaderSpellValidDesc") != null);
+        Assert.Equal("Leader: attack +5%", GameFixture.Text("TableGuildBattleInfoAllyDefense(Clone)/LeaderSpellDescBarRound1/LeaderSpellValidDesc"));
         Host.Tap("PanelGuildBattleMemberBattleInfo(Clone)/CloseBtn");
         GameFixture.TapWhen("PanelGuildBattleMember(Clone)/AutoEnrollBtn");
         GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_enroll_guild_battle_next_week_success));

@@ -104,6 +104,7 @@ public class JobsGuildTests
         Host.Tap("TableGuildList(Clone)/ClickSearchBtn");
         GameFixture.RunUntil(() => GameFixture.Text("PanelGuildInfo(Clone)/GuildName") == "DevGuild");
         Assert.Equal("Dev", GameFixture.Text("PanelGuildInfo(Clone)/LeaderName"));
+        Assert.Equal("Guild of the develop account", GameFixture.Text("PanelGuildInfo(Clone)/GuildIntroduction"));
         Host.Tap("PanelGuildInfo(Clone)/ApplyBtn");
         GameFixture.RunUntil(() => GameFixture.Text("ApplyingGuildBar/GuildName") == "DevGuild");
         Assert.Contains(World.Guilds[1].Requests, r => r.user_id == 10003);
@@ -266,6 +267,9 @@ public class JobsGuildTests
         pb.common.TechInfo tech = d.guild_tech.Find(x => x.tech_id == 1);
         int level = tech == null ? 0 : tech.level;
         Host.Tap(ShopCell("Attack rate").GetComponent<GuildShopCell>().TechCellBtn.gameObject);
+        // each level adds 5% attack
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelGuildShopBuyTech(Clone)/NextLevelDesc")));
+        Assert.EndsWith("+" + 5 * (level + 1) + "%", GameFixture.Text("PanelGuildShopBuyTech(Clone)/NextLevelDesc"));
         GameFixture.TapWhen("PanelGuildShopBuyTech(Clone)/BuyBtn");
         GameFixture.TapWhen("PanelGuildTechBuyConfirm(Clone)/OkBtn");
         GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));

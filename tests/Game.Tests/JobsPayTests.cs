@@ -85,6 +85,28 @@ public class JobsPayTests
     }
 
     [Fact]
+    public void EachGiftButtonOpensItsGiftsPanel()
+    {
+        GameFixture.EnterCity();
+        string[][] gifts =
+        {
+            new[] { "NewbieGiftBtn", "PanelGiftNewbie(Clone)", "newbie" },
+            new[] { "RuneGiftBtn", "PanelGiftRune(Clone)", "rune" },
+            new[] { "DemonGiftBtn", "PanelGiftDemon(Clone)", "demon" },
+            new[] { "LightDarkGiftBtn", "PanelGiftLightDark(Clone)", "light_dark" },
+        };
+        foreach (string[] gift in gifts)
+        {
+            garravex.PayActivity row = DbcManager.GetPayActivity((garravex.PayActivityType)Enum.Parse(typeof(garravex.PayActivityType), gift[2]));
+            GameFixture.TapWhen("CityUI/" + gift[0] + "/MainBtn");
+            GameFixture.RunUntil(() => GameFixture.Text(gift[1] + "/PanelName") == DbcManager.GetGlobalText(row.name_lang_id));
+            Assert.Equal(common.Logic.GetIapPriceString(row.gift[0].product_id), GameFixture.Text("BuyBtnName"));
+            GameFixture.TapWhen(gift[1] + "/CloseBtn");
+            GameFixture.RunUntil(() => GameFixture.Active(gift[1]) == null);
+        }
+    }
+
+    [Fact]
     public void PushedLimitedGiftSoldOutRefusesTheBuyAndItsEndClosesThePanel()
     {
         GameFixture.EnterCity();

@@ -86,6 +86,7 @@ public class JobsSocialTests
         GameFixture.TapWhen("CityScene(Clone)/QuestBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Text("DailyQuestBar(Clone)/QuestNameSubmit") != null);
         Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetDailyQuest(1).name_lang_id), GameFixture.Text("DailyQuestBar(Clone)/QuestNameSubmit"));
+        Assert.Contains("Win battles: " + quest.required_value, Host.Find("DailyQuestBar(Clone)/QuestNameSubmit").GetComponentInParent<QuestBar>().QuestDesc.text);
         GameFixture.TapWhen("DailyQuestBar(Clone)/ReceiveBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelDailyQuestReward(Clone)") != null);
         Assert.True(quest.is_completed);

@@ -44,12 +44,8 @@ public class JobsStartTests
     [Fact]
     public void StartUpChecksReadTheConfigsAndDownloadTheDbcPatch()
     {
-        // the build's own dbc patch (StreamingAssets) is older than the backend's
-        string streaming = Directory.CreateTempSubdirectory("game-streaming").FullName;
-        Directory.CreateDirectory(Path.Combine(streaming, Utility.GetPlatformName()));
-        File.WriteAllText(Path.Combine(streaming, Utility.GetPlatformName(), "dbc"), "{}");
-        File.WriteAllText(Path.Combine(streaming, Utility.GetPlatformName(), "dbc_patch_info.json"), "{\"hash\":\"old\",\"bytes\":2}");
-        Environment.SetEnvironmentVariable("UNITY_STREAMING_ASSETS_PATH", streaming);
+        // the build's own dbc patch (the Player's StreamingAssets) is older than the backend's
+        Environment.SetEnvironmentVariable("UNITY_STREAMING_ASSETS_PATH", Path.Combine(GameServer.Settings.ResourcesPath(), "..", "..", "stubs", "Player", "StreamingAssets"));
         string patch = Path.Combine(GameConfig.PatchCfg.PatchPath, "dbc");
         if (File.Exists(patch)) File.Delete(patch);
         GameSave.RemoteConfigUrlSetting saved = SavedRemoteConfigUrlSetting();
@@ -297,6 +293,15 @@ public class JobsStartTests
             GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == failed);
             Host.Tap("PanelAlert(Clone)/OkBtn");
 
+            // the help's Buffs topic lists the debuffs and the buffs under their headers
+            Host.Tap("PanelSetting(Clone)/m_TableToggleParent/TableToggle(Clone)/m_UncheckBtn");
+            GameFixture.TapWhen("HelpBar(Clone)/BarBtn#1");
+            GameFixture.RunUntil(() => GameFixture.Text("HelpContent/Title") == DbcManager.GetGlobalText(DbcManager.Help[1].name_lang_id));
+            Assert.Contains(DbcManager.GetGlobalText(DbcManager.GetHelpContent(DbcManager.Help[1].section[0]).name_lang_id), GameFixture.Text("HelpContent/DebuffTitle"));
+            Assert.Contains(DbcManager.GetGlobalText(DbcManager.GetHelpContent(DbcManager.Help[1].section[1]).name_lang_id), GameFixture.Text("HelpContent/BuffTitle"));
+            Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetBuff(commdef.BUFF_TYPE.BUFF_ATTACK).name_lang_id), GameFixture.Text("BuffParent/BuffHelpBar(Clone)/Name#0"));
+            Host.Tap("PanelSetting(Clone)/m_TableToggleParent/TableToggle(Clone)/m_UncheckBtn");
+
             // the other language, confirmed: saved, back to the title
             Host.Tap("SelectLanguageBtn");
             GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelSelectLanguage(Clone)/OkBtnName")));
@@ -306,9 +311,8 @@ public class JobsStartTests
             Host.Tap("PanelChangeLanguageConfirm(Clone)/OkBtn");
             GameFixture.RunUntil(() => GameFixture.Active("TitleUI") != null);
             Assert.NotEqual(language, GamePrefs.GetLanguage());
-            // the tables hold one language's texts: back to it
-            GamePrefs.SaveLanguage(language);
-            ReloadTitle();
+            // the title and the city in that language
+            GameFixture.RunUntil(() => GameFixture.Text("LoginBtnName") == "Login");
 
             // the other server, confirmed: saved, back to the title
             OpenSettings();
