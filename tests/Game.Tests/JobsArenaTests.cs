@@ -187,8 +187,8 @@ public class JobsArenaTests
         // the NPC speaks before the battle and after it
         List<string> lines = FightToArenaScore("PanelFormationArenaNpc(Clone)");
         garravex.ArenaNpc npc = DbcManager.GetArenaNpc(1);
-        Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetNpcDialog(npc.dialog.battle_enter_dialog_id)[1].content_lang_id), lines[0]);
         Assert.Equal(2, lines.Count);
+        Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetNpcDialog(npc.dialog.battle_enter_dialog_id).Last().content_lang_id), lines[0]);
         Assert.Equal(ticket - 1, GameFixture.PlayerData().ticket);
         Assert.Equal(point + 10, Arena().arena_point);
     }
