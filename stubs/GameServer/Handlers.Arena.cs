@@ -30,6 +30,13 @@ namespace GameServer
             return null;
         }
 
+        /// <summary>A text of lang_global (the tables hold one language's texts).</summary>
+        static string GlobalText(int langId)
+        {
+            JToken row = Dbc.Row("lang_global", langId);
+            return row == null ? "" : (string)row["text"][0];
+        }
+
         static pb.common.ArenaHistory ArenaCurrent(Player p)
         {
             return p.Data.current_rank ?? (p.Data.current_rank = new pb.common.ArenaHistory { arena_level = commdef.ARENA_LEVEL.AL_IRON });
@@ -75,8 +82,9 @@ namespace GameServer
 
         static void SendDuelList(Client c)
         {
-            pb.arena.S_UPDATE_DUEL_LIST m = new pb.arena.S_UPDATE_DUEL_LIST { next_refresh_utc = c.Player.ArenaDuelRefreshUtc };
+            pb.arena.S_UPDATE_DUEL_LIST m = new pb.arena.S_UPDATE_DUEL_LIST();
             m.player.AddRange(ArenaDuelList(c));
+            m.next_refresh_utc = c.Player.ArenaDuelRefreshUtc;
             c.Send(pb.OPCODE.ARENA_S_UPDATE_DUEL_LIST, m);
         }
 
@@ -137,29 +145,39 @@ namespace GameServer
             c.Send(pb.OPCODE.ARENA_S_GET_ENEMY_FORMATION, r);
         }
 
-        /// <summary>Every player by arena point, highest first; the rank is the place in that order.</summary>
-        static void ARENA_C_GET_WORLD_RANK_LIST(Client c, pb.arena.C_GET_WORLD_RANK_LIST m)
+        /// <summary>Every player by arena point, highest first; each one's rank is the place in that order.</summary>
+        static List<Player> ArenaRanking(World w)
         {
             List<Player> players = new List<Player>();
-            foreach (Player o in c.World.Players.Values) if (o.Data != null) players.Add(o);
+            foreach (Player o in w.Players.Values) if (o.Data != null) players.Add(o);
             players.Sort((a, b) => ArenaCurrent(b).arena_point.CompareTo(ArenaCurrent(a).arena_point));
+            for (int i = 0; i < players.Count; i++) ArenaCurrent(players[i]).rank = i + 1;
+            return players;
+        }
+
+        static void ARENA_C_GET_WORLD_RANK_LIST(Client c, pb.arena.C_GET_WORLD_RANK_LIST m)
+        {
             pb.arena.S_GET_WORLD_RANK_LIST r = new pb.arena.S_GET_WORLD_RANK_LIST();
-            for (int i = 0; i < players.Count; i++)
-            {
-                pb.login.S_INIT_DATA d = players[i].Data;
-                r.rank.Add(new pb.arena.RankPlayerInfo { user_id = d.user_id, name = d.name, level = d.level, arena_piont = ArenaCurrent(players[i]).arena_point, arena_rank = i + 1 });
-                ArenaCurrent(players[i]).rank = i + 1;
-            }
+            foreach (Player o in ArenaRanking(c.World))
+                r.rank.Add(new pb.arena.RankPlayerInfo { user_id = o.Data.user_id, name = o.Data.name, level = o.Data.level, arena_piont = ArenaCurrent(o).arena_point, arena_rank = ArenaCurrent(o).rank });
             c.Send(pb.OPCODE.ARENA_S_CURRENT_HISTORY_UPDATE, new pb.arena.S_CURRENT_HISTORY_UPDATE { history = ArenaCurrent(c.Player) });
             c.Send(pb.OPCODE.ARENA_S_WORLD_RANK_UTC_UPDATE, new pb.arena.S_WORLD_RANK_UTC_UPDATE { next_refresh_utc = c.Player.Data.arena_rank_refresh_utc });
             c.Send(pb.OPCODE.ARENA_S_GET_WORLD_RANK_LIST, r);
         }
 
-        /// <summary>The weekly settlement (GM ".arena_settle N"): for every player it starts, ending in N seconds, or with N 0 it ends.</summary>
+        /// <summary>The weekly settlement (GM ".arena_settle N"): for every player it starts, ending in N seconds, or with N 0 it
+        /// ends: the week's rank is the last week's history, and its level's reward (arena_level) is given.</summary>
         static void ArenaWeekSettle(Client c, int seconds)
         {
             long end = seconds > 0 ? World.UtcNow() + seconds : 0;
-            foreach (Player p in c.World.Players.Values) if (p.Data != null) p.Data.arena_weekly_settle_end_utc = end;
+            foreach (Player p in ArenaRanking(c.World))
+            {
+                p.Data.arena_weekly_settle_end_utc = end;
+                if (end > 0) continue;
+                p.Data.last_week_rank = ProtoBuf.Serializer.DeepClone(ArenaCurrent(p));
+                p.Data.weekly_arena_reward = new pb.login.ArenaWeekSettle { level = p.Data.last_week_rank.arena_level };
+                p.Data.diamond += Dbc.Int(Dbc.Row("arena_level", p.Data.last_week_rank.arena_level), "diamond_reward");
+            }
             foreach (Client o in c.Server.Clients())
             {
                 if (o.IsChat || o.Player == null) continue;
@@ -171,7 +189,12 @@ namespace GameServer
                     o.Send(pb.OPCODE.BATTLE_S_INTERRUPT, new pb.battle.S_INTERRUPT { interrupt_type = pb.battle.S_INTERRUPT.INTERRUPT_TYPE.ARENA_WEEK_SETTLE });
                 }
                 if (end > 0) o.Send(pb.OPCODE.ARENA_S_WEEK_SETTLE_START, new pb.arena.S_WEEK_SETTLE_START { end_utc = end });
-                else o.Send(pb.OPCODE.ARENA_S_WEEK_SETTLE_END, new pb.arena.S_WEEK_SETTLE_END());
+                else
+                {
+                    o.Send(pb.OPCODE.ARENA_S_LAST_WEEK_HISTORY_UPDATE, new pb.arena.S_LAST_WEEK_HISTORY_UPDATE { history = o.Player.Data.last_week_rank });
+                    PushUser(o);
+                    o.Send(pb.OPCODE.ARENA_S_WEEK_SETTLE_END, new pb.arena.S_WEEK_SETTLE_END());
+                }
             }
         }
 
@@ -190,8 +213,7 @@ namespace GameServer
             }
             if (b.Type == commdef.BATTLE_TYPE.PVE_ARENA_NPC)
             {
-                JToken npcRow = Dbc.Row("arena_npc", b.BattleId);
-                r.rival_name = npcRow == null ? "" : (string)npcRow["name"] ?? "";
+                r.rival_name = GlobalText(Dbc.Int(Dbc.Row("arena_npc", b.BattleId), "name_lang_id"));
                 r.rival_level = p.Data.level;
                 pb.common.ArenaNpc npc = p.Data.arena_npc.Find(n => n.id == b.BattleId);
                 if (npc != null)

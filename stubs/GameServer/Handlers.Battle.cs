@@ -470,9 +470,11 @@ namespace GameServer
             }
             if (win && b.Type == commdef.BATTLE_TYPE.PVE_CHAPTER) end.chapter_pass_reward = ChapterWin(c, b.BattleId);
             if (win && b.Type == commdef.BATTLE_TYPE.PVE_DUNGEON) end.loot_chest = DungeonLoot(c, b.BattleId, DungeonWin(c, b));
+            if (end.chapter_pass_reward) QuestCount(c, "chapter_clear");
             if (win && b.Type == commdef.BATTLE_TYPE.PVE_SECRET) end.loot_chest = SecretLoot(c, b.SecretTemplate);
             if (win && b.Type == commdef.BATTLE_TYPE.PVE_TOWER) TowerWin(c, b.BattleId);
             if (win && arena) end.loot_glory = LootGlory;
+            if (win) QuestCount(c, "battle_win");
             BattleUserUpdate(c);
             c.Send(pb.OPCODE.BATTLE_S_BATTLE_END, end);
         }

@@ -253,6 +253,7 @@ namespace GameServer
                 p.Data.gold -= cost;
                 DeleteCards(c, materials);
                 PushCard(c, card, false);
+                EvolveReward(c, card);
                 PushUser(c);
                 r.attr_after = PowerupAttr(card);
                 r.spell_after = CopySpells(card.spells);

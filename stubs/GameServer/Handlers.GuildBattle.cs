@@ -111,7 +111,7 @@ namespace GameServer
                 attacker.Game.Send(pb.OPCODE.GUILD_S_BATTLE_INFO_UPDATE, new pb.guild.S_BATTLE_INFO_UPDATE { self_remain_attack_num = g.Attackers[self] });
         }
 
-        /// <summary>Ends the current fight; the guild's score moves by the reward and its members are told.</summary>
+        /// <summary>Ends the current fight; the guild's score moves by the reward and its members are told (the guild's info and the end).</summary>
         public void GuildFightEnd(Guild g, bool victory)
         {
             int reward = victory ? g.Fight.building.Count * 10 : 0;
@@ -126,6 +126,7 @@ namespace GameServer
             g.Attackers.Clear();
             g.KilledCards.Clear();
             SyncGuild(g);
+            SendGuild(g, 0, pb.OPCODE.GUILD_S_INFO_UPDATE, new pb.guild.S_INFO_UPDATE { guild_info = g.Info });
             SendGuild(g, 0, pb.OPCODE.GUILD_S_BATTLE_END_NOTIFY, end);
             SendGuild(g, 0, pb.OPCODE.GUILD_S_BATTLE_STATE_UPDATE, new pb.guild.S_BATTLE_STATE_UPDATE());
         }

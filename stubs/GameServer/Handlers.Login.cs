@@ -128,14 +128,16 @@ namespace GameServer
         {
             Player p = c.Player;
             if (p == null) return;
-            if (p.Data == null)
+            // A new account, or one a game reset left without a name, is named here.
+            if (p.Data == null || string.IsNullOrEmpty(p.Data.name))
             {
                 if (string.IsNullOrEmpty(m.user_name) || c.World.Players.Values.Any(o => o.Data.name == m.user_name))
                 {
                     c.Send(pb.OPCODE.LOGIN_S_CREATE_USER, new pb.login.S_CREATE_USER { result = pb.login.S_CREATE_USER.ErrorCode.NAME_ALREADY_USED });
                     return;
                 }
-                c.World.CreatePlayer(p.Account, p.Password, m.user_name);
+                if (p.Data == null) c.World.CreatePlayer(p.Account, p.Password, m.user_name);
+                else p.Data.name = m.user_name;
             }
             c.Send(pb.OPCODE.LOGIN_S_CREATE_USER, new pb.login.S_CREATE_USER { result = pb.login.S_CREATE_USER.ErrorCode.OK });
         }
@@ -146,13 +148,22 @@ namespace GameServer
             if (p == null || p.Data == null) return;
             p.RecvNumber = 0;
             p.Data.utc = World.UtcNow();
+            // The world rank list is worked out as it is asked for; the arena counts down to the next day's.
+            p.Data.arena_rank_refresh_utc = World.NextDayUtc();
+            SignIn(c);
+            EvolveRewardDays(c);
             Regenerate(p.Data);
             Tower(p);
             c.Send(pb.OPCODE.LOGIN_S_INIT_DATA, p.Data);
             // The exclusive summon lists its cards from the start, not from the first exclusive summon.
             StoneList(c);
-            // The weekly guild battle reward is told at the first log-in after the settlement only.
+            // What the city's popups show (the sign-in, the evolve rewards' day, the weekly rewards) is told at the first
+            // log-in after it came only.
+            if (p.Data.signin != null) p.Data.signin.is_signed = true;
+            p.Data.evolve_reward.ForEach(e => e.reward_info.ForEach(i => i.is_new = false));
+            p.Data.weekly_arena_reward = null;
             p.Data.guild_battle_settle = null;
+            p.Data.world_boss_settle = null;
             // The caches that S_INIT_DATA does not carry, after it (it resets the player's data).
             pb.activity.S_GAME_ACTIVITY_UPDATE game = new pb.activity.S_GAME_ACTIVITY_UPDATE();
             game.data.AddRange(c.World.GameActivities);

@@ -1,9 +1,10 @@
 // Stand-in server, newbie guide progress and GM commands (".gold N", ".diamond N", ".energy N", ".level N",
 // ".card TEMPLATE [STAR [LEVEL [AWAKENED]]]": AWAKENED 1 awakens it, ".scroll TYPE N": N scrolls of the SCROLL_TYPE
 // number, ".arena_settle SECONDS": the arena's weekly settlement, 0 ends it, ".guild_settle SECONDS": the
-// guild battle's; in battle ".mana 1": the allies' mana is full, ".defeat 1": the enemies defeat the allies (revive
-// offered), each at the end of the next move), and the online-energy activity's present, mailed once a window to a
-// player who logs in while it runs.
+// guild battle's, ".boss_settle SECONDS": the world boss's, ".maintain SECONDS": the server's maintenance, 0 ends it; in
+// battle ".mana 1": the allies' mana is full, ".defeat 1": the enemies defeat the allies (revive offered), each at the
+// end of the next move), and the online-energy activity's present, mailed once a window to a player who logs in while
+// it runs.
 using System;
 
 namespace GameServer
@@ -14,12 +15,15 @@ namespace GameServer
         {
             pb.login.S_INIT_DATA d = c.Player.Data;
             d.newbie_progress = m.progress;
-            // Past the group's last step (the table's list, indexed by step) the group is done: the next log-in has no guide.
+            // Past the group's last step (the table's list, indexed by step) the group is done: the table's next group follows,
+            // from its first step as the client starts a triggered group; after the last one the guide is over.
             Newtonsoft.Json.Linq.JArray steps = Dbc.Row("newbie_guide", d.newbie_group_id) as Newtonsoft.Json.Linq.JArray;
             if (steps != null && m.progress >= steps.Count)
             {
-                d.newbie_group_id = 0;
-                d.newbie_progress = 0;
+                bool next = Dbc.Row("newbie_guide", d.newbie_group_id + 1) != null;
+                d.newbie_group_id = next ? d.newbie_group_id + 1 : 0;
+                d.newbie_progress = next ? 1 : 0;
+                if (next) c.Send(pb.OPCODE.NEWBIE_S_GROUP_TRIGGER, new pb.newbie.S_GROUP_TRIGGER { group_id = d.newbie_group_id });
             }
         }
 
@@ -39,6 +43,8 @@ namespace GameServer
                     case ".level": d.level = n; d.exp = 0; break;
                     case ".arena_settle": ArenaWeekSettle(c, n); break;
                     case ".guild_settle": GuildWeekSettle(c, n); break;
+                    case ".boss_settle": WorldBossSettle(c, n); break;
+                    case ".maintain": Maintain(c, n); break;
                     case ".mana": ok = c.Player.Battle != null; if (ok) c.Player.Battle.FillMana = true; break;
                     case ".defeat": ok = c.Player.Battle != null; if (ok) c.Player.Battle.Defeat = true; break;
                     case ".card":
@@ -68,6 +74,16 @@ namespace GameServer
             }
             if (ok) PushUser(c);
             c.Send(pb.OPCODE.GM_S_COMMAND_RESPONSE, new pb.gm.S_COMMAND_RESPONSE { success = ok, info = ok ? m.text : "unknown command: " + m.text });
+        }
+
+        /// <summary>The server's maintenance (GM ".maintain N"): from now for N seconds the backend says the server is maintaining,
+        /// and the players online are told; with N 0 it ends.</summary>
+        static void Maintain(Client c, int seconds)
+        {
+            Backend.MaintainRemainingSecond = seconds;
+            foreach (Client o in c.Server.Clients())
+                if (seconds > 0 && !o.IsChat && o.Player != null)
+                    o.Send(pb.OPCODE.USER_S_SERVER_MAINTAIN_NOTIFY, new pb.user.S_SERVER_MAINTAIN_NOTIFY { start_utc = World.UtcNow(), duration_second = seconds });
         }
 
         /// <summary>The online-energy activity's energy (its sub-activity's param) as an activity mail, once for each window.</summary>

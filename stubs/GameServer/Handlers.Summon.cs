@@ -57,6 +57,7 @@ namespace GameServer
             pb.card.S_ADD add = new pb.card.S_ADD();
             add.card.Add(card);
             c.Send(pb.OPCODE.CARD_S_ADD, add);
+            QuestCount(c, "summon");
             if (card.star == 5) Announce(c, pb.chat.MESSAGE_TYPE.SUMMON_BORN_STAR_5, templateId);
         }
 

@@ -200,7 +200,7 @@ namespace GameServer
             c.Send(pb.OPCODE.USER_S_QUERY_PLAYER_DETAIL, r);
         }
 
-        /// <summary>Starts the account over from the new player's state, keeping its id and name; once a day.</summary>
+        /// <summary>Starts the account over from the new player's state, keeping its id; once a day. The nickname box names it again.</summary>
         static void USER_C_ACCOUNT_INITIALIZE(Client c, pb.user.C_ACCOUNT_INITIALIZE m)
         {
             Player p = c.Player;
@@ -211,10 +211,8 @@ namespace GameServer
                 return;
             }
             long id = p.Data.user_id;
-            string name = p.Data.name;
             p.Data = Newtonsoft.Json.JsonConvert.DeserializeObject<pb.login.S_INIT_DATA>(c.World.NewPlayerJson);
             p.Data.user_id = id;
-            p.Data.name = name;
             p.Data.account_initialize_expired_time = now + 86400;
             c.Send(pb.OPCODE.USER_S_ACCOUNT_INITIALIZE, new pb.user.S_ACCOUNT_INITIALIZE { error_code = pb.user.S_ACCOUNT_INITIALIZE.ERROR_CODE.OK });
         }

@@ -1,7 +1,9 @@
-// Stand-in game server's world boss: the WORLDBOSS_C_* requests (info, used cards, rank list, challenge). A
-// challenge is worked out at once: each card deals a damage of 100 per level, the player gets a plain gold
-// reward, and WORLDBOSS_S_BATTLE_START carries the result the client replays.
+// Stand-in game server's world boss: the WORLDBOSS_C_* requests (info, used cards, rank list, challenge) and its
+// settlement. A challenge costs the config's energy and is worked out at once: each card deals a damage of 100 per
+// level, the player gets a plain gold reward, and WORLDBOSS_S_BATTLE_START carries the result the client replays.
+using System;
 using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
 
 namespace GameServer
 {
@@ -35,13 +37,46 @@ namespace GameServer
             return players;
         }
 
+        /// <summary>The highest level of world_boss_level whose damage_need the damage reaches.</summary>
+        static commdef.WORLD_BOSS_LEVEL WorldBossLevel(int damage)
+        {
+            commdef.WORLD_BOSS_LEVEL level = commdef.WORLD_BOSS_LEVEL.WBL_IRON;
+            foreach (JProperty l in ((JObject)Dbc.Table("world_boss_level")).Properties())
+                if (damage >= Dbc.Int(l.Value, "damage_need")) level = (commdef.WORLD_BOSS_LEVEL)Enum.Parse(typeof(commdef.WORLD_BOSS_LEVEL), l.Name);
+            return level;
+        }
+
+        /// <summary>The world boss's settlement (GM ".boss_settle N"): the boss closes, the settlement ending in N seconds, or with
+        /// N 0 it ends: each player who hit the boss gets the reward of the level the damage reached, and the boss opens anew.</summary>
+        static void WorldBossSettle(Client c, int seconds)
+        {
+            long end = seconds > 0 ? World.UtcNow() + seconds : 0;
+            foreach (Player p in c.World.Players.Values)
+            {
+                if (p.Data == null) continue;
+                WorldBossInfo(p).state = end > 0 ? commdef.WORLD_BOSS_STATE.WBS_SETTLE : commdef.WORLD_BOSS_STATE.WBS_OPEN;
+                WorldBossInfo(p).settle_time = end;
+                if (end > 0 || p.WorldBossDamage == 0) continue;
+                p.Data.world_boss_settle = new pb.login.WorldBossSettle { level = WorldBossLevel(p.WorldBossDamage) };
+                p.Data.diamond += Dbc.Int(Dbc.Row("world_boss_level", p.Data.world_boss_settle.level), "diamond_reward");
+                p.WorldBossDamage = 0;
+                p.WorldBossUsedCards.Clear();
+            }
+            foreach (Client o in c.Server.Clients())
+            {
+                if (o.IsChat || o.Player == null) continue;
+                SendWorldBossUpdate(o);
+                PushUser(o);
+            }
+        }
+
         static void WORLDBOSS_C_QUERY_INFO(Client c, pb.worldboss.C_QUERY_INFO m)
         {
             SendWorldBossUpdate(c);
             pb.worldboss.S_QUERY_INFO r = new pb.worldboss.S_QUERY_INFO { remain_challenge_count = c.Player.WorldBossRemain };
             List<Player> ranking = WorldBossRanking(c);
             // the client reads the current rank always (rank 0: not ranked yet, at the lowest level)
-            r.current_rank = new pb.worldboss.RankHistory { world_boss_level = commdef.WORLD_BOSS_LEVEL.WBL_IRON, damage = c.Player.WorldBossDamage, rank = ranking.IndexOf(c.Player) + 1, total_count = ranking.Count };
+            r.current_rank = new pb.worldboss.RankHistory { world_boss_level = WorldBossLevel(c.Player.WorldBossDamage), damage = c.Player.WorldBossDamage, rank = ranking.IndexOf(c.Player) + 1, total_count = ranking.Count };
             c.Send(pb.OPCODE.WORLDBOSS_S_QUERY_INFO, r);
         }
 
@@ -79,6 +114,7 @@ namespace GameServer
             else if (cards.Count == 0 || cards.Count < m.formation.Count) r.error_code = pb.worldboss.S_CHALLENGE.ERROR_CODE.NOT_ENOUGH_CARDS;
             else if (cards.Count > WorldBossMaxCards) r.error_code = pb.worldboss.S_CHALLENGE.ERROR_CODE.TOO_MUCH_CARDS;
             else if (m.formation.Exists(id => p.WorldBossUsedCards.Contains(id))) r.error_code = pb.worldboss.S_CHALLENGE.ERROR_CODE.CAN_FIGHT_ONLY_ONCE;
+            else if (p.Data.energy < World.ShopConfig().world_boss_energy_cost) r.error_code = pb.worldboss.S_CHALLENGE.ERROR_CODE.NOT_ENOUGH_ENERGY;
             if (r.error_code != pb.worldboss.S_CHALLENGE.ERROR_CODE.OK)
             {
                 c.Send(pb.OPCODE.WORLDBOSS_S_CHALLENGE, r);
@@ -94,6 +130,7 @@ namespace GameServer
             }
             start.challenge_reward.Add(new pb.worldboss.ChallengeReward { loot_gold = WorldBossGold });
             p.Data.gold += WorldBossGold;
+            p.Data.energy -= World.ShopConfig().world_boss_energy_cost;
             p.WorldBossRemain--;
             BattleUserUpdate(c);
             SendWorldBossUpdate(c);

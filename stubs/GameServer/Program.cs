@@ -11,8 +11,7 @@ namespace GameServer
         {
             Server server = Start();
             Console.WriteLine("game 127.0.0.1:{0}, chat 127.0.0.1:{1}, backend {2}", server.Settings.GamePort, server.Settings.ChatPort, server.Settings.BackendUrl);
-            // Runs until killed, or until standard input closes when it is piped.
-            if (Console.IsInputRedirected) { while (Console.In.ReadLine() != null) { } server.Stop(); return 0; }
+            // Runs until killed, whatever its standard input (a background job's is empty).
             Thread.Sleep(Timeout.Infinite);
             return 0;
         }

@@ -34,6 +34,8 @@ namespace GameServer
                     Password = (string)p["password"],
                     Data = p["data"].ToObject<pb.login.S_INIT_DATA>(),
                     Seed = p,
+                    // the data file's players have signed in on the day it is loaded
+                    SignDay = UtcNow() / 86400,
                 };
                 w.Add(player);
             }

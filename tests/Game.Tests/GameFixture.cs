@@ -39,7 +39,7 @@ public class GameFixture : IDisposable
         Server.Stop();
     }
 
-    static int FreePort()
+    public static int FreePort()
     {
         TcpListener l = new TcpListener(IPAddress.Loopback, 0);
         l.Start();

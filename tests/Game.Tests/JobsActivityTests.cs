@@ -90,6 +90,9 @@ public class JobsActivityTests
         // auto play lets the server's play win it; the end panel counts the gold up to the loot
         GameFixture.AutoBattle("PanelFormationTower(Clone)", () => GameFixture.Text("PanelBattleEnd(Clone)/BattleReward/GoldReward") == "200");
         Assert.Equal(gold + 200, GameFixture.PlayerData().gold);
+        // the won battle counts for the daily quest that asks for one
+        Assert.Equal(1, GameFixture.PlayerData().quest.Find(q => q.quest_id == 1).current_value);
+        Assert.Equal(1, Data.PlayerDataMgr.User.QuestId2DailyQuest[1].CurrentValue);
     }
 
     [Fact]

@@ -58,6 +58,8 @@ public class JobsArenaTests
     public void ArenaRanksHistoryAndWeeklyRewards()
     {
         OpenFromMap("ArenaCheck", "PanelArena(Clone)");
+        // the world rank's next refresh is ahead (the panel counts down to it)
+        Assert.True(Data.PlayerDataMgr.User.ArenaInfo.NextRankRefreshUtc > Data.PlayerDataMgr.GetUtcNow());
         Tab("PanelArena(Clone)", 4);
         GameFixture.RunUntil(() => GameFixture.Active("ArenaWorldRankBar(Clone)#0") != null);
         // the server's order: by arena point, highest first
@@ -93,11 +95,23 @@ public class JobsArenaTests
         Host.Tap("PanelCountdown(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelCountdown(Clone)") == null);
 
+        pb.login.S_INIT_DATA dev = GameFixture.PlayerData();
+        int diamond = dev.diamond;
         GameFixture.Gm(".arena_settle 0");
         GameFixture.RunUntil(() => Data.PlayerDataMgr.User.ArenaInfo.WeeklySettleEndUtc == 0);
-        Assert.Equal(0, GameFixture.PlayerData().arena_weekly_settle_end_utc);
+        Assert.Equal(0, dev.arena_weekly_settle_end_utc);
         Host.Tap("ArenaCheck/m_CheckBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelArena(Clone)") != null);
+        // the week's rank is last week's history, and its level's reward is given
+        Host.Wait(0.2f);
+        Host.Tap("PanelArena(Clone)/HistoryRankBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelArenaHistoryRank(Clone)/LastWeekRankBar/MyRank") == Arena().rank.ToString());
+        Assert.Equal(diamond + DbcManager.GetArenaLevel(Arena().arena_level).diamond_reward, dev.diamond);
+        // the next log-in into the city shows the weekly reward, once
+        GameFixture.EnterCity();
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelWeeklyArenaReward(Clone)/OkBtnName")));
+        Host.Tap("PanelWeeklyArenaReward(Clone)/OkBtn");
+        Assert.Null(dev.weekly_arena_reward);
     }
 
     [Fact]
@@ -114,13 +128,22 @@ public class JobsArenaTests
         GameFixture.Alert(string.Format(GameFixture.Ui(garravex.UIText.alert_select_xxx_card_at_least), DbcManager.GetConfig().world_boss_formation_min));
 
         long gold = GameFixture.PlayerData().gold;
+        int energy = dev.Data.energy, cost = DbcManager.GetConfig().world_boss_energy_cost;
         Host.Tap("PanelFormationWorldBoss(Clone)/AutoPlaceBtn");
+        // the energy spent where this client has not heard of it yet: the server's own check
+        lock (GameFixture.Server.World) dev.Data.energy = cost - 1;
+        Host.Tap("PanelFormationWorldBoss(Clone)/BattleBtn");
+        GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_energy_not_enough));
+        Assert.Equal(remain, dev.WorldBossRemain);
+        lock (GameFixture.Server.World) dev.Data.energy = energy;
         Host.Tap("PanelFormationWorldBoss(Clone)/BattleBtn");
         // the server's damage, replayed, then the chest's grade
         GameFixture.RunUntil(() => GameFixture.Active("PanelBattleEnd(Clone)/WorldBossBattleVictory/WorldBossChestGrade/GradeF") != null, 60f);
         Assert.Equal(remain - 1, dev.WorldBossRemain);
         GameFixture.RunUntil(() => GameFixture.Text("PanelBattleEnd(Clone)/BattleWorldBoss/Damage") == (dev.WorldBossDamage - damage).ToString("N0"));
         Assert.Equal(gold + 100, GameFixture.PlayerData().gold);
+        Assert.Equal(energy - cost, dev.Data.energy);
+        Assert.Equal(energy - cost, Data.PlayerDataMgr.User.BaseAttr.Energy);
 
         // the count has ended: a tap opens the chest, and its items show
         Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
@@ -141,6 +164,17 @@ public class JobsArenaTests
         Tab("PanelWorldBoss(Clone)", 1);
         GameFixture.RunUntil(() => GameFixture.Text("WorldBossRankBar(Clone)/PlayerName#0") == GameFixture.PlayerData().name);
         Assert.Equal(dev.WorldBossDamage.ToString(), GameFixture.Text("WorldBossRankBar(Clone)/WorldBossDamage#0"));
+
+        // the boss's settlement: the reward of the level the damage reached, which the next log-in into the city shows
+        int diamond = dev.Data.diamond;
+        GameFixture.EnterCity();
+        GameFixture.TapWhen("MapBtn/AnimBtn");
+        GameFixture.Gm(".boss_settle 0");
+        GameFixture.RunUntil(() => dev.WorldBossDamage == 0);
+        Assert.Equal(diamond + DbcManager.GetWorldBossLevel(dev.Data.world_boss_settle.level).diamond_reward, dev.Data.diamond);
+        GameFixture.EnterCity();
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelWorldBossReward(Clone)/OkBtnName")));
+        Host.Tap("PanelWorldBossReward(Clone)/OkBtn");
     }
 
     /// <summary>Empties the arena formation's saved cards, so the panel opens with none placed.</summary>
@@ -189,6 +223,7 @@ public class JobsArenaTests
         garravex.ArenaNpc npc = DbcManager.GetArenaNpc(1);
         Assert.Equal(2, lines.Count);
         Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetNpcDialog(npc.dialog.battle_enter_dialog_id).Last().content_lang_id), lines[0]);
+        Assert.Equal(DbcManager.GetGlobalText(npc.name_lang_id), GameFixture.Text("PanelBattleEnd(Clone)/BattleArenaScore/RivalName"));
         Assert.Equal(ticket - 1, GameFixture.PlayerData().ticket);
         Assert.Equal(point + 10, Arena().arena_point);
     }
@@ -200,7 +235,8 @@ public class JobsArenaTests
         OpenFromMap("ArenaCheck", "PanelArena(Clone)");
         Tab("PanelArena(Clone)", 0);
         GameFixture.RunUntil(() => GameFixture.Active("ArenaDuelPlayerBar(Clone)/ChallengeBtn#0") != null);
-        // the list just came: a refresh waits for its countdown
+        // the list just came: its countdown shows, and a refresh waits for it
+        Assert.NotNull(GameFixture.Active("TableArenaDuel(Clone)/RefreshCountdownText"));
         Host.Tap("TableArenaDuel(Clone)/RefreshBtn");
         GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_refresh_cooldowning));
         // the countdown over (on the server; the tab asks again): a new list and a new countdown
@@ -210,10 +246,12 @@ public class JobsArenaTests
         Tab("PanelArena(Clone)", 0);
         GameFixture.RunUntil(() => GameFixture.Active("ArenaDuelPlayerBar(Clone)/ChallengeBtn#0") != null);
         Host.Wait(0.5f);
+        GameFixture.RunUntil(() => GameFixture.Active("TableArenaDuel(Clone)/RefreshCountdownText") == null);
         Host.Tap("TableArenaDuel(Clone)/RefreshBtn");
         GameFixture.RunUntil(() => dev.ArenaDuelRefreshUtc > 0);
         Host.Wait(0.5f);
         Assert.Null(GameFixture.Active("PanelAlert(Clone)"));
+        GameFixture.RunUntil(() => GameFixture.Active("TableArenaDuel(Clone)/RefreshCountdownText") != null);
         string rival = GameFixture.Text("ArenaDuelPlayerBar(Clone)/PlayerName#0");
         int point = Arena().arena_point;
         GameFixture.TapWhen("ArenaDuelPlayerBar(Clone)/ChallengeBtn#0");

@@ -76,6 +76,9 @@ public class JobsBattleEndTests
         Assert.Equal(string.Format(DbcManager.GetUIText(garravex.UIText.text_clear_chapter_title_xxx), DbcManager.GetGlobalText(chapter.name_lang_id)), GameFixture.Text("BattleClearReward/Title"));
         Assert.Equal(" " + DbcManager.GetGlobalText(DbcManager.GetRune(chapter.clear_reward_rune.type).long_name_lang_id), GameFixture.Text("BattleClearReward/RuneName"));
         Assert.Equal(runes + 1, GameFixture.PlayerData().rune.Count);
+        // the cleared chapter counts for the achievement that asks for one
+        Assert.Equal(1, GameFixture.PlayerData().achievement.Find(a => a.achievement_id == 1).current_value);
+        Assert.Equal(1, Data.PlayerDataMgr.User.AchievementId2Achievement[1].CurrentValue);
 
         // no next battle in the chapter; battle again starts the same battle
         GameFixture.RunUntil(() =>

@@ -274,32 +274,44 @@ public class JobsCardTests
     }
 
     [Fact]
-    public void CardUp_EvolvesWithThreeMaterials()
+    public void CardUp_EvolvesToFiveStarsWithFourMaterialsAndItsReward()
     {
-        // A three-star card at its top level evolves with three three-star cards (the bag holds only the main card besides, so all show).
+        // A four-star card at its top level evolves with four four-star cards (the bag holds only the main card besides, so all show).
         lock (World) Dev.card_in_bag.RemoveAll(c => c.id != Dev.main_card_id);
-        int id = BagCard(1003, 3, 30);
-        int[] materials = { BagCard(1003, 3, 1), BagCard(1003, 3, 1), BagCard(1003, 3, 1) };
+        int id = BagCard(1003, 4, 40);
+        int[] materials = { BagCard(1003, 4, 1), BagCard(1003, 4, 1), BagCard(1003, 4, 1), BagCard(1003, 4, 1) };
         long gold = Dev.gold;
+        int diamond = Dev.diamond;
         GameFixture.EnterCity();
         GameFixture.TapWhen("CardUpBtn/MainBtn");
         TapCardUpCell(id);
         TapCardUpCell(materials[0]);
         TapCardUpCell(materials[1]);
-        // The mistake: two materials where the star asks three (the panel names it a star error).
+        TapCardUpCell(materials[2]);
+        // The mistake: three materials where the star asks four (the panel names it a star error).
         GameFixture.TapWhen("PanelCardUp(Clone)/EvolveLockedBtn");
-        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == string.Format(DbcManager.GetUIText(garravex.UIText.alert_card_evolve_material_star_error), 3, 3, 3));
+        GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == string.Format(DbcManager.GetUIText(garravex.UIText.alert_card_evolve_material_star_error), 4, 4, 4));
         Host.Tap("PanelAlert(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelAlert(Clone)") == null);
 
-        TapCardUpCell(materials[2]);
+        TapCardUpCell(materials[3]);
         GameFixture.TapWhen("PanelCardUp(Clone)/EvolveBtn");
         GameFixture.TapWhen("PanelCardEvolveConsumeConfirm(Clone)/OkBtn");
-        GameFixture.RunUntil(() => Dev.card_in_bag.Single(c => c.id == id).star == 4);
+        GameFixture.RunUntil(() => Dev.card_in_bag.Single(c => c.id == id).star == 5);
         Assert.DoesNotContain(Dev.card_in_bag, c => materials.Contains(c.id));
-        Assert.Equal(gold - 3000, Dev.gold);
-        GameFixture.RunUntil(() => Data.PlayerDataMgr.User.CardId2BagCardInfo[id].Star == 4);
+        Assert.Equal(gold - 4000, Dev.gold);
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.User.CardId2BagCardInfo[id].Star == 5);
         GameFixture.RunUntil(() => GameFixture.Active("PanelCardUpResult(Clone)") != null, 40f);
+
+        // The player's first five-star card opens its evolve reward, the first day's given: shown after the result, and
+        // again at the next log-in into the city.
+        garravex.EvolveReward reward = DbcManager.GetEvolveReward(commdef.EVOLVE_CATEGORY.EC_FIRST_5_STAR);
+        Assert.Equal(diamond + reward.daily_reward[0].count, Dev.diamond);
+        GameFixture.TapWhen("PanelCardUpResult(Clone)/OkBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("PanelEvolveReward(Clone)/PanelName") == DbcManager.GetGlobalText(reward.name_lang_id));
+        GameFixture.EnterCity();
+        GameFixture.RunUntil(() => GameFixture.Text("PanelEvolveReward(Clone)/PanelName") == DbcManager.GetGlobalText(reward.name_lang_id));
+        Host.Tap("PanelEvolveReward(Clone)/CloseBtn");
     }
 
     [Fact]

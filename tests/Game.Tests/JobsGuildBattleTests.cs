@@ -163,6 +163,8 @@ public class JobsGuildBattleTests
         Assert.True(g.Summaries[0].is_victory);
         Assert.Equal(score + g.Summaries[0].reward_score, g.Info.guild_score);
         Assert.Equal("(+" + g.Summaries[0].reward_score + ")", GameFixture.Text("PanelGuildBattleResultNotify(Clone)/GainGuildScore"));
+        // the battle map's own score follows
+        Assert.Equal(g.Info.guild_score.ToString(), GameFixture.Text("PanelGuildBattle(Clone)/AllyGuildScore"));
         Host.Tap("PanelGuildBattleResultNotify(Clone)/CloseBtn");
         Host.Tap("PanelGuildBattle(Clone)/CloseBtn");
     }

@@ -344,7 +344,7 @@ public class JobsSocialTests
     }
 
     [Fact]
-    public void NewbieGuideLeadsANewPlayerToTheQuestButton()
+    public void NewbieGuideLeadsANewPlayerToTheQuestButtonThenIntoTheNewbieBattle()
     {
         string account = "guide" + DateTime.UtcNow.Ticks;
         SceneLoader.Load(SceneType.title);
@@ -356,6 +356,8 @@ public class JobsSocialTests
         GameFixture.RunUntil(() => GameFixture.Active("NicknameInput") != null);
         Host.Type("NicknameInput", "G" + DateTime.UtcNow.Ticks % 100000);
         Host.Tap("NicknameBtn");
+        // the first day's sign-in shows beside the guide
+        GameFixture.TapWhen("PanelSignIn(Clone)/CloseBtn");
 
         // the group's first step: the guide's dialog over a mask
         GameFixture.RunUntil(() => GameFixture.Active("PanelNpcDialog(Clone)") != null);
@@ -380,22 +382,13 @@ public class JobsSocialTests
         Host.Tap("CityScene(Clone)/QuestBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelQuest(Clone)") != null && data.newbie_progress == 3);
         Assert.Null(GameFixture.Active("CityScene(Clone)/QuestBtn/NewbieGuideArrow(Clone)"));
-        // the last step done, the group is over on the server too
+        // the last step done, the group is over: the table's next group follows, on the server and in the guide
         GameFixture.TapWhen("PanelQuest(Clone)/CloseBtn");
-        GameFixture.RunUntil(() => data.newbie_group_id == 0);
+        GameFixture.RunUntil(() => data.newbie_group_id == 2 && Data.PlayerDataMgr.User.Newbie.NewbieGroupId == 2);
+        Assert.Equal(1, data.newbie_progress);
         Assert.Null(GameFixture.Active("NewbieGuider(Clone)/Mask"));
-    }
 
-    [Fact]
-    public void TheGuidesBattleStepMakesTheChapterBattleTheNewbieBattle()
-    {
-        // the guide's group 2 waits for the battle scene at its first step
-        lock (World)
-        {
-            GameFixture.PlayerData().newbie_group_id = 2;
-            GameFixture.PlayerData().newbie_progress = 1;
-        }
-        GameFixture.EnterCity();
+        // group 2 waits for the battle scene at its first step: the new player's first chapter battle is the newbie battle
         GamePrefs.GetChapterFormation()?.Clear();
         GameFixture.TapWhen("MapBtn/AnimBtn");
         GameFixture.TapWhen("ChapterChecks0/m_CheckBtn");
@@ -421,8 +414,9 @@ public class JobsSocialTests
     }
 
     [Fact]
-    public void AFiveStarSummonShowsItsSystemLineInTheChat()
+    public void AFiveStarSummonShowsItsSystemLineInTheChatAndCountsForItsQuest()
     {
+        int summoned = GameFixture.PlayerData().quest.Find(q => q.quest_id == 2).current_value;
         lock (World)
         {
             pb.login.S_INIT_DATA dev = GameFixture.PlayerData();
@@ -454,5 +448,17 @@ public class JobsSocialTests
         GameFixture.RunUntil(() => GameFixture.Text("CellCardSummon/PlayerName") != null);
         Assert.Contains(GameFixture.PlayerData().name, GameFixture.Text("CellCardSummon/PlayerName"));
         Host.Tap("PanelChat(Clone)/CloseBtn");
+
+        // the summon counts for the daily quest that asks for one, whose end is days away
+        pb.common.QuestData quest = GameFixture.PlayerData().quest.Find(q => q.quest_id == 2);
+        Assert.Equal(summoned + 1, quest.current_value);
+        GameFixture.TapWhen("CityScene(Clone)/QuestBtn/MainBtn");
+        string name = DbcManager.GetGlobalText(DbcManager.GetDailyQuest(2).name_lang_id);
+        Func<DailyQuestBar> questBar = () => Enumerable.Range(0, 10).Select(i => GameFixture.Active("DailyQuestBar(Clone)#" + i)).Where(b => b != null)
+            .Select(b => b.GetComponent<DailyQuestBar>()).FirstOrDefault(b => b.QuestNameQuesting.gameObject.activeSelf && b.QuestNameQuesting.text == name);
+        GameFixture.RunUntil(() => questBar() != null);
+        Assert.Contains("(" + quest.current_value + "/" + quest.required_value + ")", questBar().QuestDesc.text);
+        Assert.Equal(string.Format(GameFixture.Ui(garravex.UIText.time_some_day_remaining), (quest.expired_utc - UtcNow()) / 86400), questBar().ExpiredTime.text);
+        Host.Tap("PanelQuest(Clone)/CloseBtn");
     }
 }

@@ -172,6 +172,13 @@ public class JobsStartTests
         Nickname(name);
         Assert.StartsWith(name, GameFixture.Text("CityUI/PlayerName"));
         Assert.Equal(name, GameFixture.PlayerData(account).name);
+
+        // its first day: signed in, with the day's reward, and the sign-in popup says when the month's sign-in resets
+        pb.login.S_INIT_DATA data = GameFixture.PlayerData(account);
+        Assert.Equal(1, data.signin.day);
+        Assert.Equal(Newtonsoft.Json.JsonConvert.DeserializeObject<pb.login.S_INIT_DATA>(GameFixture.Server.World.NewPlayerJson).gold + DbcManager.SignIn[0].reward_count, data.gold);
+        string reset = string.Format(DbcManager.GetUIText(garravex.UIText.time_reset_after_some_day), (int)(data.signin.reset_utc - GameServer.World.UtcNow()) / 86400);
+        GameFixture.RunUntil(() => GameFixture.Text("PanelSignIn(Clone)/ResetInstruction") == reset);
     }
 
     [Fact]
@@ -209,8 +216,12 @@ public class JobsStartTests
         GameFixture.RunUntil(() => GameFixture.Active("PanelGameResetConfirm(Clone)") == null);
         WaitNicknameBox();
         Assert.True(GameFixture.PlayerData(account).account_initialize_expired_time > GameServer.World.UtcNow());
-        Nickname("S" + (DateTime.UtcNow.Ticks % 100000));
+        string name = "S" + (DateTime.UtcNow.Ticks % 100000);
+        Nickname(name);
         Assert.Equal(GameFixture.PlayerData(account).gold.ToString("N0"), GameFixture.Text("CityUI/Gold"));
+        // the player has the name typed after the reset
+        Assert.StartsWith(name, GameFixture.Text("CityUI/PlayerName"));
+        Assert.Equal(name, GameFixture.PlayerData(account).name);
     }
 
     [Fact]
@@ -406,6 +417,23 @@ public class JobsStartTests
         GameFixture.RunUntil(() => GameUI.Empty());
         GameServer.Player dev = GameFixture.Server.World.Accounts["dev"];
 
+        // the GM takes the server down for maintenance: the backend says so, and the chat shows the notice it sent
+        Host.Tap("MapBtn/AnimBtn");
+        try
+        {
+            GameFixture.Gm(".maintain 600");
+            GameFixture.RunUntil(() => GameServer.Backend.MaintainRemainingSecond == 600);
+            GameFixture.TapWhen("PanelMap(Clone)/MiniChat/ChatBtn");
+            string notice = string.Format("[{0}] {1}", DbcManager.GetUIText(garravex.UIText.text_notice), string.Format(DbcManager.GetUIText(garravex.UIText.text_server_maintain_notice_2), 10));
+            GameFixture.RunUntil(() => GameFixture.Text("TableChatGeneral(Clone)/ServerNotice") == notice);
+            Host.Tap("PanelChat(Clone)/CloseBtn");
+            GameFixture.Gm(".maintain 0");
+            GameFixture.RunUntil(() => GameServer.Backend.MaintainRemainingSecond == 0);
+        }
+        finally { GameServer.Backend.MaintainRemainingSecond = 0; }
+        Host.Tap("PanelMap(Clone)/CloseBtn");
+        GameFixture.RunUntil(() => GameUI.Empty());
+
         // the game socket drops; the next request (the inbox's mail list) gets no reply: the Reconnecter signs in
         // again, resumes and sends it again
         GameServer.Client dropped = dev.Game;
@@ -418,10 +446,6 @@ public class JobsStartTests
         GameFixture.RunUntil(() => GameFixture.Text("CityUI/Gold") == (gold + 7).ToString("N0"));
         lock (GameFixture.Server.World) dev.Data.gold = gold;
 
-        // the server is going down for maintenance
-        lock (GameFixture.Server.World)
-            dev.Game.Send(pb.OPCODE.USER_S_SERVER_MAINTAIN_NOTIFY, new pb.user.S_SERVER_MAINTAIN_NOTIFY { start_utc = GameServer.World.UtcNow() + 600, duration_second = 3600 });
-        GameFixture.RunUntil(() => GameFixture.Active("PanelServerMaintainNotify(Clone)") != null);
 
         // the account logged in elsewhere: the notice, then the title
         lock (GameFixture.Server.World)

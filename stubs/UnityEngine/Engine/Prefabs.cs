@@ -48,6 +48,8 @@ namespace UnityEngine {
             { "DungeonGiantBar", ": RectTransform DungeonBar" }, { "DungeonDragonBar", ": RectTransform DungeonBar" }, { "DungeonDeathBar", ": RectTransform DungeonBar" },
             { "DungeonMagicBar", ": RectTransform DungeonBar" }, { "DungeonFireBar", ": RectTransform DungeonBar" }, { "DungeonWaterBar", ": RectTransform DungeonBar" },
             { "DungeonWoodBar", ": RectTransform DungeonBar" }, { "DungeonLightBar", ": RectTransform DungeonBar" }, { "DungeonDarkBar", ": RectTransform DungeonBar" },
+            // The card-up panel takes up to five materials (a five-star card evolves with five).
+            { "PanelCardUp", ": Canvas GraphicRaycaster PanelCardUp; MaterialSlotList3: ; MaterialSlotList4: " },
             // A tower row holds the ten stages of its group.
             { "TowerStageBar", ": RectTransform TowerStageBar; StageSlotList3: ; StageSlotList4: ; StageSlotList5: ; StageSlotList6: ; StageSlotList7: ; StageSlotList8: ; StageSlotList9: " },
             { "TableDungeonCardUsedGiant", ": RectTransform TableDungeonCardUsed" }, { "TableDungeonCardUsedDragon", ": RectTransform TableDungeonCardUsed" }, { "TableDungeonCardUsedDeath", ": RectTransform TableDungeonCardUsed" },
