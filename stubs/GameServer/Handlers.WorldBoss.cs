@@ -76,7 +76,7 @@ namespace GameServer
             pb.worldboss.S_QUERY_INFO r = new pb.worldboss.S_QUERY_INFO { remain_challenge_count = c.Player.WorldBossRemain };
             List<Player> ranking = WorldBossRanking(c);
             // the client reads the current rank always (rank 0: not ranked yet, at the lowest level)
-            r.current_rank = new pb.worldboss.RankHistory { world_boss_level = WorldBossLevel(c.Player.WorldBossDamage), damage = c.Player.WorldBossDamage, rank = ranking.IndexOf(c.Player) + 1, total_count = ranking.Count };
+            r.current_rank = new pb.worldboss.RankHistory { world_boss_level = commdef.WORLD_BOSS_LEVEL.WBL_IRON, damage = c.Player.WorldBossDamage, rank = ranking.IndexOf(c.Player) + 1, total_count = ranking.Count };
             c.Send(pb.OPCODE.WORLDBOSS_S_QUERY_INFO, r);
         }
 

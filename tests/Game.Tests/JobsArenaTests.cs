@@ -175,6 +175,7 @@ public class JobsArenaTests
         GameFixture.EnterCity();
         GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelWorldBossReward(Clone)/OkBtnName")));
         Host.Tap("PanelWorldBossReward(Clone)/OkBtn");
+        Assert.Null(dev.Data.world_boss_settle);
     }
 
     /// <summary>Empties the arena formation's saved cards, so the panel opens with none placed.</summary>

@@ -229,11 +229,15 @@ public class JobsStartTests
     {
         pb.login.S_INIT_DATA dev = GameFixture.PlayerData();
         pb.login.SignData signIn = dev.signin;
+        pb.common.CardEvolveRewardInfo evolved = new pb.common.CardEvolveRewardInfo { card_template_id = dev.card_in_bag[0].template_id, star = 5, day = 1, expire_utc = GameServer.World.UtcNow() + 6 * 86400 };
+        int diamond = dev.diamond;
         lock (GameFixture.Server.World)
         {
-            dev.signin = new pb.login.SignData { day = 2, reset_utc = GameServer.World.UtcNow() + 3 * 86400 + 600, is_signed = false };
+            // yesterday the player signed in for the month's second day, and saw the first day's reward of a card evolved then
+            GameFixture.Server.World.Accounts["dev"].SignDay = GameServer.World.UtcNow() / 86400 - 1;
+            dev.signin = new pb.login.SignData { day = 2, reset_utc = GameServer.World.UtcNow() + 3 * 86400 + 600, is_signed = true };
             pb.common.CardEvolveReward evolve = new pb.common.CardEvolveReward { category = commdef.EVOLVE_CATEGORY.EC_FIRST_5_STAR };
-            evolve.reward_info.Add(new pb.common.CardEvolveRewardInfo { is_new = true, card_template_id = dev.card_in_bag[0].template_id, star = 5, day = 1, expire_utc = dev.utc + 86400 });
+            evolve.reward_info.Add(evolved);
             dev.evolve_reward.Add(evolve);
             dev.weekly_arena_reward = new pb.login.ArenaWeekSettle { level = commdef.ARENA_LEVEL.AL_IRON };
             dev.guild_battle_settle = new pb.login.GuildBattleSettle { level = commdef.GUILD_LEVEL.GL_COPPER, summon_stone_reward = 1 };
@@ -258,6 +262,12 @@ public class JobsStartTests
             GameFixture.RunUntil(() => GameFixture.Active("PanelWorldBossReward(Clone)") == null);
             Assert.True(Data.PlayerDataMgr.User.SignIn.SignedIn);
             Assert.Equal(commdef.ARENA_LEVEL.AL_NONE, Data.PlayerDataMgr.User.WeeklyArenaRewardLevel);
+            // today's log-in signed the third day and reached the evolve reward's second, with their rewards
+            Assert.Equal(3, dev.signin.day);
+            Assert.Equal(2, evolved.day);
+            Assert.False(evolved.is_new);
+            garravex.EvolveReward reward = DbcManager.GetEvolveReward(commdef.EVOLVE_CATEGORY.EC_FIRST_5_STAR);
+            Assert.Equal(diamond + reward.daily_reward[1].count, dev.diamond);
         }
         finally
         {
