@@ -23,8 +23,9 @@ public class UIToggle : MonoBehaviour
     [SerializeField]
     private bool m_IsOn;
     /// <summary>
-    /// Set only through the group property; a toggle starts in no group.
+    /// The group the prefab puts the toggle in, if any; changed through the group property.
     /// </summary>
+    [SerializeField]
     private UIToggleGroup m_Group;
     private object m_Data;
     private bool m_IsLocked;

@@ -2,6 +2,8 @@
 // (Host.FrameStep of game time each), and between frames reads commands from standard input, one a line
 // (wait runs its frames in real time too):
 // tap PATH | type PATH TEXT | drag PATH PATH | wait SECONDS | show [PATH] | quit. The end of input quits too.
+// press PATH SECONDS: a press held that long (a long press), then released. swipe PATH DX DY: a finger on PATH moving
+// DX, DY pixels (up and right positive), which scrolls a list or moves a slider.
 // guitap TEXT | guitype TEXT: the immediate-mode GUI's button with that text, and its next text field.
 // Its StreamingAssets folder (the build's <platform>/dbc and dbc_patch_info.json) is Application.streamingAssetsPath,
 // unless UNITY_STREAMING_ASSETS_PATH names another.
@@ -41,6 +43,13 @@ static class Program {
         return 0;
     }
 
+    // A command's words after the first, as many as its usage names.
+    static string[] Args(string rest, string usage) {
+        string[] args = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (args.Length != usage.Split(' ').Length - 1) throw new InvalidOperationException(usage);
+        return args;
+    }
+
     // Runs one command; false for quit.
     static bool Run(string command) {
         if (command.Length == 0) return true;
@@ -55,9 +64,18 @@ static class Program {
                     break;
                 }
                 case "drag": {
-                    string[] args = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                    if (args.Length != 2) throw new InvalidOperationException("drag PATH PATH");
+                    string[] args = Args(rest, "drag PATH PATH");
                     Host.Drag(args[0], args[1]);
+                    break;
+                }
+                case "press": {
+                    string[] args = Args(rest, "press PATH SECONDS");
+                    Host.Press(args[0], float.Parse(args[1], CultureInfo.InvariantCulture));
+                    break;
+                }
+                case "swipe": {
+                    string[] args = Args(rest, "swipe PATH DX DY");
+                    Host.Swipe(args[0], float.Parse(args[1], CultureInfo.InvariantCulture), float.Parse(args[2], CultureInfo.InvariantCulture));
                     break;
                 }
                 case "wait": {

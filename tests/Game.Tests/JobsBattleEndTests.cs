@@ -73,7 +73,7 @@ public class JobsBattleEndTests
         // the clear reward comes first: the chapter's rune, which the server puts in the rune bag
         FightAndTapUntil("PanelFormationChapter(Clone)", "PanelBattleEnd(Clone)/BattleClearReward/RuneName");
         garravex.Chapter chapter = DbcManager.GetChapter(1);
-        Assert.Equal(string.Format(DbcManager.GetUIText(garravex.UIText.text_clear_chapter_title_xxx), DbcManager.GetGlobalText(chapter.name_lang_id)), GameFixture.Text("BattleClearReward/Title"));
+        Assert.Equal(string.Format(DbcManager.GetUIText(garravex.UIText.text_clear_chapter_title_xxx), DbcManager.GetGlobalText(chapter.name_lang_id)), GameFixture.Text("BattleClearReward/TitleContainer/Title"));
         Assert.Equal(" " + DbcManager.GetGlobalText(DbcManager.GetRune(chapter.clear_reward_rune.type).long_name_lang_id), GameFixture.Text("BattleClearReward/RuneName"));
         Assert.Equal(runes + 1, GameFixture.PlayerData().rune.Count);
         // the cleared chapter counts for the achievement that asks for one

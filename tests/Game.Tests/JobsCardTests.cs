@@ -38,7 +38,7 @@ public class JobsCardTests
         GameFixture.EnterCity();
         GameFixture.TapWhen("CardBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Active("TableCardInfo(Clone)/CardLockBtn") != null);
-        Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetCard(1003).name_lang_id), GameFixture.Text("TableCardInfo(Clone)/CardName"));
+        Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetCard(1003).name_lang_id), GameFixture.Text("TableCardInfo(Clone)/CardNameContainer/CardName"));
         Assert.Equal("1", GameFixture.Text("TableCardInfo(Clone)/CardLevel"));
 
         Host.Tap("TableCardInfo(Clone)/CardLockBtn");

@@ -108,7 +108,7 @@ public class JobsGuildBattleTests
         GameFixture.RunUntil(() => (notified |= GameFixture.Active("PanelGuildBattleStartupNotify(Clone)") != null) && Building(null) != null);
         string enemy = Building(null).UserName.text;
         Assert.Equal(g.Fight.building[0].name, enemy);
-        Assert.Equal(g.Opponent.Info.guild_name, GameFixture.Text("PanelGuildBattle(Clone)/EnemyGuildName"));
+        Assert.Equal(g.Opponent.Info.guild_name, GameFixture.Text("PanelGuildBattle(Clone)/EnemyGuildNameContainer/EnemyGuildName"));
         Assert.Equal("2/3", GameFixture.Text("PanelGuildBattle(Clone)/GuildBattleChance"));
 
         // surrender at once: the server's lock says how many minutes first

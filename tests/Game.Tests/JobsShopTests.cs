@@ -95,7 +95,7 @@ public class JobsShopTests
         {
             pb.shop.MagicShopSlot slot = player.MagicShop.First(s => s.state == commdef.MAGIC_SHOP_STATE.BUYABLE && s.goods.type == kinds[k]);
             Transform cell = Cell("MagicShopCell(Clone)", rows.FindIndex(r => r.slot == slot.slot));
-            GameFixture.RunUntil(() => cell.Find("Cost").GetComponent<UnityEngine.UI.Text>().text == slot.goods.price.ToString());
+            GameFixture.RunUntil(() => cell.Find("CostContainer/Cost").GetComponent<UnityEngine.UI.Text>().text == slot.goods.price.ToString());
             long gold = dev.gold;
             int cards = dev.card_in_bag.Count, runes = dev.rune.Count;
             int scrolls = dev.scroll.Where(s => slot.goods.scroll != null && s.type == slot.goods.scroll.type).Sum(s => s.number);
@@ -334,7 +334,7 @@ public class JobsShopTests
         shop.pay_shop_info.Add(new pb.common.ShopSlotInfo { slot = rows[m].slot, current_buy_times = rows[m].buy_limit_count, refresh_utc = GameServer.World.UtcNow() + 86400 });
         client.Send(pb.OPCODE.SHOP_S_PAY_SHOP_UPDATE, shop);
         GameFixture.RunUntil(() => Cell("PayShopCell(Clone)", m).Find("LockedMask").gameObject.activeSelf);
-        Assert.True(Cell("PayShopCell(Clone)", m).Find("BoughtBox").gameObject.activeSelf);
+        Assert.True(Cell("PayShopCell(Clone)", m).Find("BoughtTextBox").gameObject.activeSelf);
         Tap("PanelShop(Clone)/CloseBtn");
 
         pb.activity.S_PAY_ACTIVITY_UPDATE pay = new pb.activity.S_PAY_ACTIVITY_UPDATE();

@@ -130,12 +130,12 @@ public class JobsSocialTests
             GameFixture.TapWhen("CityUI/MailBtn/MainBtn");
             GameFixture.RunUntil(() => Texts("InboxMailBar(Clone)/Title").Count == 2);
             Host.Wait(0.1f);
-            Assert.Equal("2", GameFixture.Text("TableToggleInboxMail(Clone)/MailCount"));
+            Assert.Equal("2", GameFixture.Text("TableToggleInboxMail(Clone)/MailCountContainer/MailCount"));
             Assert.Equal("+500", GameFixture.Text("InboxMailBar(Clone)/RewardCount#0"));
             Host.Tap("InboxMailBar(Clone)/ReceiveBtn#0");
             GameFixture.RunUntil(() => Texts("InboxMailBar(Clone)/Title").Count == 1);
             Assert.Equal(gold + 500, dev.gold);
-            Assert.Equal("1", GameFixture.Text("TableToggleInboxMail(Clone)/MailCount"));
+            Assert.Equal("1", GameFixture.Text("TableToggleInboxMail(Clone)/MailCountContainer/MailCount"));
 
             // the double-exp item is used, after its confirmation
             Assert.Null(GameFixture.Active("CityUI/DoubleExp"));

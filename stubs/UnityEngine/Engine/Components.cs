@@ -1,7 +1,7 @@
 // Stand-in for Unity's rendering, animation and sound components (Animator, AudioSource, Canvas, CanvasGroup,
 // Camera, Renderer, SpriteRenderer, ParticleSystem) and assets (Sprite, Texture, Material, AnimationClip, AudioClip):
-// each holds the state the game sets and reads; nothing is drawn, animated or heard, but a trigger that plays a clip
-// raises the clip's events.
+// each holds the state the game sets and reads; nothing is drawn, animated or heard, but a clip that a state or a trigger
+// plays raises its events and shows or hides the objects it animates.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -15,6 +15,8 @@ namespace UnityEngine {
         public float length { get; set; }
         public WrapMode wrapMode { get; set; }
         public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
+        // The objects (paths from the animator's) whose active state the clip animates, and the state it gives each.
+        internal Dictionary<string, bool> m_Shows = new Dictionary<string, bool>();
     }
 
     public class AnimationEvent {
@@ -57,14 +59,21 @@ namespace UnityEngine {
         /// <summary>The state last played, for tests.</summary>
         public string playing { get; private set; }
 
-        public void Play(string stateName) { playing = stateName; }
-        public void Play(string stateName, int layer) { playing = stateName; }
-        public void Play(string stateName, int layer, float normalizedTime) { playing = stateName; }
-        // The state a trigger leads to plays its clip (named like the trigger), whose events reach the object's scripts.
+        public void Play(string stateName) { Play(stateName, 0, 0f); }
+        public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
+        public void Play(string stateName, int layer, float normalizedTime) { playing = stateName; Run(stateName); }
+        // The state a trigger leads to plays its clip (named like the trigger).
         public void SetTrigger(string name) {
             m_Triggers[name] = true;
+            Run(name);
+        }
+        // A state's clip (named like it) shows and hides the objects it animates, and its events reach the object's scripts.
+        void Run(string clipName) {
             foreach (AnimationClip clip in runtimeAnimatorController?.animationClips ?? new AnimationClip[0])
-                if (clip.name == name) foreach (AnimationEvent e in clip.events) gameObject.SendMessage(e.functionName);
+                if (clip.name == clipName) {
+                    foreach (KeyValuePair<string, bool> shown in clip.m_Shows) transform.Find(shown.Key).gameObject.SetActive(shown.Value);
+                    foreach (AnimationEvent e in clip.events) gameObject.SendMessage(e.functionName);
+                }
         }
         public void ResetTrigger(string name) { m_Triggers[name] = false; }
         public bool GetBool(string name) { bool v; return m_Triggers.TryGetValue(name, out v) && v; }

@@ -1,6 +1,7 @@
 // Stand-in for the player's screen and touch (Unity's input module and EventSystem raycasts): the host
-// (stubs/Player, or a test) names an object by its path and these calls send it what a finger would, through
-// the EventSystems handler interfaces; frames run with a fixed step; Show prints the live objects as a tree.
+// (stubs/Player, or a test) names an object by its path and these calls send it what a finger would (a tap, a long
+// press, a drag onto another object, a swipe), through the EventSystems handler interfaces; frames run with a fixed
+// step; Show prints the live objects as a tree.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,9 +49,14 @@ namespace UnityEngine {
 
         /// <summary>A click: pointer down, up and click, each to the nearest object up from the target that handles it.</summary>
         public static void Tap(string path) { Tap(Find(path)); }
-        public static void Tap(GameObject target) {
+        public static void Tap(GameObject target) { Press(target, 0f); }
+
+        /// <summary>A press held for that many seconds of game time (frames run meanwhile), then released: a click.</summary>
+        public static void Press(string path, float seconds) { Press(Find(path), seconds); }
+        public static void Press(GameObject target, float seconds) {
             PointerEventData data = NewData(target);
             data.pointerPress = Send<IPointerDownHandler>(target, data, (h, d) => h.OnPointerDown(d)) ?? target;
+            if (seconds > 0f) Wait(seconds);
             Send<IPointerUpHandler>(data.pointerPress, data, (h, d) => h.OnPointerUp(d));
             Send<IPointerClickHandler>(target, data, (h, d) => h.OnPointerClick(d));
         }
@@ -70,14 +76,23 @@ namespace UnityEngine {
 
         /// <summary>A drag from one object to another: down, begin-drag, drag, drop on the second, end-drag, up.</summary>
         public static void Drag(string from, string to) { Drag(Find(from), Find(to)); }
-        public static void Drag(GameObject from, GameObject to) {
+        public static void Drag(GameObject from, GameObject to) { Move(from, to, Vector2.zero); }
+
+        /// <summary>A finger on the object moving dx, dy pixels (up and right positive), as a scroll view or a slider takes it:
+        /// down, begin-drag, drag, end-drag, up.</summary>
+        public static void Swipe(string path, float dx, float dy) { Move(Find(path), null, new Vector2(dx, dy)); }
+
+        // Down, begin-drag, drag by delta (over to, when given), drop on to, end-drag, up.
+        static void Move(GameObject from, GameObject to, Vector2 delta) {
             PointerEventData data = NewData(from);
             data.pointerPress = Send<IPointerDownHandler>(from, data, (h, d) => h.OnPointerDown(d)) ?? from;
             data.pointerDrag = Send<IBeginDragHandler>(from, data, (h, d) => h.OnBeginDrag(d)) ?? from;
             // the pointer is over the second object as it drags there
-            data.pointerEnter = to;
+            data.pointerEnter = to ?? from;
+            data.delta = delta;
+            data.position += delta;
             Send<IDragHandler>(data.pointerDrag, data, (h, d) => h.OnDrag(d));
-            Send<IDropHandler>(to, data, (h, d) => h.OnDrop(d));
+            if (to != null) Send<IDropHandler>(to, data, (h, d) => h.OnDrop(d));
             Send<IEndDragHandler>(data.pointerDrag, data, (h, d) => h.OnEndDrag(d));
             Send<IPointerUpHandler>(data.pointerPress, data, (h, d) => h.OnPointerUp(d));
         }

@@ -6,9 +6,11 @@
 // Then every unset serialized field (public or [SerializeField]) of the game's components whose type is
 // GameObject or a Component becomes a blank child named like the field, holding that component and filled
 // the same way (at most 6 deep; a type already being filled up the chain is left null); arrays and lists
-// of them get 3 blank elements named field + index (an array named with a larger digit, as Ally5CardParent, that many; one
-// whose elements from 0 the table names, as many as it names). Abstract types get a child only when their assembly has
-// exactly one concrete kind of them, or the kinds table below names one for that field. Null serialized plain values are made as Unity makes them ([Serializable]
+// of them get 3 blank elements named field + index (as many as the counts table says, or a layout's count before "Card",
+// as Ally5CardParent's 5; one whose elements from 0 the table names, as many as it names). A blank lies in a box of its
+// own where the game shows it through its parent, or in the owner's field named like it + "Container". Abstract types get a child only when their assembly has
+// exactly one concrete kind of them, or the kinds table below names one for that field. Animators get the clips the game
+// plays, triggers or measures, and a game grid of a scroll view its ScrollRect. Null serialized plain values are made as Unity makes them ([Serializable]
 // classes new, arrays and lists of other things empty). A blank child made for a Text field also gets an Outline (the game
 // reads Text.GetComponent<Outline>()). An unset serialized TextAsset field gets the text file named like the field
 // at the top of Resources, when there is one (game_config.client_config_json). The engine's own components are not filled.
@@ -18,13 +20,20 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine {
     public static class Prefabs {
         // Prefab name (the path's last name; "Parent/Folder/*" stands for every prefab in that folder) or scene name
         // -> "path: Type Type; ...", path "" being the root (named like the prefab or scene).
         static readonly Dictionary<string, string> s_Prefabs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) {
-            { "TitleScene", ": TitleController" },
+            // The title's log-in parts lie in the containers TitleController hides (the nickname's in its own, by name).
+            { "TitleScene", ": TitleController; TitleUI/DevelopLoginContainer/AccountInput: ; TitleUI/DevelopLoginContainer/PasswordInput: ;"
+                + " TitleUI/DevelopLoginContainer/LoginBtn: ; TitleUI/DevelopLoginContainer/LoginBtnName: ; TitleUI/SdkLoginContainer/GuestLoginBtn: ;"
+                + " TitleUI/SdkLoginContainer/GuestLoginBtnName: ; TitleUI/SdkLoginContainer/FBLoginBtn: ; TitleUI/SdkLoginContainer/FBLoginBtnName: ;"
+                + " TitleUI/SdkLoginContainer/WXLoginBtn: ; TitleUI/SdkLoginContainer/WXLoginBtnName: ; TitleUI/SdkLoginContainer/QQLoginBtn: ;"
+                + " TitleUI/SdkLoginContainer/QQLoginBtnName: ; TitleUI/TitleContainer/ProductName: ; TitleUI/NicknameContainer/NicknameInputText: ;"
+                + " TitleUI/NicknameContainer/NicknameInput: ; TitleUI/NicknameContainer/NicknameBtn: ; TitleUI/NicknameContainer/NicknameBtnName: " },
             { "LoadingScene", ": LoadingController" },
             // The gems lie under the gem dragger, which gets their drags.
             { "BattleScene", ": BattleController; BattleUI/GemDragger/GemParent: RectTransform" },
@@ -32,7 +41,8 @@ namespace UnityEngine {
             // Its main buttons (no field holds them) sit on the root: ShopBtn/MainBtn ...
             { "CityScene", ": DontDestroyOnLoaded CityController; MapBtn: BattleButton; CardBtn: CardButton; SummonBtn: SummonButton; CardUpBtn: CardUpButton;"
                 + " ShopBtn: ShopButton; GuildBtn: GuildButton; CollectionBtn: CollectionButton; EssenceBtn: EssenceButton; StorageBtn: StorageButton;"
-                + " ScrollFusionBtn: ScrollFusionButton; CardFusionBtn: CardFusionButton; QuestBtn: QuestButton NewbieIndicatorPointMainButton; QuestBtn/ReceiveCountBox/ReceiveCount: Text" },
+                + " ScrollFusionBtn: ScrollFusionButton; CardFusionBtn: CardFusionButton; QuestBtn: QuestButton NewbieIndicatorPointMainButton;"
+                + " CityUI/DoubleExp: DoubleExp" },
             { "Battle/Spell/*", ": spell_config" },
             // The collection album has a tab of TableCollection for each school (its CollectionSchool, in the values below).
             { "TableCollectionFire", ": RectTransform TableCollection" }, { "TableCollectionWater", ": RectTransform TableCollection" },
@@ -48,17 +58,11 @@ namespace UnityEngine {
             { "DungeonGiantBar", ": RectTransform DungeonBar" }, { "DungeonDragonBar", ": RectTransform DungeonBar" }, { "DungeonDeathBar", ": RectTransform DungeonBar" },
             { "DungeonMagicBar", ": RectTransform DungeonBar" }, { "DungeonFireBar", ": RectTransform DungeonBar" }, { "DungeonWaterBar", ": RectTransform DungeonBar" },
             { "DungeonWoodBar", ": RectTransform DungeonBar" }, { "DungeonLightBar", ": RectTransform DungeonBar" }, { "DungeonDarkBar", ": RectTransform DungeonBar" },
-            // The card-up panel takes up to five materials (a five-star card evolves with five).
-            { "PanelCardUp", ": Canvas GraphicRaycaster PanelCardUp; MaterialSlotList3: ; MaterialSlotList4: " },
-            // A tower row holds the ten stages of its group.
-            { "TowerStageBar", ": RectTransform TowerStageBar; StageSlotList3: ; StageSlotList4: ; StageSlotList5: ; StageSlotList6: ; StageSlotList7: ; StageSlotList8: ; StageSlotList9: " },
             { "TableDungeonCardUsedGiant", ": RectTransform TableDungeonCardUsed" }, { "TableDungeonCardUsedDragon", ": RectTransform TableDungeonCardUsed" }, { "TableDungeonCardUsedDeath", ": RectTransform TableDungeonCardUsed" },
             { "TableDungeonCardUsedMagic", ": RectTransform TableDungeonCardUsed" }, { "TableDungeonCardUsedFire", ": RectTransform TableDungeonCardUsed" }, { "TableDungeonCardUsedWater", ": RectTransform TableDungeonCardUsed" },
             { "TableDungeonCardUsedWood", ": RectTransform TableDungeonCardUsed" }, { "TableDungeonCardUsedLight", ": RectTransform TableDungeonCardUsed" }, { "TableDungeonCardUsedDark", ": RectTransform TableDungeonCardUsed" },
             // The newbie guide's pointer, put on the button a step points at.
             { "NewbieGuideArrow", ": RectTransform" },
-            // PanelNpcDialog shows one of the name boxes (LeftName's or RightName's parent) and puts an avatar (dialog_npc.image) in its parent.
-            { "PanelNpcDialog", ": Canvas GraphicRaycaster PanelNpcDialog; LeftNameBox/LeftName: Text; RightNameBox/RightName: Text" },
             { "City/Rune/*", ": RuneStone" },
             // The arena NPCs' avatars (arena_npc.avatar_prefab_name), also the dialog NPCs' (dialog_npc.image, with its face).
             { "npc_1", ": RectTransform NpcAvatar" }, { "npc_2", ": RectTransform NpcAvatar" }, { "npc_3", ": RectTransform NpcAvatar" },
@@ -75,38 +79,35 @@ namespace UnityEngine {
                 + " flutter_effect_reflect: FlutterReflect; flutter_effect_killed_loot_gold: FlutterKilledLoot; flutter_effect_killed_loot_diamond: FlutterKilledLoot;"
                 + " flutter_effect_killed_loot_energy: FlutterKilledLoot; flutter_effect_killed_loot_ticket: FlutterKilledLoot" },
             // The battle end's results and the chapter-clear reward play their animation. Its parts start hidden; its procedures show each they use.
-            // The reward hides GloryReward's parent: a box of its own.
             { "PanelBattleEnd", ": Canvas GraphicRaycaster PanelBattleEnd; !BattleVictory: BattleEndResultCommon Animator; !BattleDefeated: BattleEndResultCommon Animator;"
                 + " !BattleDraw: BattleEndResultCommon Animator; !WorldBossBattleVictory: BattleEndResultWorldBoss Animator; !BattleClearReward: BattleEndClearReward Animator;"
-                + " !Background: ; !BattleTime: ; !SettleAnimator: ; !BattleReward/GloryRewardBox/GloryReward: ; !BattleArenaScore: ; !BattleGuildDuel: ; !BattleWorldBoss: ; !BattleLootChest: ;"
+                + " !Background: ; !BattleTime: ; !SettleAnimator: ; !BattleReward: ; !BattleArenaScore: ; !BattleGuildDuel: ; !BattleWorldBoss: ; !BattleLootChest: ;"
                 + " !BattleAgain: ; !BattleAgainChapter: ; !BattleAgainDungeon: ; !BattleAgainSecret: ; !BattleAgainTower: " },
             // The pause panel shows a boss setting only as its toggle turns on.
             { "PanelBattlePause", ": Canvas GraphicRaycaster PanelBattlePause; !DungeonBossSetting: ; !DeathBossSetting: " },
-            // A battle's card prefabs (card.default_prefab_name ...); the card shows and hides SpellIcon's parent: a box of its own.
-            { "Battle/Card/*", ": RectTransform BattleCardNormal; SpellIconBox/SpellIcon: Image" },
+            // A battle's card prefabs (card.default_prefab_name ...).
+            { "Battle/Card/*", ": RectTransform BattleCardNormal" },
             // A boss's stacked spells: slots of a layout height in a vertical layout.
             { "BattleSpell", ": RectTransform BattleSpell; BossSpellSlotParent: RectTransform VerticalLayoutGroup" },
             { "TooltipBattleSpellSlot", ": RectTransform TooltipBattleSpellSlot LayoutElement" },
             // A card detail's spell slots are sized through their layout element.
             { "SpellSlot", ": RectTransform SpellSlot LayoutElement" },
             { "LeaderSpellSlot", ": RectTransform LeaderSpellSlot LayoutElement" },
-            // The world boss formation has a slot for each of its battle_card_max (5) cards.
-            { "PanelFormationWorldBoss", ": Canvas GraphicRaycaster PanelFormationWorldBoss; CardSlotParents3: RectTransform; CardSlotParents4: RectTransform; CardGuideShines3: ; CardGuideShines4: " },
-            // The guild battle formation lights a guide for each of its two rounds' three slots.
-            { "PanelFormationGuildBattle", ": Canvas GraphicRaycaster PanelFormationGuildBattle; AllyCardGuideShine3: ; AllyCardGuideShine4: ; AllyCardGuideShine5: " },
             // SummonBar and ScrollFusionBar size ScrollName's LayoutElement from ScrollNameLayout's width and layout spacing.
             { "SummonBar", ": SummonBar; ScrollNameLayout: RectTransform HorizontalLayoutGroup; ScrollNameLayout/ScrollName: Text LayoutElement" },
             { "ScrollFusionBar", ": ScrollFusionBar; ScrollNameLayout: RectTransform HorizontalLayoutGroup; ScrollNameLayout/ScrollName: Text LayoutElement" },
-            // PanelShopBuyScroll hides OwnCount's parent: a box of its own, not the panel.
-            { "PanelMagicShopBuyScroll", ": Canvas GraphicRaycaster PanelMagicShopBuyScroll; OwnCountBox/OwnCount: Text" },
-            { "PanelGloryShopBuyScroll", ": Canvas GraphicRaycaster PanelGloryShopBuyScroll; OwnCountBox/OwnCount: Text" },
-            { "PanelGuildShopBuyScroll", ": Canvas GraphicRaycaster PanelGuildShopBuyScroll; OwnCountBox/OwnCount: Text" },
-            // GloryShopCell shows and hides the parents of Cost, BoughtText and MaxLevelText; goods and techs have containers.
-            { "GloryShopCell", ": GloryShopCell; CostBox/Cost: Text; NormalContainer/BoughtBox/BoughtText: Text; NormalContainer/NormalCellBtn: Button;"
-                + " TechContainer/MaxLevelBox/MaxLevelText: Text; TechContainer/TechCellBtn: Button" },
-            { "PayShopCell", ": PayShopCell; CostBox/Cost: Text; BoughtBox/BoughtText: Text" },
-            // TableSetting shows or hides SelectServerBtn's parent: a box of its own, not the tab.
-            { "TableSetting", ": RectTransform TableSetting; ServerBox/SelectServerBtn: Button" },
+            // The glory and guild shop cells show goods and techs in containers (the boxes of BoughtText and MaxLevelText in them).
+            { "GloryShopCell", ": GloryShopCell; " + ShopCellContainers }, { "GuildShopCell", ": GuildShopCell; " + ShopCellContainers },
+            // A card cell's marks show only on a card that has them.
+            { "CardBagSlot", ": RectTransform CardBagSlot; !MainCardMark: ; !LockedMark: " },
+            { "CardUpBagSlot", ": RectTransform CardUpBagSlot; !MainCardMark: ; !DefenseMark: ; !FusionMark: ; !LockedMark: " },
+            { "CardStorageBagSlot", ": RectTransform CardStorageBagSlot; !MainCardMark: ; !DefenseMark: " },
+            // The guide's mask shows at a step that asks for it.
+            { "NewbieGuider", ": RectTransform NewbieGuider; !Mask: " },
+            // The summon panel's locked summon button (no code shows it) starts hidden.
+            { "PanelSummon", ": Canvas GraphicRaycaster PanelSummon; !SummonLockedBtn/SummonLockedBtnName: " },
+            // A guild member row's animator is its own: its manage clips show and hide its delete button.
+            { "GuildMemberBar", ": RectTransform GuildMemberBar Animator" },
             // The settings' language and server choices are plain toggles.
             { "LanguageToggle", ": UIToggle" },
             { "ServerToggle", ": UIToggle" },
@@ -118,7 +119,10 @@ namespace UnityEngine {
                 + " CellRuneMaxLevel/RuneBtn: Button LayoutElement; CellTower100Clear/TowerBtn: Button LayoutElement; CellSecretGain/CardPieceBtn: Button LayoutElement;"
                 + " CellSecretOpen/CardPieceBtn: Button LayoutElement" },
         };
-        // Fields of an abstract type with several concrete kinds: "Owner.field" -> the kind its blank holds.
+        const string ShopCellContainers = "NormalContainer/BoughtTextBox/BoughtText: ; NormalContainer/NormalCellBtn: ; TechContainer/MaxLevelTextBox/MaxLevelText: ;"
+            + " TechContainer/TechCellBtn: ";
+        // Fields of an abstract type with several concrete kinds: "Owner.field" (Owner the class that declares it) -> the kind its
+        // blank holds, "" none (a toggle is in no group unless its prefab puts it in one).
         static readonly Dictionary<string, string> s_Kinds = new Dictionary<string, string> {
             { "CityUI.MiniChat", "MiniChatCity" },
             { "PanelMap.MiniChat", "MiniChatCity" },
@@ -130,6 +134,32 @@ namespace UnityEngine {
             { "PanelBattleEnd.WorldBossBattleVictory", "BattleEndResultWorldBoss" },
             { "OpeningActivitySlot.Countdown", "LongCountdown" },
             { "DungeonSecretBar.Countdown", "LongCountdown" },
+            { "ArenaNpcBar.NpcCountdown", "LongCountdown" },
+            { "DoubleExp.Countdown", "LongCountdown" },
+            { "UIToggle.m_Group", "" },
+        };
+        // Fields the game shows and hides through their parent (X.transform.parent.gameObject.SetActive): each blank lies in a
+        // box of its own, named like it + "Box" (each element of an array in one).
+        static readonly HashSet<string> s_Boxed = new HashSet<string>(("QuestButton.ReceiveCount PanelBattleLootOther.OwnCount PanelShopBuyScroll.OwnCount"
+            + " PanelScrollDetail.OwnCount ArenaWorldRankBar.RankTop3Mark GuildBattleRankBar.RankTop3Mark WorldBossRankBar.RankTop3Mark"
+            + " GuildBattleContributionBar.RankTop3Mark RuneSetSlot.RuneCount CardRunePrefixSlot.Count CardRuneTypeSlot.Count PanelNpcDialog.LeftName"
+            + " PanelNpcDialog.RightName GloryShopCell.Cost GloryShopCell.BoughtText GloryShopCell.MaxLevelText GuildShopCell.Cost GuildShopCell.BoughtText"
+            + " GuildShopCell.MaxLevelText PayShopCell.Cost PayShopCell.BoughtText FormationCardSlot.LeaderIcon FormationMonsterSlot.LeaderIcon"
+            + " FormationWaitCardSlot.LeaderIcon FormationAidCardSlot.LeaderIcon GuildBattleAllyFormationSlot.LeaderIcon GuildBattleEnemyFormationSlot.LeaderIcon"
+            + " TableCardInfo.StarList PanelSummonResult.PerfectSummonStarList GiftItemBar.RewardIcon TableSetting.SelectServerBtn BattleCardNormal.SpellIcon"
+            + " BattleEndReward.GloryReward WorldBossCheck.BossHpBar").Split(' '));
+        // Arrays as many as the game's code and tables fill: a card's stars up to config.card_max_star (6, and rune_level_up_attr's
+        // six rune stars), the perfect summon's row seven (six stars centred from its second slot); an evolve's materials as many
+        // as the star it evolves from (up to 5, laid out in CardUpMaterial012 and CardUpMaterial34); an awakening's essences, main
+        // and magic at three levels (6); a card's six rune slots (RS_1..RS_6) with their shine, and as many unactivated prefix
+        // sets; a rune's extra attributes, one each third level up to 12 (4); a chapter battle's monsters (NORMAL_5: 5); the
+        // enemy guild's buildings (guild_battle_defenser_count_max: 5); the world boss formation's battle_card_max (5) slots;
+        // the guild battle formation's guides for its two rounds of three; a tower row's ten stages.
+        static readonly Dictionary<string, int> s_Counts = new Dictionary<string, int> {
+            { "StarList", 6 }, { "MaterialStarList", 6 }, { "PerfectSummonStarList", 7 }, { "MaterialSlotList", 5 }, { "CardUpMaterial34", 2 },
+            { "AwakenMaterialList", 6 }, { "EngravedRuneSlotList", 6 }, { "EngraveShineAnimator", 6 }, { "UnactivatedRunePrefixSetNames", 6 },
+            { "ExtraAttrList", 4 }, { "MonsterList", 5 }, { "BuildingParents", 5 }, { "CardSlotParents", 5 }, { "CardGuideShines", 5 },
+            { "AllyCardGuideShine", 6 }, { "StageSlotList", 10 },
         };
         // Serialized plain values the prefab asset sets: prefab name -> "child path: Type.field=value; ..." (an array's elements
         // joined with ",").
@@ -152,12 +182,38 @@ namespace UnityEngine {
             { "GemSlot", ": GemSlot.SlotRectTrans=@" },
             // The battle's speed button cycles the speeds 1, 2 and 3.
             { "battle_config", ": battle_config.battle_speed_multiplier=1,2,3" },
+            { "GuildMemberBar", ": GuildMemberBar.AnimatorCtrl=@" },
+            // The card's engraved rune slots are one toggle group.
+            { "TableCardRune", string.Concat(Enumerable.Range(0, 6).Select(i => "EngravedRuneSlotList" + i + "/SlotToggle: UIToggle.m_Group=@EngravedRuneSlotToggleGroup;")) },
         };
-        // The animator a game component requires plays these clips (named like the trigger that plays each) with their
-        // events: component class -> "Clip: Event; ...". An animated button clicks once its exit animation has begun.
+        // The clips of an animator, each ClipLength long, named like the state or trigger that plays it, with the events it raises
+        // and the objects (paths from the animator's) it shows (=1) or hides (=0): "Class" (the animator on a game component's
+        // own object) or "Class.field" (its Animator field's) -> "Clip: Event Path=1 ...; Clip; ...". An animated button clicks
+        // once its exit animation has begun; the game waits for the other clips (the mini chat shows a line for its show clip).
         static readonly Dictionary<string, string> s_Clips = new Dictionary<string, string> {
             { "UIAnimationButton", "Pressed: OnEnterAnimation; Normal: OnQuitAnimation" },
+            { "GuildMemberBar", "member_manage_start: DeleteBtn=1; member_manage_end: DeleteBtn=0" },
+            { "MiniChat.Animator", "mini_chat_show; mini_chat_hide; mini_chat_idle" },
+            { "PanelServerMaintainNotify.AnimatorCtrl", "maintain_notify" },
+            { "PanelGuildBattleStartupNotify.AnimatorCtrl", "system_notify" },
+            { "PanelBattleStageStart.AnimatorCtrl", "battle_stage_start" },
+            { "PanelBattleStageEnd.AnimatorCtrl", "battle_stage_end" },
+            { "PanelSpellLevelUp.AnimatorCtrl", "spell_level_up" },
+            { "PanelUserLevelUp.AnimatorCtrl", "user_level_up; user_level_up_fade_out" },
+            { "PanelSummon.SummonAnimator", "summon_prepare; summon_normal; summon_perfect; summon_end" },
+            { "PanelCardUp.CardUpAnimator", "card_up_prepare; card_up_1; card_up_2; card_up_3; card_up_4; card_up_5; card_up_end" },
+            { "PanelCardUpResult.AttrAnimator", "card_up_attr" },
+            { "PanelCardFusion.FusionAnimator", "card_fusion_prepare; card_fusion" },
+            { "PanelScrollFusion.FusionAnimator", "scroll_fusion" },
+            { "TableRuneUp.RuneUpAnimator", "rune_up_success; rune_up_failure; rune_up_success_text" },
+            { "TableRunePrefixTransform.PrefixTransformAnimator", "rune_prefix_transform; rune_prefix_transform_success_text" },
+            { "RuneDiscoveryCell.AnimatorCtrl", "rune_discovery_open; rune_discovery_select" },
+            { "TableCardRune.EngraveShineAnimator", "engraved_shine; activated_shine" },
         };
+        const float ClipLength = 1f;
+        // A game component that lays cells out in a scroll view: its object holds the ScrollRect (which a finger drags) whose
+        // content and viewport are these fields'.
+        static readonly Dictionary<string, string> s_Scrolls = new Dictionary<string, string> { { "UIGridLayoutGroup", "m_Content m_Viewport" } };
         static readonly Dictionary<string, string> s_Scenes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) {
             // The first scene: its controller is StartController. The UI camera and the
             // panel root are kept for every scene (the city outlives the battle scene, so they cannot be per scene);
@@ -275,43 +331,69 @@ namespace UnityEngine {
         static void Fill(Component c, List<Type> chain) {
             Type type = c.GetType();
             if (type.Assembly == typeof(Object).Assembly || chain.Count >= MaxDepth || chain.Contains(type)) return;
-            if (s_Clips.TryGetValue(type.Name, out string clips) && c.GetComponent<Animator>() != null)
-                c.GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController {
-                    animationClips = clips.Split(';').Select(p => p.Split(':')).Select(kv => new AnimationClip {
-                        name = kv[0].Trim(), events = new[] { new AnimationEvent { functionName = kv[1].Trim() } } }).ToArray() };
+            if (s_Clips.TryGetValue(type.Name, out string clips) && c.GetComponent<Animator>() != null) Animate(c.GetComponent<Animator>(), clips);
             chain.Add(type);
             for (Type t = type; t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
                     if (!Cloner.IsSerialized(f)) continue;
                     Type ft = f.FieldType;
                     object v = f.GetValue(c);
+                    string key = t.Name + "." + f.Name;
                     if (v == null && Plain(ft)) { f.SetValue(c, NewPlain(ft, 0)); continue; }
                     if (v == null && ft == typeof(TextAsset)) { if (Resources.FindFile(f.Name) != null) f.SetValue(c, Resources.Load(f.Name)); continue; }
                     if (ft.IsArray && ft.GetArrayRank() == 1) {
                         Type et = Concrete(ft.GetElementType());
                         if (et == null || (v != null && ((Array)v).Length > 0)) continue;
-                        // A layout's slots say their count in the name (Ally5CardParent: 5).
-                        string digits = new string(f.Name.SkipWhile(ch => !char.IsDigit(ch)).TakeWhile(char.IsDigit).ToArray());
-                        int n = s_Made.Any(m => m.name == f.Name + 0 && m.transform.IsChildOf(c.transform)) ? 0 : Math.Max(Elements, digits.Length > 0 ? int.Parse(digits) : 0);
-                        // Or as many as the table names (CardSlotParents4 in the table: 5; ChapterChecks0 and 1 alone: 2).
+                        // A layout's slots say their count before "Card" in the name (Ally5CardParent: 5); other digits are no count (CardUpMaterial34).
+                        Match digits = Regex.Match(f.Name, "([0-9]+)Card");
+                        int n = s_Made.Any(m => m.name == f.Name + 0 && m.transform.IsChildOf(c.transform)) ? 0
+                            : s_Counts.TryGetValue(f.Name, out int count) ? count : Math.Max(Elements, digits.Success ? int.Parse(digits.Groups[1].Value) : 0);
+                        // Or as many as the table names (ChapterChecks0 and 1 alone: 2).
                         while (s_Made.Any(m => m.name == f.Name + n && m.transform.IsChildOf(c.transform))) n++;
                         Array a = Array.CreateInstance(ft.GetElementType(), n);
-                        for (int i = 0; i < n; i++) a.SetValue(Blank(f.Name + i, et, c.gameObject, chain), i);
+                        for (int i = 0; i < n; i++) a.SetValue(Blank(f.Name + i, et, c.gameObject, chain, () => Box(c, key, f.Name + i)), i);
                         f.SetValue(c, a);
                     } else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) {
                         Type et = Concrete(ft.GetGenericArguments()[0]);
                         if (et == null || (v != null && ((IList)v).Count > 0)) continue;
                         IList l = (IList)Activator.CreateInstance(ft);
-                        for (int i = 0; i < Elements; i++) l.Add(Blank(f.Name + i, et, c.gameObject, chain));
+                        for (int i = 0; i < Elements; i++) l.Add(Blank(f.Name + i, et, c.gameObject, chain, () => Box(c, key, f.Name + i)));
                         f.SetValue(c, l);
                     } else {
-                        Type et;
-                        if (!s_Kinds.TryGetValue(type.Name + "." + f.Name, out string kind) || (et = FindType(kind)) == null) et = Concrete(ft);
+                        Type et = s_Kinds.TryGetValue(key, out string kind) ? FindType(kind) : Concrete(ft);
                         if (et == null || v != null || chain.Contains(et)) continue;
-                        f.SetValue(c, Blank(f.Name, et, c.gameObject, chain));
+                        f.SetValue(c, Blank(f.Name, et, c.gameObject, chain, () => Box(c, key, f.Name)));
                     }
+                    if (s_Clips.TryGetValue(key, out clips))
+                        foreach (Animator animator in f.GetValue(c) as Animator[] ?? new[] { f.GetValue(c) as Animator }) Animate(animator, clips);
                 }
             chain.Remove(type);
+            if (s_Scrolls.TryGetValue(type.Name, out string scroll)) {
+                UI.ScrollRect view = c.gameObject.AddComponent<UI.ScrollRect>();
+                string[] parts = scroll.Split(' ');
+                view.content = (RectTransform)type.GetField(parts[0], BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(c);
+                view.viewport = (RectTransform)type.GetField(parts[1], BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(c);
+            }
+        }
+
+        static void Animate(Animator animator, string clips) {
+            animator.runtimeAnimatorController = new RuntimeAnimatorController {
+                animationClips = clips.Split(';').Select(p => p.Split(new[] { ':', ' ' }, StringSplitOptions.RemoveEmptyEntries)).Select(w => new AnimationClip {
+                    name = w[0], length = ClipLength, events = w.Skip(1).Where(x => !x.Contains('=')).Select(x => new AnimationEvent { functionName = x }).ToArray(),
+                    m_Shows = w.Skip(1).Where(x => x.Contains('=')).ToDictionary(x => x.Split('=')[0], x => x.EndsWith("=1")) }).ToArray() };
+        }
+
+        // The object a field's blank lies in: a box of its own for a field shown through its parent (s_Boxed), else the owner's
+        // field named like it + "Container" (or, for "XText", X + "Container"), else the owner's object.
+        static GameObject Box(Component c, string key, string name) {
+            string stem = name.EndsWith("Text") ? name.Substring(0, name.Length - 4) : name;
+            BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            string box = s_Boxed.Contains(key) ? name + "Box" : c.GetType().GetField(name + "Container", all) != null ? name + "Container"
+                : c.GetType().GetField(stem + "Container", all) != null ? stem + "Container" : null;
+            if (box == null) return c.gameObject;
+            GameObject go = s_Made.FirstOrDefault(m => m.name == box && m.transform.IsChildOf(c.transform)) ?? c.transform.Find(box)?.gameObject;
+            if (go == null) { go = NewChild(box, c.gameObject); s_Made.Add(go); }
+            return go;
         }
 
         // A serialized value Unity never leaves null: a [Serializable] plain class (made with its own serialized
@@ -340,9 +422,10 @@ namespace UnityEngine {
             return kinds.Length == 1 ? kinds[0] : null;
         }
 
-        static Object Blank(string name, Type t, GameObject parent, List<Type> chain) {
+        // A blank child named like the field: the one the table made under the owner, else a new one in the field's box.
+        static Object Blank(string name, Type t, GameObject parent, List<Type> chain, Func<GameObject> box) {
             if (chain.Contains(t)) return null;
-            GameObject go = s_Made.FirstOrDefault(m => m.name == name && m != parent && m.transform.IsChildOf(parent.transform)) ?? NewChild(name, parent);
+            GameObject go = s_Made.FirstOrDefault(m => m.name == name && m != parent && m.transform.IsChildOf(parent.transform)) ?? NewChild(name, box());
             s_Made.Remove(go);
             if (t == typeof(GameObject)) return go;
             Component c = go.GetComponent(t) ?? go.AddComponent(t);

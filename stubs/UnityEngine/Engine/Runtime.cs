@@ -165,12 +165,16 @@ namespace UnityEngine {
         internal static void CancelInvoke(MonoBehaviour mb, string method) { s_Invocations.RemoveAll(i => i.mb == mb && (method == null || i.method == method)); }
         internal static bool IsInvoking(MonoBehaviour mb, string method) { return s_Invocations.Any(i => i.mb == mb && i.method == method); }
 
-        /// <summary>One frame: Time advances by step seconds (scaled by Time.timeScale), then Start, Update,
-        /// Invoke, coroutines, LateUpdate, OnGUI, end of frame, and the destroys asked for.</summary>
+        /// <summary>One frame: Time advances by step seconds (scaled by Time.timeScale), then Start, FixedUpdate once for
+        /// each Time.fixedDeltaTime that game time has passed (none, once or several times), Update, Invoke, coroutines,
+        /// LateUpdate, OnGUI, end of frame, and the destroys asked for.</summary>
         public static void Tick(float step) {
             Time.Advance(step);
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 if (!mb.m_Started && mb.m_OnEnabled && !mb.m_Destroyed && mb.isActiveAndEnabled) { mb.m_Started = true; CallMessage(mb, "Start"); }
+            for (; Time.fixedTime + Time.fixedDeltaTime <= Time.time; Time.fixedTime += Time.fixedDeltaTime)
+                foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+                    if (mb.m_Started && mb.isActiveAndEnabled && !mb.m_Destroyed) CallMessage(mb, "FixedUpdate");
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 if (mb.m_Started && mb.isActiveAndEnabled && !mb.m_Destroyed) CallMessage(mb, "Update");
             foreach (Invocation inv in s_Invocations.ToArray()) {

@@ -21,6 +21,7 @@ namespace UnityEngine.EventSystems {
         public InputButton button { get; set; }
         public int pointerId { get; set; } = -1;
         public Vector2 position { get; set; }
+        public Vector2 delta { get; set; }
         public GameObject pointerEnter { get; set; }
         public GameObject pointerPress { get; set; }
         public GameObject pointerDrag { get; set; }

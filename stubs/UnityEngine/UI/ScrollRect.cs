@@ -1,11 +1,12 @@
 // Stand-in for Unity's UnityEngine.UI.ScrollRect: holds its settings and its normalized position, and
-// fires onValueChanged when the position is set to a new value. Nothing scrolls by itself.
+// fires onValueChanged when the position is set to a new value. A drag moves the content with the finger,
+// no further than its ends; nothing scrolls by itself.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI {
-    public class ScrollRect : UIBehaviour {
+    public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler {
         public enum MovementType { Unrestricted = 0, Elastic = 1, Clamped = 2 }
 
         [Serializable]
@@ -56,6 +57,20 @@ namespace UnityEngine.UI {
                 m_NormalizedPosition = new Vector2(m_NormalizedPosition.x, value);
                 m_OnValueChanged.Invoke(m_NormalizedPosition);
             }
+        }
+
+        public void OnBeginDrag(PointerEventData eventData) { }
+        public void OnEndDrag(PointerEventData eventData) { }
+        // The content follows the finger on the axes it scrolls, between its start (top, left) and its end (an elastic
+        // overshoot settles back there).
+        public void OnDrag(PointerEventData eventData) {
+            Vector2 room = content.rect.size - viewport.rect.size;
+            Vector2 p = content.anchoredPosition + new Vector2(m_Horizontal ? eventData.delta.x : 0f, m_Vertical ? eventData.delta.y : 0f);
+            p = new Vector2(Mathf.Clamp(p.x, -Mathf.Max(0f, room.x), 0f), Mathf.Clamp(p.y, 0f, Mathf.Max(0f, room.y)));
+            if (p == content.anchoredPosition) return;
+            content.anchoredPosition = p;
+            m_NormalizedPosition = new Vector2(room.x > 0f ? -p.x / room.x : 0f, room.y > 0f ? 1f - p.y / room.y : 1f);
+            m_OnValueChanged.Invoke(m_NormalizedPosition);
         }
     }
 }

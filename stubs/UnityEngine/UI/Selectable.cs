@@ -1,6 +1,6 @@
 // Stand-in for Unity's UI controls (UnityEngine.UI Selectable, Button, Toggle, Slider, InputField): they hold
 // their state and fire their events as Unity does; a pointer click (from the host's touch stand-in) presses
-// a Button or flips a Toggle while it is active and interactable. Nothing is drawn.
+// a Button or flips a Toggle, and a drag moves a Slider, while it is active and interactable. Nothing is drawn.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -60,7 +60,8 @@ namespace UnityEngine.UI {
         }
     }
 
-    public class Slider : Selectable {
+    // A drag along the slider moves its value by the share of its width the finger travels.
+    public class Slider : Selectable, IDragHandler {
         [Serializable]
         public class SliderEvent : UnityEvent<float> { }
 
@@ -78,6 +79,10 @@ namespace UnityEngine.UI {
                 m_Value = v;
                 m_OnValueChanged.Invoke(v);
             }
+        }
+
+        public void OnDrag(PointerEventData eventData) {
+            if (IsActive() && IsInteractable()) value += eventData.delta.x / ((RectTransform)transform).rect.width * (m_MaxValue - m_MinValue);
         }
     }
 
