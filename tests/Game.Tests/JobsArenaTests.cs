@@ -39,6 +39,10 @@ public class JobsArenaTests
         string wait = "TableArenaDefense(Clone)/GridLayoutGroup/m_Content/FormationWaitCardSlot(Clone)/SlotToggle/m_CheckBtn";
         int before = GameFixture.PlayerData().arena_defense_formation.Count;
         GameFixture.RunUntil(() => GameFixture.Active(wait + "#" + (before - 1)) != null);
+        // the formation has a place for each card the arena takes, and shows each card placed, its leader's and the others
+        int slots = DbcManager.GetBattleType(commdef.BATTLE_TYPE.PVE_ARENA_DUEL).battle_card_max;
+        Assert.Equal(slots, Enumerable.Range(0, slots + 1).Count(i => GameFixture.Active("TableArenaDefense(Clone)/FormationSlotParents" + i) != null));
+        Assert.Equal(before, Enumerable.Range(0, slots).Count(i => GameFixture.Active("TableArenaDefense(Clone)/FormationSlotParents" + i + "/FormationCardSlot(Clone)") != null));
 
         // every card taken out: the tab's own check
         for (int i = 0; i < before; i++) GameFixture.TapWhen(wait + "#0");
@@ -227,6 +231,16 @@ public class JobsArenaTests
         Assert.Equal(DbcManager.GetGlobalText(npc.name_lang_id), GameFixture.Text("PanelBattleEnd(Clone)/BattleArenaScore/RivalName"));
         Assert.Equal(ticket - 1, GameFixture.PlayerData().ticket);
         Assert.Equal(point + 10, Arena().arena_point);
+
+        // back in the arena, the beaten NPC rests: its bar counts down to its return
+        GameFixture.RunUntil(() =>
+        {
+            if (GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            Host.Wait(0.5f);
+            return GameFixture.Active("ArenaNpcBar(Clone)/NotReadyBtn") != null;
+        }, 60f);
+        ArenaInfo.NpcInfo npc = Data.PlayerDataMgr.User.ArenaInfo.NpcId2Info.Values.Single(n => !n.Ready);
+        GameFixture.RunUntil(() => GameFixture.Text("ArenaNpcBar(Clone)/NpcCountdown") == Utility.LongTimeFormat((int)(npc.RefreshUtc - Data.PlayerDataMgr.GetUtcNow())));
     }
 
     [Fact]

@@ -117,6 +117,10 @@ public class JobsBattleEndTests
         Assert.Equal("B5", GameFixture.Text("TableDungeonCardUsedGiant(Clone)/BasementDropdown/m_CaptionText"));
         Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetCard(template).name_lang_id), GameFixture.Text("DungeonCardUsedBarContainer(Clone)/CardUsedBar1/CardName"));
         Assert.Equal("1", GameFixture.Text("DungeonCardUsedBarContainer(Clone)/CardUsedBar1/Rank"));
+        // the first rank's progress, not the others'
+        Assert.NotNull(GameFixture.Active("CardUsedBar1/Rank1ProgressContainer/Rank1ProgressText"));
+        Assert.Null(GameFixture.Active("CardUsedBar1/Rank2And3ProgressContainer/Rank2And3ProgressText"));
+        Assert.Null(GameFixture.Active("CardUsedBar1/Rank4OnwardsProgressContainer/Rank4OnwardsProgressText"));
 
         // every other dungeon's tab offers its floors from the fifth too
         Transform tabs = Host.Find("PanelDungeonCardUsed(Clone)/m_TableToggleParent").transform;

@@ -40,6 +40,7 @@ public class JobsCardTests
         GameFixture.RunUntil(() => GameFixture.Active("TableCardInfo(Clone)/CardLockBtn") != null);
         Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetCard(1003).name_lang_id), GameFixture.Text("TableCardInfo(Clone)/CardNameContainer/CardName"));
         Assert.Equal("1", GameFixture.Text("TableCardInfo(Clone)/CardLevel"));
+        Assert.Equal(6, Enumerable.Range(0, 7).Count(i => GameFixture.Active("TableCardInfo(Clone)/StarList" + i + "Box/StarList" + i) != null));
 
         Host.Tap("TableCardInfo(Clone)/CardLockBtn");
         GameFixture.RunUntil(() => GameFixture.Active("TableCardInfo(Clone)/CardUnlockBtn") != null);
@@ -108,6 +109,7 @@ public class JobsCardTests
             .Select(b => b.GetComponent<SummonBar>()).ToArray();
         // The diamond summon counts the diamonds under their name and a colon.
         Assert.Contains(bars, b => b.ScrollCountText.text == "Gr diamond: ");
+        Assert.Null(GameFixture.Active("PanelSummon(Clone)/SummonLockedBtn"));
         // The fire scroll's bar.
         GameObject bar = bars.First(b => b.ScrollType == commdef.SCROLL_TYPE.SCROLL_FIRE).gameObject;
         Host.Tap(bar.transform.Find("BarToggle/m_UncheckBtn").gameObject);
@@ -151,6 +153,10 @@ public class JobsCardTests
         GameFixture.RunUntil(() => Data.PlayerDataMgr.User.CardId2StorageCardInfo.ContainsKey(id));
         Assert.Contains(Dev.card_in_storage, c => c.id == id);
         Assert.Equal(Dev.card_in_storage.Count.ToString(), GameFixture.Text("PanelStorage(Clone)/StorageCurrentCapacity"));
+        // the bag's last row is filled out with a cell that holds no card, and shows no mark
+        GameFixture.RunUntil(() => Host.Find("BagGridLayout").GetComponentsInChildren<CardStorageBagSlot>().Any(c => c.SlotToggle.data == null));
+        Assert.All(Host.Find("BagGridLayout").GetComponentsInChildren<CardStorageBagSlot>().Where(c => c.SlotToggle.data == null),
+            c => Assert.False(c.MainCardMark.activeInHierarchy || c.DefenseMark.activeInHierarchy));
 
         GameFixture.TapWhen("PanelStorage(Clone)/StorageExpandBtn");
         GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelStorageExpand(Clone)/Content")));
@@ -170,8 +176,12 @@ public class JobsCardTests
         lock (World) foreach (pb.common.EssenceInfo e in Dev.essence) e.number = 20;
         GameFixture.EnterCity();
         GameFixture.TapWhen("CardBtn/MainBtn");
-        // The sheet's third tab: awaken.
+        // The sheet's third tab: awaken. It shows each essence the card takes: magic and its school's, at each level that asks some.
         GameFixture.TapWhen("m_TableToggleParent/TableToggle(Clone)/m_UncheckBtn#1");
+        int born = DbcManager.GetCard(1001).born_star;
+        int essences = new[] { commdef.AWAKEN_MATERIAL.ESSENCE_MAGIC, commdef.AWAKEN_MATERIAL.ESSENCE_FIRE }
+            .Sum(t => Enumerable.Range(1, 3).Count(l => DbcManager.GetAwakenMaterialCount(born, t, (commdef.ESSENCE_LEVEL)l) > 0));
+        GameFixture.RunUntil(() => Enumerable.Range(0, 7).Count(i => GameFixture.Active("TableCardAwaken(Clone)/AwakenMaterialList" + i) != null) == essences);
         GameFixture.TapWhen("TableCardAwaken(Clone)/AwakenBtn");
         GameFixture.TapWhen("PanelCardAwakenConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelCardAwaken(Clone)") != null);
@@ -208,7 +218,13 @@ public class JobsCardTests
         int id = BagCard(1003, 6, 1), material = BagCard(1003, 6, 1);
         GameFixture.EnterCity();
         GameFixture.TapWhen("CardUpBtn/MainBtn");
-        GameFixture.TapWhen("CardUpBagSlot(Clone)/SlotToggle/m_UncheckBtn#0");
+        // A long press on the first card shows its detail (and, released, picks it).
+        GameFixture.RunUntil(() => GameFixture.Active("CardUpBagSlot(Clone)/SlotToggle/m_UncheckBtn#0") != null);
+        Host.Wait(0.2f);
+        Host.Press("CardUpBagSlot(Clone)/SlotToggle/m_UncheckBtn#0", 0.6f);
+        GameFixture.RunUntil(() => GameFixture.Text("PanelCardDetail(Clone)/CardName") == DbcManager.GetGlobalText(DbcManager.GetCard(1003).name_lang_id));
+        GameFixture.TapWhen("PanelCardDetail(Clone)/CloseBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelCardDetail(Clone)") == null);
         // The mistake: no material chosen yet.
         GameFixture.TapWhen("PanelCardUp(Clone)/CardUpLockedBtn");
         GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == DbcManager.GetUIText(garravex.UIText.alert_please_select_material_card));
@@ -338,9 +354,9 @@ public class JobsCardTests
     {
         GameFixture.TapWhen("SummonBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Active("SummonBar(Clone)#1") != null);
-        // The list builds the cells in view: scrolled down by some rows, as a player drags it, the later bars show.
+        // The list builds the cells in view: swiped up by some rows, the later bars show.
         UIGridLayoutGroup grid = GameFixture.Active("PanelSummon(Clone)").GetComponent<PanelSummon>().GridLayoutGroup;
-        grid.content.anchoredPosition = new Vector2(0, (grid.cellSize.y + grid.spacing.y) * rows);
+        Host.Swipe("SummonBar(Clone)#0", 0f, (grid.cellSize.y + grid.spacing.y) * rows);
         Host.Wait(0.2f);
         GameObject cell = Enumerable.Range(0, 30).Select(i => GameFixture.Active("SummonBar(Clone)#" + i)).TakeWhile(b => b != null)
             .First(b => b.GetComponent<SummonBar>().BarToggle.data is SummonInfo info && bar(info));

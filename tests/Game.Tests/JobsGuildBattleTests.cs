@@ -103,7 +103,7 @@ public class JobsGuildBattleTests
         GameFixture.TapWhen("PanelGuildBattle(Clone)/GuildBattleStartupBtn");
         TapMember("GuildBattleStartupBar(Clone)", "Dev", "CheckBtn");
         GameFixture.TapWhen("PanelGuildBattleStartup(Clone)/StartupBtn");
-        // the open notice (its banner has no clip in the stand-in: it closes the next frame)
+        // the open notice (its banner closes after its clip)
         bool notified = false;
         GameFixture.RunUntil(() => (notified |= GameFixture.Active("PanelGuildBattleStartupNotify(Clone)") != null) && Building(null) != null);
         string enemy = Building(null).UserName.text;

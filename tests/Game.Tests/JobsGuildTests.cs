@@ -158,11 +158,8 @@ public class JobsGuildTests
         // members: kick the new one
         Tab("Guild member");
         GameFixture.TapWhen("TableGuildMember(Clone)/ManageBtn");
-        // the manage animation (no clips in the stand-in) is what shows the row's remove button
-        GameFixture.RunUntil(() => Cell("GuildMemberBar(Clone)", "Drifter") != null);
-        GameObject remove = Cell("GuildMemberBar(Clone)", "Drifter").GetComponent<GuildMemberBar>().DeleteBtn.gameObject;
-        remove.SetActive(true);
-        Host.Tap(remove);
+        // the manage animation shows the row's remove button
+        TapIn("GuildMemberBar(Clone)", "Drifter", "DeleteBtn");
         GameFixture.TapWhen("PanelGuildDeleteMemberConfirm(Clone)/OkBtn");
         GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_delete_guild_member_success));
         GameFixture.RunUntil(() => Cell("GuildMemberBar(Clone)", "Drifter") == null);
@@ -251,9 +248,11 @@ public class JobsGuildTests
         OpenGuild();
         Tab("Guild shop");
 
-        // a scroll from the shop
+        // a scroll from the shop: its cell shows its price, not a tech's max level
         GameFixture.RunUntil(() => ShopCell("Mystic scroll") != null);
         Host.Wait(0.1f);
+        Assert.NotNull(Under(ShopCell("Mystic scroll"), "Cost"));
+        Assert.Null(Under(ShopCell("Mystic scroll"), "MaxLevelText"));
         string times = ShopCell("Mystic scroll").GetComponent<GuildShopCell>().BoughtTimes.text;
         Host.Tap(ShopCell("Mystic scroll").GetComponent<GuildShopCell>().NormalCellBtn.gameObject);
         GameFixture.TapWhen("PanelGuildShopBuyScroll(Clone)/BuyBtn");

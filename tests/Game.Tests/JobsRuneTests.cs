@@ -346,11 +346,15 @@ public class JobsRuneTests
     public void Rune27_PowerUpAnEngravedRune_PastPlus8AnExtraAttributeAppears()
     {
         Fresh();
-        pb.common.Rune rune = NewRune(commdef.RUNE_SLOT.RS_3, 2, 8);
+        pb.common.Rune rune = NewRune(commdef.RUNE_SLOT.RS_3, 2, 8), other = NewRune(commdef.RUNE_SLOT.RS_1, 1, 0);
+        MainCard(commdef.RUNE_SLOT.RS_1, other);
         pb.common.Card card = MainCard(commdef.RUNE_SLOT.RS_3, rune);
         GameFixture.EnterCity();
         OpenRuneTab(card.id);
+        // the engraved slots are one group: the one chosen last is the one checked
+        SelectEngraved(other);
         SelectEngraved(rune);
+        Assert.Null(GameFixture.Active("EngravedRuneSlotList0/SlotToggle/m_CheckBtn"));
         Host.Tap("EngravedRuneDetail/PowerupBtn");
         GameFixture.RunUntil(() => GameFixture.Active("TableRuneUp(Clone)/RuneUpBtn") != null);
         Assert.Equal(GameFixture.Ui(garravex.UIText.text_extra_attr_appear), GameFixture.Text("TableRuneUp(Clone)/AttrUpInstruction"));

@@ -67,6 +67,9 @@ public class JobsShopTests
         OpenShop(0);
         List<garravex.MagicShop> rows = DbcManager.MagicShop;
         GameFixture.RunUntil(() => GameFixture.Active("MagicShopCell(Clone)#" + (rows.Count - 1)) != null);
+        // the time to the shop's next refresh counts down
+        GameFixture.RunUntil(() => GameFixture.Text("TableShopMagic(Clone)/RefreshCountdownText") == string.Format(GameFixture.Ui(garravex.UIText.text_next_refresh_time),
+            Utility.LongTimeFormat((int)(Data.PlayerDataMgr.User.MagicShopInfo.RefreshUtc - Data.PlayerDataMgr.GetUtcNow()))));
 
         // unlock the first locked slot (by gold)
         pb.shop.MagicShopSlot locked = player.MagicShop.FirstOrDefault(s => s.state == commdef.MAGIC_SHOP_STATE.LOCKED);

@@ -388,6 +388,11 @@ public class JobsSocialTests
         Assert.Equal(1, data.newbie_progress);
         Assert.Null(GameFixture.Active("NewbieGuider(Clone)/Mask"));
 
+        // logged in again at this step, which has no indicator: no mask over the city either
+        GameFixture.EnterCity(account, account);
+        GameFixture.RunUntil(() => GameFixture.Active("NewbieGuider(Clone)") != null);
+        Assert.Null(GameFixture.Active("NewbieGuider(Clone)/Mask"));
+
         // group 2 waits for the battle scene at its first step: the new player's first chapter battle is the newbie battle
         GamePrefs.GetChapterFormation()?.Clear();
         GameFixture.TapWhen("MapBtn/AnimBtn");

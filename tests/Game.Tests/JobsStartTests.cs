@@ -160,6 +160,9 @@ public class JobsStartTests
     {
         string account = "new" + DateTime.UtcNow.Ticks;
         NewAccount(account);
+        // the log-in's parts went with their containers
+        Assert.Null(GameFixture.Active("LoginBtn"));
+        Assert.Null(GameFixture.Active("GuestLoginBtn"));
 
         // a name the server says is taken
         Host.Type("NicknameInput", GameFixture.PlayerData().name);
@@ -302,8 +305,10 @@ public class JobsStartTests
         try
         {
             OpenSettings();
-            // sound
-            Host.Find("EffectVolumeSlider").GetComponent<UnityEngine.UI.Slider>().value = 0.25f;
+            // sound: the effect volume slid to its left end, then a quarter of the way back
+            float width = ((RectTransform)Host.Find("EffectVolumeSlider").transform).rect.width;
+            Host.Swipe("EffectVolumeSlider", -width, 0f);
+            Host.Swipe("EffectVolumeSlider", width / 4, 0f);
             Assert.Equal(0.25f, GamePrefs.GetSeSetting().EffectVolume);
 
             // binding Facebook (its button hidden on this desktop player): no SDK here, the bind is refused
@@ -394,8 +399,9 @@ public class JobsStartTests
             Assert.Equal(dev.energy + "/" + dev.max_energy, GameFixture.Text("CityUI/Energy"));
             Assert.Equal(dev.ticket + "/" + dev.max_ticket, GameFixture.Text("CityUI/ArenaTicket"));
             Assert.Equal(dev.level.ToString(), GameFixture.Text("CityUI/PlayerLevel"));
-            // double exp shows while it lasts
+            // double exp shows while it lasts, with the time left
             Assert.NotNull(GameFixture.Active("CityUI/DoubleExp"));
+            GameFixture.RunUntil(() => GameFixture.Text("CityUI/DoubleExp/Countdown") == Utility.LongTimeFormat((int)(Data.PlayerDataMgr.User.DoubleExpExpiredUtc - Data.PlayerDataMgr.GetUtcNow())));
 
             // the level gained shows its popup at the next reward check
             common.Logic.CheckUserLevelUp();
@@ -433,6 +439,11 @@ public class JobsStartTests
         {
             GameFixture.Gm(".maintain 600");
             GameFixture.RunUntil(() => GameServer.Backend.MaintainRemainingSecond == 600);
+            // its notice stays for its animation, then goes
+            GameFixture.RunUntil(() => GameFixture.Active("PanelServerMaintainNotify(Clone)") != null);
+            Host.Wait(0.5f);
+            Assert.NotNull(GameFixture.Active("PanelServerMaintainNotify(Clone)"));
+            GameFixture.RunUntil(() => GameFixture.Active("PanelServerMaintainNotify(Clone)") == null);
             GameFixture.TapWhen("PanelMap(Clone)/MiniChat/ChatBtn");
             string notice = string.Format("[{0}] {1}", DbcManager.GetUIText(garravex.UIText.text_notice), string.Format(DbcManager.GetUIText(garravex.UIText.text_server_maintain_notice_2), 10));
             GameFixture.RunUntil(() => GameFixture.Text("TableChatGeneral(Clone)/ServerNotice") == notice);
@@ -487,6 +498,10 @@ public class JobsStartTests
     {
         GameFixture.EnterCity();
         GameFixture.RunUntil(() => GameUI.Empty() && Data.PlayerDataMgr.Chat.IsChatServerConnected);
+        // the chat's notice shows in the city's mini chat for its clip
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("CityUI/MiniChat/Content1")));
+        Host.Wait(0.5f);
+        Assert.False(string.IsNullOrEmpty(GameFixture.Text("CityUI/MiniChat/Content1")));
         Assert.True(GameFixture.PlayerData().is_gm);
         Host.Tap("CityUI/MiniChat/ChatBtn");
         GameFixture.RunUntil(() => GameFixture.Active("ClickSendBtn") != null);
@@ -561,6 +576,7 @@ public class JobsStartTests
         Assert.InRange(dev.next_energy_utc, GameServer.World.UtcNow() + 1, GameServer.World.UtcNow() + 3600);
         Assert.Equal(dev.energy + "/" + dev.max_energy, GameFixture.Text("CityUI/Energy"));
         Assert.NotNull(GameFixture.Active("CityUI/EnergyCountdownText"));
+        GameFixture.RunUntil(() => GameFixture.Text("CityUI/EnergyCountdownText") == Utility.TimeFormat((int)(Data.PlayerDataMgr.User.BaseAttr.NextEnergyUtc - Data.PlayerDataMgr.GetUtcNow())));
 
         // the interval over (the server's clock moved on): the next log-in finds one point back
         long next;

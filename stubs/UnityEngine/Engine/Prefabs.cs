@@ -27,13 +27,14 @@ namespace UnityEngine {
         // Prefab name (the path's last name; "Parent/Folder/*" stands for every prefab in that folder) or scene name
         // -> "path: Type Type; ...", path "" being the root (named like the prefab or scene).
         static readonly Dictionary<string, string> s_Prefabs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) {
-            // The title's log-in parts lie in the containers TitleController hides (the nickname's in its own, by name).
+            // The title's log-in parts lie in the containers TitleController hides, and its tap label on its button.
             { "TitleScene", ": TitleController; TitleUI/DevelopLoginContainer/AccountInput: ; TitleUI/DevelopLoginContainer/PasswordInput: ;"
                 + " TitleUI/DevelopLoginContainer/LoginBtn: ; TitleUI/DevelopLoginContainer/LoginBtnName: ; TitleUI/SdkLoginContainer/GuestLoginBtn: ;"
                 + " TitleUI/SdkLoginContainer/GuestLoginBtnName: ; TitleUI/SdkLoginContainer/FBLoginBtn: ; TitleUI/SdkLoginContainer/FBLoginBtnName: ;"
                 + " TitleUI/SdkLoginContainer/WXLoginBtn: ; TitleUI/SdkLoginContainer/WXLoginBtnName: ; TitleUI/SdkLoginContainer/QQLoginBtn: ;"
                 + " TitleUI/SdkLoginContainer/QQLoginBtnName: ; TitleUI/TitleContainer/ProductName: ; TitleUI/NicknameContainer/NicknameInputText: ;"
-                + " TitleUI/NicknameContainer/NicknameInput: ; TitleUI/NicknameContainer/NicknameBtn: ; TitleUI/NicknameContainer/NicknameBtnName: " },
+                + " TitleUI/NicknameContainer/NicknameInput: ; TitleUI/NicknameContainer/NicknameBtn: ; TitleUI/NicknameContainer/NicknameBtnName: ;"
+                + " TitleUI/PanelBtn/PanelBtnName: " },
             { "LoadingScene", ": LoadingController" },
             // The gems lie under the gem dragger, which gets their drags.
             { "BattleScene", ": BattleController; BattleUI/GemDragger/GemParent: RectTransform" },
@@ -93,15 +94,16 @@ namespace UnityEngine {
             // A card detail's spell slots are sized through their layout element.
             { "SpellSlot", ": RectTransform SpellSlot LayoutElement" },
             { "LeaderSpellSlot", ": RectTransform LeaderSpellSlot LayoutElement" },
+            { "TooltipSpellSlot", ": RectTransform TooltipSpellSlot LayoutElement" }, { "TooltipLeaderSpellSlot", ": RectTransform TooltipLeaderSpellSlot LayoutElement" },
             // SummonBar and ScrollFusionBar size ScrollName's LayoutElement from ScrollNameLayout's width and layout spacing.
             { "SummonBar", ": SummonBar; ScrollNameLayout: RectTransform HorizontalLayoutGroup; ScrollNameLayout/ScrollName: Text LayoutElement" },
             { "ScrollFusionBar", ": ScrollFusionBar; ScrollNameLayout: RectTransform HorizontalLayoutGroup; ScrollNameLayout/ScrollName: Text LayoutElement" },
             // The glory and guild shop cells show goods and techs in containers (the boxes of BoughtText and MaxLevelText in them).
             { "GloryShopCell", ": GloryShopCell; " + ShopCellContainers }, { "GuildShopCell", ": GuildShopCell; " + ShopCellContainers },
-            // A card cell's marks show only on a card that has them.
-            { "CardBagSlot", ": RectTransform CardBagSlot; !MainCardMark: ; !LockedMark: " },
-            { "CardUpBagSlot", ": RectTransform CardUpBagSlot; !MainCardMark: ; !DefenseMark: ; !FusionMark: ; !LockedMark: " },
-            { "CardStorageBagSlot", ": RectTransform CardStorageBagSlot; !MainCardMark: ; !DefenseMark: " },
+            // A card cell's marks lie on its card (hidden with it in a cell with none) and show only on a card that has them.
+            { "CardBagSlot", ": RectTransform CardBagSlot; CardSlot/!MainCardMark: ; CardSlot/!LockedMark: " },
+            { "CardUpBagSlot", ": RectTransform CardUpBagSlot; CardSlot/!MainCardMark: ; CardSlot/!DefenseMark: ; CardSlot/!FusionMark: ; CardSlot/!LockedMark: " },
+            { "CardStorageBagSlot", ": RectTransform CardStorageBagSlot; CardSlot/!MainCardMark: ; CardSlot/!DefenseMark: " },
             // The guide's mask shows at a step that asks for it.
             { "NewbieGuider", ": RectTransform NewbieGuider; !Mask: " },
             // The summon panel's locked summon button (no code shows it) starts hidden.
@@ -154,12 +156,13 @@ namespace UnityEngine {
         // and magic at three levels (6); a card's six rune slots (RS_1..RS_6) with their shine, and as many unactivated prefix
         // sets; a rune's extra attributes, one each third level up to 12 (4); a chapter battle's monsters (NORMAL_5: 5); the
         // enemy guild's buildings (guild_battle_defenser_count_max: 5); the world boss formation's battle_card_max (5) slots;
-        // the guild battle formation's guides for its two rounds of three; a tower row's ten stages.
+        // the guild battle formation's guides for its two rounds of three; a tower row's ten stages; the arena defense's
+        // slots, PVE_ARENA_DUEL's battle_card_max (4).
         static readonly Dictionary<string, int> s_Counts = new Dictionary<string, int> {
             { "StarList", 6 }, { "MaterialStarList", 6 }, { "PerfectSummonStarList", 7 }, { "MaterialSlotList", 5 }, { "CardUpMaterial34", 2 },
             { "AwakenMaterialList", 6 }, { "EngravedRuneSlotList", 6 }, { "EngraveShineAnimator", 6 }, { "UnactivatedRunePrefixSetNames", 6 },
             { "ExtraAttrList", 4 }, { "MonsterList", 5 }, { "BuildingParents", 5 }, { "CardSlotParents", 5 }, { "CardGuideShines", 5 },
-            { "AllyCardGuideShine", 6 }, { "StageSlotList", 10 },
+            { "AllyCardGuideShine", 6 }, { "StageSlotList", 10 }, { "FormationSlotParents", 4 },
         };
         // Serialized plain values the prefab asset sets: prefab name -> "child path: Type.field=value; ..." (an array's elements
         // joined with ",").
