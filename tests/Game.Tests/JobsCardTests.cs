@@ -60,6 +60,12 @@ public class JobsCardTests
         Assert.Equal("15%", GameFixture.Text("TableCardInfo(Clone)/CritRateAttr/AttrValue"));
         Assert.Equal("50%", GameFixture.Text("TableCardInfo(Clone)/CritDmgAttr/AttrValue"));
 
+        // swiped up three rows, the bag shows its places past its cards: empty, with no card's marks
+        Host.Swipe("CardBagSlot(Clone)#0", 0f, 300f);
+        GameFixture.RunUntil(() => Host.Find("TileBagGridLayout").GetComponentsInChildren<CardBagSlot>().Any(c => c.EmptyBtn.gameObject.activeSelf));
+        Assert.All(Host.Find("TileBagGridLayout").GetComponentsInChildren<CardBagSlot>().Where(c => c.EmptyBtn.gameObject.activeSelf),
+            c => Assert.False(c.MainCardMark.activeInHierarchy || c.LockedMark.activeInHierarchy));
+
         Host.Tap("PanelCard(Clone)/CloseBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelCard(Clone)") == null);
         lock (World)
@@ -153,7 +159,9 @@ public class JobsCardTests
         GameFixture.RunUntil(() => Data.PlayerDataMgr.User.CardId2StorageCardInfo.ContainsKey(id));
         Assert.Contains(Dev.card_in_storage, c => c.id == id);
         Assert.Equal(Dev.card_in_storage.Count.ToString(), GameFixture.Text("PanelStorage(Clone)/StorageCurrentCapacity"));
-        // the bag's last row is filled out with a cell that holds no card, and shows no mark
+        // opened again, the bag's last row is filled out with a cell that holds no card, and shows no mark
+        Host.Tap("PanelStorage(Clone)/CloseBtn");
+        GameFixture.TapWhen("StorageBtn/MainBtn");
         GameFixture.RunUntil(() => Host.Find("BagGridLayout").GetComponentsInChildren<CardStorageBagSlot>().Any(c => c.SlotToggle.data == null));
         Assert.All(Host.Find("BagGridLayout").GetComponentsInChildren<CardStorageBagSlot>().Where(c => c.SlotToggle.data == null),
             c => Assert.False(c.MainCardMark.activeInHierarchy || c.DefenseMark.activeInHierarchy));
