@@ -108,6 +108,8 @@ namespace UnityEngine {
             { "NewbieGuider", ": RectTransform NewbieGuider; !Mask: " },
             // The summon panel's locked summon button (no code shows it) starts hidden.
             { "PanelSummon", ": Canvas GraphicRaycaster PanelSummon; !SummonLockedBtn/SummonLockedBtnName: " },
+            // The card-up result times itself by its own animator's clip.
+            { "PanelCardUpResult", ": Canvas GraphicRaycaster PanelCardUpResult Animator" },
             // A guild member row's animator is its own: its manage clips show and hide its delete button.
             { "GuildMemberBar", ": RectTransform GuildMemberBar Animator" },
             // The settings' language and server choices are plain toggles.
@@ -205,13 +207,17 @@ namespace UnityEngine {
             { "PanelUserLevelUp.AnimatorCtrl", "user_level_up; user_level_up_fade_out" },
             { "PanelSummon.SummonAnimator", "summon_prepare; summon_normal; summon_perfect; summon_end" },
             { "PanelCardUp.CardUpAnimator", "card_up_prepare; card_up_1; card_up_2; card_up_3; card_up_4; card_up_5; card_up_end" },
-            { "PanelCardUpResult.AttrAnimator", "card_up_attr" },
+            { "PanelCardUpResult", "card_up_result" }, { "PanelCardUpResult.AttrAnimator", "card_up_attr" },
             { "PanelCardFusion.FusionAnimator", "card_fusion_prepare; card_fusion" },
             { "PanelScrollFusion.FusionAnimator", "scroll_fusion" },
             { "TableRuneUp.RuneUpAnimator", "rune_up_success; rune_up_failure; rune_up_success_text" },
             { "TableRunePrefixTransform.PrefixTransformAnimator", "rune_prefix_transform; rune_prefix_transform_success_text" },
             { "RuneDiscoveryCell.AnimatorCtrl", "rune_discovery_open; rune_discovery_select" },
             { "TableCardRune.EngraveShineAnimator", "engraved_shine; activated_shine" },
+            { "BattleCard.AnimatorCtrl", "card_ally_hitted; card_enemy_hitted; card_die; card_revive; card_ally_cast_missile; card_enemy_cast_missile; card_hide;"
+                + " card_translucency; world_boss_prepare; world_boss_hitted; world_boss_die" },
+            { "GemSlot.AnimatorCtrl", "idle; gem_select; gem_match_remind; gem_remove; gem_transform; gem_fall_jump" },
+            { "SpellCharge.AnimatorCtrl", "spell_charge" },
         };
         const float ClipLength = 1f;
         // A game component that lays cells out in a scroll view: its object holds the ScrollRect (which a finger drags) whose
