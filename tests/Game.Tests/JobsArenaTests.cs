@@ -239,8 +239,8 @@ public class JobsArenaTests
             Host.Wait(0.5f);
             return GameFixture.Active("ArenaNpcBar(Clone)/NotReadyBtn") != null;
         }, 60f);
-        ArenaInfo.NpcInfo npc = Data.PlayerDataMgr.User.ArenaInfo.NpcId2Info.Values.Single(n => !n.Ready);
-        GameFixture.RunUntil(() => GameFixture.Text("ArenaNpcBar(Clone)/NpcCountdown") == Utility.LongTimeFormat((int)(npc.RefreshUtc - Data.PlayerDataMgr.GetUtcNow())));
+        ArenaInfo.NpcInfo rested = Data.PlayerDataMgr.User.ArenaInfo.NpcId2Info.Values.Single(n => !n.Ready);
+        GameFixture.RunUntil(() => GameFixture.Text("ArenaNpcBar(Clone)/NpcCountdown") == Utility.LongTimeFormat((int)(rested.RefreshUtc - Data.PlayerDataMgr.GetUtcNow())));
     }
 
     [Fact]

@@ -331,7 +331,13 @@ public class JobsCardTests
         // again at the next log-in into the city.
         garravex.EvolveReward reward = DbcManager.GetEvolveReward(commdef.EVOLVE_CATEGORY.EC_FIRST_5_STAR);
         Assert.Equal(diamond + reward.daily_reward[0].count, Dev.diamond);
-        GameFixture.TapWhen("PanelCardUpResult(Clone)/OkBtn");
+        // OK closes the result once its animations have played
+        GameFixture.RunUntil(() =>
+        {
+            if (GameFixture.Active("PanelCardUpResult(Clone)/OkBtn") != null) Host.Tap("PanelCardUpResult(Clone)/OkBtn");
+            Host.Wait(0.2f);
+            return GameFixture.Active("PanelCardUpResult(Clone)") == null;
+        });
         GameFixture.RunUntil(() => GameFixture.Text("PanelEvolveReward(Clone)/PanelName") == DbcManager.GetGlobalText(reward.name_lang_id));
         GameFixture.EnterCity();
         GameFixture.RunUntil(() => GameFixture.Text("PanelEvolveReward(Clone)/PanelName") == DbcManager.GetGlobalText(reward.name_lang_id));

@@ -104,7 +104,7 @@ public class JobsGuildTests
         Host.Tap("TableGuildList(Clone)/ClickSearchBtn");
         GameFixture.RunUntil(() => GameFixture.Text("PanelGuildInfo(Clone)/GuildName") == "DevGuild");
         Assert.Equal("Dev", GameFixture.Text("PanelGuildInfo(Clone)/LeaderName"));
-        Assert.Equal("Guild of the develop account", GameFixture.Text("PanelGuildInfo(Clone)/GuildIntroduction"));
+        Assert.Equal("Guild of the develop account", GameFixture.Text("PanelGuildInfo(Clone)/GuildIntroductionContainer/GuildIntroduction"));
         Host.Tap("PanelGuildInfo(Clone)/ApplyBtn");
         GameFixture.RunUntil(() => GameFixture.Text("ApplyingGuildBar/GuildName") == "DevGuild");
         Assert.Contains(World.Guilds[1].Requests, r => r.user_id == 10003);
