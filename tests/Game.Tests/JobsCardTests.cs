@@ -242,9 +242,10 @@ public class JobsCardTests
         GameFixture.TapWhen("CardUpBagSlot(Clone)/SlotToggle/m_UncheckBtn#0");
         GameFixture.TapWhen("PanelCardUp(Clone)/CardUpBtn");
         GameFixture.TapWhen("PanelCardUpConsumeConfirm(Clone)/OkBtn");
-        GameFixture.RunUntil(() => !Dev.card_in_bag.Any(c => c.id == material));
+        GameFixture.RunUntil(() => { lock (World) return !Dev.card_in_bag.Any(c => c.id == material); });
         GameFixture.RunUntil(() => GameFixture.Active("PanelCardUpResult(Clone)") != null, 40f);
-        pb.common.Card card = Dev.card_in_bag.Single(c => c.id == id);
+        pb.common.Card card;
+        lock (World) card = Dev.card_in_bag.Single(c => c.id == id);
         Assert.True(card.level > 1 || card.exp > 0);
         Assert.False(Data.PlayerDataMgr.User.CardId2BagCardInfo.ContainsKey(material));
         lock (World) Dev.card_in_bag.RemoveAll(c => c.id == id);

@@ -112,7 +112,7 @@ public class JobsGuildTests
         if (GameFixture.Active("PanelAlert(Clone)") != null) Host.Tap("PanelAlert(Clone)/OkBtn");
 
         // cancel the application
-        Host.Tap("ApplyingGuildBar/CancelApplyBtn");
+        GameFixture.TapWhen("ApplyingGuildBar/CancelApplyBtn");
         GameFixture.TapWhen("PanelGuildCancelApplyConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("TableGuildList(Clone)/NoApplicationText") != null);
         Assert.DoesNotContain(World.Guilds[1].Requests, r => r.user_id == 10003);
