@@ -73,6 +73,8 @@ public class LoginProcedureConnectServer : TitleProcedure
     {
         ActivityIndicator.Begin();
 
+        // A log-in starts a new session: nothing sent in an earlier one is resent after a reconnect.
+        Data.ReconnectCache.Clear();
         Session.Connect(SessionType.Common, GameConfig.RemoteCfg.GameServerIpOrDns, GameConfig.RemoteCfg.GameServerPort, GameConfig.NetworkCfg.ConnectTimeoutms, OnConnect, true);
     }
 

@@ -455,12 +455,18 @@ public class JobsStartTests
         Host.Tap("PanelMap(Clone)/CloseBtn");
         GameFixture.RunUntil(() => GameUI.Empty());
 
-        // the game socket drops; the next request (the inbox's mail list) gets no reply: the Reconnecter signs in
-        // again, resumes and sends it again
+        // back in through the title, the game socket drops; the next request (the inbox's mail list) gets no reply: the
+        // Reconnecter signs in again, resumes and sends that one again, none of the session before (the GM's commands)
+        GameFixture.EnterCity();
+        GameFixture.RunUntil(() => GameUI.Empty());
         GameServer.Client dropped = dev.Game;
         dropped.Close();
         Host.Tap("CityUI/MailBtn/MainBtn");
         GameFixture.RunUntil(() => dev.Game != null && dev.Game != dropped && dev.Game.Player == dev, 30f);
+        GameFixture.RunUntil(() => dev.RecvNumber > 0);
+        GameFixture.Frames();
+        Assert.Equal(1, dev.RecvNumber);
+        Assert.Equal(0, GameServer.Backend.MaintainRemainingSecond);
         int gold = dev.Data.gold;
         lock (GameFixture.Server.World) dev.Data.gold += 7;
         PushUser();
