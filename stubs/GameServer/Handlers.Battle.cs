@@ -64,7 +64,7 @@ namespace GameServer
         {
             if (energy <= 0) return;
             c.Player.Data.energy -= energy;
-            BattleUserUpdate(c);
+            PushUser(c);
         }
 
         /// <summary>The monsters of a monster pack (monster_pack or monster_pack_tower) as enemies.</summary>
@@ -259,7 +259,7 @@ namespace GameServer
             if (r.error_code == pb.battle.S_BATTLE_START_ARENA_NPC.ERROR_CODE.OK)
             {
                 c.Player.Data.ticket -= 1;
-                BattleUserUpdate(c);
+                PushUser(c);
             }
             c.Send(pb.OPCODE.BATTLE_S_BATTLE_START_ARENA_NPC, r);
             if (r.error_code != pb.battle.S_BATTLE_START_ARENA_NPC.ERROR_CODE.OK) return;
@@ -292,7 +292,7 @@ namespace GameServer
             if (r.error_code == pb.battle.S_BATTLE_START_ARENA_DUEL.ERROR_CODE.OK)
             {
                 c.Player.Data.ticket -= 1;
-                BattleUserUpdate(c);
+                PushUser(c);
             }
             c.Send(pb.OPCODE.BATTLE_S_BATTLE_START_ARENA_DUEL, r);
             if (r.error_code != pb.battle.S_BATTLE_START_ARENA_DUEL.ERROR_CODE.OK) return;
@@ -319,7 +319,7 @@ namespace GameServer
             if (r.error_code == pb.battle.S_BATTLE_START_ARENA_REVENGE.ERROR_CODE.OK)
             {
                 c.Player.Data.ticket -= 1;
-                BattleUserUpdate(c);
+                PushUser(c);
             }
             c.Send(pb.OPCODE.BATTLE_S_BATTLE_START_ARENA_REVENGE, r);
             if (r.error_code != pb.battle.S_BATTLE_START_ARENA_REVENGE.ERROR_CODE.OK) return;
@@ -414,7 +414,7 @@ namespace GameServer
             else
             {
                 c.Player.Data.diamond -= BattleSim.ReviveDiamond;
-                BattleUserUpdate(c);
+                PushUser(c);
             }
             c.Send(pb.OPCODE.BATTLE_S_REVIVE, r);
             if (r.error_code == pb.battle.S_REVIVE.ERROR_CODE.OK) SendActions(c, b.Revive());
@@ -475,7 +475,7 @@ namespace GameServer
             if (win && b.Type == commdef.BATTLE_TYPE.PVE_TOWER) TowerWin(c, b.BattleId);
             if (win && arena) end.loot_glory = LootGlory;
             if (win) QuestCount(c, "battle_win");
-            BattleUserUpdate(c);
+            PushUser(c);
             c.Send(pb.OPCODE.BATTLE_S_BATTLE_END, end);
         }
 
@@ -625,21 +625,6 @@ namespace GameServer
                 if (won) c.Player.Data.guild_point += round.reward_guild_point;
             }
             return r;
-        }
-
-        /// <summary>The USER_S_UPDATE of the player's absolute values.</summary>
-        static void BattleUserUpdate(Client c)
-        {
-            pb.login.S_INIT_DATA d = c.Player.Data;
-            Regenerate(d);
-            c.Send(pb.OPCODE.USER_S_UPDATE, new pb.user.S_UPDATE
-            {
-                level = d.level, exp = d.exp, gold = d.gold, diamond = d.diamond, friend_point = d.friend_point,
-                energy = d.energy, max_energy = d.max_energy, next_energy_utc = d.next_energy_utc, ticket = d.ticket,
-                max_ticket = d.max_ticket, next_ticket_utc = d.next_ticket_utc, glory = d.glory, guild_point = d.guild_point,
-                prefix_stone = d.prefix_stone, main_card_id = d.main_card_id, bag_capacity = d.bag_capacity,
-                storage_capacity = d.storage_capacity, double_exp = d.double_exp,
-            });
         }
     }
 }

@@ -132,7 +132,7 @@ namespace GameServer
             p.Data.gold += WorldBossGold;
             p.Data.energy -= World.ShopConfig().world_boss_energy_cost;
             p.WorldBossRemain--;
-            BattleUserUpdate(c);
+            PushUser(c);
             SendWorldBossUpdate(c);
             c.Send(pb.OPCODE.WORLDBOSS_S_CHALLENGE, r);
             c.Send(pb.OPCODE.WORLDBOSS_S_BATTLE_START, start);
