@@ -30,7 +30,7 @@ namespace GameServer
             return null;
         }
 
-        /// <summary>A text of lang_global (the tables hold one language's texts).</summary>
+        /// <summary>A text of lang_global, in its first language (the server has no language of its own).</summary>
         static string GlobalText(int langId)
         {
             JToken row = Dbc.Row("lang_global", langId);
