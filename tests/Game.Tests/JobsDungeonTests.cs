@@ -82,8 +82,7 @@ public class JobsDungeonTests
         TapThroughEnd("PanelBattleLootEssence(Clone)/OkBtn");
         GameFixture.Frames();
         Assert.Equal(lows + 1, low.number);
-        Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetEssenceDesc(commdef.AWAKEN_MATERIAL.ESSENCE_FIRE).name_info[(int)commdef.ESSENCE_LEVEL.LOW - 1].name_lang_id),
-            GameFixture.Text("PanelBattleLootEssence(Clone)/LootName"));
+        Assert.Equal("Low Essence fire", GameFixture.Text("PanelBattleLootEssence(Clone)/LootName"));
         Assert.Equal("x1", GameFixture.Text("PanelBattleLootEssence(Clone)/LootCount"));
         Host.Tap("PanelBattleLootEssence(Clone)/OkBtn");
         TapThroughEnd("BattleAgainDungeon/StopBtn");
