@@ -43,7 +43,7 @@ public class JobsBattleEndTests
         GameFixture.EnterCity();
         // the hero tab comes first and opens with the panel
         GameFixture.OpenFromMap("DungeonCheck", "TableDungeonHero(Clone)/GridLayoutGroup/m_Content/DungeonSecretBar(Clone)/BattleBtn");
-        Assert.Equal("Dungeon xxx basement 3", GameFixture.Text("DungeonSecretBar(Clone)/BasementName"));
+        Assert.Equal("Basement 3", GameFixture.Text("DungeonSecretBar(Clone)/BasementName"));
         Host.Tap("DungeonSecretBar(Clone)/BattleBtn");
 
         FightAndTapUntil("PanelFormationSecret(Clone)", "PanelBattleLootOther(Clone)/OkBtn");

@@ -114,7 +114,7 @@ public class JobsCardTests
         SummonBar[] bars = Enumerable.Range(0, 20).Select(i => GameFixture.Active("SummonBar(Clone)#" + i)).Where(b => b != null)
             .Select(b => b.GetComponent<SummonBar>()).ToArray();
         // The diamond summon counts the diamonds under their name and a colon.
-        Assert.Contains(bars, b => b.ScrollCountText.text == "Gr diamond: ");
+        Assert.Contains(bars, b => b.ScrollCountText.text == "Diamond: ");
         Assert.Null(GameFixture.Active("PanelSummon(Clone)/SummonLockedBtn"));
         // The fire scroll's bar.
         GameObject bar = bars.First(b => b.ScrollType == commdef.SCROLL_TYPE.SCROLL_FIRE).gameObject;

@@ -35,7 +35,7 @@ public class JobsDungeonTests
         pb.common.SecretTicket had = GameFixture.PlayerData().secret_ticket.Find(t => t.card_template == template);
         int count = had == null ? 0 : had.count;
         GameFixture.OpenFromMap("DungeonCheck", "DungeonGiantBar(Clone)/BattleBtn#1");
-        Assert.Equal("Dungeon xxx basement 2", GameFixture.Text("DungeonGiantBar(Clone)/BasementName#1"));
+        Assert.Equal("Basement 2", GameFixture.Text("DungeonGiantBar(Clone)/BasementName#1"));
 
         // the floor after the next is locked: an alert, no formation
         string locked = DbcManager.GetUIText(garravex.UIText.alert_please_clear_previous_battle);
@@ -48,7 +48,7 @@ public class JobsDungeonTests
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationDungeon(Clone)/BattleBtn") != null);
         GameFixture.Frames();
         FightAndWin("PanelFormationDungeon(Clone)");
-        Assert.Equal("Giant dungeon Dungeon xxx basement 2", GameFixture.Text("PanelBattleEnd(Clone)/BattleVictory/BattleName"));
+        Assert.Equal("Giant dungeon Basement 2", GameFixture.Text("PanelBattleEnd(Clone)/BattleVictory/BattleName"));
         Assert.Equal(gold + 100, GameFixture.PlayerData().gold);
         Assert.Equal(2, GameFixture.PlayerData().dungeon_progress.Find(p => p.dungeon_type == commdef.DUNGEON_TYPE.D_GIANT).progress);
         // the formation's card cost its born star's energy
