@@ -3,7 +3,8 @@
 // (BATTLE_C_BATTLE_START_GUILD, the battle handlers); they read the rival's rounds with GuildRivalFormation and report
 // the result with GuildAttackEnd.
 // Phases are plain: a guild that has not enrolled is in the enrol phase; an enrolled guild is in the fighting phase,
-// and its leader or vice leader opens a fight against another guild, whose defensers become the enemy buildings.
+// and its leader or vice leader opens a fight against another guild, whose defensers become the enemy buildings. Until
+// the weekly settlement's end, every guild is in the settle phase and no fight opens.
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
@@ -153,7 +154,9 @@ namespace GameServer
             Guild g = c.World.GuildOf(c.Player);
             if (g != null)
             {
-                msg.state = g.Enrolled ? commdef.GUILD_BATTLE_STATE.GBS_FIGHTIING : commdef.GUILD_BATTLE_STATE.GBS_ENROLL;
+                long settleEnd = c.Player.Data.guild_battle_weekly_settle_end_utc;
+                msg.state = settleEnd > World.UtcNow() ? commdef.GUILD_BATTLE_STATE.GBS_SETTLE : g.Enrolled ? commdef.GUILD_BATTLE_STATE.GBS_FIGHTIING : commdef.GUILD_BATTLE_STATE.GBS_ENROLL;
+                if (msg.state == commdef.GUILD_BATTLE_STATE.GBS_SETTLE) msg.settle_expire_time = settleEnd;
                 msg.is_enrolled = g.Enrolled;
                 msg.battle_chance = GuildBattleChance(g);
                 msg.next_battle_chance_utc = World.NextDayUtc();
@@ -408,6 +411,7 @@ namespace GameServer
                     if (other != g && opponent == null && other.Members.Count > 0) opponent = other;
             if (g == null) reply.error_code = pb.guild.S_OPEN_BATTLE.ERROR_CODE.SELF_NOT_IN_GUILD;
             else if (!GuildManager(g, c.Player)) reply.error_code = pb.guild.S_OPEN_BATTLE.ERROR_CODE.NO_AUTHORITY;
+            else if (c.Player.Data.guild_battle_weekly_settle_end_utc > World.UtcNow()) reply.error_code = pb.guild.S_OPEN_BATTLE.ERROR_CODE.WRONG_TIME;
             else if (!g.Enrolled) reply.error_code = pb.guild.S_OPEN_BATTLE.ERROR_CODE.NO_ENROLL;
             else if (g.Fight != null) reply.error_code = pb.guild.S_OPEN_BATTLE.ERROR_CODE.IS_FIGHING;
             else if (GuildBattleChance(g) <= 0) reply.error_code = pb.guild.S_OPEN_BATTLE.ERROR_CODE.NO_BATTLE_CHANCE;

@@ -285,6 +285,17 @@ public class JobsGuildBattleTests
         Assert.Null(GameFixture.Active("PanelGuildBattle(Clone)"));
         Host.Tap("PanelCountdown(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelCountdown(Clone)") == null);
+        // the guild's battle panel shows the settlement and its countdown, and no battle to open
+        Host.Tap("PanelMap(Clone)/CloseBtn");
+        OpenBattle();
+        Assert.Equal(GameFixture.Ui(garravex.UIText.text_guild_battle_settle_time), GameFixture.Text("PanelGuildBattle(Clone)/GuildBattleNotStartupText"));
+        long end = GameFixture.PlayerData().guild_battle_weekly_settle_end_utc;
+        GameFixture.RunUntil(() => GameFixture.Text("PanelGuildBattle(Clone)/GuildBattlePrepareCountdownText")
+            == string.Format(GameFixture.Ui(garravex.UIText.text_xxx_time_remaining), Utility.LongTimeFormat((int)(end - Data.PlayerDataMgr.GetUtcNow()))));
+        Assert.Null(GameFixture.Active("PanelGuildBattle(Clone)/GuildBattleStartupBtn"));
+        Host.Tap("PanelGuildBattle(Clone)/CloseBtn");
+        GameFixture.TapWhen("PanelGuild(Clone)/CloseBtn");
+        GameFixture.TapWhen("MapBtn/AnimBtn");
 
         // the end: the reward shows on the next entry to the city; no auto-renewal, no enrolment
         GameFixture.Gm(".guild_settle 0");
