@@ -152,6 +152,7 @@ namespace GameServer
             p.Data.arena_rank_refresh_utc = World.NextDayUtc();
             SignIn(c);
             EvolveRewardDays(c);
+            QuestLevel(c, false);
             Regenerate(p.Data);
             Tower(p);
             c.Send(pb.OPCODE.LOGIN_S_INIT_DATA, p.Data);

@@ -40,7 +40,7 @@ namespace GameServer
                     case ".gold": d.gold = n; break;
                     case ".diamond": d.diamond = n; break;
                     case ".energy": d.energy = n; break;
-                    case ".level": d.level = n; d.exp = 0; break;
+                    case ".level": d.level = n; d.exp = 0; QuestLevel(c, true); break;
                     case ".arena_settle": ArenaWeekSettle(c, n); break;
                     case ".guild_settle": GuildWeekSettle(c, n); break;
                     case ".boss_settle": WorldBossSettle(c, n); break;

@@ -1,6 +1,7 @@
 // Stand-in server: daily quests and achievements, the daily sign-in and the evolve rewards. Progress is the player's
 // quest/achievement state (seeded, sent in S_INIT_DATA), counted as the player plays; a reward is given once, when the
 // required value is reached, as the quest tables list it. The sign-in and the evolve rewards' days are given at log-in.
+// A level achievement's progress is the player's level, at log-in and when it changes.
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
@@ -28,6 +29,19 @@ namespace GameServer
             achievements.achievement.ForEach(a => a.current_value++);
             if (quests.quest.Count > 0) c.Send(pb.OPCODE.QUEST_S_QUEST_UPDATE, quests);
             if (achievements.achievement.Count > 0) c.Send(pb.OPCODE.QUEST_S_ACHIEVEMENT_UPDATE, achievements);
+        }
+
+        /// <summary>The achievements that follow the player's level (quest_counts names them "level") take it, up to their required
+        /// value; what moved is pushed, unless S_INIT_DATA is yet to carry it (at log-in).</summary>
+        static void QuestLevel(Client c, bool push)
+        {
+            JToken counts = c.World.SeedSection("quest_counts");
+            pb.login.S_INIT_DATA d = c.Player.Data;
+            pb.quest.S_ACHIEVEMENT_UPDATE achievements = new pb.quest.S_ACHIEVEMENT_UPDATE();
+            achievements.achievement.AddRange(d.achievement.FindAll(a => !a.is_completed && (string)counts["achievement"][a.achievement_id.ToString()] == "level"
+                && a.current_value != Math.Min(d.level, a.required_value)));
+            achievements.achievement.ForEach(a => a.current_value = Math.Min(d.level, a.required_value));
+            if (push && achievements.achievement.Count > 0) c.Send(pb.OPCODE.QUEST_S_ACHIEVEMENT_UPDATE, achievements);
         }
 
         /// <summary>The first log-in of a (UTC) day signs the player in: the next day of the month's sign-in, with the reward of

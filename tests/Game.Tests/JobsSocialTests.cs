@@ -82,6 +82,10 @@ public class JobsSocialTests
             ach.current_value = ach.required_value;
         }
         GameFixture.EnterCity();
+        // the level achievement follows the level, here one short of its 10
+        GameFixture.TapWhen("MapBtn/AnimBtn");
+        GameFixture.Gm(".level 9");
+        GameFixture.TapWhen("PanelMap(Clone)/CloseBtn");
         long gold = dev.gold;
         GameFixture.TapWhen("CityScene(Clone)/QuestBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Text("DailyQuestBar(Clone)/QuestNameSubmit") != null);
@@ -97,6 +101,8 @@ public class JobsSocialTests
         Assert.Contains(DbcManager.GetGlobalText(DbcManager.GetDailyQuest(1).name_lang_id), Texts("DailyQuestBar(Clone)/QuestNameCompleted"));
 
         GameFixture.TapWhen("TableToggleQuestAchievement(Clone)/m_UncheckBtn");
+        GameFixture.RunUntil(() => GameFixture.Text("AchievementBar(Clone)/QuestNameQuesting") == DbcManager.GetGlobalText(DbcManager.GetAchievementQuest(2).name_lang_id));
+        Assert.Contains("(9/10)", Host.Find("AchievementBar(Clone)/QuestNameQuesting").GetComponentInParent<QuestBar>().QuestDesc.text);
         long exp = dev.exp + dev.level * 1000000L, diamond = dev.diamond;
         gold = dev.gold;
         GameFixture.TapWhen("AchievementBar(Clone)/ReceiveBtn");
