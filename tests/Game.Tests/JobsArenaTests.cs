@@ -113,7 +113,7 @@ public class JobsArenaTests
         Assert.Equal(diamond + DbcManager.GetArenaLevel(Arena().arena_level).diamond_reward, dev.diamond);
         // the next log-in into the city shows the weekly reward, once
         GameFixture.EnterCity();
-        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelWeeklyArenaReward(Clone)/OkBtnName")));
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelWeeklyArenaReward(Clone)/OkBtn/OkBtnName")));
         Host.Tap("PanelWeeklyArenaReward(Clone)/OkBtn");
         Assert.Null(dev.weekly_arena_reward);
     }
@@ -177,7 +177,7 @@ public class JobsArenaTests
         GameFixture.RunUntil(() => dev.WorldBossDamage == 0);
         Assert.Equal(diamond + DbcManager.GetWorldBossLevel(dev.Data.world_boss_settle.level).diamond_reward, dev.Data.diamond);
         GameFixture.EnterCity();
-        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelWorldBossReward(Clone)/OkBtnName")));
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelWorldBossReward(Clone)/OkBtn/OkBtnName")));
         Host.Tap("PanelWorldBossReward(Clone)/OkBtn");
         Assert.Null(dev.Data.world_boss_settle);
     }
@@ -240,7 +240,7 @@ public class JobsArenaTests
             return GameFixture.Active("ArenaNpcBar(Clone)/NotReadyBtn") != null;
         }, 60f);
         ArenaInfo.NpcInfo rested = Data.PlayerDataMgr.User.ArenaInfo.NpcId2Info.Values.Single(n => !n.Ready);
-        GameFixture.RunUntil(() => GameFixture.Text("ArenaNpcBar(Clone)/NpcCountdown") == Utility.LongTimeFormat((int)(rested.RefreshUtc - Data.PlayerDataMgr.GetUtcNow())));
+        GameFixture.RunUntil(() => GameFixture.Text("ArenaNpcBar(Clone)/NotReadyBtn/NpcCountdown") == Utility.LongTimeFormat((int)(rested.RefreshUtc - Data.PlayerDataMgr.GetUtcNow())));
     }
 
     [Fact]

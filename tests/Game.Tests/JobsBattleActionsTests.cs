@@ -69,7 +69,7 @@ public class JobsBattleActionsTests
         Host.Tap("BattleUI/SpeedBtn");
         Host.Tap("BattleUI/SpeedBtn");
         Assert.Equal(1, GamePrefs.GetBattleSpeedMultiplier());
-        Host.Tap("BattleUI/SettingBtn");
+        Host.Tap("BattleUI/SettingBtnLayout/SettingBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelBattlePause(Clone)/GiveUpBtn") != null);
         GameFixture.Frames();
         Host.Tap("PanelBattlePause(Clone)/GiveUpBtn");

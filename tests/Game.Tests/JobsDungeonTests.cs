@@ -96,7 +96,7 @@ public class JobsDungeonTests
         GameFixture.RunUntil(() => GameFixture.Active("CellSecretGain/PlayerName#0") != null);
         Assert.Equal(GameFixture.PlayerData().name, GameFixture.Text("CellSecretGain/PlayerName#0"));
         Assert.Equal(GameFixture.Ui(garravex.UIText.chat_notice_secret_ticket_gain).Split("{0}")[0], GameFixture.Text("CellSecretGain/Desc1#0"));
-        Assert.Contains(card, GameFixture.Text("CellSecretGain/CardPieceBtnName#0"));
+        Assert.Contains(card, GameFixture.Text("CellSecretGain/CardPieceBtn/CardPieceBtnName#0"));
         Host.Tap("PanelChat(Clone)/CloseBtn");
     }
 

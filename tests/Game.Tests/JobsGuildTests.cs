@@ -25,7 +25,7 @@ public class JobsGuildTests
         for (int i = 0; i < tabs.childCount; i++)
         {
             Transform t = tabs.GetChild(i);
-            if (t.gameObject.activeInHierarchy && t.Find("m_CheckBtnName").GetComponent<UnityEngine.UI.Text>().text == name && t.Find("m_UncheckBtn").gameObject.activeSelf)
+            if (t.gameObject.activeInHierarchy && t.Find("m_CheckBtn/m_CheckBtnName").GetComponent<UnityEngine.UI.Text>().text == name && t.Find("m_UncheckBtn").gameObject.activeSelf)
                 Host.Tap(t.Find("m_UncheckBtn").gameObject);
         }
     }

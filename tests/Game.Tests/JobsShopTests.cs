@@ -198,7 +198,7 @@ public class JobsShopTests
             Assert.Equal(dev.glory.ToString(), GameFixture.Text("PanelShop(Clone)/Glory"));
             Assert.Equal(bought + 1, dev.glory_shop_info.Find(s => s.slot == row.slot).current_buy_times);
             if (kind == commdef.GLORY_SHOP_GOODS.GSG_CARD_DEMON) Assert.Equal(cards + 1, dev.card_in_bag.Count);
-            else Assert.Equal(string.Format("{0}/{1}", bought + 1, row.buy_limit_count), Cell("GloryShopCell(Clone)", i).Find("BoughtTimes").GetComponent<UnityEngine.UI.Text>().text);
+            else Assert.Equal(string.Format("{0}/{1}", bought + 1, row.buy_limit_count), Cell("GloryShopCell(Clone)", i).Find("NormalContainer/BoughtTimes").GetComponent<UnityEngine.UI.Text>().text);
         }
 
         // a tech: its level goes up by one; the max energy tech's step shows in the city
@@ -215,7 +215,7 @@ public class JobsShopTests
         GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_shop_buy_complete));
         Assert.Equal(level + 1, dev.tech_info.Find(t => t.tech_id == tech.id).level);
         Assert.Equal(before - DbcManager.GetGloryTechLevel(tech.id, level + 1).price, dev.glory);
-        Assert.Equal("Lv." + (level + 1), techCell.Find("CurrentLevel").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("Lv." + (level + 1), techCell.Find("TechContainer/CurrentLevel").GetComponent<UnityEngine.UI.Text>().text);
         Tap("PanelShop(Clone)/CloseBtn");
         Assert.Equal(energy, dev.max_energy);
         GameFixture.RunUntil(() => GameFixture.Text("CityUI/Energy") == dev.energy + "/" + energy);

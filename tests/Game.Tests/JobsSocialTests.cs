@@ -287,7 +287,7 @@ public class JobsSocialTests
         GameFixture.RunUntil(() => GameFixture.Active("PanelPlayerDetail(Clone)") != null);
         List<string> names = rival.card_in_bag.Select(c => DbcManager.GetGlobalText(DbcManager.GetCard(c.template_id).name_lang_id)).ToList();
         GameFixture.RunUntil(() => names.Contains(GameFixture.Text("PanelPlayerDetail(Clone)/CardName")));
-        Assert.NotEmpty(Texts("PlayerCardBagSlot(Clone)/SlotToggle/m_CheckBtnName"));
+        Assert.NotEmpty(Texts("PlayerCardBagSlot(Clone)/SlotToggle/m_UncheckBtn/m_UncheckBtnName"));
         GameFixture.TapWhen("PanelPlayerDetail(Clone)/CloseBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelPlayerDetail(Clone)") == null);
 
@@ -316,8 +316,11 @@ public class JobsSocialTests
             Assert.True(Data.PlayerDataMgr.User.FreeMark.IsDungeonFree);
             Assert.True(Data.PlayerDataMgr.User.FreeMark.IsRuneRemoveFree);
             GameFixture.TapWhen("CityUI/ActivityBtn/MainBtn");
-            GameFixture.RunUntil(() => Texts("PanelGameActivity(Clone)/m_TableToggleParent/TableToggle(Clone)/m_CheckBtnName").Count == World.GameActivities.Count);
-            List<string> tabs = Texts("PanelGameActivity(Clone)/m_TableToggleParent/TableToggle(Clone)/m_CheckBtnName");
+            // each tab's name shows on its checked or its unchecked button
+            string tab = "PanelGameActivity(Clone)/m_TableToggleParent/TableToggle(Clone)/";
+            Func<List<string>> names = () => Texts(tab + "m_CheckBtn/m_CheckBtnName").Concat(Texts(tab + "m_UncheckBtn/m_UncheckBtnName")).ToList();
+            GameFixture.RunUntil(() => names().Count == World.GameActivities.Count);
+            List<string> tabs = names();
             Assert.Contains(TabName(garravex.PanelTableId.activity_panel_table_tower_free), tabs);
             Assert.Contains(TabName(garravex.PanelTableId.activity_panel_table_double_exp_gold), tabs);
             Host.Tap("PanelGameActivity(Clone)/CloseBtn");
@@ -416,7 +419,7 @@ public class JobsSocialTests
 
         // giving the newbie battle up is refused with the alert
         Pause(0.2);
-        Host.Tap("BattleUI/SettingBtn");
+        Host.Tap("BattleUI/SettingBtnLayout/SettingBtn");
         GameFixture.TapWhen("PanelBattlePause(Clone)/GiveUpBtn");
         string refused = DbcManager.GetUIText(garravex.UIText.alert_cannot_give_up_newbie_battle);
         GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == refused);

@@ -214,7 +214,7 @@ public class JobsStartTests
         // its code, confirmed: the title plays the intro again and asks for a name
         Host.Type("PanelGameReset(Clone)/InputBox", code);
         Host.Tap("PanelGameReset(Clone)/OkBtn");
-        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelGameResetConfirm(Clone)/OkBtnName")));
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelGameResetConfirm(Clone)/OkBtn/OkBtnName")));
         Host.Tap("PanelGameResetConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelGameResetConfirm(Clone)") == null);
         WaitNicknameBox();
@@ -259,7 +259,7 @@ public class JobsStartTests
             Host.Tap("PanelEvolveReward(Clone)/CloseBtn");
             foreach (string panel in new[] { "PanelWeeklyArenaReward(Clone)", "PanelWeeklyGuildBattleReward(Clone)", "PanelWorldBossReward(Clone)" })
             {
-                GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text(panel + "/OkBtnName")));
+                GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text(panel + "/OkBtn/OkBtnName")));
                 Host.Tap(panel + "/OkBtn");
             }
             GameFixture.RunUntil(() => GameFixture.Active("PanelWorldBossReward(Clone)") == null);
@@ -330,10 +330,10 @@ public class JobsStartTests
 
             // the other language, confirmed: saved, back to the title
             Host.Tap("SelectLanguageBtn");
-            GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelSelectLanguage(Clone)/OkBtnName")));
+            GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelSelectLanguage(Clone)/OkBtn/OkBtnName")));
             Host.Tap("LanguageToggleParent/LanguageToggle(Clone)/m_UncheckBtn#0");
             Host.Tap("PanelSelectLanguage(Clone)/OkBtn");
-            GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelChangeLanguageConfirm(Clone)/OkBtnName")));
+            GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelChangeLanguageConfirm(Clone)/OkBtn/OkBtnName")));
             Host.Tap("PanelChangeLanguageConfirm(Clone)/OkBtn");
             GameFixture.RunUntil(() => GameFixture.Active("TitleUI") != null);
             Assert.NotEqual(language, GamePrefs.GetLanguage());
@@ -343,10 +343,10 @@ public class JobsStartTests
             // the other server, confirmed: saved, back to the title
             OpenSettings();
             Host.Tap("SelectServerBtn");
-            GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelSelectServer(Clone)/OkBtnName")));
+            GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelSelectServer(Clone)/OkBtn/OkBtnName")));
             Host.Tap("ServerToggleParent/ServerToggle(Clone)/m_UncheckBtn");
             Host.Tap("PanelSelectServer(Clone)/OkBtn");
-            GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelSelectServerConfirm(Clone)/OkBtnName")));
+            GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelSelectServerConfirm(Clone)/OkBtn/OkBtnName")));
             Host.Tap("PanelSelectServerConfirm(Clone)/OkBtn");
             GameFixture.RunUntil(() => GameFixture.Active("TitleUI") != null);
             Assert.NotEqual(server, common.Logic.GetCurrentServerId());

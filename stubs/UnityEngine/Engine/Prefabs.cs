@@ -8,7 +8,8 @@
 // the same way (at most 6 deep; a type already being filled up the chain is left null); arrays and lists
 // of them get 3 blank elements named field + index (as many as the counts table says, or a layout's count before "Card",
 // as Ally5CardParent's 5; one whose elements from 0 the table names, as many as it names). A blank lies in a box of its
-// own where the game shows it through its parent, or in the owner's field named like it + "Container". Abstract types get a child only when their assembly has
+// own where the game shows it through its parent, or in the owner's field that holds it (named like it + "Container" or
+// + "Layout", a label XBtnName's button XBtn, or as the holders table says). Abstract types get a child only when their assembly has
 // exactly one concrete kind of them, or the kinds table below names one for that field. Animators get the clips the game
 // plays, triggers or measures, and a game grid of a scroll view its ScrollRect. Null serialized plain values are made as Unity makes them ([Serializable]
 // classes new, arrays and lists of other things empty). A blank child made for a Text field also gets an Outline (the game
@@ -27,14 +28,11 @@ namespace UnityEngine {
         // Prefab name (the path's last name; "Parent/Folder/*" stands for every prefab in that folder) or scene name
         // -> "path: Type Type; ...", path "" being the root (named like the prefab or scene).
         static readonly Dictionary<string, string> s_Prefabs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) {
-            // The title's log-in parts lie in the containers TitleController hides, and its tap label on its button.
+            // The title's log-in parts lie in the containers TitleController hides (each button's label on its button).
             { "TitleScene", ": TitleController; TitleUI/DevelopLoginContainer/AccountInput: ; TitleUI/DevelopLoginContainer/PasswordInput: ;"
-                + " TitleUI/DevelopLoginContainer/LoginBtn: ; TitleUI/DevelopLoginContainer/LoginBtnName: ; TitleUI/SdkLoginContainer/GuestLoginBtn: ;"
-                + " TitleUI/SdkLoginContainer/GuestLoginBtnName: ; TitleUI/SdkLoginContainer/FBLoginBtn: ; TitleUI/SdkLoginContainer/FBLoginBtnName: ;"
-                + " TitleUI/SdkLoginContainer/WXLoginBtn: ; TitleUI/SdkLoginContainer/WXLoginBtnName: ; TitleUI/SdkLoginContainer/QQLoginBtn: ;"
-                + " TitleUI/SdkLoginContainer/QQLoginBtnName: ; TitleUI/TitleContainer/ProductName: ; TitleUI/NicknameContainer/NicknameInputText: ;"
-                + " TitleUI/NicknameContainer/NicknameInput: ; TitleUI/NicknameContainer/NicknameBtn: ; TitleUI/NicknameContainer/NicknameBtnName: ;"
-                + " TitleUI/PanelBtn/PanelBtnName: " },
+                + " TitleUI/DevelopLoginContainer/LoginBtn: ; TitleUI/SdkLoginContainer/GuestLoginBtn: ; TitleUI/SdkLoginContainer/FBLoginBtn: ;"
+                + " TitleUI/SdkLoginContainer/WXLoginBtn: ; TitleUI/SdkLoginContainer/QQLoginBtn: ; TitleUI/TitleContainer/ProductName: ;"
+                + " TitleUI/NicknameContainer/NicknameInputText: ; TitleUI/NicknameContainer/NicknameInput: ; TitleUI/NicknameContainer/NicknameBtn: " },
             { "LoadingScene", ": LoadingController" },
             // The gems lie under the gem dragger, which gets their drags.
             { "BattleScene", ": BattleController; BattleUI/GemDragger/GemParent: RectTransform" },
@@ -67,8 +65,8 @@ namespace UnityEngine {
             { "City/Rune/*", ": RuneStone" },
             // The arena NPCs' avatars (arena_npc.avatar_prefab_name), also the dialog NPCs' (dialog_npc.image, with its face).
             { "npc_1", ": RectTransform NpcAvatar" }, { "npc_2", ": RectTransform NpcAvatar" }, { "npc_3", ": RectTransform NpcAvatar" },
-            // The map has a chapter check for each chapter of the table (chapter.json: 2).
-            { "PanelMap", ": Canvas GraphicRaycaster PanelMap; ChapterChecks0: ; ChapterChecks1: " },
+            // The map has a chapter check for each chapter of the table (chapter.json: 2); its checks are one group (on the root).
+            { "PanelMap", ": Canvas GraphicRaycaster PanelMap UICheckGroup; ChapterChecks0: ; ChapterChecks1: " },
             // The chapter's clear reward preview plays its animation as the panel opens.
             { "PanelChapter", ": Canvas GraphicRaycaster PanelChapter; ClearReward: ChapterClearReward Animator" },
             { "FormationCardSlot", ": RectTransform FormationCardSlot" },
@@ -126,7 +124,7 @@ namespace UnityEngine {
         const string ShopCellContainers = "NormalContainer/BoughtTextBox/BoughtText: ; NormalContainer/NormalCellBtn: ; TechContainer/MaxLevelTextBox/MaxLevelText: ;"
             + " TechContainer/TechCellBtn: ";
         // Fields of an abstract type with several concrete kinds: "Owner.field" (Owner the class that declares it) -> the kind its
-        // blank holds, "" none (a toggle is in no group unless its prefab puts it in one).
+        // blank holds, "" none (a toggle or check is in no group unless its prefab puts it in one).
         static readonly Dictionary<string, string> s_Kinds = new Dictionary<string, string> {
             { "CityUI.MiniChat", "MiniChatCity" },
             { "PanelMap.MiniChat", "MiniChatCity" },
@@ -141,6 +139,7 @@ namespace UnityEngine {
             { "ArenaNpcBar.NpcCountdown", "LongCountdown" },
             { "DoubleExp.Countdown", "LongCountdown" },
             { "UIToggle.m_Group", "" },
+            { "UICheck.m_Group", "" },
         };
         // Fields the game shows and hides through their parent (X.transform.parent.gameObject.SetActive): each blank lies in a
         // box of its own, named like it + "Box" (each element of an array in one).
@@ -152,6 +151,19 @@ namespace UnityEngine {
             + " FormationWaitCardSlot.LeaderIcon FormationAidCardSlot.LeaderIcon GuildBattleAllyFormationSlot.LeaderIcon GuildBattleEnemyFormationSlot.LeaderIcon"
             + " TableCardInfo.StarList PanelSummonResult.PerfectSummonStarList GiftItemBar.RewardIcon TableSetting.SelectServerBtn BattleCardNormal.SpellIcon"
             + " BattleEndReward.GloryReward WorldBossCheck.BossHpBar").Split(' '));
+        // Fields the game hides through another field of their owner that no name links them to: "Owner.holder" -> the fields that
+        // lie in the holder (a quest's rewards, a shop cell's goods and tech parts, a not ready arena NPC's countdown, a contribution
+        // bar's parts).
+        static readonly Dictionary<string, string> s_Holders = new Dictionary<string, string> {
+            { "QuestBar.QuestRewardBarContainer", "QuestRewardBarList" },
+            { "GloryShopCell.NormalContainer", "RewardIcon RewardCount RuneSlotContainer CardSlot LockedMask BuyLimitedText RefreshTime BoughtTimes" },
+            { "GloryShopCell.TechContainer", "TechIcon CurrentLevel" },
+            { "GuildShopCell.NormalContainer", "RewardIcon RewardCount CardSlot CardPieceSlot SecretTicketSlot LockedMask BuyLimitedText RefreshTime BoughtTimes" },
+            { "GuildShopCell.TechContainer", "TechIcon CurrentLevel" },
+            { "ArenaNpcBar.NotReadyBtn", "CountdownText NpcCountdown" },
+            { "WorldBossContributionBar.Container", "CardBackground CardIcon Rank CardSchoolIcon CardName Rank1ProgressContainer Rank2And3ProgressContainer"
+                + " Rank4OnwardsProgressContainer" },
+        };
         // Arrays as many as the game's code and tables fill: a card's stars up to config.card_max_star (6, and rune_level_up_attr's
         // six rune stars), the perfect summon's row seven (six stars centred from its second slot); an evolve's materials as many
         // as the star it evolves from (up to 5, laid out in CardUpMaterial012 and CardUpMaterial34); an awakening's essences, main
@@ -169,7 +181,8 @@ namespace UnityEngine {
         // Serialized plain values the prefab asset sets: prefab name -> "child path: Type.field=value; ..." (an array's elements
         // joined with ",").
         static readonly Dictionary<string, string> s_Values = new Dictionary<string, string> {
-            { "PanelMap", "ChapterChecks0: ChapterCheck.mChapterId=1; ChapterChecks1: ChapterCheck.mChapterId=2" },
+            { "PanelMap", "ChapterChecks0: ChapterCheck.mChapterId=1; ChapterChecks1: ChapterCheck.mChapterId=2;"
+                + string.Concat("ArenaCheck DungeonCheck TowerCheck GuildBattleCheck WorldBossCheck ChapterChecks0 ChapterChecks1".Split(' ').Select(n => " " + n + ": UICheck.m_Group=@;")) },
             { "TableCollectionFire", ": TableCollection.CollectionSchool=SCH_FIRE" }, { "TableCollectionWater", ": TableCollection.CollectionSchool=SCH_WATER" },
             { "TableCollectionWood", ": TableCollection.CollectionSchool=SCH_WOOD" }, { "TableCollectionLight", ": TableCollection.CollectionSchool=SCH_LIGHT" },
             { "TableCollectionDark", ": TableCollection.CollectionSchool=SCH_DARK" },
@@ -260,8 +273,9 @@ namespace UnityEngine {
             if (s_Values.TryGetValue(name, out values) || (parts.Length > 2 && s_Values.TryGetValue(parts[parts.Length - 3] + "/" + parts[parts.Length - 2] + "/*", out values)))
                 foreach (string part in values.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) {
                     string[] kv = part.Split(':', '.', '=');
-                    Component c = (kv[0].Trim() == "" ? go.transform : go.transform.Find(kv[0].Trim())).GetComponent(FindType(kv[1].Trim()));
-                    FieldInfo f = c.GetType().GetField(kv[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    Type type = FindType(kv[1].Trim());
+                    Component c = (kv[0].Trim() == "" ? go.transform : go.transform.Find(kv[0].Trim())).GetComponent(type);
+                    FieldInfo f = type.GetField(kv[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                     string[] items = kv[3].Split(',');
                     Array a = f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), items.Length) : null;
                     for (int i = 0; a != null && i < items.Length; i++) a.SetValue(Convert.ChangeType(items[i], f.FieldType.GetElementType()), i);
@@ -393,16 +407,31 @@ namespace UnityEngine {
         }
 
         // The object a field's blank lies in: a box of its own for a field shown through its parent (s_Boxed), else the owner's
-        // field named like it + "Container" (or, for "XText", X + "Container"), else the owner's object.
+        // field that the holders table names, else the owner's field named like it + "Container" or + "Layout" (or, for "XText",
+        // X + "Container" or + "Layout"), or for "XBtnName" the button XBtn, else the owner's object. A holder lies where its own
+        // blank would.
         static GameObject Box(Component c, string key, string name) {
             string stem = name.EndsWith("Text") ? name.Substring(0, name.Length - 4) : name;
-            BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-            string box = s_Boxed.Contains(key) ? name + "Box" : c.GetType().GetField(name + "Container", all) != null ? name + "Container"
-                : c.GetType().GetField(stem + "Container", all) != null ? stem + "Container" : null;
+            string owner = key.Substring(0, key.IndexOf('.')), field = key.Substring(owner.Length + 1);
+            string held = s_Holders.Where(h => h.Key.StartsWith(owner + ".") && h.Value.Split(' ').Contains(field)).Select(h => h.Key.Substring(owner.Length + 1)).FirstOrDefault();
+            string box = s_Boxed.Contains(key) ? name + "Box" : held ?? new[] { name + "Container", stem + "Container", name + "Layout", stem + "Layout",
+                name.EndsWith("BtnName") ? name.Substring(0, name.Length - 4) : null }.FirstOrDefault(n => n != null && FieldOf(c, n) != null);
             if (box == null) return c.gameObject;
-            GameObject go = s_Made.FirstOrDefault(m => m.name == box && m.transform.IsChildOf(c.transform)) ?? c.transform.Find(box)?.gameObject;
-            if (go == null) { go = NewChild(box, c.gameObject); s_Made.Add(go); }
+            FieldInfo f = FieldOf(c, box);
+            object v = f?.GetValue(c);
+            GameObject go = s_Made.FirstOrDefault(m => m.name == box && m.transform.IsChildOf(c.transform)) ?? (v as Component)?.gameObject ?? v as GameObject
+                ?? c.transform.Find(box)?.gameObject;
+            if (go == null) { go = NewChild(box, f != null ? Box(c, f.DeclaringType.Name + "." + box, box) : c.gameObject); s_Made.Add(go); }
             return go;
+        }
+
+        // A serialized field of the component's class or of a class it derives from.
+        static FieldInfo FieldOf(Component c, string name) {
+            for (Type t = c.GetType(); t != null; t = t.BaseType) {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (f != null && Cloner.IsSerialized(f)) return f;
+            }
+            return null;
         }
 
         // A serialized value Unity never leaves null: a [Serializable] plain class (made with its own serialized
