@@ -217,6 +217,9 @@ public class JobsArenaTests
         OpenFromMap("ArenaCheck", "PanelArena(Clone)");
         Tab("PanelArena(Clone)", 1);
         int ticket = GameFixture.PlayerData().ticket, point = Arena().arena_point;
+        // a ready NPC's bar shows its challenge, not a resting one's countdown
+        GameFixture.RunUntil(() => GameFixture.Active("ArenaNpcBar(Clone)/ChallengeBtn#0") != null);
+        Assert.False(Host.Find("ArenaNpcBar(Clone)/ChallengeBtn#0").GetComponentInParent<ArenaNpcBar>().NpcCountdown.gameObject.activeInHierarchy);
         GameFixture.TapWhen("ArenaNpcBar(Clone)/ChallengeBtn#0");
         // no card in the formation: the server's check
         GameFixture.TapWhen("PanelFormationArenaNpc(Clone)/BattleBtn");

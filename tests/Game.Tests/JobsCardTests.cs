@@ -364,8 +364,8 @@ public class JobsCardTests
         GameFixture.RunUntil(() => GameFixture.Active("PanelSpellLevelUp(Clone)") != null, 40f);
     }
 
-    /// <summary>Checks the summon panel's bar that answers the test.</summary>
-    static void SummonBar(int rows, System.Func<SummonInfo, bool> bar)
+    /// <summary>Checks the summon panel's bar that answers the test; returns it.</summary>
+    static SummonBar SummonBar(int rows, System.Func<SummonInfo, bool> bar)
     {
         GameFixture.TapWhen("SummonBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Active("SummonBar(Clone)#1") != null);
@@ -376,16 +376,19 @@ public class JobsCardTests
         GameObject cell = Enumerable.Range(0, 30).Select(i => GameFixture.Active("SummonBar(Clone)#" + i)).TakeWhile(b => b != null)
             .First(b => b.GetComponent<SummonBar>().BarToggle.data is SummonInfo info && bar(info));
         Host.Tap(cell.transform.Find("BarToggle/m_UncheckBtn").gameObject);
+        return cell.GetComponent<SummonBar>();
     }
 
-    /// <summary>Checks the summon panel's bar that answers the test, then summons, skips the animation and waits for the result.</summary>
-    static void SummonWith(int rows, System.Func<SummonInfo, bool> bar)
+    /// <summary>Checks the summon panel's bar that answers the test, then summons, skips the animation and waits for the result;
+    /// returns the bar.</summary>
+    static SummonBar SummonWith(int rows, System.Func<SummonInfo, bool> bar)
     {
         GameFixture.EnterCity();
-        SummonBar(rows, bar);
+        SummonBar checkedBar = SummonBar(rows, bar);
         GameFixture.TapWhen("PanelSummon(Clone)/SummonBtn");
         Host.Tap("PanelSummon(Clone)/SkipBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelSummonResult(Clone)") != null, 40f);
+        return checkedBar;
     }
 
     [Fact]
@@ -394,8 +397,10 @@ public class JobsCardTests
         // The seed's dev holds 12 pieces of card 1005; a summon takes 10.
         int pieces = Dev.piece.Find(p => p.template_id == 1005).number;
         // Nine scroll bars (the six always listed and the dev's three others) lead the list, two a row; the pieces' follow.
-        SummonWith(4, info => info.IsCardPiece && info.CardPieceTemplateId == 1005);
+        SummonBar bar = SummonWith(4, info => info.IsCardPiece && info.CardPieceTemplateId == 1005);
         Assert.Contains(Dev.card_in_bag, c => c.template_id == 1005);
+        // its bar, reused from a scroll's as the list was swiped, shows no star range
+        Assert.False(bar.SummonStar.gameObject.activeInHierarchy);
         Assert.Equal(pieces - 10, Dev.piece.Find(p => p.template_id == 1005).number);
         GameFixture.TapWhen("PanelSummonResult(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelSummonResult(Clone)") == null);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -105,6 +106,8 @@ public class JobsDungeonTests
     {
         GameFixture.EnterCity();
         GameFixture.OpenFromMap("TowerCheck", "StageNormalOpenedBtn");
+        // the map has picked the tower, and no longer the new chapter it opened on
+        Assert.Equal("TowerCheck", Host.Find("PanelMap(Clone)").GetComponentsInChildren<UICheck>().Single(c => c.isOn).name);
         // the seed's tower had no reset time: it starts again, the next reset a week on (less the seconds gone by)
         string day = GameFixture.Ui(garravex.UIText.time_refresh_after_some_day);
         Assert.Contains(GameFixture.Text("PanelTower(Clone)/RefreshTime"), new[] { string.Format(day, 7), string.Format(day, 6) });

@@ -248,10 +248,11 @@ public class JobsGuildTests
         OpenGuild();
         Tab("Guild shop");
 
-        // a scroll from the shop: its cell shows its price, not a tech's max level
+        // a scroll from the shop: its cell shows its price, not a tech's icon or max level
         GameFixture.RunUntil(() => ShopCell("Mystic scroll") != null);
         Host.Wait(0.1f);
         Assert.NotNull(Under(ShopCell("Mystic scroll"), "Cost"));
+        Assert.Null(Under(ShopCell("Mystic scroll"), "TechIcon"));
         Assert.Null(Under(ShopCell("Mystic scroll"), "MaxLevelText"));
         string times = ShopCell("Mystic scroll").GetComponent<GuildShopCell>().BoughtTimes.text;
         Host.Tap(ShopCell("Mystic scroll").GetComponent<GuildShopCell>().NormalCellBtn.gameObject);
@@ -262,7 +263,8 @@ public class JobsGuildTests
         Assert.Equal(int.Parse(times.Split('/')[0]) + 1 + "/" + times.Split('/')[1], ShopCell("Mystic scroll").GetComponent<GuildShopCell>().BoughtTimes.text);
         Assert.Equal((points - 100).ToString(), GameFixture.Text("PanelGuild(Clone)/GuildPoint"));
 
-        // a level of the attack tech
+        // a level of the attack tech, whose cell shows none of the goods' parts
+        Assert.Null(Under(ShopCell("Attack rate"), "BoughtTimes"));
         pb.common.TechInfo tech = d.guild_tech.Find(x => x.tech_id == 1);
         int level = tech == null ? 0 : tech.level;
         Host.Tap(ShopCell("Attack rate").GetComponent<GuildShopCell>().TechCellBtn.gameObject);

@@ -209,6 +209,8 @@ public class JobsShopTests
         Assert.Equal(commdef.TECH_TYPE.TEC_MAX_ENERGY, DbcManager.GetGloryTechLevel(tech.id, level + 1).tech_type);
         long before = dev.glory;
         Transform techCell = Cell("GloryShopCell(Clone)", shop.Count);
+        // its cell shows none of the goods' parts
+        Assert.False(techCell.GetComponent<GloryShopCell>().BoughtTimes.gameObject.activeInHierarchy);
         Tap(techCell.Find("TechContainer/TechCellBtn").gameObject);
         GameFixture.RunUntil(() => GameFixture.Active("PanelGloryShopBuyTech(Clone)/BuyBtn") != null);
         TapAndConfirm(Host.Find("PanelGloryShopBuyTech(Clone)/BuyBtn"), "PanelGloryTechBuyConfirm(Clone)");

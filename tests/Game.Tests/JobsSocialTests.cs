@@ -96,9 +96,11 @@ public class JobsSocialTests
         Assert.True(quest.is_completed);
         Assert.True(dev.gold > gold);
         GameFixture.TapWhen("PanelDailyQuestReward(Clone)/OkBtn");
-        // the taken quest shows as completed, with nothing left to take on this tab
+        // the taken quest shows as completed, with nothing left to take on this tab (no receive button, nor its label) and no rewards
         GameFixture.RunUntil(() => GameFixture.Active("PanelDailyQuestReward(Clone)") == null && GameFixture.Active("DailyQuestBar(Clone)/ReceiveBtn") == null);
         Assert.Contains(DbcManager.GetGlobalText(DbcManager.GetDailyQuest(1).name_lang_id), Texts("DailyQuestBar(Clone)/QuestNameCompleted"));
+        Assert.Null(GameFixture.Active("ReceiveBtnName#0"));
+        Assert.DoesNotContain(Host.Find("DailyQuestBar(Clone)/QuestNameCompleted#0").GetComponentInParent<QuestBar>().QuestRewardBarList, r => r.gameObject.activeInHierarchy);
 
         GameFixture.TapWhen("TableToggleQuestAchievement(Clone)/m_UncheckBtn");
         GameFixture.RunUntil(() => GameFixture.Text("AchievementBar(Clone)/QuestNameQuesting") == DbcManager.GetGlobalText(DbcManager.GetAchievementQuest(2).name_lang_id));
