@@ -78,7 +78,7 @@ public class JobsArenaTests
 
         Host.Tap("PanelArena(Clone)/HistoryRankBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelArenaHistoryRank(Clone)") != null);
-        GameFixture.RunUntil(() => GameFixture.Text("PanelArenaHistoryRank(Clone)/CurrentRankBar/MyArenaScore") == Arena().arena_point.ToString());
+        GameFixture.RunUntil(() => GameFixture.Text("PanelArenaHistoryRank(Clone)/CurrentRankBar/Container/MyArenaScore") == Arena().arena_point.ToString());
         Assert.Equal(GameFixture.Ui(garravex.UIText.text_no_rank_info), GameFixture.Text("PanelArenaHistoryRank(Clone)/LastWeekRankBar/NoRankInfoText"));
         Host.Tap("PanelArenaHistoryRank(Clone)/CloseBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelArenaHistoryRank(Clone)") == null);
@@ -109,7 +109,7 @@ public class JobsArenaTests
         // the week's rank is last week's history, and its level's reward is given
         Host.Wait(0.2f);
         Host.Tap("PanelArena(Clone)/HistoryRankBtn");
-        GameFixture.RunUntil(() => GameFixture.Text("PanelArenaHistoryRank(Clone)/LastWeekRankBar/MyRank") == Arena().rank.ToString());
+        GameFixture.RunUntil(() => GameFixture.Text("PanelArenaHistoryRank(Clone)/LastWeekRankBar/Container/MyRank") == Arena().rank.ToString());
         Assert.Equal(diamond + DbcManager.GetArenaLevel(Arena().arena_level).diamond_reward, dev.diamond);
         // the next log-in into the city shows the weekly reward, once
         GameFixture.EnterCity();

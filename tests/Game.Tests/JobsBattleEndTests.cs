@@ -113,14 +113,14 @@ public class JobsBattleEndTests
         // back in the city the dungeon opens again; its card-used list ranks the card used on the floor
         Shows("PanelDungeon(Clone)/CardUsedBtn");
         Host.Tap("PanelDungeon(Clone)/CardUsedBtn");
-        Shows("DungeonCardUsedBarContainer(Clone)/CardUsedBar1/CardName");
+        Shows("DungeonCardUsedBarContainer(Clone)/CardUsedBar1/Container/CardName");
         Assert.Equal("B5", GameFixture.Text("TableDungeonCardUsedGiant(Clone)/BasementDropdown/m_CaptionText"));
-        Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetCard(template).name_lang_id), GameFixture.Text("DungeonCardUsedBarContainer(Clone)/CardUsedBar1/CardName"));
-        Assert.Equal("1", GameFixture.Text("DungeonCardUsedBarContainer(Clone)/CardUsedBar1/Rank"));
+        Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetCard(template).name_lang_id), GameFixture.Text("DungeonCardUsedBarContainer(Clone)/CardUsedBar1/Container/CardName"));
+        Assert.Equal("1", GameFixture.Text("DungeonCardUsedBarContainer(Clone)/CardUsedBar1/Container/Rank"));
         // the first rank's progress, not the others'
-        Assert.NotNull(GameFixture.Active("CardUsedBar1/Rank1ProgressContainer/Rank1ProgressText"));
-        Assert.Null(GameFixture.Active("CardUsedBar1/Rank2And3ProgressContainer/Rank2And3ProgressText"));
-        Assert.Null(GameFixture.Active("CardUsedBar1/Rank4OnwardsProgressContainer/Rank4OnwardsProgressText"));
+        Assert.NotNull(GameFixture.Active("CardUsedBar1/Container/Rank1ProgressContainer/Rank1ProgressText"));
+        Assert.Null(GameFixture.Active("CardUsedBar1/Container/Rank2And3ProgressContainer/Rank2And3ProgressText"));
+        Assert.Null(GameFixture.Active("CardUsedBar1/Container/Rank4OnwardsProgressContainer/Rank4OnwardsProgressText"));
 
         // every other dungeon's tab offers its floors from the fifth too
         Transform tabs = Host.Find("PanelDungeonCardUsed(Clone)/m_TableToggleParent").transform;

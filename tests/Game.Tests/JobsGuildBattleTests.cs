@@ -254,8 +254,8 @@ public class JobsGuildBattleTests
         GameFixture.RunUntil(() => GameFixture.Text("GuildBattleRankBar(Clone)/GuildName#1") != null);
         Assert.Equal("DevGuild", GameFixture.Text("PanelGuildBattleLog(Clone)/GuildName"));
         Host.Tap("PanelGuildBattleLog(Clone)/HistoryRankBtn");
-        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("CurrentRankBar/GuildScore")));
-        Assert.Equal(g.Info.guild_score.ToString(), GameFixture.Text("CurrentRankBar/GuildScore"));
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("CurrentRankBar/Container/GuildScore")));
+        Assert.Equal(g.Info.guild_score.ToString(), GameFixture.Text("CurrentRankBar/Container/GuildScore"));
         Host.Tap("PanelGuildBattleHistoryRank(Clone)/CloseBtn");
         Host.Tap("PanelGuildBattleLog(Clone)/CloseBtn");
 

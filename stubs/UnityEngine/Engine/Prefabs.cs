@@ -8,8 +8,8 @@
 // the same way (at most 6 deep; a type already being filled up the chain is left null); arrays and lists
 // of them get 3 blank elements named field + index (as many as the counts table says, or a layout's count before "Card",
 // as Ally5CardParent's 5; one whose elements from 0 the table names, as many as it names). A blank lies in a box of its
-// own where the game shows it through its parent, or in the owner's field that holds it (named like it + "Container" or
-// + "Layout", a label XBtnName's button XBtn, or as the holders table says). Abstract types get a child only when their assembly has
+// own where the game shows it through its parent, or in the owner's field that holds it (named like it + "Container",
+// + "Layout" or + "Parent", a label XBtnName's button XBtn, or as the holders table says). Abstract types get a child only when their assembly has
 // exactly one concrete kind of them, or the kinds table below names one for that field. Animators get the clips the game
 // plays, triggers or measures, and a game grid of a scroll view its ScrollRect. Null serialized plain values are made as Unity makes them ([Serializable]
 // classes new, arrays and lists of other things empty). A blank child made for a Text field also gets an Outline (the game
@@ -153,7 +153,8 @@ namespace UnityEngine {
             + " BattleEndReward.GloryReward WorldBossCheck.BossHpBar").Split(' '));
         // Fields the game hides through another field of their owner that no name links them to: "Owner.holder" -> the fields that
         // lie in the holder (a quest's rewards, a shop cell's goods and tech parts, a not ready arena NPC's countdown, a contribution
-        // bar's parts).
+        // or card use bar's parts, a history rank's record, a filled spell or scroll slot's parts, a standing enemy building's
+        // parts, an open chapter's clear marks).
         static readonly Dictionary<string, string> s_Holders = new Dictionary<string, string> {
             { "QuestBar.QuestRewardBarContainer", "QuestRewardBarList" },
             { "GloryShopCell.NormalContainer", "RewardIcon RewardCount RuneSlotContainer CardSlot LockedMask BuyLimitedText RefreshTime BoughtTimes" },
@@ -163,6 +164,17 @@ namespace UnityEngine {
             { "ArenaNpcBar.NotReadyBtn", "CountdownText NpcCountdown" },
             { "WorldBossContributionBar.Container", "CardBackground CardIcon Rank CardSchoolIcon CardName Rank1ProgressContainer Rank2And3ProgressContainer"
                 + " Rank4OnwardsProgressContainer" },
+            { "DungeonCardUsedBar.Container", "CardBackground CardIcon Rank CardSchoolIcon CardName Rank1ProgressContainer Rank2And3ProgressContainer"
+                + " Rank4OnwardsProgressContainer" },
+            { "ArenaHistoryRankBar.Container", "MyRank MyArenaScore LevelSlot VictoryRateText VictoryRate DefenseRateText DefenseRate" },
+            { "GuildBattleHistoryRankBar.Container", "GuildRank GuildRankRate GuildScore GuildLevelSlot VictoryRateText VictoryRate DefenseRateText DefenseRate" },
+            { "WorldBossHistoryRankBar.Container", "WorldBossRank WorldBossRankRate Damage WorldBossLevelSlot" },
+            { "SpellSlot.Container", "SpellIcon ManaPotionContainer Level" },
+            { "TooltipSpellSlot.Container", "SpellIcon ManaPotionContainer Level" },
+            { "ScrollFusionMaterialSlot.Container", "ScrollIcon Count ScrollName" },
+            { "ScrollFusionTargetSlot.Container", "ScrollIcon Count ScrollName" },
+            { "GuildBattleBuildingSlot.Container", "ArenaNo1LevelIcon ArenaStar ExtraGuildPoint GreenHpBar YellowHpBar RedHpBar UserLevel UserName AttackedMark" },
+            { "ChapterCheck.DifficultyClearMarkParent", "DifficultyClearMarkList" },
         };
         // Arrays as many as the game's code and tables fill: a card's stars up to config.card_max_star (6, and rune_level_up_attr's
         // six rune stars), the perfect summon's row seven (six stars centred from its second slot); an evolve's materials as many
@@ -407,15 +419,15 @@ namespace UnityEngine {
         }
 
         // The object a field's blank lies in: a box of its own for a field shown through its parent (s_Boxed), else the owner's
-        // field that the holders table names, else the owner's field named like it + "Container" or + "Layout" (or, for "XText",
-        // X + "Container" or + "Layout"), or for "XBtnName" the button XBtn, else the owner's object. A holder lies where its own
+        // field that the holders table names, else the owner's field named like it + "Container", + "Layout" or + "Parent" (or, for
+        // "XText", X + "Container" or + "Layout"), or for "XBtnName" the button XBtn, else the owner's object. A holder lies where its own
         // blank would.
         static GameObject Box(Component c, string key, string name) {
             string stem = name.EndsWith("Text") ? name.Substring(0, name.Length - 4) : name;
             string owner = key.Substring(0, key.IndexOf('.')), field = key.Substring(owner.Length + 1);
             string held = s_Holders.Where(h => h.Key.StartsWith(owner + ".") && h.Value.Split(' ').Contains(field)).Select(h => h.Key.Substring(owner.Length + 1)).FirstOrDefault();
             string box = s_Boxed.Contains(key) ? name + "Box" : held ?? new[] { name + "Container", stem + "Container", name + "Layout", stem + "Layout",
-                name.EndsWith("BtnName") ? name.Substring(0, name.Length - 4) : null }.FirstOrDefault(n => n != null && FieldOf(c, n) != null);
+                name + "Parent", name.EndsWith("BtnName") ? name.Substring(0, name.Length - 4) : null }.FirstOrDefault(n => n != null && FieldOf(c, n) != null);
             if (box == null) return c.gameObject;
             FieldInfo f = FieldOf(c, box);
             object v = f?.GetValue(c);
