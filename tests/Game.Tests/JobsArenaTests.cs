@@ -80,6 +80,7 @@ public class JobsArenaTests
         GameFixture.RunUntil(() => GameFixture.Active("PanelArenaHistoryRank(Clone)") != null);
         GameFixture.RunUntil(() => GameFixture.Text("PanelArenaHistoryRank(Clone)/CurrentRankBar/Container/MyArenaScore") == Arena().arena_point.ToString());
         Assert.Equal(GameFixture.Ui(garravex.UIText.text_no_rank_info), GameFixture.Text("PanelArenaHistoryRank(Clone)/LastWeekRankBar/NoRankInfoText"));
+        Assert.False(Host.Find("PanelArenaHistoryRank(Clone)/LastWeekRankBar").GetComponent<ArenaHistoryRankBar>().MyRank.gameObject.activeInHierarchy);
         Host.Tap("PanelArenaHistoryRank(Clone)/CloseBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelArenaHistoryRank(Clone)") == null);
     }
@@ -214,12 +215,16 @@ public class JobsArenaTests
     public void ArenaNpcChallengeEndsWithTheArenaScore()
     {
         ClearFormation();
+        GameFixture.PlayerData().arena_npc.Add(new pb.common.ArenaNpc { id = 2, locked = true });
         OpenFromMap("ArenaCheck", "PanelArena(Clone)");
         Tab("PanelArena(Clone)", 1);
         int ticket = GameFixture.PlayerData().ticket, point = Arena().arena_point;
         // a ready NPC's bar shows its challenge, not a resting one's countdown
         GameFixture.RunUntil(() => GameFixture.Active("ArenaNpcBar(Clone)/ChallengeBtn#0") != null);
         Assert.False(Host.Find("ArenaNpcBar(Clone)/ChallengeBtn#0").GetComponentInParent<ArenaNpcBar>().NpcCountdown.gameObject.activeInHierarchy);
+        // a locked NPC's bar shows no rewards
+        ArenaNpcBar locked = Host.Find("ArenaNpcBar(Clone)/LockedBtn").GetComponentInParent<ArenaNpcBar>();
+        Assert.False(locked.GloryReward.gameObject.activeInHierarchy || locked.DiamondReward.gameObject.activeInHierarchy);
         GameFixture.TapWhen("ArenaNpcBar(Clone)/ChallengeBtn#0");
         // no card in the formation: the server's check
         GameFixture.TapWhen("PanelFormationArenaNpc(Clone)/BattleBtn");
@@ -242,7 +247,7 @@ public class JobsArenaTests
             Host.Wait(0.5f);
             return GameFixture.Active("ArenaNpcBar(Clone)/NotReadyBtn") != null;
         }, 60f);
-        ArenaInfo.NpcInfo rested = Data.PlayerDataMgr.User.ArenaInfo.NpcId2Info.Values.Single(n => !n.Ready);
+        ArenaInfo.NpcInfo rested = Data.PlayerDataMgr.User.ArenaInfo.NpcId2Info[1];
         GameFixture.RunUntil(() => GameFixture.Text("ArenaNpcBar(Clone)/NotReadyBtn/NpcCountdown") == Utility.LongTimeFormat((int)(rested.RefreshUtc - Data.PlayerDataMgr.GetUtcNow())));
     }
 
