@@ -100,7 +100,7 @@ public class GameFixture : IDisposable
         RunUntil(() =>
         {
             if (done()) return true;
-            GameObject dragger = Active("BattleUI/GemDragger");
+            GameObject dragger = Active("BattleUI/Container/GemDragger");
             if (dragger != null && dragger.GetComponent<GemDragger>().enabled && Active("AutoToggle/m_UncheckBtn") != null) Host.Tap("AutoToggle/m_UncheckBtn");
             return false;
         }, seconds);
@@ -143,7 +143,7 @@ public class GameFixture : IDisposable
         Host.Tap("LoginBtn");
         RunUntil(() => Active("TouchToStartBtn") != null);
         Host.Tap("TouchToStartBtn");
-        RunUntil(() => !string.IsNullOrEmpty(Text("CityUI/PlayerName")));
+        RunUntil(() => !string.IsNullOrEmpty(Text("CityUI/Container/PlayerName")));
     }
 
     /// <summary>The server's state of an account's player.</summary>

@@ -88,7 +88,7 @@ public class JobsActivityTests
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationTower(Clone)/BattleBtn") != null);
         GameFixture.Frames();
         // auto play lets the server's play win it; the end panel counts the gold up to the loot
-        GameFixture.AutoBattle("PanelFormationTower(Clone)", () => GameFixture.Text("PanelBattleEnd(Clone)/BattleReward/GoldReward") == "200");
+        GameFixture.AutoBattle("PanelFormationTower(Clone)", () => GameFixture.Text("PanelBattleEnd(Clone)/Container/BattleReward/GoldReward") == "200");
         Assert.Equal(gold + 200, GameFixture.PlayerData().gold);
         // the won battle counts for the daily quest that asks for one
         Assert.Equal(1, GameFixture.PlayerData().quest.Find(q => q.quest_id == 1).current_value);
@@ -103,7 +103,7 @@ public class JobsActivityTests
         OpenActivity(8, commdef.GAME_ACTIVITY_TYPE.GAT_ONLINE_PRESENT_ENERGY);
         GameFixture.EnterCity();
         int energy = p.Data.energy;
-        Host.Tap("CityUI/MailBtn/MainBtn");
+        Host.Tap("CityUI/Container/MailBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Text("InboxMailBar(Clone)/RewardCount") == "+20");
         GameFixture.Frames();
         Host.Tap("InboxMailBar(Clone)/ReceiveBtn");

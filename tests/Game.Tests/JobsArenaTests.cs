@@ -143,15 +143,15 @@ public class JobsArenaTests
         lock (GameFixture.Server.World) dev.Data.energy = energy;
         Host.Tap("PanelFormationWorldBoss(Clone)/BattleBtn");
         // the server's damage, replayed, then the chest's grade
-        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleEnd(Clone)/WorldBossBattleVictory/WorldBossChestGrade/GradeF") != null, 60f);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleEnd(Clone)/Container/WorldBossBattleVictory/WorldBossChestGrade/GradeF") != null, 60f);
         Assert.Equal(remain - 1, dev.WorldBossRemain);
-        GameFixture.RunUntil(() => GameFixture.Text("PanelBattleEnd(Clone)/BattleWorldBoss/Damage") == (dev.WorldBossDamage - damage).ToString("N0"));
+        GameFixture.RunUntil(() => GameFixture.Text("PanelBattleEnd(Clone)/Container/BattleWorldBoss/Damage") == (dev.WorldBossDamage - damage).ToString("N0"));
         Assert.Equal(gold + 100, GameFixture.PlayerData().gold);
         Assert.Equal(energy - cost, dev.Data.energy);
         Assert.Equal(energy - cost, Data.PlayerDataMgr.User.BaseAttr.Energy);
 
         // the count has ended: a tap opens the chest, and its items show
-        Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+        Host.Tap("PanelBattleEnd(Clone)/Container/PanelBtn");
         Host.Wait(1f);
         GameFixture.RunUntil(() => GameFixture.Text("WorldBossLootSlot(Clone)/LootCount") == "x100");
         Assert.Equal(GameFixture.Ui(garravex.UIText.text_chest_reward), GameFixture.Text("PanelBattleLootWorldBossChest(Clone)/ChestRewardText"));
@@ -161,7 +161,7 @@ public class JobsArenaTests
         GameFixture.TapWhen("PanelBattleLootWorldBossChest(Clone)/OkBtn");
         GameFixture.RunUntil(() =>
         {
-            if (GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            if (GameFixture.Active("PanelBattleEnd(Clone)/Container/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/Container/PanelBtn");
             Host.Wait(0.5f);
             return GameFixture.Text("PanelWorldBoss(Clone)/MyDamage") == dev.WorldBossDamage.ToString();
         }, 30f);
@@ -203,11 +203,11 @@ public class JobsArenaTests
         GameFixture.RunUntil(() =>
         {
             if (GameFixture.Active("PanelNpcDialog(Clone)/NextBtn") != null) { lines.Add(GameFixture.Text("PanelNpcDialog(Clone)/Content")); Host.Tap("PanelNpcDialog(Clone)/NextBtn"); }
-            else if (GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            else if (GameFixture.Active("PanelBattleEnd(Clone)/Container/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/Container/PanelBtn");
             Host.Wait(0.5f);
-            return GameFixture.Active("PanelBattleEnd(Clone)/BattleArenaScore/UserName") != null;
+            return GameFixture.Active("PanelBattleEnd(Clone)/Container/BattleArenaScore/UserName") != null;
         }, 60f);
-        Assert.Equal(GameFixture.PlayerData().name, GameFixture.Text("PanelBattleEnd(Clone)/BattleArenaScore/UserName"));
+        Assert.Equal(GameFixture.PlayerData().name, GameFixture.Text("PanelBattleEnd(Clone)/Container/BattleArenaScore/UserName"));
         return lines;
     }
 
@@ -236,14 +236,14 @@ public class JobsArenaTests
         garravex.ArenaNpc npc = DbcManager.GetArenaNpc(1);
         Assert.Equal(2, lines.Count);
         Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetNpcDialog(npc.dialog.battle_enter_dialog_id).Last().content_lang_id), lines[0]);
-        Assert.Equal(DbcManager.GetGlobalText(npc.name_lang_id), GameFixture.Text("PanelBattleEnd(Clone)/BattleArenaScore/RivalName"));
+        Assert.Equal(DbcManager.GetGlobalText(npc.name_lang_id), GameFixture.Text("PanelBattleEnd(Clone)/Container/BattleArenaScore/RivalName"));
         Assert.Equal(ticket - 1, GameFixture.PlayerData().ticket);
         Assert.Equal(point + 10, Arena().arena_point);
 
         // back in the arena, the beaten NPC rests: its bar counts down to its return
         GameFixture.RunUntil(() =>
         {
-            if (GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            if (GameFixture.Active("PanelBattleEnd(Clone)/Container/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/Container/PanelBtn");
             Host.Wait(0.5f);
             return GameFixture.Active("ArenaNpcBar(Clone)/NotReadyBtn") != null;
         }, 60f);
@@ -280,7 +280,7 @@ public class JobsArenaTests
         GameFixture.TapWhen("ArenaDuelPlayerBar(Clone)/ChallengeBtn#0");
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationArenaDuel(Clone)/BattleBtn") != null);
         FightToArenaScore("PanelFormationArenaDuel(Clone)");
-        Assert.Equal(rival, GameFixture.Text("PanelBattleEnd(Clone)/BattleArenaScore/RivalName"));
+        Assert.Equal(rival, GameFixture.Text("PanelBattleEnd(Clone)/Container/BattleArenaScore/RivalName"));
         Assert.Equal(point + 10, Arena().arena_point);
     }
 
@@ -300,7 +300,7 @@ public class JobsArenaTests
         GameFixture.RunUntil(() =>
         {
             if (GameFixture.Active("PanelArena(Clone)") != null) return true;
-            if (GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            if (GameFixture.Active("PanelBattleEnd(Clone)/Container/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/Container/PanelBtn");
             Host.Wait(0.5f);
             return false;
         }, 60f);

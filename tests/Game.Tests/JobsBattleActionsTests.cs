@@ -52,7 +52,7 @@ public class JobsBattleActionsTests
     /// <summary>Runs until the battle end shows the defeat (once started, the panel hides its other results).</summary>
     static void Defeated()
     {
-        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleEnd(Clone)/BattleDefeated") != null && GameFixture.Active("PanelBattleEnd(Clone)/BattleVictory") == null, 30f);
+        GameFixture.RunUntil(() => GameFixture.Active("PanelBattleEnd(Clone)/Container/BattleDefeated") != null && GameFixture.Active("PanelBattleEnd(Clone)/Container/BattleVictory") == null, 30f);
     }
 
     static GameServer.BattleSim ServerBattle() { return GameFixture.Server.World.Accounts["dev"].Battle; }
@@ -64,12 +64,12 @@ public class JobsBattleActionsTests
         long gold = GameFixture.PlayerData().gold;
         BattleUI ui = Fight();
         // the speed button cycles the battle's speeds, saved for the next battles: 2, 3, then 1 again
-        Host.Tap("BattleUI/SpeedBtn");
+        Host.Tap("BattleUI/Container/SpeedBtn");
         Assert.Equal(2f, common.Logic.GetBattleSpeedMultiplier());
-        Host.Tap("BattleUI/SpeedBtn");
-        Host.Tap("BattleUI/SpeedBtn");
+        Host.Tap("BattleUI/Container/SpeedBtn");
+        Host.Tap("BattleUI/Container/SpeedBtn");
         Assert.Equal(1, GamePrefs.GetBattleSpeedMultiplier());
-        Host.Tap("BattleUI/SettingBtnLayout/SettingBtn");
+        Host.Tap("BattleUI/Container/SettingBtnLayout/SettingBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelBattlePause(Clone)/GiveUpBtn") != null);
         GameFixture.Frames();
         Host.Tap("PanelBattlePause(Clone)/GiveUpBtn");
@@ -92,7 +92,7 @@ public class JobsBattleActionsTests
         GameFixture.RunUntil(() =>
         {
             if (GameFixture.Active("BattleAgain/GotoMapBtn") != null) return true;
-            Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            Host.Tap("PanelBattleEnd(Clone)/Container/PanelBtn");
             return false;
         }, 30f);
         Host.Tap("BattleAgain/GotoMapBtn");
@@ -121,7 +121,7 @@ public class JobsBattleActionsTests
         GameFixture.RunUntil(() =>
         {
             if (GameFixture.Active("PanelNpcDialog(Clone)/NextBtn") != null) Host.Tap("PanelNpcDialog(Clone)/NextBtn");
-            GameObject dragger = GameFixture.Active("BattleUI/GemDragger");
+            GameObject dragger = GameFixture.Active("BattleUI/Container/GemDragger");
             return dragger != null && dragger.GetComponent<GemDragger>().enabled;
         }, 60f);
 

@@ -26,7 +26,7 @@ public class JobsBattleEndTests
         {
             seen = GameFixture.Active(path) != null ? seen + 1 : 0;
             if (seen > 3) return true;
-            if (seen == 0 && GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            if (seen == 0 && GameFixture.Active("PanelBattleEnd(Clone)/Container/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/Container/PanelBtn");
             if (seen == 0 && GameFixture.Active("PanelBattleLootOther(Clone)/OkBtn") != null) Host.Tap("PanelBattleLootOther(Clone)/OkBtn");
             if (seen == 0 && GameFixture.Active("PanelBattleLootRune(Clone)/PickUpBtn") != null) Host.Tap("PanelBattleLootRune(Clone)/PickUpBtn");
             return false;
@@ -71,7 +71,7 @@ public class JobsBattleEndTests
         Host.Tap("ChapterBattleBar(Clone)/BattleBtn#2");
 
         // the clear reward comes first: the chapter's rune, which the server puts in the rune bag
-        FightAndTapUntil("PanelFormationChapter(Clone)", "PanelBattleEnd(Clone)/BattleClearReward/RuneName");
+        FightAndTapUntil("PanelFormationChapter(Clone)", "PanelBattleEnd(Clone)/Container/BattleClearReward/RuneName");
         garravex.Chapter chapter = DbcManager.GetChapter(1);
         Assert.Equal(string.Format(DbcManager.GetUIText(garravex.UIText.text_clear_chapter_title_xxx), DbcManager.GetGlobalText(chapter.name_lang_id)), GameFixture.Text("BattleClearReward/TitleContainer/Title"));
         Assert.Equal(" " + DbcManager.GetGlobalText(DbcManager.GetRune(chapter.clear_reward_rune.type).long_name_lang_id), GameFixture.Text("BattleClearReward/RuneName"));
@@ -84,7 +84,7 @@ public class JobsBattleEndTests
         GameFixture.RunUntil(() =>
         {
             if (GameFixture.Active("BattleAgainChapter/BattleAgainBtn") != null) return true;
-            Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            Host.Tap("PanelBattleEnd(Clone)/Container/PanelBtn");
             return false;
         }, 30f);
         Assert.NotNull(GameFixture.Active("BattleAgainChapter/NoNextBattleBtn"));
@@ -94,7 +94,7 @@ public class JobsBattleEndTests
         GameFixture.RunUntil(() => GameFixture.Server.World.Accounts["dev"].Battle != null || GameFixture.Active("PanelAlert(Clone)") != null);
         Assert.Null(GameFixture.Text("PanelAlert(Clone)/Content"));
         Assert.Equal(103, GameFixture.Server.World.Accounts["dev"].Battle.BattleId);
-        Shows("BattleUI/GemDragger");
+        Shows("BattleUI/Container/GemDragger");
     }
 
     [Fact]

@@ -31,8 +31,8 @@ public class JobsBattleTests
         Host.Tap("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
         Host.Tap(formationPanel + "/BattleBtn");
         // the dragger is off from the battle's first step until the player's turn waits
-        GameFixture.RunUntil(() => GameFixture.Active("BattleUI/GemDragger") != null && !GameFixture.Active("BattleUI/GemDragger").GetComponent<GemDragger>().enabled, 30f);
-        GameFixture.RunUntil(() => GameFixture.Active("BattleUI/GemDragger").GetComponent<GemDragger>().enabled, 60f);
+        GameFixture.RunUntil(() => GameFixture.Active("BattleUI/Container/GemDragger") != null && !GameFixture.Active("BattleUI/Container/GemDragger").GetComponent<GemDragger>().enabled, 30f);
+        GameFixture.RunUntil(() => GameFixture.Active("BattleUI/Container/GemDragger").GetComponent<GemDragger>().enabled, 60f);
     }
 
     /// <summary>Two neighbouring gems of the client's board whose swap makes a line of three.</summary>
@@ -92,16 +92,16 @@ public class JobsBattleTests
         Assert.Equal(energy - DbcManager.GetCardEnergy(DbcManager.GetCard(ally.TemplateId).born_star), GameFixture.PlayerData().energy);
         Host.Tap("AutoToggle/m_UncheckBtn");
         // the server's auto play wins; the end panel counts the loot
-        GameFixture.RunUntil(() => GameFixture.Text("PanelBattleEnd(Clone)/BattleReward/GoldReward") == "100", 120f);
+        GameFixture.RunUntil(() => GameFixture.Text("PanelBattleEnd(Clone)/Container/BattleReward/GoldReward") == "100", 120f);
         GamePrefs.SaveBattleAutoFight(false);
-        Assert.Equal("Battle 1-1", GameFixture.Text("PanelBattleEnd(Clone)/BattleVictory/BattleName"));
+        Assert.Equal("Battle 1-1", GameFixture.Text("PanelBattleEnd(Clone)/Container/BattleVictory/BattleName"));
         Assert.Equal(gold + 100, GameFixture.PlayerData().gold);
 
         // taps through the reward, dialog and chest to the battle-again choices, then back to the chapter
         GameFixture.RunUntil(() =>
         {
             if (GameFixture.Active("BattleAgain/GotoMapBtn") != null) return true;
-            Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            Host.Tap("PanelBattleEnd(Clone)/Container/PanelBtn");
             return false;
         }, 30f);
         Assert.NotNull(GameFixture.Active("BattleAgainChapter/BattleAgainBtn"));

@@ -49,9 +49,7 @@ public class JobsCardTests
         Host.Tap("TableCardInfo(Clone)/MainCardSetBtn");
         GameFixture.RunUntil(() => GameFixture.Active("TableCardInfo(Clone)/MainCardSettedBtn") != null);
         Assert.Equal(id, Dev.main_card_id);
-        // The city's avatar follows the main card.
         Assert.Equal(id, Data.PlayerDataMgr.User.BaseAttr.MainCardId);
-        Assert.NotNull(GameFixture.Active("CityUI/AvatarBackground"));
 
         // the next card, the seed's 4-star at level 40: its stats as the level table makes them, its rates in percent
         Host.Tap("CardBagSlot(Clone)/SlotToggle/m_UncheckBtn#0");
@@ -68,6 +66,8 @@ public class JobsCardTests
 
         Host.Tap("PanelCard(Clone)/CloseBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelCard(Clone)") == null);
+        // The city's avatar follows the main card.
+        Assert.NotNull(GameFixture.Active("CityUI/AvatarContainer/AvatarBackground"));
         lock (World)
         {
             Dev.main_card_id = main;

@@ -12,7 +12,7 @@ public class JobsDungeonTests
     /// <summary>Picks the first waiting card, starts the battle and wins it; runs until the end panel counts the gold.</summary>
     static void FightAndWin(string formationPanel)
     {
-        GameFixture.AutoBattle(formationPanel, () => !string.IsNullOrEmpty(GameFixture.Text("PanelBattleEnd(Clone)/BattleReward/GoldReward")));
+        GameFixture.AutoBattle(formationPanel, () => !string.IsNullOrEmpty(GameFixture.Text("PanelBattleEnd(Clone)/Container/BattleReward/GoldReward")));
     }
 
     /// <summary>Taps through the end panel's reward and chest until the path (a battle-again choice) shows.</summary>
@@ -21,7 +21,7 @@ public class JobsDungeonTests
         GameFixture.RunUntil(() =>
         {
             if (GameFixture.Active(path) != null) return true;
-            Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            Host.Tap("PanelBattleEnd(Clone)/Container/PanelBtn");
             return false;
         }, 30f);
     }
@@ -49,7 +49,7 @@ public class JobsDungeonTests
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationDungeon(Clone)/BattleBtn") != null);
         GameFixture.Frames();
         FightAndWin("PanelFormationDungeon(Clone)");
-        Assert.Equal("Giant dungeon Basement 2", GameFixture.Text("PanelBattleEnd(Clone)/BattleVictory/BattleName"));
+        Assert.Equal("Giant dungeon Basement 2", GameFixture.Text("PanelBattleEnd(Clone)/Container/BattleVictory/BattleName"));
         Assert.Equal(gold + 100, GameFixture.PlayerData().gold);
         Assert.Equal(2, GameFixture.PlayerData().dungeon_progress.Find(p => p.dungeon_type == commdef.DUNGEON_TYPE.D_GIANT).progress);
         // the formation's card cost its born star's energy
@@ -165,6 +165,6 @@ public class JobsDungeonTests
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationSecret(Clone)/BattleBtn") != null);
         GameFixture.Frames();
         FightAndWin("PanelFormationSecret(Clone)");
-        Assert.NotNull(GameFixture.Active("PanelBattleEnd(Clone)/BattleVictory"));
+        Assert.NotNull(GameFixture.Active("PanelBattleEnd(Clone)/Container/BattleVictory"));
     }
 }

@@ -138,7 +138,7 @@ public class JobsGuildBattleTests
             GameFixture.RunUntil(() =>
             {
                 if (GameFixture.Active("AutoToggle/m_UncheckBtn") != null) Host.Tap("AutoToggle/m_UncheckBtn");
-                return GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null;
+                return GameFixture.Active("PanelBattleEnd(Clone)/Container/PanelBtn") != null;
             }, 90f);
         }
         // the auto choice is saved for the next battles: off again for the next tests' battles
@@ -150,7 +150,7 @@ public class JobsGuildBattleTests
         GameFixture.RunUntil(() =>
         {
             if (GameFixture.Text("PanelGuildBattle(Clone)/GuildBattleHpBarPercent") == "100%") return true;
-            if (GameFixture.Active("PanelBattleEnd(Clone)/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/PanelBtn");
+            if (GameFixture.Active("PanelBattleEnd(Clone)/Container/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/Container/PanelBtn");
             return false;
         });
         int score = g.Info.guild_score;

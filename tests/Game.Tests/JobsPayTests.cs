@@ -76,7 +76,7 @@ public class JobsPayTests
     {
         OnAMac(() =>
         {
-            GameFixture.TapWhen("CityUI/LimitedGiftBtn/MainBtn");
+            GameFixture.TapWhen("CityUI/Container/LimitedGiftBtn/MainBtn");
             GameFixture.TapWhen("MonthlyLimitGiftCell(Clone)/BuyBtn");
             GameFixture.TapWhen("PanelIAPConfirm(Clone)/OkBtn");
             GameFixture.Alert(GameFixture.Ui(garravex.UIText.alert_buy_failed_payment_declined));
@@ -98,7 +98,7 @@ public class JobsPayTests
         foreach (string[] gift in gifts)
         {
             garravex.PayActivity row = DbcManager.GetPayActivity((garravex.PayActivityType)Enum.Parse(typeof(garravex.PayActivityType), gift[2]));
-            GameFixture.TapWhen("CityUI/" + gift[0] + "/MainBtn");
+            GameFixture.TapWhen("CityUI/Container/" + gift[0] + "/MainBtn");
             GameFixture.RunUntil(() => GameFixture.Text(gift[1] + "/PanelName") == DbcManager.GetGlobalText(row.name_lang_id));
             Assert.Equal(common.Logic.GetIapPriceString(row.gift[0].product_id), GameFixture.Text("BuyBtnName"));
             GameFixture.TapWhen(gift[1] + "/CloseBtn");
@@ -110,7 +110,7 @@ public class JobsPayTests
     public void PushedLimitedGiftSoldOutRefusesTheBuyAndItsEndClosesThePanel()
     {
         GameFixture.EnterCity();
-        GameFixture.TapWhen("CityUI/LimitedGiftBtn/MainBtn");
+        GameFixture.TapWhen("CityUI/Container/LimitedGiftBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Active("MonthlyLimitGiftCell(Clone)/BuyBtn") != null);
 
         // the server pushes the one purchase as made: none remain, and Buy stops before the store
@@ -128,6 +128,6 @@ public class JobsPayTests
         // then the activity ends: the panel closes itself and the city's button goes
         GameClient().Send(pb.OPCODE.ACTIVITY_S_PAY_ACTIVITY_UPDATE, new pb.activity.S_PAY_ACTIVITY_UPDATE());
         GameFixture.RunUntil(() => GameFixture.Active("PanelGiftMonthlyLimit(Clone)") == null);
-        Assert.Null(GameFixture.Active("CityUI/LimitedGiftBtn"));
+        Assert.Null(GameFixture.Active("CityUI/Container/LimitedGiftBtn"));
     }
 }

@@ -237,8 +237,8 @@ public class JobsRuneTests
         Assert.Null(Engraved(card, commdef.RUNE_SLOT.RS_2));
         Assert.True(InBag(rune));
         Assert.Equal(gold - cost, Gold());
-        Assert.Equal((gold - cost).ToString("N0"), GameFixture.Text("CityUI/Gold"));
         CloseCard();
+        Assert.Equal((gold - cost).ToString("N0"), GameFixture.Text("CityUI/Container/Gold"));
     }
 
     [Fact]
@@ -287,7 +287,7 @@ public class JobsRuneTests
         Host.Tap("BagRuneDetail/SellBtn");
         GameFixture.RunUntil(() => GameFixture.Text("PanelSellRuneConfirm(Clone)/Content") == string.Format(GameFixture.Ui(garravex.UIText.popup_sell_with_gold), rune.price));
         Host.Tap("PanelSellRuneConfirm(Clone)/OkBtn");
-        GameFixture.RunUntil(() => GameFixture.Text("CityUI/Gold") == (gold + rune.price).ToString("N0"));
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.User.BaseAttr.Gold == gold + rune.price);
         Assert.False(InBag(rune));
         Assert.Equal(gold + rune.price, Gold());
 
@@ -298,8 +298,9 @@ public class JobsRuneTests
         GameFixture.RunUntil(() => GameFixture.Text("PanelSellRuneConfirm(Clone)/Content") == GameFixture.Ui(garravex.UIText.popup_sell_high_quality_rune_hint));
         Assert.True(InBag(strong));
         Host.Tap("PanelSellRuneConfirm(Clone)/OkBtn");
-        GameFixture.RunUntil(() => !InBag(strong) && GameFixture.Text("CityUI/Gold") == (gold + rune.price + strong.price).ToString("N0"));
+        GameFixture.RunUntil(() => !InBag(strong) && Data.PlayerDataMgr.User.BaseAttr.Gold == gold + rune.price + strong.price);
         CloseCard();
+        Assert.Equal((gold + rune.price + strong.price).ToString("N0"), GameFixture.Text("CityUI/Container/Gold"));
     }
 
     static garravex.RuneUp DbcManagerRuneUp(int star) { return DbcManager.GetRuneUp(star); }

@@ -127,9 +127,10 @@ public class JobsShopTests
         Host.Tap("BagRuneDetail/SellBtn");
         GameFixture.RunUntil(() => GameFixture.Text("PanelSellRuneConfirm(Clone)/Content") == string.Format(GameFixture.Ui(garravex.UIText.popup_sell_with_gold), rune.price));
         Host.Tap("PanelSellRuneConfirm(Clone)/OkBtn");
-        GameFixture.RunUntil(() => GameFixture.Text("CityUI/Gold") == (before + rune.price).ToString("N0"));
+        GameFixture.RunUntil(() => Data.PlayerDataMgr.User.BaseAttr.Gold == before + rune.price);
         Assert.DoesNotContain(dev.rune, r => r.id == rune.id);
         JobsRuneTests.CloseCard();
+        Assert.Equal((before + rune.price).ToString("N0"), GameFixture.Text("CityUI/Container/Gold"));
     }
 
     [Fact]
@@ -220,7 +221,7 @@ public class JobsShopTests
         Assert.Equal("Lv." + (level + 1), techCell.Find("TechContainer/CurrentLevel").GetComponent<UnityEngine.UI.Text>().text);
         Tap("PanelShop(Clone)/CloseBtn");
         Assert.Equal(energy, dev.max_energy);
-        GameFixture.RunUntil(() => GameFixture.Text("CityUI/Energy") == dev.energy + "/" + energy);
+        GameFixture.RunUntil(() => GameFixture.Text("CityUI/Container/Energy") == dev.energy + "/" + energy);
     }
 
     [Fact]
@@ -286,7 +287,7 @@ public class JobsShopTests
         Host.Tap("StageNormalOpenedBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelFormationTower(Clone)/BattleBtn") != null);
         GameFixture.Frames();
-        GameFixture.AutoBattle("PanelFormationTower(Clone)", () => !string.IsNullOrEmpty(GameFixture.Text("PanelBattleEnd(Clone)/BattleReward/GoldReward")));
+        GameFixture.AutoBattle("PanelFormationTower(Clone)", () => !string.IsNullOrEmpty(GameFixture.Text("PanelBattleEnd(Clone)/Container/BattleReward/GoldReward")));
         Assert.Equal(200, Data.BattleDataMgr.Settlement.LootExp);
         Assert.Equal(exp + 200, dev.card_in_bag.Sum(c => c.exp));
     }
@@ -347,8 +348,8 @@ public class JobsShopTests
         client.Send(pb.OPCODE.ACTIVITY_S_PAY_ACTIVITY_UPDATE, pay);
         GameFixture.RunUntil(() => Data.PlayerDataMgr.User.PayActivityId2Info.ContainsKey(99));
         // no pay_activity row names it, so no gift button shows
-        Assert.Null(GameFixture.Active("CityUI/NewbieGiftBtn"));
-        Assert.Null(GameFixture.Active("CityUI/LimitedGiftBtn"));
+        Assert.Null(GameFixture.Active("CityUI/Container/NewbieGiftBtn"));
+        Assert.Null(GameFixture.Active("CityUI/Container/LimitedGiftBtn"));
         client.Send(pb.OPCODE.ACTIVITY_S_PAY_ACTIVITY_UPDATE, new pb.activity.S_PAY_ACTIVITY_UPDATE());
         GameFixture.RunUntil(() => Data.PlayerDataMgr.User.PayActivityId2Info.Count == 0);
     }

@@ -87,7 +87,7 @@ public class JobsSocialTests
         GameFixture.Gm(".level 9");
         GameFixture.TapWhen("PanelMap(Clone)/CloseBtn");
         long gold = dev.gold;
-        GameFixture.TapWhen("CityScene(Clone)/QuestBtn/MainBtn");
+        GameFixture.TapWhen("CityUI/Container/QuestBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Text("DailyQuestBar(Clone)/QuestNameSubmit") != null);
         Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetDailyQuest(1).name_lang_id), GameFixture.Text("DailyQuestBar(Clone)/QuestNameSubmit"));
         Assert.Contains("Win battles: " + quest.required_value, Host.Find("DailyQuestBar(Clone)/QuestNameSubmit").GetComponentInParent<QuestBar>().QuestDesc.text);
@@ -134,8 +134,9 @@ public class JobsSocialTests
         try
         {
             GameFixture.EnterCity();
+            Assert.Null(GameFixture.Active("CityUI/Container/DoubleExp"));
             long gold = dev.gold;
-            GameFixture.TapWhen("CityUI/MailBtn/MainBtn");
+            GameFixture.TapWhen("CityUI/Container/MailBtn/MainBtn");
             GameFixture.RunUntil(() => Texts("InboxMailBar(Clone)/Title").Count == 2);
             Host.Wait(0.1f);
             Assert.Equal("2", GameFixture.Text("TableToggleInboxMail(Clone)/MailCountContainer/MailCount"));
@@ -145,17 +146,17 @@ public class JobsSocialTests
             Assert.Equal(gold + 500, dev.gold);
             Assert.Equal("1", GameFixture.Text("TableToggleInboxMail(Clone)/MailCountContainer/MailCount"));
 
-            // the double-exp item is used, after its confirmation
-            Assert.Null(GameFixture.Active("CityUI/DoubleExp"));
+            // the double-exp item is used, after its confirmation: the city shows it once the inbox closes
             GameFixture.TapWhen("InboxMailBar(Clone)/UseBtn");
             GameFixture.TapWhen("PanelUseDoubleExpConfirm(Clone)/OkBtn");
-            GameFixture.RunUntil(() => GameFixture.Active("CityUI/DoubleExp") != null);
+            GameFixture.RunUntil(() => Data.PlayerDataMgr.User.DoubleExpExpiredUtc != 0);
             Assert.True(dev.double_exp.expired_utc > UtcNow() + 3600);
             Assert.Empty(p.Mail);
 
             GameFixture.TapWhen("TableToggleInboxNotice(Clone)/m_UncheckBtn");
             GameFixture.RunUntil(() => GameFixture.Active("InboxNoticeBar(Clone)/Title") != null);
             Host.Tap("PanelInbox(Clone)/CloseBtn");
+            Assert.NotNull(GameFixture.Active("CityUI/Container/DoubleExp"));
         }
         finally
         {
@@ -185,7 +186,7 @@ public class JobsSocialTests
         try
         {
             GameFixture.EnterCity();
-            GameFixture.TapWhen("CityUI/MailBtn/MainBtn");
+            GameFixture.TapWhen("CityUI/Container/MailBtn/MainBtn");
             GameFixture.TapWhen("InboxMailBar(Clone)/ReceiveBtn");
             GameFixture.RunUntil(() => GameFixture.Active("PanelBagFullExpand(Clone)") != null || GameFixture.Active("PanelAlert(Clone)") != null);
             Assert.Single(p.Mail);
@@ -317,7 +318,7 @@ public class JobsSocialTests
             Assert.True(Data.PlayerDataMgr.User.FreeMark.IsTowerFree);
             Assert.True(Data.PlayerDataMgr.User.FreeMark.IsDungeonFree);
             Assert.True(Data.PlayerDataMgr.User.FreeMark.IsRuneRemoveFree);
-            GameFixture.TapWhen("CityUI/ActivityBtn/MainBtn");
+            GameFixture.TapWhen("CityUI/Container/ActivityBtn/MainBtn");
             // each tab's name shows on its checked or its unchecked button
             string tab = "PanelGameActivity(Clone)/m_TableToggleParent/TableToggle(Clone)/";
             Func<List<string>> names = () => Texts(tab + "m_CheckBtn/m_CheckBtnName").Concat(Texts(tab + "m_UncheckBtn/m_UncheckBtnName")).ToList();
@@ -338,7 +339,7 @@ public class JobsSocialTests
     {
         GameFixture.EnterCity();
         pb.login.S_INIT_DATA dev = GameFixture.PlayerData();
-        GameFixture.TapWhen("CityScene(Clone)/CollectionBtn/MainBtn");
+        GameFixture.TapWhen("CityUI/Container/CollectionBtn/MainBtn");
         GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelCollectionTile(Clone)/CollectionCount")));
         Assert.Equal(dev.card_collected.Count.ToString(), GameFixture.Text("PanelCollectionTile(Clone)/CollectionCount"));
         // the first school's album: a collected card opens its page
@@ -349,7 +350,7 @@ public class JobsSocialTests
         GameFixture.TapWhen("PanelCollectionTile(Clone)/CloseBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelCollectionTile(Clone)") == null);
 
-        GameFixture.TapWhen("CityScene(Clone)/EssenceBtn/MainBtn");
+        GameFixture.TapWhen("CityUI/Container/EssenceBtn/MainBtn");
         GameFixture.RunUntil(() => Texts("EssenceBar(Clone)/EssenceTypeName").Count == 6);
         GameFixture.TapWhen("PanelEssence(Clone)/CloseBtn");
     }
@@ -383,19 +384,19 @@ public class JobsSocialTests
         GameFixture.RunUntil(() => data.newbie_progress == 2);
 
         // the pointer sits on the quest button; another button does not complete the step
-        GameFixture.RunUntil(() => GameFixture.Active("CityScene(Clone)/QuestBtn/NewbieGuideArrow(Clone)") != null);
-        Host.Tap("CityScene(Clone)/CardBtn/MainBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("CityUI/Container/QuestBtn/NewbieGuideArrow(Clone)") != null);
+        Host.Tap("CityUI/Container/CardBtn/MainBtn");
         GameFixture.TapWhen("PanelCard(Clone)/CloseBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelCard(Clone)") == null);
         Assert.Equal(2, data.newbie_progress);
-        Assert.NotNull(GameFixture.Active("CityScene(Clone)/QuestBtn/NewbieGuideArrow(Clone)"));
+        Assert.NotNull(GameFixture.Active("CityUI/Container/QuestBtn/NewbieGuideArrow(Clone)"));
 
-        Host.Tap("CityScene(Clone)/QuestBtn/MainBtn");
+        Host.Tap("CityUI/Container/QuestBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelQuest(Clone)") != null && data.newbie_progress == 3);
-        Assert.Null(GameFixture.Active("CityScene(Clone)/QuestBtn/NewbieGuideArrow(Clone)"));
         // the last step done, the group is over: the table's next group follows, on the server and in the guide
         GameFixture.TapWhen("PanelQuest(Clone)/CloseBtn");
         GameFixture.RunUntil(() => data.newbie_group_id == 2 && Data.PlayerDataMgr.User.Newbie.NewbieGroupId == 2);
+        Assert.Null(GameFixture.Active("CityUI/Container/QuestBtn/NewbieGuideArrow(Clone)"));
         Assert.Equal(1, data.newbie_progress);
         Assert.Null(GameFixture.Active("NewbieGuider(Clone)/Mask"));
 
@@ -414,14 +415,14 @@ public class JobsSocialTests
         Host.Tap("FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0");
         Host.Tap("PanelFormationChapter(Clone)/BattleBtn");
         // the dragger is off from the battle's first step until the player's turn waits
-        GameFixture.RunUntil(() => GameFixture.Active("BattleUI/GemDragger") != null && !GameFixture.Active("BattleUI/GemDragger").GetComponent<GemDragger>().enabled);
-        GameFixture.RunUntil(() => GameFixture.Active("BattleUI/GemDragger").GetComponent<GemDragger>().enabled);
+        GameFixture.RunUntil(() => GameFixture.Active("BattleUI/Container/GemDragger") != null && !GameFixture.Active("BattleUI/Container/GemDragger").GetComponent<GemDragger>().enabled);
+        GameFixture.RunUntil(() => GameFixture.Active("BattleUI/Container/GemDragger").GetComponent<GemDragger>().enabled);
         Assert.True(Data.BattleDataMgr.Data.IsNewbieBattle);
         Assert.True(Host.Find("BattleUI").GetComponent<BattleUI>().AutoToggle.isLocked);
 
         // giving the newbie battle up is refused with the alert
         Pause(0.2);
-        Host.Tap("BattleUI/SettingBtnLayout/SettingBtn");
+        Host.Tap("BattleUI/Container/SettingBtnLayout/SettingBtn");
         GameFixture.TapWhen("PanelBattlePause(Clone)/GiveUpBtn");
         string refused = DbcManager.GetUIText(garravex.UIText.alert_cannot_give_up_newbie_battle);
         GameFixture.RunUntil(() => GameFixture.Text("PanelAlert(Clone)/Content") == refused);
@@ -468,7 +469,7 @@ public class JobsSocialTests
         // the summon counts for the daily quest that asks for one, whose end is days away
         pb.common.QuestData quest = GameFixture.PlayerData().quest.Find(q => q.quest_id == 2);
         Assert.Equal(summoned + 1, quest.current_value);
-        GameFixture.TapWhen("CityScene(Clone)/QuestBtn/MainBtn");
+        GameFixture.TapWhen("CityUI/Container/QuestBtn/MainBtn");
         string name = DbcManager.GetGlobalText(DbcManager.GetDailyQuest(2).name_lang_id);
         Func<DailyQuestBar> questBar = () => Enumerable.Range(0, 10).Select(i => GameFixture.Active("DailyQuestBar(Clone)#" + i)).Where(b => b != null)
             .Select(b => b.GetComponent<DailyQuestBar>()).FirstOrDefault(b => b.QuestNameQuesting.gameObject.activeSelf && b.QuestNameQuesting.text == name);

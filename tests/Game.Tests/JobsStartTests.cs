@@ -152,7 +152,7 @@ public class JobsStartTests
     {
         Host.Type("NicknameInput", name);
         Host.Tap("NicknameBtn");
-        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("CityUI/PlayerName")), 30f);
+        GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("CityUI/Container/PlayerName")), 30f);
     }
 
     [Fact]
@@ -173,7 +173,7 @@ public class JobsStartTests
 
         string name = "N" + (DateTime.UtcNow.Ticks % 100000);
         Nickname(name);
-        Assert.StartsWith(name, GameFixture.Text("CityUI/PlayerName"));
+        Assert.StartsWith(name, GameFixture.Text("CityUI/Container/PlayerName"));
         Assert.Equal(name, GameFixture.PlayerData(account).name);
 
         // its first day: signed in, with the day's reward, and the sign-in popup says when the month's sign-in resets
@@ -198,7 +198,7 @@ public class JobsStartTests
         }
         GameFixture.EnterCity(account, account);
         GameFixture.RunUntil(() => GameUI.Empty());
-        Host.Tap("CityUI/AvatarBtn");
+        Host.Tap("CityUI/Container/AvatarBtn");
         GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("GameResetBtnName")));
         Host.Tap("GameResetBtn");
         GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("PanelGameReset(Clone)/RandomNum")));
@@ -221,9 +221,9 @@ public class JobsStartTests
         Assert.True(GameFixture.PlayerData(account).account_initialize_expired_time > GameServer.World.UtcNow());
         string name = "S" + (DateTime.UtcNow.Ticks % 100000);
         Nickname(name);
-        Assert.Equal(GameFixture.PlayerData(account).gold.ToString("N0"), GameFixture.Text("CityUI/Gold"));
+        Assert.Equal(GameFixture.PlayerData(account).gold.ToString("N0"), GameFixture.Text("CityUI/Container/Gold"));
         // the player has the name typed after the reset
-        Assert.StartsWith(name, GameFixture.Text("CityUI/PlayerName"));
+        Assert.StartsWith(name, GameFixture.Text("CityUI/Container/PlayerName"));
         Assert.Equal(name, GameFixture.PlayerData(account).name);
     }
 
@@ -290,7 +290,7 @@ public class JobsStartTests
     {
         GameFixture.EnterCity();
         GameFixture.RunUntil(() => GameUI.Empty());
-        Host.Tap("CityUI/AvatarBtn");
+        Host.Tap("CityUI/Container/AvatarBtn");
         GameFixture.RunUntil(() => !string.IsNullOrEmpty(GameFixture.Text("QuitLoginBtnName")));
     }
 
@@ -395,13 +395,13 @@ public class JobsStartTests
                 dev.double_exp = new pb.common.DoubleExpTime { expired_utc = GameServer.World.UtcNow() + 3600 };
             }
             PushUser();
-            GameFixture.RunUntil(() => GameFixture.Text("CityUI/Gold") == dev.gold.ToString("N0"));
-            Assert.Equal(dev.energy + "/" + dev.max_energy, GameFixture.Text("CityUI/Energy"));
-            Assert.Equal(dev.ticket + "/" + dev.max_ticket, GameFixture.Text("CityUI/ArenaTicket"));
-            Assert.Equal(dev.level.ToString(), GameFixture.Text("CityUI/PlayerLevel"));
+            GameFixture.RunUntil(() => GameFixture.Text("CityUI/Container/Gold") == dev.gold.ToString("N0"));
+            Assert.Equal(dev.energy + "/" + dev.max_energy, GameFixture.Text("CityUI/Container/Energy"));
+            Assert.Equal(dev.ticket + "/" + dev.max_ticket, GameFixture.Text("CityUI/Container/ArenaTicket"));
+            Assert.Equal(dev.level.ToString(), GameFixture.Text("CityUI/Container/PlayerLevel"));
             // double exp shows while it lasts, with the time left
-            Assert.NotNull(GameFixture.Active("CityUI/DoubleExp"));
-            GameFixture.RunUntil(() => GameFixture.Text("CityUI/DoubleExp/Countdown") == Utility.LongTimeFormat((int)(Data.PlayerDataMgr.User.DoubleExpExpiredUtc - Data.PlayerDataMgr.GetUtcNow())));
+            Assert.NotNull(GameFixture.Active("CityUI/Container/DoubleExp"));
+            GameFixture.RunUntil(() => GameFixture.Text("CityUI/Container/DoubleExp/Countdown") == Utility.LongTimeFormat((int)(Data.PlayerDataMgr.User.DoubleExpExpiredUtc - Data.PlayerDataMgr.GetUtcNow())));
 
             // the level gained shows its popup at the next reward check
             common.Logic.CheckUserLevelUp();
@@ -410,7 +410,7 @@ public class JobsStartTests
             // energy full again: no countdown
             lock (GameFixture.Server.World) dev.energy = dev.max_energy;
             PushUser();
-            GameFixture.RunUntil(() => GameFixture.Text("CityUI/Energy") == dev.max_energy + "/" + dev.max_energy);
+            GameFixture.RunUntil(() => GameFixture.Text("CityUI/Container/Energy") == dev.max_energy + "/" + dev.max_energy);
         }
         finally
         {
@@ -461,16 +461,17 @@ public class JobsStartTests
         GameFixture.RunUntil(() => GameUI.Empty());
         GameServer.Client dropped = dev.Game;
         dropped.Close();
-        Host.Tap("CityUI/MailBtn/MainBtn");
+        Host.Tap("CityUI/Container/MailBtn/MainBtn");
         GameFixture.RunUntil(() => dev.Game != null && dev.Game != dropped && dev.Game.Player == dev, 30f);
         GameFixture.RunUntil(() => dev.RecvNumber > 0);
         GameFixture.Frames();
         Assert.Equal(1, dev.RecvNumber);
         Assert.Equal(0, GameServer.Backend.MaintainRemainingSecond);
+        Host.Tap("PanelInbox(Clone)/CloseBtn");
         int gold = dev.Data.gold;
         lock (GameFixture.Server.World) dev.Data.gold += 7;
         PushUser();
-        GameFixture.RunUntil(() => GameFixture.Text("CityUI/Gold") == (gold + 7).ToString("N0"));
+        GameFixture.RunUntil(() => GameFixture.Text("CityUI/Container/Gold") == (gold + 7).ToString("N0"));
         lock (GameFixture.Server.World) dev.Data.gold = gold;
 
 
@@ -558,7 +559,7 @@ public class JobsStartTests
             Host.GuiTap("Send");
             GameFixture.RunUntil(() => Data.PlayerDataMgr.User.BaseAttr.Diamond == diamond + 3);
             Assert.Equal(diamond + 3, GameFixture.PlayerData().diamond);
-            GameFixture.RunUntil(() => GameFixture.Text("CityUI/Diamond") == (diamond + 3).ToString("N0"));
+            GameFixture.RunUntil(() => GameFixture.Text("CityUI/Container/Diamond") == (diamond + 3).ToString("N0"));
         }
         finally
         {
@@ -580,9 +581,9 @@ public class JobsStartTests
         GameFixture.EnterCity();
         // the log-in starts the next point's countdown, and the city shows it
         Assert.InRange(dev.next_energy_utc, GameServer.World.UtcNow() + 1, GameServer.World.UtcNow() + 3600);
-        Assert.Equal(dev.energy + "/" + dev.max_energy, GameFixture.Text("CityUI/Energy"));
-        Assert.NotNull(GameFixture.Active("CityUI/EnergyCountdownText"));
-        GameFixture.RunUntil(() => GameFixture.Text("CityUI/EnergyCountdownText") == Utility.TimeFormat((int)(Data.PlayerDataMgr.User.BaseAttr.NextEnergyUtc - Data.PlayerDataMgr.GetUtcNow())));
+        Assert.Equal(dev.energy + "/" + dev.max_energy, GameFixture.Text("CityUI/Container/Energy"));
+        Assert.NotNull(GameFixture.Active("CityUI/Container/EnergyCountdownText"));
+        GameFixture.RunUntil(() => GameFixture.Text("CityUI/Container/EnergyCountdownText") == Utility.TimeFormat((int)(Data.PlayerDataMgr.User.BaseAttr.NextEnergyUtc - Data.PlayerDataMgr.GetUtcNow())));
 
         // the interval over (the server's clock moved on): the next log-in finds one point back
         long next;
@@ -590,7 +591,7 @@ public class JobsStartTests
         GameFixture.EnterCity();
         Assert.Equal(dev.max_energy - 1, dev.energy);
         Assert.True(dev.next_energy_utc > next);
-        Assert.Equal(dev.energy + "/" + dev.max_energy, GameFixture.Text("CityUI/Energy"));
+        Assert.Equal(dev.energy + "/" + dev.max_energy, GameFixture.Text("CityUI/Container/Energy"));
         SceneLoader.Load(SceneType.title);
     }
 }

@@ -25,10 +25,10 @@ public class StartTests
 
         GameFixture.EnterCity();
         pb.login.S_INIT_DATA dev = GameFixture.PlayerData();
-        Assert.StartsWith(dev.name, GameFixture.Text("CityUI/PlayerName"));
-        Assert.Equal(dev.level.ToString(), GameFixture.Text("CityUI/PlayerLevel"));
-        Assert.Equal(dev.gold.ToString("N0"), GameFixture.Text("CityUI/Gold"));
-        Assert.Equal(dev.diamond.ToString("N0"), GameFixture.Text("CityUI/Diamond"));
+        Assert.StartsWith(dev.name, GameFixture.Text("CityUI/Container/PlayerName"));
+        Assert.Equal(dev.level.ToString(), GameFixture.Text("CityUI/Container/PlayerLevel"));
+        Assert.Equal(dev.gold.ToString("N0"), GameFixture.Text("CityUI/Container/Gold"));
+        Assert.Equal(dev.diamond.ToString("N0"), GameFixture.Text("CityUI/Container/Diamond"));
     }
 
     [Fact]

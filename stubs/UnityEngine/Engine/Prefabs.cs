@@ -9,7 +9,7 @@
 // of them get 3 blank elements named field + index (as many as the counts table says, or a layout's count before "Card",
 // as Ally5CardParent's 5; one whose elements from 0 the table names, as many as it names). A blank lies in a box of its
 // own where the game shows it through its parent, or in the owner's field that holds it (named like it + "Container",
-// + "Layout" or + "Parent", a label XBtnName's button XBtn, or as the holders table says). Abstract types get a child only when their assembly has
+// + "Layout", + "Parent" or + "Mask", a label XBtnName's button XBtn, or as the holders table says). Abstract types get a child only when their assembly has
 // exactly one concrete kind of them, or the kinds table below names one for that field. Animators get the clips the game
 // plays, triggers or measures, and a game grid of a scroll view its ScrollRect. Null serialized plain values are made as Unity makes them ([Serializable]
 // classes new, arrays and lists of other things empty). A blank child made for a Text field also gets an Outline (the game
@@ -34,14 +34,15 @@ namespace UnityEngine {
                 + " TitleUI/SdkLoginContainer/WXLoginBtn: ; TitleUI/SdkLoginContainer/QQLoginBtn: ; TitleUI/TitleContainer/ProductName: ;"
                 + " TitleUI/NicknameContainer/NicknameInputText: ; TitleUI/NicknameContainer/NicknameInput: ; TitleUI/NicknameContainer/NicknameBtn: " },
             { "LoadingScene", ": LoadingController" },
-            // The gems lie under the gem dragger, which gets their drags.
-            { "BattleScene", ": BattleController; BattleUI/GemDragger/GemParent: RectTransform" },
+            // The gems lie under the gem dragger, which gets their drags (in the battle's Container, as all its parts).
+            { "BattleScene", ": BattleController; BattleUI/Container/GemDragger/GemParent: RectTransform" },
             // CityScene.Initialize adds the CityScene component itself; the city is kept while a battle is loaded.
-            // Its main buttons (no field holds them) sit on the root: ShopBtn/MainBtn ...
-            { "CityScene", ": DontDestroyOnLoaded CityController; MapBtn: BattleButton; CardBtn: CardButton; SummonBtn: SummonButton; CardUpBtn: CardUpButton;"
-                + " ShopBtn: ShopButton; GuildBtn: GuildButton; CollectionBtn: CollectionButton; EssenceBtn: EssenceButton; StorageBtn: StorageButton;"
-                + " ScrollFusionBtn: ScrollFusionButton; CardFusionBtn: CardFusionButton; QuestBtn: QuestButton NewbieIndicatorPointMainButton;"
-                + " CityUI/DoubleExp: DoubleExp" },
+            // Its main buttons (no field holds them) lie in the city's Container, which a full-screen panel hides: ShopBtn/MainBtn ...
+            { "CityScene", ": DontDestroyOnLoaded CityController; CityUI/Container/MapBtn: BattleButton; CityUI/Container/CardBtn: CardButton;"
+                + " CityUI/Container/SummonBtn: SummonButton; CityUI/Container/CardUpBtn: CardUpButton; CityUI/Container/ShopBtn: ShopButton;"
+                + " CityUI/Container/GuildBtn: GuildButton; CityUI/Container/CollectionBtn: CollectionButton; CityUI/Container/EssenceBtn: EssenceButton;"
+                + " CityUI/Container/StorageBtn: StorageButton; CityUI/Container/ScrollFusionBtn: ScrollFusionButton; CityUI/Container/CardFusionBtn: CardFusionButton;"
+                + " CityUI/Container/QuestBtn: QuestButton NewbieIndicatorPointMainButton; CityUI/Container/DoubleExp: DoubleExp" },
             { "Battle/Spell/*", ": spell_config" },
             // The collection album has a tab of TableCollection for each school (its CollectionSchool, in the values below).
             { "TableCollectionFire", ": RectTransform TableCollection" }, { "TableCollectionWater", ": RectTransform TableCollection" },
@@ -78,10 +79,13 @@ namespace UnityEngine {
                 + " flutter_effect_reflect: FlutterReflect; flutter_effect_killed_loot_gold: FlutterKilledLoot; flutter_effect_killed_loot_diamond: FlutterKilledLoot;"
                 + " flutter_effect_killed_loot_energy: FlutterKilledLoot; flutter_effect_killed_loot_ticket: FlutterKilledLoot" },
             // The battle end's results and the chapter-clear reward play their animation. Its parts start hidden; its procedures show each they use.
-            { "PanelBattleEnd", ": Canvas GraphicRaycaster PanelBattleEnd; !BattleVictory: BattleEndResultCommon Animator; !BattleDefeated: BattleEndResultCommon Animator;"
-                + " !BattleDraw: BattleEndResultCommon Animator; !WorldBossBattleVictory: BattleEndResultWorldBoss Animator; !BattleClearReward: BattleEndClearReward Animator;"
-                + " !Background: ; !BattleTime: ; !SettleAnimator: ; !BattleReward: ; !BattleArenaScore: ; !BattleGuildDuel: ; !BattleWorldBoss: ; !BattleLootChest: ;"
-                + " !BattleAgain: ; !BattleAgainChapter: ; !BattleAgainDungeon: ; !BattleAgainSecret: ; !BattleAgainTower: " },
+            // They lie in its Container, as all its parts.
+            { "PanelBattleEnd", ": Canvas GraphicRaycaster PanelBattleEnd; Container/!BattleVictory: BattleEndResultCommon Animator;"
+                + " Container/!BattleDefeated: BattleEndResultCommon Animator; Container/!BattleDraw: BattleEndResultCommon Animator;"
+                + " Container/!WorldBossBattleVictory: BattleEndResultWorldBoss Animator; Container/!BattleClearReward: BattleEndClearReward Animator;"
+                + " Container/!Background: ; Container/!BattleTime: ; Container/!SettleAnimator: ; Container/!BattleReward: ; Container/!BattleArenaScore: ;"
+                + " Container/!BattleGuildDuel: ; Container/!BattleWorldBoss: ; Container/!BattleLootChest: ; Container/!BattleAgain: ; Container/!BattleAgainChapter: ;"
+                + " Container/!BattleAgainDungeon: ; Container/!BattleAgainSecret: ; Container/!BattleAgainTower: " },
             // The pause panel shows a boss setting only as its toggle turns on.
             { "PanelBattlePause", ": Canvas GraphicRaycaster PanelBattlePause; !DungeonBossSetting: ; !DeathBossSetting: " },
             // A battle's card prefabs (card.default_prefab_name ...).
@@ -153,8 +157,11 @@ namespace UnityEngine {
             + " BattleEndReward.GloryReward WorldBossCheck.BossHpBar").Split(' '));
         // Fields the game hides through another field of their owner that no name links them to: "Owner.holder" -> the fields that
         // lie in the holder (a quest's rewards, a shop cell's goods and tech parts, a not ready arena NPC's countdown, a contribution
-        // or card use bar's parts, a history rank's record, a filled spell or scroll slot's parts, a standing enemy building's
-        // parts, an open chapter's clear marks).
+        // or card use bar's parts, a history rank's record, a filled spell or scroll slot's parts, a mana spell's potions and cost,
+        // a one-mana bottle's potion and each half's, a standing enemy building's parts, an open chapter's clear marks, the city
+        // avatar's parts). "*" and the fields after it: every field of the owner that no other rule places, but those named (the
+        // whole screen that a full-screen panel or the NPC dialog hides: the city's but its animator, mini chat and avatar, the
+        // battle's and the battle end's).
         static readonly Dictionary<string, string> s_Holders = new Dictionary<string, string> {
             { "QuestBar.QuestRewardBarContainer", "QuestRewardBarList" },
             { "GloryShopCell.NormalContainer", "RewardIcon RewardCount RuneSlotContainer CardSlot LockedMask BuyLimitedText RefreshTime BoughtTimes" },
@@ -169,12 +176,16 @@ namespace UnityEngine {
             { "ArenaHistoryRankBar.Container", "MyRank MyArenaScore LevelSlot VictoryRateText VictoryRate DefenseRateText DefenseRate" },
             { "GuildBattleHistoryRankBar.Container", "GuildRank GuildRankRate GuildScore GuildLevelSlot VictoryRateText VictoryRate DefenseRateText DefenseRate" },
             { "WorldBossHistoryRankBar.Container", "WorldBossRank WorldBossRankRate Damage WorldBossLevelSlot" },
-            { "SpellSlot.Container", "SpellIcon ManaPotionContainer Level" },
+            { "SpellSlot.Container", "SpellIcon ManaPotionContainer Level" }, { "SpellSlot.ManaPotionContainer", "LeftManaPotionMask RightManaPotionMask ManaCost" },
             { "TooltipSpellSlot.Container", "SpellIcon ManaPotionContainer Level" },
+            { "TooltipSpellSlot.ManaPotionContainer", "LeftManaPotionMask RightManaPotionMask ManaCost" },
+            { "ManaBottle.Bottle", "Potion" }, { "ManaBottle.LeftBottleMask", "LeftPotion" }, { "ManaBottle.RightBottleMask", "RightPotion" },
             { "ScrollFusionMaterialSlot.Container", "ScrollIcon Count ScrollName" },
             { "ScrollFusionTargetSlot.Container", "ScrollIcon Count ScrollName" },
             { "GuildBattleBuildingSlot.Container", "ArenaNo1LevelIcon ArenaStar ExtraGuildPoint GreenHpBar YellowHpBar RedHpBar UserLevel UserName AttackedMark" },
             { "ChapterCheck.DifficultyClearMarkParent", "DifficultyClearMarkList" },
+            { "CityUI.AvatarContainer", "AvatarBackground CardAvatar" }, { "CityUI.Container", "* AnimatorCtrl MiniChat AvatarContainer" },
+            { "BattleUI.Container", "*" }, { "PanelBattleEnd.Container", "*" },
         };
         // Arrays as many as the game's code and tables fill: a card's stars up to config.card_max_star (6, and rune_level_up_attr's
         // six rune stars), the perfect summon's row seven (six stars centred from its second slot); an evolve's materials as many
@@ -205,7 +216,8 @@ namespace UnityEngine {
             { "TableDungeonCardUsedMagic", ": TableDungeonCardUsed.DungeonType=D_MAGIC" }, { "TableDungeonCardUsedFire", ": TableDungeonCardUsed.DungeonType=D_FIRE" }, { "TableDungeonCardUsedWater", ": TableDungeonCardUsed.DungeonType=D_WATER" },
             { "TableDungeonCardUsedWood", ": TableDungeonCardUsed.DungeonType=D_WOOD" }, { "TableDungeonCardUsedLight", ": TableDungeonCardUsed.DungeonType=D_LIGHT" }, { "TableDungeonCardUsedDark", ": TableDungeonCardUsed.DungeonType=D_DARK" },
             // "@path" is the component of the field's type at that path: the quest button's own newbie pointer.
-            { "CityScene", "QuestBtn: NewbieIndicatorPointMainButton.GuideTypeName=main_btn; QuestBtn: NewbieIndicatorPointMainButton.MainBtn=@QuestBtn" },
+            { "CityScene", "CityUI/Container/QuestBtn: NewbieIndicatorPointMainButton.GuideTypeName=main_btn;"
+                + " CityUI/Container/QuestBtn: NewbieIndicatorPointMainButton.MainBtn=@CityUI/Container/QuestBtn" },
             // "new" is a blank object of the field's type: a battle card's art.
             { "Battle/Card/*", "Avatar: Image.m_Sprite=new" },
             // A path "" is the root: a gem slot's own RectTransform.
@@ -419,15 +431,17 @@ namespace UnityEngine {
         }
 
         // The object a field's blank lies in: a box of its own for a field shown through its parent (s_Boxed), else the owner's
-        // field that the holders table names, else the owner's field named like it + "Container", + "Layout" or + "Parent" (or, for
-        // "XText", X + "Container" or + "Layout"), or for "XBtnName" the button XBtn, else the owner's object. A holder lies where its own
-        // blank would.
+        // field that the holders table names, else the owner's field named like it + "Container", + "Layout", + "Parent" or + "Mask"
+        // (or, for "XText", X + "Container" or + "Layout"), or for "XBtnName" the button XBtn, else the holder of the owner's other
+        // fields ("*"), else the owner's object. A holder lies where its own blank would.
         static GameObject Box(Component c, string key, string name) {
             string stem = name.EndsWith("Text") ? name.Substring(0, name.Length - 4) : name;
             string owner = key.Substring(0, key.IndexOf('.')), field = key.Substring(owner.Length + 1);
-            string held = s_Holders.Where(h => h.Key.StartsWith(owner + ".") && h.Value.Split(' ').Contains(field)).Select(h => h.Key.Substring(owner.Length + 1)).FirstOrDefault();
-            string box = s_Boxed.Contains(key) ? name + "Box" : held ?? new[] { name + "Container", stem + "Container", name + "Layout", stem + "Layout",
-                name + "Parent", name.EndsWith("BtnName") ? name.Substring(0, name.Length - 4) : null }.FirstOrDefault(n => n != null && FieldOf(c, n) != null);
+            Func<bool, string> holder = rest => s_Holders.Where(h => h.Key.StartsWith(owner + ".") && h.Key != key && h.Value.StartsWith("*") == rest
+                && h.Value.Split(' ').Contains(field) != rest).Select(h => h.Key.Substring(owner.Length + 1)).FirstOrDefault();
+            string box = s_Boxed.Contains(key) ? name + "Box" : holder(false) ?? new[] { name + "Container", stem + "Container", name + "Layout", stem + "Layout",
+                name + "Parent", name + "Mask", name.EndsWith("BtnName") ? name.Substring(0, name.Length - 4) : null }.FirstOrDefault(n => n != null && FieldOf(c, n) != null)
+                ?? holder(true);
             if (box == null) return c.gameObject;
             FieldInfo f = FieldOf(c, box);
             object v = f?.GetValue(c);
