@@ -202,7 +202,8 @@ public class JobsArenaTests
         }, 120f);
         GameFixture.RunUntil(() =>
         {
-            if (GameFixture.Active("PanelNpcDialog(Clone)/NextBtn") != null) { lines.Add(GameFixture.Text("PanelNpcDialog(Clone)/Content")); Host.Tap("PanelNpcDialog(Clone)/NextBtn"); }
+            // the end panel's parts hide behind the NPC's dialog
+            if (GameFixture.Active("PanelNpcDialog(Clone)/NextBtn") != null) { Assert.Null(GameFixture.Active("BattleVictory")); lines.Add(GameFixture.Text("PanelNpcDialog(Clone)/Content")); Host.Tap("PanelNpcDialog(Clone)/NextBtn"); }
             else if (GameFixture.Active("PanelBattleEnd(Clone)/Container/PanelBtn") != null) Host.Tap("PanelBattleEnd(Clone)/Container/PanelBtn");
             Host.Wait(0.5f);
             return GameFixture.Active("PanelBattleEnd(Clone)/Container/BattleArenaScore/UserName") != null;

@@ -38,6 +38,8 @@ public class JobsCardTests
         GameFixture.EnterCity();
         GameFixture.TapWhen("CardBtn/MainBtn");
         GameFixture.RunUntil(() => GameFixture.Active("TableCardInfo(Clone)/CardLockBtn") != null);
+        // the full-screen panel hides the city's buttons
+        Assert.Null(GameFixture.Active("MapBtn/AnimBtn"));
         Assert.Equal(DbcManager.GetGlobalText(DbcManager.GetCard(1003).name_lang_id), GameFixture.Text("TableCardInfo(Clone)/CardNameContainer/CardName"));
         Assert.Equal("1", GameFixture.Text("TableCardInfo(Clone)/CardLevel"));
         Assert.Equal(6, Enumerable.Range(0, 7).Count(i => GameFixture.Active("TableCardInfo(Clone)/StarList" + i + "Box/StarList" + i) != null));
@@ -231,6 +233,9 @@ public class JobsCardTests
         Host.Wait(0.2f);
         Host.Press("CardUpBagSlot(Clone)/SlotToggle/m_UncheckBtn#0", 0.6f);
         GameFixture.RunUntil(() => GameFixture.Text("PanelCardDetail(Clone)/CardName") == DbcManager.GetGlobalText(DbcManager.GetCard(1003).name_lang_id));
+        // its passive spell's slot shows no mana potions nor cost
+        TooltipSpellSlot passive = Host.Find("PanelCardDetail(Clone)").GetComponentsInChildren<TooltipSpellSlot>().First(s => !s.ManaPotionContainer.activeSelf);
+        Assert.False(passive.LeftManaPotionMask.activeInHierarchy || passive.ManaCost.gameObject.activeInHierarchy);
         GameFixture.TapWhen("PanelCardDetail(Clone)/CloseBtn");
         GameFixture.RunUntil(() => GameFixture.Active("PanelCardDetail(Clone)") == null);
         // The mistake: no material chosen yet.
