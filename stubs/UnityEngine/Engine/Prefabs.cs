@@ -169,10 +169,8 @@ namespace UnityEngine {
             { "GuildShopCell.NormalContainer", "RewardIcon RewardCount CardSlot CardPieceSlot SecretTicketSlot LockedMask BuyLimitedText RefreshTime BoughtTimes" },
             { "GuildShopCell.TechContainer", "TechIcon CurrentLevel" },
             { "ArenaNpcBar.NotReadyBtn", "CountdownText NpcCountdown" },
-            { "WorldBossContributionBar.Container", "CardBackground CardIcon Rank CardSchoolIcon CardName Rank1ProgressContainer Rank2And3ProgressContainer"
-                + " Rank4OnwardsProgressContainer" },
-            { "DungeonCardUsedBar.Container", "CardBackground CardIcon Rank CardSchoolIcon CardName Rank1ProgressContainer Rank2And3ProgressContainer"
-                + " Rank4OnwardsProgressContainer" },
+            { "WorldBossContributionBar.Container", CardRankBarParts },
+            { "DungeonCardUsedBar.Container", CardRankBarParts },
             { "ArenaHistoryRankBar.Container", "MyRank MyArenaScore LevelSlot VictoryRateText VictoryRate DefenseRateText DefenseRate" },
             { "GuildBattleHistoryRankBar.Container", "GuildRank GuildRankRate GuildScore GuildLevelSlot VictoryRateText VictoryRate DefenseRateText DefenseRate" },
             { "WorldBossHistoryRankBar.Container", "WorldBossRank WorldBossRankRate Damage WorldBossLevelSlot" },
@@ -187,6 +185,9 @@ namespace UnityEngine {
             { "CityUI.AvatarContainer", "AvatarBackground CardAvatar" }, { "CityUI.Container", "* AnimatorCtrl MiniChat AvatarContainer" },
             { "BattleUI.Container", "*" }, { "PanelBattleEnd.Container", "*" },
         };
+        // A contribution or card use bar's parts (the two bars share their layout).
+        const string CardRankBarParts = "CardBackground CardIcon Rank CardSchoolIcon CardName Rank1ProgressContainer Rank2And3ProgressContainer"
+            + " Rank4OnwardsProgressContainer";
         // Arrays as many as the game's code and tables fill: a card's stars up to config.card_max_star (6, and rune_level_up_attr's
         // six rune stars), the perfect summon's row seven (six stars centred from its second slot); an evolve's materials as many
         // as the star it evolves from (up to 5, laid out in CardUpMaterial012 and CardUpMaterial34); an awakening's essences, main
