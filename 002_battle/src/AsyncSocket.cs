@@ -9,7 +9,7 @@ using System.Threading;
 using Debug = UnityEngine.Debugger;
 
 /// <summary>
-/// TCP client that copies queued outgoing messages into one fixed send buffer with at most one send
+/// TCP client that copies queued outgoing messages into one send buffer with at most one send
 /// in flight, and appends incoming bytes to mRecvStream for mOnRecv.
 /// </summary>
 public class AsyncSocket
@@ -139,6 +139,10 @@ public class AsyncSocket
     private void OnConnectTimeout(System.Object state, bool timedOut)
     {
         if (timedOut) {
+            Socket pending = state as Socket;
+            if (null != pending) {
+                pending.Close();
+            }
             Close();
             CallConnectCallback(ConnectResult.Timeout);
         }
@@ -151,7 +155,7 @@ public class AsyncSocket
             socket.EndConnect(asyncResult);
             // Queues and counters are reset here, so nothing from an earlier connection is sent.
             mSocket = socket;
-            mRecvStream.SetLength(0);
+            mRecvStream = new MemoryStream();
             mSendSize = 0;
             mSending = false;
             mSendQueue.Clear();
@@ -159,6 +163,7 @@ public class AsyncSocket
             CallConnectCallback(ConnectResult.Success);
         }
         catch (Exception ex) {
+            socket.Close();
             CallConnectCallback(ConnectResult.Failed);
             Debug.LogException(ex);
             return;
@@ -225,6 +230,9 @@ public class AsyncSocket
                 data = mSendQueue[0];
                 // Messages are copied whole and in order. One that does not fit waits for a later
                 // pass, and the messages behind it wait too.
+                if (0 == mSendSize && data.Length > mSendBuffer.Length) {
+                    mSendBuffer = new byte[data.Length];
+                }
                 if (data.Length + mSendSize > mSendBuffer.Length) {
                     break;
                 }
