@@ -324,6 +324,7 @@ public class BattleUI : MainUI
     public void AddDestroyedGem(GemSlot gem)
     {
         gem.Icon.transform.localScale = Vector3.one;
+        gem.transform.localScale = Vector3.one;
         gem.Icon.color = Color.white;
         gem.AnimatorCtrl.Play("idle", 0, 0);
         gem.gameObject.SetActive(false);
@@ -898,8 +899,8 @@ public class BattleUI : MainUI
                         isFind = true;
 
                         // A column already in a group pulls this row into that group. Otherwise it
-                        // joins the row's group, or a new group is made. Two groups formed earlier
-                        // are never merged here.
+                        // joins the row's group, or a new group is made. If the row already sits
+                        // in another group, that group is merged into the column's group.
                         CrushGroup columnCrushGroup = GetColumnIndexListBelongGroup(crushGroupList, j);
                         if (columnCrushGroup == null)
                         {
@@ -919,7 +920,23 @@ public class BattleUI : MainUI
                         }
                         else if (!columnCrushGroup.Id2RowGemIndexList.ContainsKey(i))
                         {
-                            columnCrushGroup.Id2RowGemIndexList.Add(i, rowCrushGemIndexList[i]);
+                            CrushGroup rowCrushGroup = GetRowIndexListBelongGroup(crushGroupList, i);
+                            if (rowCrushGroup == null)
+                            {
+                                columnCrushGroup.Id2RowGemIndexList.Add(i, rowCrushGemIndexList[i]);
+                            }
+                            else
+                            {
+                                foreach (KeyValuePair<int, List<int>> pair in rowCrushGroup.Id2RowGemIndexList)
+                                {
+                                    columnCrushGroup.Id2RowGemIndexList.Add(pair.Key, pair.Value);
+                                }
+                                foreach (KeyValuePair<int, List<int>> pair in rowCrushGroup.Id2ColumnGemIndexList)
+                                {
+                                    columnCrushGroup.Id2ColumnGemIndexList.Add(pair.Key, pair.Value);
+                                }
+                                crushGroupList.Remove(rowCrushGroup);
+                            }
                         }
                     }
                 }
