@@ -45,9 +45,9 @@ public class BgmProcedurePlay : BgmProcedure
             // Queue is FIFO: the oldest followed track plays next.
             BackgroundMusic bgm = mManager.FollowList[0];
             mManager.FollowList.RemoveAt(0);
-            // Switch clears the rest of the queue, so only the first queued track plays after this
-            // one.
-            BgmManager.Switch(bgm);
+            // Play it within this procedure so the rest of the queue is kept for later.
+            mBgm = bgm;
+            OnStart();
             return;
         }
 
