@@ -100,7 +100,7 @@ public class CardSettlementSlot : MonoBehaviour
         else if (exp + expGained == expNeeded)
         {
             levelIncrease = 1;
-            levelExp = exp + expGained;
+            levelExp = 0;
             expCost = expGained;
             fillLength = (float)expGained / (float)expNeeded;
         }
