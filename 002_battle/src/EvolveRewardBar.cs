@@ -26,8 +26,13 @@ public class EvolveRewardBar : ScrollCell
 
         Vector3 localScale = Vector3.one;
         UnityEngine.Object prefab = ResourceManager.Load("Prefab/City/SignIn", "EvolveRewardSlot");
-        // Slots are added on each Refresh and nothing here removes earlier ones, so each call
-        // appends a full set.
+        // Slots from an earlier Refresh are removed first, so each call builds one full set.
+        for (int c = EvolveRewardSlotParent.childCount - 1; c >= 0; --c)
+        {
+            Transform oldSlot = EvolveRewardSlotParent.GetChild(c);
+            oldSlot.SetParent(null);
+            UnityEngine.Object.Destroy(oldSlot.gameObject);
+        }
         for (int i = 0; i < dbcReward.daily_reward.Length; ++i)
         {
             garravex.EvolveReward.Reward rewardSlot = dbcReward.daily_reward[i];
