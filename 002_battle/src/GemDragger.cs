@@ -36,7 +36,7 @@ public class GemDragger : MonoBehaviour, IBeginDragHandler, IDragHandler
             return;
 
         mEnterGem = eventData.pointerEnter.GetComponentInParent<GemSlot>();
-        if (null == mEnterGem)
+        if (null == mEnterGem || mEnterGem == mBeginGem)
             return;
 
         // This fires on every drag event over another slot, so the callback may get the same pair
