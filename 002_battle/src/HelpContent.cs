@@ -75,8 +75,10 @@ public class HelpContent : MonoBehaviour
             Vector3 one = Vector3.one;
             Object objBuffHelpBar = ResourceManager.Load("Prefab/City/Setting", "BuffHelpBar");
             // Every type from the first value up to, but not including, the LAST marker becomes a
-            // row, so new types only need to go before that marker. Rows are added on each Refresh
-            // and never removed.
+            // row, so new types only need to go before that marker. Rows from an earlier Refresh
+            // are removed first.
+            foreach (Transform child in DebuffParent) Object.Destroy(child.gameObject);
+            foreach (Transform child in BuffParent) Object.Destroy(child.gameObject);
             for (BUFF_TYPE i = BUFF_TYPE.DEBUFF_ATTACK; i < BUFF_TYPE.DEBUFF_MAX; ++i)
             {
                 GameObject barBuffHelpBar = Object.Instantiate(objBuffHelpBar) as GameObject;
