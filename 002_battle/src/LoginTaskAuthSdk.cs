@@ -182,11 +182,11 @@ public class LoginTaskAuthSdk : LoginTask
                 //Alert需要重新登录SDK，然后继续请求服务器鉴权
                 SdkLoginAgain();
                 break;
-             // This alert has no callback, so the panel button stays hidden and there is no
-             // tap-to-retry path from here.
+             // This alert's OK starts a fresh WeChat SDK login, which then re-runs auth with the
+             // new code.
              case AuthLoginProvider.Response.ErrorCode.wx_invalid_code:
                 //Alert需要重新微信登录
-                GameUI.Open(garravex.PanelId.alert, DbcManager.GetUIText(garravex.UIText.alert_sdk_invalid_wx_code));
+                ShowAlert(DbcManager.GetUIText(garravex.UIText.alert_sdk_invalid_wx_code), SdkLoginAgain);
                 break;
             default:
                 ShowAlert(DbcManager.GetUIText(garravex.UIText.alert_auth_login_failed), OnAlertOkClick);
