@@ -36,9 +36,9 @@ public class ChatCellCardEvolve : MonoBehaviour
         PlayerName.text = playerName;
         string text = DbcManager.GetUIText(garravex.UIText.chat_notice_card_evolve);
         // The UI text is split around the first "{0}", where the card button sits between the two
-        // texts. RemoveEmptyEntries means a template starting or ending with "{0}" yields one
-        // entry, so texts[1] would not exist.
-        string[] texts = text.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.RemoveEmptyEntries);
+        // texts. Empty pieces are kept, so a template starting or ending with "{0}" still yields
+        // two entries.
+        string[] texts = text.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.None);
         Desc1.text = texts[0];
         Desc2.text = showTime ?
             texts[1] + UIUtility.EncodeColorNSize(146, 106, 48, 22, string.Format("({0})", Logic.GetTimeAgo(Data.PlayerDataMgr.GetUtcNow(), timeUtc))) : texts[1];

@@ -27,7 +27,7 @@ public class ChatCellSecretOpen : MonoBehaviour
 
         PlayerName.text = playerName;
         string text = DbcManager.GetUIText(garravex.UIText.chat_notice_secret_open);
-        string[] texts = text.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.RemoveEmptyEntries);
+        string[] texts = text.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.None);
         Desc1.text = texts[0];
         Desc2.text = showTime ?
             texts[1] + UIUtility.EncodeColorNSize(146, 106, 48, 22, string.Format("({0})", Logic.GetTimeAgo(Data.PlayerDataMgr.GetUtcNow(), timeUtc))) : texts[1];

@@ -107,10 +107,9 @@ public class MiniChatProcedureShow : MiniChatProcedure
 
 				string text = DbcManager.GetUIText(garravex.UIText.chat_notice_card_summon);
 				// The template is cut at its first "{0}" into text before and after the item tip,
-				// and the tip sits between Content1 and Content2. RemoveEmptyEntries drops an
-				// empty piece, so a template that starts or ends with "{0}" leaves one element,
-				// and index 1 then throws.
-				string[] text1_text2 = text.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.RemoveEmptyEntries);
+				// and the tip sits between Content1 and Content2. Empty pieces are kept, so a
+				// template that starts or ends with "{0}" still gives two elements.
+				string[] text1_text2 = text.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.None);
 				mManager.Content1.text = UIUtility.EncodeColor(201, 111, 56, text1_text2[0]);
 
 				if (chatMsg.IsHistory)
@@ -146,7 +145,7 @@ public class MiniChatProcedureShow : MiniChatProcedure
 				mManager.Title.text = UIUtility.EncodeColor(201, 111, 56, chatMsg.UserName);
 
 				string text3 = DbcManager.GetUIText(garravex.UIText.chat_notice_card_evolve);
-				string[] text4_text5 = text3.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.RemoveEmptyEntries);
+				string[] text4_text5 = text3.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.None);
 				mManager.Content1.text = UIUtility.EncodeColor(201, 111, 56, text4_text5[0]);
 
 				if (chatMsg.IsHistory)
@@ -169,7 +168,7 @@ public class MiniChatProcedureShow : MiniChatProcedure
 				mManager.Title.text = UIUtility.EncodeColor(201, 111, 56, chatMsg.UserName);
 
 				string text5 = DbcManager.GetUIText(garravex.UIText.chat_notice_rune_max_level);
-				string[] text6_text7 = text5.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.RemoveEmptyEntries);
+				string[] text6_text7 = text5.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.None);
 				mManager.Content1.text = UIUtility.EncodeColor(201, 111, 56, text6_text7[0]);
 
 				if (chatMsg.IsHistory)
@@ -196,7 +195,7 @@ public class MiniChatProcedureShow : MiniChatProcedure
 				mManager.Title.text = UIUtility.EncodeColor(201, 111, 56, chatMsg.UserName);
 
 				string text7 = DbcManager.GetUIText(garravex.UIText.chat_tower_100_clear);
-				string[] text8_text9 = text7.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.RemoveEmptyEntries);
+				string[] text8_text9 = text7.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.None);
 				mManager.Content1.text = UIUtility.EncodeColor(201, 111, 56, text8_text9[0]);
 
 				if (chatMsg.IsHistory)
@@ -222,7 +221,7 @@ public class MiniChatProcedureShow : MiniChatProcedure
 				mManager.Title.text = UIUtility.EncodeColor(201, 111, 56, chatMsg.UserName);
 
 				string text9 = DbcManager.GetUIText(garravex.UIText.chat_notice_secret_ticket_gain);
-				string[] text10_text11 = text9.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.RemoveEmptyEntries);
+				string[] text10_text11 = text9.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.None);
 				mManager.Content1.text = UIUtility.EncodeColor(201, 111, 56, text10_text11[0]);
 
 				if (chatMsg.IsHistory)
@@ -249,7 +248,7 @@ public class MiniChatProcedureShow : MiniChatProcedure
 				mManager.Title.text = UIUtility.EncodeColor(201, 111, 56, chatMsg.UserName);
 
 				string text10 = DbcManager.GetUIText(garravex.UIText.chat_notice_secret_open);
-				string[] text11_text12 = text10.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.RemoveEmptyEntries);
+				string[] text11_text12 = text10.Split(new string[] { "{0}" }, 2, System.StringSplitOptions.None);
 				mManager.Content1.text = UIUtility.EncodeColor(201, 111, 56, text11_text12[0]);
 
 				if (chatMsg.IsHistory)
