@@ -81,8 +81,8 @@ public class MoveScale : Move
         mPositionCache.x = mLocalTo.x;
         mPositionCache.y = mLocalTo.y;
         mPositionCache.z = 1;
-        // The Vector2 becomes a Vector3 with z 0 here, unlike in OnFrame, which keeps z at 1.
-        mTransform.localScale = mLocalTo;
+        // The cache keeps z at 1 here, as in OnFrame.
+        mTransform.localScale = mPositionCache;
     }
 
 	private float GetSpeed(int frame)
