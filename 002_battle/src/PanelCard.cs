@@ -388,13 +388,13 @@ public class PanelCard : PanelSheetNormal
 		case CardView.tile:
 			TileContainer.SetActive (true);
 			ListContainer.SetActive (false);
-			mTileScrollOptimizer.UpdateCell ();
+			this.TileBagSlotUpdate ();
 			break;
 		// 列表视图
 		case CardView.list:
 			TileContainer.SetActive (false);
 			ListContainer.SetActive (true);
-			mListScrollOptimizer.UpdateCell ();
+			this.ListBagSlotUpdate ();
 			// Only the list view has the detail pane, so the tile view skips this refresh.
 			this.CardViewUpdate ();
 			break;
