@@ -204,13 +204,16 @@ public class PanelCardFusion : PanelPopupLarge
 
 			CardFusion cardFusion = DbcManager.GetCardFusion (cardTemplateId);
 			int j = 0;
-			// Slot index follows the material index, so a 0 in the table leaves the slot at that
-			// index unrefreshed; j only caps how many are filled.
+			// Zero entries in the table are skipped; j packs the materials into the slots in order
+			// and caps how many are filled, and any slots left over are cleared.
 			for (int i = 0; i < cardFusion.material_card_template_id.Length; i++) {
 				if (cardFusion.material_card_template_id [i] != 0 && j < MaterialSlots.Length) {
-					MaterialSlots [i].Refresh (cardFusion.material_card_template_id [i], cardInfo.born_star);
+					MaterialSlots [j].Refresh (cardFusion.material_card_template_id [i], cardInfo.born_star);
 					j++;
 				}
+			}
+			for (; j < MaterialSlots.Length; j++) {
+				MaterialSlots [j].Refresh (0, 0);
 			}
 			if (MaterialNotEnough ()) {
 				FusionBtn.gameObject.SetActive (false);
