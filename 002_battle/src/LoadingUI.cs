@@ -130,7 +130,7 @@ public class LoadingUI : MonoBehaviour
                     List<Card> card4_5StarAwakenList = new List<Card>();
                     foreach (KeyValuePair<int, Card> n in DbcManager.Card)
                     {
-                        if (n.Value.born_star >= 4 && n.Value.awakened_data.can_be_collected) // 4星或5星卡，并且可以图鉴
+                        if (n.Value.born_star >= 4 && n.Value.awakened_data != null && n.Value.awakened_data.can_be_collected) // 4星或5星卡，并且可以图鉴
                             card4_5StarAwakenList.Add(n.Value);
                     }
 

@@ -104,7 +104,8 @@ public class PanelCollectionPage : PanelNormal
         CardAvatar.SetNativeSize();
 
         // 设置觉醒复选框
-        if (!card.normal_data.can_be_collected || !card.awakened_data.can_be_collected)
+        if (card.normal_data == null || card.awakened_data == null ||
+            !card.normal_data.can_be_collected || !card.awakened_data.can_be_collected)
         {
             AwakenedBtn.gameObject.SetActive(false);
             AwakenSlot.TemplateId = 0;
