@@ -436,6 +436,7 @@ using System;
                 else
                 {
                     slot.SlotToggle.isOn = true;
+                    slot.SlotToggle.isLocked = false;
                 }
 
                 // Add Listener
@@ -505,6 +506,7 @@ using System;
                 else
                 {
                     slot.SlotToggle.isOn = true;
+                    slot.SlotToggle.isLocked = false;
                 }
 
                 // Add Listener

@@ -259,6 +259,7 @@ public class PanelFormationGuildBattle : PanelNormal
 				// 该卡以上阵
 				slot.Refresh(mWaitCardFormationInfoList[index].CardInfo, false);
 				slot.SlotToggle.isOn = true;
+				slot.SlotToggle.isLocked = false;
 			}
 
 			// Listeners are added after isOn and isLocked are set, so these assignments do not

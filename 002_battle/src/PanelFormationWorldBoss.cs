@@ -168,6 +168,7 @@ public class PanelFormationWorldBoss : PanelNormal {
 			}
 			else {
 				slot.Refresh(mWaitCardFormationInfoList[index].CardInfo, false);
+				slot.SlotToggle.isLocked = false;
 				slot.SlotToggle.isOn = true;
 			}
 			slot.SlotToggle.onValueChanged.AddListener(OnWaitCardSlotChanged);

@@ -115,6 +115,7 @@ public class TableGuildBattleInfoPlaceDefense : PanelTable
             else
             {
                 waitCardCell.SlotToggle.isOn = true;
+                waitCardCell.SlotToggle.isLocked = false;
             }
 
             waitCardCell.SlotToggle.onValueChanged.AddListener(OnWaitCardSlotChanged);
