@@ -62,23 +62,26 @@ public class PanelGuildBattleAttack : PanelSheetPopupLarge
 	{
 		this.data = userId;
 		
-		// tUserInfo is read here before the null check further down, so a missing building would
-		// fail at this line, not at that check.
+		// When tUserInfo is missing the member details stay blank and the null check further down
+		// locks the button.
 		GuildBattleBuildingInfo tUserInfo = ServerMessageHandler.GetGuildBattleBuildingInfo(userId);
-		this.UserName.text = tUserInfo.UserName;
-		this.UserLevel.text = "Lv."+tUserInfo.UserLevel;
-		this.ArenaLevelSlot.gameObject.SetActive(true);
-		// Arena level 0 is shown as iron with number 0 rather than being passed to
-		// GetArenaLevelType.
-		if(tUserInfo.UserArenaLevel == 0)
+		if(tUserInfo != null)
 		{
-			this.ArenaLevelSlot.Refresh(garravex.ArenaLevelType.iron, 0);
-		}
-		else
-		{
-			int tArenaNumber;
-	        garravex.ArenaLevelType tArenaLevelType = common.Logic.GetArenaLevelType(tUserInfo.UserArenaLevel, out tArenaNumber);
-			this.ArenaLevelSlot.Refresh(tArenaLevelType, tArenaNumber);
+			this.UserName.text = tUserInfo.UserName;
+			this.UserLevel.text = "Lv."+tUserInfo.UserLevel;
+			this.ArenaLevelSlot.gameObject.SetActive(true);
+			// Arena level 0 is shown as iron with number 0 rather than being passed to
+			// GetArenaLevelType.
+			if(tUserInfo.UserArenaLevel == 0)
+			{
+				this.ArenaLevelSlot.Refresh(garravex.ArenaLevelType.iron, 0);
+			}
+			else
+			{
+				int tArenaNumber;
+		        garravex.ArenaLevelType tArenaLevelType = common.Logic.GetArenaLevelType(tUserInfo.UserArenaLevel, out tArenaNumber);
+				this.ArenaLevelSlot.Refresh(tArenaLevelType, tArenaNumber);
+			}
 		}
 		
 		// Attacking needs the player to have joined this fight and the target to exist, not to
