@@ -11,9 +11,9 @@ public abstract class PanelSheetPopupLittle : PanelSheet, IAnimation
     protected override void OnClose()
     {
         Animator animator = GetAnimator();
-        // Destroys at once unless an animator exists and its "close" parameter already reads true;
+        // Destroys at once unless an animator exists and has a "close" trigger parameter;
         // only then is the trigger set and destruction left to OnQuitAnimation.
-        if (null == animator || !animator.GetBool("close"))
+        if (null == animator || !System.Array.Exists(animator.parameters, p => p.name == "close" && p.type == AnimatorControllerParameterType.Trigger))
         {
             Destroy(gameObject);
         }

@@ -19,6 +19,13 @@ namespace UnityEngine {
         internal Dictionary<string, bool> m_Shows = new Dictionary<string, bool>();
     }
 
+    public enum AnimatorControllerParameterType { Trigger = 9 }
+
+    public class AnimatorControllerParameter {
+        public string name { get; set; }
+        public AnimatorControllerParameterType type { get; set; }
+    }
+
     public class AnimationEvent {
         public string functionName { get; set; }
     }
@@ -75,6 +82,9 @@ namespace UnityEngine {
                     foreach (AnimationEvent e in clip.events) gameObject.SendMessage(e.functionName);
                 }
         }
+        // Each clip's trigger (named like the clip) is a parameter of the controller.
+        public AnimatorControllerParameter[] parameters => System.Array.ConvertAll(runtimeAnimatorController?.animationClips ?? new AnimationClip[0],
+            clip => new AnimatorControllerParameter { name = clip.name, type = AnimatorControllerParameterType.Trigger });
         public void ResetTrigger(string name) { m_Triggers[name] = false; }
         public bool GetBool(string name) { bool v; return m_Triggers.TryGetValue(name, out v) && v; }
     }
