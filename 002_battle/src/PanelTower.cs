@@ -164,9 +164,10 @@ public class PanelTower : PanelPopupLarge
         {
             return;
         }
-        // GetRange needs a full ten stages from index*10; a last group with fewer than ten stages
-        // would make this throw.
-        List<TowerBattle> range = (mCurrentDbcTowerBattle.GetRange(index * StageCountPerGroup, StageCountPerGroup));
+        // GetRange takes up to ten stages from index*10; a last group with fewer than ten stages
+        // takes only the stages that remain.
+        int start = index * StageCountPerGroup;
+        List<TowerBattle> range = (mCurrentDbcTowerBattle.GetRange(start, Mathf.Min(StageCountPerGroup, mCurrentDbcTowerBattle.Count - start)));
 
         TowerStageBar s = cell as TowerStageBar;
         s.Refresh(range);
