@@ -961,6 +961,7 @@ using System;
 
             this.mWaitScrollOptimizer.UpdateCell();
             this.AidScrollCellUpdate();
+            this.RefreshLeaderSpellDesc();
 
 			SeManager.Play(Data.PlayerDataMgr.Config.SeUIButton02);
         }

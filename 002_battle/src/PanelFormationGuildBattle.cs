@@ -678,6 +678,7 @@ public class PanelFormationGuildBattle : PanelNormal
 		dragSlot.IsActive = false;
 		dragSlot.gameObject.SetActive(false);
 		mScrollOptimizer.UpdateCell();
+		RefreshLeaderSpellDesc();
 
 		SeManager.Play(Data.PlayerDataMgr.Config.SeUIButton02);
 	}

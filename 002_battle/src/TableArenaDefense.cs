@@ -54,6 +54,7 @@ public class TableArenaDefense : PanelTable
     {
         RefreshFormation();
         mScrollOptimizer.UpdateCell();
+        RefreshLeaderSpellDesc();
     }
 
     private void OnSetArenaDefense(pb.arena.S_SET_DEFENSE msg)
@@ -116,6 +117,7 @@ public class TableArenaDefense : PanelTable
         else
         {
             slot.SlotToggle.isOn = true;
+            slot.SlotToggle.isLocked = false;
         }
         
         slot.SlotToggle.onValueChanged.AddListener(OnWaitCardSlotChanged);
@@ -397,6 +399,7 @@ public class TableArenaDefense : PanelTable
         dragSlot.IsActive = false;
         dragSlot.gameObject.SetActive(false);
         mScrollOptimizer.UpdateCell();
+        RefreshLeaderSpellDesc();
         SeManager.Play(Data.PlayerDataMgr.Config.SeUIButton02);
     }
 

@@ -55,6 +55,7 @@ public class TableGuildBattleInfoPlaceDefense : PanelTable
         RefreshFormation();
 
         mScrollOptimizer.UpdateCell();
+        RefreshLeaderSpellDesc();
     }
 
     /// <summary>
@@ -417,6 +418,7 @@ public class TableGuildBattleInfoPlaceDefense : PanelTable
         dragSlot.gameObject.SetActive(false);
 
         mScrollOptimizer.UpdateCell();
+        RefreshLeaderSpellDesc();
 
         SeManager.Play(PlayerDataMgr.Config.SeUIButton02);
     }
