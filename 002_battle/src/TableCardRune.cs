@@ -796,10 +796,12 @@ public class TableCardRune : PanelTable
         else
         {
             Dictionary<int, RuneInfo> id2RuneInfo;
-            // The lookup uses mSelectedRuneType even when the bag was opened by prefix. If the
-            // rune's id is not found under that type, the detail closes and the selection resets.
-            if (!PlayerDataMgr.User.RuneType2RuneInfoList.TryGetValue(mSelectedRuneType, out id2RuneInfo)
-                || !id2RuneInfo.ContainsKey(mSelectedBagRuneId))
+            // The lookup uses mSelectedRuneType for a type bag and every bucket for a prefix bag. If
+            // the rune's id is not found, the detail closes and the selection resets.
+            if (mSelectedRuneType != commdef.RUNE_TYPE.RUNE_NONE
+                ? (!PlayerDataMgr.User.RuneType2RuneInfoList.TryGetValue(mSelectedRuneType, out id2RuneInfo)
+                    || !id2RuneInfo.ContainsKey(mSelectedBagRuneId))
+                : !HasBagRune(mSelectedBagRuneId))
             {
                 mSelectedBagRuneId = 0;
                 BagRuneDetail.gameObject.SetActive(false);
@@ -821,6 +823,15 @@ public class TableCardRune : PanelTable
             runeCount += keyValue.Value.Count;
         }
         return runeCount;
+    }
+
+    private bool HasBagRune(int runeId)
+    {
+        foreach (KeyValuePair<commdef.RUNE_TYPE, Dictionary<int, RuneInfo>> keyValue in PlayerDataMgr.User.RuneType2RuneInfoList)
+        {
+            if (keyValue.Value.ContainsKey(runeId)) { return true; }
+        }
+        return false;
     }
 
     private void ClearRuneNewByType(commdef.RUNE_TYPE runeType)
