@@ -219,6 +219,10 @@ public class TableCardSpell : PanelTable
                 {
                     var spellSlotGameObject = Instantiate(spellSlotPrefab) as GameObject;
                     spellSlotGameObject.transform.SetParent(SpellSlotLayoutGroup.transform);
+                    if (null != mLeaderSpellSlot)
+                    {
+                        mLeaderSpellSlot.transform.SetAsLastSibling();
+                    }
                     spellSlotGameObject.transform.localScale = scale;
 
                     var spellSlot = spellSlotGameObject.GetComponent<SpellSlot>();
