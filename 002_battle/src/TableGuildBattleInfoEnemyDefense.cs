@@ -54,9 +54,8 @@ public class TableGuildBattleInfoEnemyDefense : PanelTable
             }
             else
             {
-                // IsActive stays false even when a card is shown, so the leader lookup below never
-                // finds an active slot and both rounds show the no-buff text.
-                mFormationSlotList[i].IsActive = false;
+                // A slot that shows a card is marked active, so the leader lookup below can find it.
+                mFormationSlotList[i].IsActive = true;
                 mFormationSlotList[i].gameObject.SetActive(true);
                 mFormationSlotList[i].Refresh(rivalCard);
             }
