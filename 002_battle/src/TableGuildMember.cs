@@ -181,8 +181,11 @@ public class TableGuildMember : PanelTable
         }
 
         GuildInfo.MemberInfo selfInfo;
-        // The TryGetValue result is ignored; selfInfo is used as found.
-        Data.PlayerDataMgr.User.GuildInfo.UserId2MemberInfo.TryGetValue(Data.PlayerDataMgr.User.Id, out selfInfo);
+        // Without the player's own entry there is no position to manage from.
+        if (!Data.PlayerDataMgr.User.GuildInfo.UserId2MemberInfo.TryGetValue(Data.PlayerDataMgr.User.Id, out selfInfo))
+        {
+            return false;
+        }
         var position = selfInfo.Position;
         if ((position != commdef.GUILD_POSITION.GP_LEADER) && (position != commdef.GUILD_POSITION.GP_VICE_LEADER))
         {
