@@ -118,6 +118,7 @@ PanelTable
             }
             else
             {
+                mLeaderSpellSlot.transform.SetAsLastSibling();
                 mLeaderSpellSlot.Refresh(conf_data.leader_spell_id);
                 if(0 == mSpellId)
                 {
