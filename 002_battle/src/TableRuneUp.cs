@@ -136,7 +136,7 @@ public class TableRuneUp : PanelTable
 
         // The index is range-checked against the rune's own list, so an out-of-range index from
         // the server shows nothing rather than throwing.
-        if (pbAttrUp != null && pbAttrUp.is_new_attrSpecified && pbAttrUp.attr_index >= 0 && runeInfo.Data.ExtraAttrList != null && pbAttrUp.attr_index < runeInfo.Data.ExtraAttrList.Count)
+        if (pbAttrUp != null && pbAttrUp.is_new_attrSpecified && pbAttrUp.is_new_attr && pbAttrUp.attr_index >= 0 && runeInfo.Data.ExtraAttrList != null && pbAttrUp.attr_index < runeInfo.Data.ExtraAttrList.Count)
         {
             RuneData.Attr attr = runeInfo.Data.ExtraAttrList[pbAttrUp.attr_index];
 
