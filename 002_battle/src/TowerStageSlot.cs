@@ -91,9 +91,9 @@ public class TowerStageSlot : MonoBehaviour
         // later ones are locked.
         if (progress.Progress > mDbcTowerBattle.stage - 1)
         {
-            // The built name must equal a button object's name exactly; no button name shown here
-            // ends in "Passed", so no button matches it.
-            btnName += "Passed";
+            // The built name must equal a button object's name exactly; cleared stage buttons
+            // end in "Cleared".
+            btnName += "Cleared";
             StageNumber.gameObject.SetActive(true);
             StageNumber.Refresh("Prefab/Icon/Common", "card_level_digital", mDbcTowerBattle.stage);
         }
