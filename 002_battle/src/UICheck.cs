@@ -46,7 +46,7 @@ public class UICheck : MonoBehaviour
     {
         // Setting this through the property moves the check into the new group; assigning the
         // field leaves registration untouched.
-        set { m_Group = value; SetToggleGroup(m_Group, true); }
+        set { SetToggleGroup(value, true); }
     }
 
     public object data
