@@ -920,10 +920,11 @@ namespace battle
         /// </summary>
         private void OnGemDrag(int src, int dst)
         {
-            // Adjacency by index difference also accepts the last cell of one row and the first of
-            // the next (difference of 1), which are not neighbours on the board.
-            if (src == dst - 1 ||
-                src == dst + 1 ||
+            // A difference of 1 counts only within one row, so the last cell of a row and the
+            // first of the next are not taken as neighbours.
+            if (((src == dst - 1 ||
+                  src == dst + 1) &&
+                 src / mBattle.BattleUI.GemMatrixSize == dst / mBattle.BattleUI.GemMatrixSize) ||
                 src == dst - mBattle.BattleUI.GemMatrixSize ||
                 src == dst + mBattle.BattleUI.GemMatrixSize)
             {
@@ -972,8 +973,9 @@ namespace battle
                 gemSlot.AnimatorCtrl.Play("idle", 0, 0);
                 mSelectedGemPosition = -1;
             }
-            else if (position == mSelectedGemPosition - 1 ||
-                     position == mSelectedGemPosition + 1 ||
+            else if (((position == mSelectedGemPosition - 1 ||
+                       position == mSelectedGemPosition + 1) &&
+                      row == mSelectedGemPosition / gemMatrixSize) ||
                      position == mSelectedGemPosition - gemMatrixSize ||
                      position == mSelectedGemPosition + gemMatrixSize)
             {
