@@ -38,6 +38,12 @@ namespace battle
             {
                 Debug.LogErrorFormat("交换宝石，目标位置已空：[{0},{1}]", x2, y2);
             }
+            if (null == src || null == dst)
+            {
+                Data.BattleDataMgr.IsExchanged = false;
+                mBattle.ExecuteNextBattleAction();
+                return;
+            }
 
             // IsExchanged is set by MoveGem after the local move was already animated. The flag is
             // cleared here so the next swap is not treated the same way.
