@@ -21,9 +21,6 @@ namespace battle
             // Adds this segment's elapsed time to the running total, so time from earlier segments
             // of the same battle is kept.
             BattleDataMgr.BattleSeconds += (int)(PlayerDataMgr.GetUtcNow() - BattleDataMgr.BattleStartTime);
-            // Reads Settlement here, so Settlement must already be set when this procedure begins,
-            // even though OnUpdate still polls it.
-            mBattleBestTime = SendBattleBestTime();
         }
 
         protected override void OnStop()
@@ -36,6 +33,7 @@ namespace battle
             // stays active.
             if (BattleDataMgr.Settlement != null)
             {
+                mBattleBestTime = SendBattleBestTime();
                 mBattle.SwitchProcedure(new BattleProcedureSettling(mBattle, mBattleBestTime));
             }
         }
