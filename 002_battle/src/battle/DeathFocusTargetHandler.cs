@@ -111,9 +111,9 @@ namespace battle
             if (Data.BattleDataMgr.FocusTargetId != 0)
             {
                 var target = mBattle.GetUnit(Data.BattleDataMgr.FocusTargetId);
-                // GetUnit's result is not null-checked here, unlike the dungeon handler. A focus
-                // on an ally is also cleared.
-                if (target.IsAlly || target.IsDead)
+                // A focus on a unit that GetUnit cannot find is cleared, as is a focus
+                // on an ally.
+                if (target == null || target.IsAlly || target.IsDead)
                 {
                     Data.BattleDataMgr.FocusTargetId = 0;
                 }
