@@ -116,6 +116,10 @@ namespace battle
                     middle = middle + (Vector2)item.transform.position;
                 }
             }
+            if (validList.Count == 0)
+            {
+                return middle;
+            }
             // This divides by every slot in the match, empty ones too, so with gaps the midpoint
             // is pulled toward the origin.
             middle = middle / matchGem.SlotList.Count;
