@@ -293,8 +293,8 @@ namespace battle
             {
                 UnitSpell spell = v.Value;
                 garravex.Spell dbcSpell = DbcManager.GetSpell(spell.Id);
-                // Assumes every held spell id is in the table; a missing one throws here.
-                if(dbcSpell.show_on_card)
+                // A held spell id missing from the table is not shown.
+                if(null != dbcSpell && dbcSpell.show_on_card)
                 {
                     list.Add(spell);
                 }
