@@ -136,6 +136,15 @@ public class JobsBattleTests
         GameFixture.RunUntil(() => true);
         Assert.Equal(before, a.ManaType);
 
+        // a row's last gem and the next row's first are no neighbours: a tap on each moves the selection, a drag
+        // from one to the other does nothing, and the turn still waits
+        GemSlot last = ui.GemArray[ui.GemMatrixSize - 1, 0], first = ui.GemArray[0, 1];
+        Host.Tap(last.SlotBtn.gameObject);
+        Host.Tap(first.SlotBtn.gameObject);
+        Assert.True(ui.GemDragger.enabled);
+        Host.Drag(last.gameObject, first.gameObject);
+        Assert.True(ui.GemDragger.enabled);
+
         Host.Drag(a.gameObject, b.gameObject);
         // the swap is sent, played and answered: the turn comes back with a new board
         GameFixture.RunUntil(() => !ui.GemDragger.enabled, 10f);
