@@ -78,6 +78,34 @@ public class JobsCardTests
     }
 
     [Fact]
+    public void CardBag_ExpandedAsTiles_TheListShowsTheNewPlaces()
+    {
+        // A full bag seen as tiles, expanded from its expand cell.
+        lock (World) Dev.bag_capacity = Dev.card_in_bag.Count;
+        GameFixture.EnterCity();
+        GamePrefs.SaveCardView(CardView.tile);
+        try
+        {
+            GameFixture.TapWhen("CardBtn/MainBtn");
+            GameFixture.TapWhen("TileBagGridLayout/m_Content/CardBagSlot(Clone)/ExpandBtn");
+            GameFixture.TapWhen("PanelBagExpand(Clone)/GoldExpandBtn");
+            // the tiles show the new places after the cards
+            GameFixture.RunUntil(() => Host.Find("TileBagGridLayout").GetComponentsInChildren<CardBagSlot>().Any(c => c.EmptyBtn.gameObject.activeSelf));
+            Assert.Equal(Dev.card_in_bag.Count + 5, Data.PlayerDataMgr.User.BaseAttr.BagCapacity);
+            // switched to the list, they follow the cards there too
+            Host.Tap("ViewToggle/m_UncheckBtn");
+            GameFixture.Frames();
+            Assert.Contains(Host.Find("ListBagGridLayout").GetComponentsInChildren<CardBagSlot>(), c => c.EmptyBtn.gameObject.activeSelf);
+            Host.Tap("PanelCard(Clone)/CloseBtn");
+            GameFixture.RunUntil(() => GameFixture.Active("PanelCard(Clone)") == null);
+        }
+        finally
+        {
+            GamePrefs.SaveCardView(CardView.tile);
+        }
+    }
+
+    [Fact]
     public void Summon_FullBag_OffersExpandAndExpands()
     {
         int capacity;
