@@ -344,6 +344,34 @@ public class JobsRuneTests
     }
 
     [Fact]
+    public void Rune27_PowerUpARuneOfAPrefixBag_ItsDetailStaysAtTheNewLevel()
+    {
+        Fresh();
+        pb.common.Rune rune = BagRune(commdef.RUNE_SLOT.RS_1, 1, 0);
+        lock (World) rune.data.rune_prefix = new pb.common.RunePrefixData { prefix = commdef.RUNE_PREFIX.RP_ADVANTAGE };
+        GameFixture.EnterCity();
+        OpenRuneTab(Dev.main_card_id);
+        // the bags by prefix: the rune's prefix, then the rune's cell in it
+        Host.Tap("TableCardRune(Clone)/RunePrefixToggle");
+        CardRunePrefixSlot prefix = null;
+        GameFixture.RunUntil(() => (prefix = Cell<CardRunePrefixSlot>("RunePrefixSlotParent", s => s.RunePrefix == commdef.RUNE_PREFIX.RP_ADVANTAGE)) != null);
+        Host.Tap(prefix.SlotBtn.gameObject);
+        RuneBagSlot cell = null;
+        GameFixture.RunUntil(() => (cell = Cell<RuneBagSlot>("RunePrefixBagGridLayout/m_Content", s => s.RuneId == rune.id)) != null);
+        Host.Tap(cell.SlotToggle.uncheckBtn.gameObject);
+        GameFixture.RunUntil(() => GameFixture.Text("BagRuneDetail/RuneName") == Name(rune));
+        Host.Tap("BagRuneDetail/PowerupBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("TableRuneUp(Clone)/RuneUpBtn") != null);
+        RuneUp("RuneUpBtn", rune, 0);
+        // the power-up closed, the rune's detail shows it again, one level up
+        Host.Tap("PanelRuneUp(Clone)/CloseBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelRuneUp(Clone)") == null);
+        GameFixture.Frames();
+        Assert.Equal(Name(rune), GameFixture.Text("BagRuneDetail/RuneName"));
+        CloseCard();
+    }
+
+    [Fact]
     public void Rune27_PowerUpAnEngravedRune_PastPlus8AnExtraAttributeAppears()
     {
         Fresh();
