@@ -118,6 +118,10 @@ public class JobsGuildBattleTests
 
         // attack the building: its panel, the formation, an auto battle
         Host.Tap(Building(enemy).transform.Find("m_CheckBtn").gameObject);
+        // the building's defense: each round's leader (its first card) gives its buff, a 3-star's and a 5-star's
+        GameFixture.RunUntil(() => GameFixture.Active("TableGuildBattleInfoEnemyDefense(Clone)/FormationSlotRound2Parent0/GuildBattleEnemyFormationSlot(Clone)") != null);
+        Assert.Equal("Leader: attack +5%", GameFixture.Text("TableGuildBattleInfoEnemyDefense(Clone)/LeaderSpellDescBarRound1/LeaderSpellValidDesc"));
+        Assert.Equal("Leader: attack +10%", GameFixture.Text("TableGuildBattleInfoEnemyDefense(Clone)/LeaderSpellDescBarRound2/LeaderSpellValidDesc"));
         GameFixture.TapWhen("PanelGuildBattleAttack(Clone)/BattleBtn");
         // one card in the first round only: the formation wants a card in each round
         string wait = "FormationWaitCardSlot(Clone)/SlotToggle/m_UncheckBtn#0";
