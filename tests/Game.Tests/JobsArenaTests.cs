@@ -44,6 +44,16 @@ public class JobsArenaTests
         Assert.Equal(slots, Enumerable.Range(0, slots + 1).Count(i => GameFixture.Active("TableArenaDefense(Clone)/FormationSlotParents" + i) != null));
         Assert.Equal(before, Enumerable.Range(0, slots).Count(i => GameFixture.Active("TableArenaDefense(Clone)/FormationSlotParents" + i + "/FormationCardSlot(Clone)") != null));
 
+        // the leader dragged off the lineup: no buff; another tab and back: the saved lineup and its leader's buff again
+        string buff = "TableArenaDefense(Clone)/LeaderSpellDescBar/LeaderSpellValidDesc";
+        string leaderBuff = GameFixture.Text(buff);
+        Assert.NotNull(leaderBuff);
+        Host.Drag("TableArenaDefense(Clone)/FormationSlotParents0", "TableArenaDefense(Clone)/SettingBtn");
+        Assert.Equal(GameFixture.Ui(garravex.UIText.text_no_buff), GameFixture.Text("TableArenaDefense(Clone)/LeaderSpellDescBar/LeaderSpellInvalidDesc"));
+        Tab("PanelArena(Clone)", 0);
+        Tab("PanelArena(Clone)", 3);
+        Assert.Equal(leaderBuff, GameFixture.Text(buff));
+
         // every card taken out: the tab's own check
         for (int i = 0; i < before; i++) GameFixture.TapWhen(wait + "#0");
         Host.Tap("TableArenaDefense(Clone)/SettingBtn");
