@@ -128,6 +128,12 @@ public class JobsDungeonTests
         TapThroughEnd("BattleAgainTower/StopBtn");
         GameFixture.TapWhen("BattleAgainTower/StopBtn");
         GameFixture.RunUntil(() => GameFixture.Active("BattleUI") == null, 30f);
+
+        // back on the tower the cleared floor keeps its button, and it opens that floor's formation again
+        GameFixture.RunUntil(() => GameFixture.Active("PanelTower(Clone)/RefreshTime") != null, 30f);
+        GameFixture.Frames();
+        GameFixture.TapWhen("StageNormalClearedBtn");
+        GameFixture.RunUntil(() => GameFixture.Active("PanelFormationTower(Clone)/BattleBtn") != null);
     }
     [Fact]
     public void SecretTicketOpensASecretWhoseBattleIsWon()
