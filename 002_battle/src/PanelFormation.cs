@@ -605,8 +605,8 @@ using System;
         }
 
         /// <summary>
-        /// Only active slots are sent into battle. An aid slot's CardInfo is expected to be null,
-        /// so reading CardInfo.Id here relies on how FormationCardSlot stores aid slots.
+        /// Only active slots are sent into battle. An aid slot holds the aid card's CardInfo, whose
+        /// Id is 0; the aid itself goes by AidId.
         /// </summary>
         protected List<FormationInfo>
         BuildFormationForEnterBattle()

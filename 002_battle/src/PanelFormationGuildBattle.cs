@@ -673,8 +673,8 @@ public class PanelFormationGuildBattle : PanelNormal
 	// 拖动停止事件
 	private void OnDragEnd(FormationCardSlot dragSlot)
 	{
-		// Ending a drag first clears the source slot. A drop onto a slot then restores it or swaps
-		// it in OnDropFormationCard.
+		// A drag released outside any card slot clears the source slot. A release over a slot goes
+		// to OnDropFormationCard instead, which shows it again or swaps it.
 		dragSlot.IsActive = false;
 		dragSlot.gameObject.SetActive(false);
 		mScrollOptimizer.UpdateCell();

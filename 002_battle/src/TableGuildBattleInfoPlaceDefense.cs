@@ -409,8 +409,8 @@ public class TableGuildBattleInfoPlaceDefense : PanelTable
     }
 
     /// <summary>
-    /// The dragged slot is emptied at drag end; the drop handler shows it again when the card is
-    /// dropped back where it started.
+    /// The dragged slot is emptied when the drag ends outside any card slot; a release over a slot
+    /// goes to the drop handler instead, which shows it again when it is the card's own.
     /// </summary>
     private void OnDragEnd(FormationCardSlot dragSlot)
     {
@@ -431,7 +431,7 @@ public class TableGuildBattleInfoPlaceDefense : PanelTable
     {
         SeManager.Play(PlayerDataMgr.Config.SeUIButton03);
 
-        // Dropping on the card's own slot only shows it again, since the drag end hid it.
+        // Dropping on the card's own slot only shows it again, since the drag begin hid it.
         if (dstRoundId == srcSlot.RoundId && dstPositionNumber == srcSlot.PositionNumber)
         {
             srcSlot.gameObject.SetActive(true);
