@@ -135,8 +135,8 @@ public class TableCardSpell : PanelTable
         {
             if (null != mLeaderSpellSlot)
             {
-                // The reference is not set to null here, so a later card with a leader spell takes
-                // the Refresh branch on a destroyed object.
+                // The reference is not set to null here. Unity's overloaded null check treats the
+                // destroyed object as null, so a later card with a leader spell builds a new slot.
                 Destroy(mLeaderSpellSlot.gameObject);
             }
         }
