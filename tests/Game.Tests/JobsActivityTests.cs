@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 19 (row 37): what the open activities change elsewhere — free tower and dungeons, double gold, the online
+// What the open activities change elsewhere — free tower and dungeons, double gold, the online
 // energy present — against the stand-in server.
 [Collection("session")]
 public class JobsActivityTests

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 16: the arena (the defense team, ranks and weekly rewards) and the world boss,
+// The arena (the defense team, ranks and weekly rewards) and the world boss,
 // against the stand-in server.
 [Collection("session")]
 public class JobsArenaTests

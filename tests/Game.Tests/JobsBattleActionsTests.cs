@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Issue 13 (remainder): in battle, casting a spell at a chosen target, pause and give up, revive and not revive,
+// In battle, casting a spell at a chosen target, pause and give up, revive and not revive,
 // and the arena's weekly settlement breaking off an arena battle, against the stand-in server.
 [Collection("session")]
 public class JobsBattleActionsTests

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 13 (rows 5, 7, 8): the hero dungeon battle, the battle end's chain (chest loot, chapter-clear reward,
+// The hero dungeon battle, the battle end's chain (chest loot, chapter-clear reward,
 // battle again) and the dungeon's card-used list after a won floor, against the stand-in server.
 [Collection("session")]
 public class JobsBattleEndTests

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Issue 13: chapter, dungeon, secret and tower battles, the battle itself and the battle end's chain,
+// Chapter, dungeon, secret and tower battles, the battle itself and the battle end's chain,
 // against the stand-in server.
 [Collection("session")]
 public class JobsBattleTests

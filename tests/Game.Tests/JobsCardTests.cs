@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 14: the card bag (details, lock, main card, expand), summon, scroll fusion and storage, driven from the city's
+// The card bag (details, lock, main card, expand), summon, scroll fusion and storage, driven from the city's
 // buttons as a player does. A test gives the dev player, on the server, the card it needs before logging in.
 [Collection("session")]
 public class JobsCardTests

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 13 (rows 6, 8, 9): dungeon with its chest's rune or essence and secret ticket, secret dungeon with its tickets,
+// Dungeon with its chest's rune or essence and secret ticket, secret dungeon with its tickets,
 // tower, against the stand-in server.
 [Collection("session")]
 public class JobsDungeonTests

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Issue 17 row 19: guild battle (enrol and auto-renew, members, open, defense, attacking a building, logs and records,
+// Guild battle (enrol and auto-renew, members, open, defense, attacking a building, logs and records,
 // history rank, surrender and declare win, the open/end/weekly notices and the weekly reward), against the stand-in server.
 [Collection("session")]
 public class JobsGuildBattleTests

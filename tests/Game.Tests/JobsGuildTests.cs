@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Issue 17: guild (browse, search, apply, make; requests, members, positions, quit, disband, introduction and notice,
+// Guild (browse, search, apply, make; requests, members, positions, quit, disband, introduction and notice,
 // aid cards), guild shop and tech, guild battle, against the stand-in server.
 [Collection("session")]
 public class JobsGuildTests

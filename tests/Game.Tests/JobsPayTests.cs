@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Issue 18 row 32: the pay shop and the gift panels. The game sells through the store only on a mac player here
+// The pay shop and the gift panels. The game sells through the store only on a mac player here
 // (UNITY_PLATFORM=OSXPlayer), whose store stand-in declines every payment; pay shop and pay activity state is what
 // the server pushes.
 [Collection("session")]

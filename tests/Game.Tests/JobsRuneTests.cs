@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 15: runes — engrave, replace, remove (gold, or free in the activity), sell (rune bag; battle loot in
+// Runes — engrave, replace, remove (gold, or free in the activity), sell (rune bag; battle loot in
 // JobsDungeonTests); power up ×1 / ×10 of a bag, bag card and storage card rune; prefix transform. Each test gives the dev player, on the server,
 // the runes it needs (blade runes, whose bag the rune tab lists), then logs in and drives the card sheet's rune tab.
 [Collection("session")]

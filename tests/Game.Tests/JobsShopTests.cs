@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 18: the magic, glory, diamond and pay shops (jobs.md rows 29-32), from the city's shop button, against the
+// The magic, glory, diamond and pay shops, from the city's shop button, against the
 // stand-in server. A pay shop purchase stops at the game's own check that the device has a store (the Player is a
 // desktop one), before the store stand-in.
 [Collection("session")]

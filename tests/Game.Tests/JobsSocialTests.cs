@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 19: daily quests and achievements, the inbox (mail, notices, the double-exp item), chat (channels, guild chat,
+// Daily quests and achievements, the inbox (mail, notices, the double-exp item), chat (channels, guild chat,
 // GM lines, blocking, the player card), another player's detail, activities, collection and essences, and the newbie
 // guide, against the stand-in server.
 [Collection("session")]

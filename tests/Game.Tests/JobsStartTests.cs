@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Issue 12: start-up checks, log-in, new account, city popups, settings, reset, status, system notices and the GM console,
+// Start-up checks, log-in, new account, city popups, settings, reset, status, system notices and the GM console,
 // against the stand-in server.
 [Collection("session")]
 public class JobsStartTests

@@ -69,7 +69,7 @@ public class ServerMessageHandlerTests : IDisposable
         return new pb.common.Card { id = id, template_id = templateId, star = 3, level = level };
     }
 
-    // issue 6: the city shows the name, level, gold and diamond, and the bag lists the cards, from S_INIT_DATA.
+    // The city shows the name, level, gold and diamond, and the bag lists the cards, from S_INIT_DATA.
     [Fact]
     public void InitDataFillsWhatTheCityShows()
     {
@@ -89,7 +89,7 @@ public class ServerMessageHandlerTests : IDisposable
         Assert.Equal(5, user.CardId2BagCardInfo[501].Level);
     }
 
-    // issue 6: CARD_S_UPDATE replaces the card's bag entry; CARD_S_DEL removes it.
+    // CARD_S_UPDATE replaces the card's bag entry; CARD_S_DEL removes it.
     [Fact]
     public void CardUpdateReplacesAndCardDelRemovesTheBagEntry()
     {
@@ -112,7 +112,7 @@ public class ServerMessageHandlerTests : IDisposable
         Assert.True(bag.ContainsKey(501));
     }
 
-    // issue 7: BATTLE_S_BATTLE_START becomes the battle's type, id, layouts and the stage unit lists; the own card's
+    // BATTLE_S_BATTLE_START becomes the battle's type, id, layouts and the stage unit lists; the own card's
     // unit takes its template/level from the bag.
     [Fact]
     public void BattleStartBuildsTheStageUnitsTheBattleReads()
@@ -157,7 +157,7 @@ public class ServerMessageHandlerTests : IDisposable
         Assert.Equal(SceneType.battle, SceneLoader.AsyncLoadScene);
     }
 
-    // issue 7: BATTLE_S_BATTLE_END fills the settlement the battle-end panels read.
+    // BATTLE_S_BATTLE_END fills the settlement the battle-end panels read.
     [Fact]
     public void BattleEndFillsTheSettlement()
     {
@@ -172,7 +172,7 @@ public class ServerMessageHandlerTests : IDisposable
         Assert.Equal(5, settlement.LootDiamond);
     }
 
-    // issue 8: entering a guild fills the guild and its members; leaving clears them (Id 0 = no guild).
+    // Entering a guild fills the guild and its members; leaving clears them (Id 0 = no guild).
     [Fact]
     public void EnterAndLeaveGuildChangeWhatTheGuildPanelReads()
     {
@@ -197,7 +197,7 @@ public class ServerMessageHandlerTests : IDisposable
         Assert.Empty(Data.PlayerDataMgr.User.GuildInfo.UserId2MemberInfo);
     }
 
-    // issue 8: a magic shop update replaces the bought slot and leaves the others.
+    // A magic shop update replaces the bought slot and leaves the others.
     [Fact]
     public void MagicShopUpdateReplacesItsSlot()
     {

@@ -6,7 +6,7 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
-// The start (issue 9): from the title through the develop log-in to the city, against the stand-in server.
+// The start: from the title through the develop log-in to the city, against the stand-in server.
 [Collection("session")]
 public class StartTests
 {
