@@ -47,8 +47,8 @@ namespace battle
         protected override void OnStart()
         {
             base.mCaster.IsStriking = true;
-            this.mMove = new MoveLocation(((Component)base.mCaster.Card).transform);
-            this.mMove.LocalFrom = ((Component)base.mCaster.Card).transform.localPosition;
+            this.mMove = new MoveLocation(base.mCaster.Card.transform);
+            this.mMove.LocalFrom = base.mCaster.Card.transform.localPosition;
             if (base.mCaster.IsAlly)
             {
                 this.mMove.LocalTo = common.Logic.GetLocalPointByWorld(base.mCaster.Card.transform, base.mCaster.Battle.BattleUI.AllEnemyCenterStrikePoint.position, GameUI.Camera);

@@ -26,9 +26,9 @@ namespace battle
 
         protected override void OnStart()
         {
-            this.mMove = new MoveLocation(((Component) base.mCaster.Card).transform);
-            this.mMove.LocalFrom = ((Component) base.mCaster.Card).transform.localPosition;
-            Vector2 zero = (Vector2) ((Component) base.mCaster.Card).transform.localPosition;
+            this.mMove = new MoveLocation(base.mCaster.Card.transform);
+            this.mMove.LocalFrom = base.mCaster.Card.transform.localPosition;
+            Vector2 zero = base.mCaster.Card.transform.localPosition;
             // Allies move toward negative x and enemies toward positive x, so each card backs away
             // from the opposing side.
             if (base.mCaster.IsAlly)

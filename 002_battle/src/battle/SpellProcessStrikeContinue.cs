@@ -27,9 +27,9 @@ namespace battle
 
         protected override void OnStart()
         {
-            this.mMove = new MoveLocation(((Component) base.mCaster.Card).transform);
-            this.mMove.LocalFrom = ((Component) base.mCaster.Card).transform.localPosition;
-            Vector2 zero = (Vector2) ((Component) base.mCaster.Card).transform.localPosition;
+            this.mMove = new MoveLocation(base.mCaster.Card.transform);
+            this.mMove.LocalFrom = base.mCaster.Card.transform.localPosition;
+            Vector2 zero = base.mCaster.Card.transform.localPosition;
             // Same direction rule as the charge: allies back off toward negative x, enemies toward
             // positive x.
             if (base.mCaster.IsAlly)

@@ -26,8 +26,8 @@ namespace battle
 
         protected override void OnStart()
         {
-            this.mMove = new MoveLocation(((Component) base.mCaster.Card).transform);
-            this.mMove.LocalFrom =(Vector2) ((Component) base.mCaster.Card).transform.localPosition;
+            this.mMove = new MoveLocation(base.mCaster.Card.transform);
+            this.mMove.LocalFrom = base.mCaster.Card.transform.localPosition;
             // The unit whose turn it is goes back to its pushed-out turn position rather than the
             // slot origin, so the turn display stays intact.
             if (base.mCaster.UnitData.UnitId == BattleDataMgr.CurrentTurnUnitId)

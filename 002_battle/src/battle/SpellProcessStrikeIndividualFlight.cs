@@ -61,8 +61,8 @@ namespace battle
                 // The hit point is picked once at start, so the card lands on the same point where
                 // the hit effect later plays.
                 this.mHitPoint = unit.Card.RandomStrikePoint().position;
-                this.mMove = new MoveLocation(((Component)base.mCaster.Card).transform);
-                this.mMove.LocalFrom = ((Component)base.mCaster.Card).transform.localPosition;
+                this.mMove = new MoveLocation(base.mCaster.Card.transform);
+                this.mMove.LocalFrom = base.mCaster.Card.transform.localPosition;
                 this.mMove.LocalTo = common.Logic.GetLocalPointByWorld(base.mCaster.Card.transform, this.mHitPoint, GameUI.Camera);
                 if (BattleDataMgr.Config.CardStrikeFlightSpeed <= 0)
                 {
