@@ -28,18 +28,18 @@ namespace battle
         {
             this.mMove = new MoveLocation(base.mCaster.Card.transform);
             this.mMove.LocalFrom = base.mCaster.Card.transform.localPosition;
-            Vector2 zero = base.mCaster.Card.transform.localPosition;
+            Vector2 localTo = base.mCaster.Card.transform.localPosition;
             // Allies move toward negative x and enemies toward positive x, so each card backs away
             // from the opposing side.
             if (base.mCaster.IsAlly)
             {
-                zero.x -= BattleDataMgr.Config.CardStrikeChargeDistance;
+                localTo.x -= BattleDataMgr.Config.CardStrikeChargeDistance;
             }
             else
             {
-                zero.x += BattleDataMgr.Config.CardStrikeChargeDistance;
+                localTo.x += BattleDataMgr.Config.CardStrikeChargeDistance;
             }
-            this.mMove.LocalTo = zero;
+            this.mMove.LocalTo = localTo;
             // Falls back to speed 10 and logs when the configured charge speed is zero or below,
             // so the move can still finish.
             if (BattleDataMgr.Config.CardStrikeChargeSpeed <= 0)

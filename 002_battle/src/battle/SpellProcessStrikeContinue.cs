@@ -29,18 +29,18 @@ namespace battle
         {
             this.mMove = new MoveLocation(base.mCaster.Card.transform);
             this.mMove.LocalFrom = base.mCaster.Card.transform.localPosition;
-            Vector2 zero = base.mCaster.Card.transform.localPosition;
+            Vector2 localTo = base.mCaster.Card.transform.localPosition;
             // Same direction rule as the charge: allies back off toward negative x, enemies toward
             // positive x.
             if (base.mCaster.IsAlly)
             {
-                zero.x -= BattleDataMgr.Config.CardContinueStrikeBackDistance;
+                localTo.x -= BattleDataMgr.Config.CardContinueStrikeBackDistance;
             }
             else
             {
-                zero.x += BattleDataMgr.Config.CardContinueStrikeBackDistance;
+                localTo.x += BattleDataMgr.Config.CardContinueStrikeBackDistance;
             }
-            this.mMove.LocalTo = zero;
+            this.mMove.LocalTo = localTo;
             // A non-positive configured speed is replaced by 10 and logged so the move still
             // completes.
             if (BattleDataMgr.Config.CardContinueStrikeBackSpeed <= 0)
