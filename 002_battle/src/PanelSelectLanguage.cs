@@ -34,14 +34,13 @@ public class PanelSelectLanguage : PanelPopupLarge
     {
         UIToggleGroup langToggleGroup = LanguageToggleParent.GetComponent<UIToggleGroup>();
         Object langToggle = ResourceManager.Load("Prefab/City/Setting", "LanguageToggle");
-        Vector3 one = Vector3.one;
         // Only the languages from chs to eng are listed, so isLocked below is never true in this
         // loop; a locked toggle reports through OnLanguageLocked.
         for (Language i = Language.chs; i <= Language.eng; ++i)
         {
             GameObject barLanguageToggle = Instantiate(langToggle) as GameObject;
             barLanguageToggle.transform.SetParent(LanguageToggleParent);
-            barLanguageToggle.transform.localScale = one;
+            barLanguageToggle.transform.localScale = Vector3.one;
             UIToggle toggle = barLanguageToggle.GetComponent<UIToggle>();
             toggle.group = langToggleGroup;
             toggle.data = i;

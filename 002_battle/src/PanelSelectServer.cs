@@ -35,13 +35,12 @@ public class PanelSelectServer : PanelPopupLarge
     {
         UIToggleGroup serverToggleGroup = ServerToggleParent.GetComponent<UIToggleGroup>();
         Object serverToggle = ResourceManager.Load("Prefab/City/Setting", "ServerToggle");
-        Vector3 one = Vector3.one;
         // Every server id from us up to the max marker gets a toggle.
         for (ServerId serverId = ServerId.us; serverId < ServerId.max; ++serverId)
         {
             GameObject barServerToggle = Instantiate(serverToggle) as GameObject;
             barServerToggle.transform.SetParent(ServerToggleParent);
-            barServerToggle.transform.localScale = one;
+            barServerToggle.transform.localScale = Vector3.one;
             UIToggle toggle = barServerToggle.GetComponent<UIToggle>();
             toggle.group = serverToggleGroup;
             toggle.data = serverId;

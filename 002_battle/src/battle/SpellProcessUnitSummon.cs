@@ -29,8 +29,6 @@ namespace battle
             BattleFormation formation2 = DbcManager.GetBattleFormation(Data.BattleDataMgr.EnemyFormationType);
             RectTransform[] allyCardParent = base.mCaster.Battle.BattleUI.GetAllyCardParent(Data.BattleDataMgr.AllyFormationType);
             RectTransform[] enemyCardParent = base.mCaster.Battle.BattleUI.GetEnemyCardParent(Data.BattleDataMgr.EnemyFormationType);
-            Vector3 one = Vector3.one;
-            Vector2 zero = Vector2.zero;
             foreach (UnitData current in this.mUnitDataList)
             {
                 Card card = DbcManager.GetCard(current.TemplateId);
@@ -62,8 +60,8 @@ namespace battle
                 // The slot may be inactive when empty, so it is shown before the card is added.
                 transform2.gameObject.SetActive(true);
                 transform.SetParent(transform2);
-                transform.localScale = one;
-                transform.anchoredPosition = zero;
+                transform.localScale = Vector3.one;
+                transform.anchoredPosition = Vector2.zero;
                 // The card takes the slot size so different formations lay it out correctly.
                 transform.sizeDelta = transform2.sizeDelta;
                 BattleCard instance = original.GetComponent<BattleCard>();
