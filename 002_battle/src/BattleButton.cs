@@ -68,12 +68,12 @@ public class BattleButton : MainButton
     private LootDiscovery BuildLootDiscovery()
     {
         List<LootRune> list = new List<LootRune>();
-        int num = 0;
+        int runeCount = 0;
         foreach (KeyValuePair<commdef.RUNE_TYPE, Dictionary<int, RuneInfo>> item in Data.PlayerDataMgr.User.RuneType2RuneInfoList)
         {
             foreach (KeyValuePair<int, RuneInfo> item2 in item.Value)
             {
-                if (num >= 5)
+                if (runeCount >= 5)
                 {
                     break;
                 }
@@ -82,7 +82,7 @@ public class BattleButton : MainButton
                     FromDiscovery = true,
                     RuneInfo = item2.Value
                 });
-                num++;
+                runeCount++;
             }
         }
         return new LootDiscovery

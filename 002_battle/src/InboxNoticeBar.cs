@@ -25,18 +25,18 @@ public class InboxNoticeBar : ScrollCell
         Content.text = notice.content;
         // The row height is the text height plus the text's vertical offset plus 22 of bottom
         // padding.
-        float num = Content.preferredHeight + Mathf.Abs(Content.rectTransform.anchoredPosition.y) + 22f;
+        float height = Content.preferredHeight + Mathf.Abs(Content.rectTransform.anchoredPosition.y) + 22f;
         // Returning when the height is unchanged avoids setting the size and layout height again
         // for nothing.
-        if (BackgroundRect.sizeDelta.y.Equals(num))
+        if (BackgroundRect.sizeDelta.y.Equals(height))
         {
             return;
         }
         Vector2 sizeDelta = BackgroundRect.sizeDelta;
-        sizeDelta.y = num;
+        sizeDelta.y = height;
         BackgroundRect.sizeDelta = sizeDelta;
         // The layout element must match the background so the scroll layout uses the new height.
-        LayoutElement.preferredHeight = num;
+        LayoutElement.preferredHeight = height;
     }
 
     /// <summary>
@@ -48,14 +48,14 @@ public class InboxNoticeBar : ScrollCell
         NoticeDate.text = localTime.ToString("yyyy.MM.dd");
         Title.text = title;
         Content.text = content;
-        float num = Content.preferredHeight + Mathf.Abs(Content.rectTransform.anchoredPosition.y) + 22f;
-        if (BackgroundRect.sizeDelta.y.Equals(num))
+        float height = Content.preferredHeight + Mathf.Abs(Content.rectTransform.anchoredPosition.y) + 22f;
+        if (BackgroundRect.sizeDelta.y.Equals(height))
         {
             return;
         }
         Vector2 sizeDelta = BackgroundRect.sizeDelta;
-        sizeDelta.y = num;
+        sizeDelta.y = height;
         BackgroundRect.sizeDelta = sizeDelta;
-        LayoutElement.preferredHeight = num;
+        LayoutElement.preferredHeight = height;
     }
 }

@@ -145,13 +145,13 @@ public class PanelDungeon : PanelSheetPopupLarge
     /// </summary>
     private void SetTableToggleContentPosition(garravex.PanelTableId tableId)
     {
-        int flag = 0;
+        int openTabCount = 0;
         garravex.PanelTable[] dbcPanelTables = DbcManager.GetPanelTable(mDbcPanel.id);
         for (int i = 0; i < dbcPanelTables.Length; ++i)
         {
             if (IsDungeonOpen(dbcPanelTables[i].id))
             {
-                ++flag;
+                ++openTabCount;
             }
             if (dbcPanelTables[i].id == tableId)
             {
@@ -165,7 +165,7 @@ public class PanelDungeon : PanelSheetPopupLarge
         Vector2 newAnchoredPos = anchoredPos;
         // Example: 5 rows of 80 height with 10 spacing in a 300 high viewport gives 5*90-300-10 =
         // 140; the Max keeps the list at the top when all rows already fit.
-        newAnchoredPos.y = Mathf.Max(0, flag * (TableToggleLayoutGroup.cellSize.y + TableToggleLayoutGroup.spacing.y) - viewportHeight - TableToggleLayoutGroup.spacing.y);
+        newAnchoredPos.y = Mathf.Max(0, openTabCount * (TableToggleLayoutGroup.cellSize.y + TableToggleLayoutGroup.spacing.y) - viewportHeight - TableToggleLayoutGroup.spacing.y);
         if (newAnchoredPos != anchoredPos)
         {
             TableToggleScroll.content.anchoredPosition = newAnchoredPos;

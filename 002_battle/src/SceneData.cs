@@ -27,24 +27,24 @@ public static class OpcodeData
 		// or Init itself throws.
 		OpcodeData.mResponseOpcode = new OPCODE[1001];
 		Dictionary<string, OPCODE> name2Opcode = OpcodeData.GetName2Opcode();
-		string text = string.Empty;
-		string text2 = string.Empty;
+		string opcodeName = string.Empty;
+		string responseName = string.Empty;
 		foreach (OPCODE opcode in (OPCODE[])Enum.GetValues(typeof(OPCODE)))
 		{
 			// Defaults every entry to NONE so that unpaired opcodes still resolve.
 			OpcodeData.mResponseOpcode[(int)opcode] = OPCODE.NONE;
-			text = Enum.GetName(typeof(OPCODE), opcode);
+			opcodeName = Enum.GetName(typeof(OPCODE), opcode);
 			// Names starting with "LOGIN_" are skipped and keep NONE, even if they contain "_C_".
 			// IndexOf is culture-sensitive here; only a match at position 0 counts.
-			if (text.IndexOf("LOGIN_", 0) != 0)
+			if (opcodeName.IndexOf("LOGIN_", 0) != 0)
 			{
-				if (text.Contains("_C_"))
+				if (opcodeName.Contains("_C_"))
 				{
 					// Pairing is purely by name: a request such as X_C_Y maps to X_S_Y when that
 					// name exists. Replace swaps every "_C_" in the name, not just the first.
-					text2 = text.Replace("_C_", "_S_");
+					responseName = opcodeName.Replace("_C_", "_S_");
 					OPCODE opcode2;
-					if (name2Opcode.TryGetValue(text2, out opcode2))
+					if (name2Opcode.TryGetValue(responseName, out opcode2))
 					{
 						OpcodeData.mResponseOpcode[(int)opcode] = opcode2;
 					}
@@ -60,15 +60,15 @@ public static class OpcodeData
 	private static Dictionary<string, OPCODE> GetName2Opcode()
 	{
 		Dictionary<string, OPCODE> dictionary = new Dictionary<string, OPCODE>();
-		string text = string.Empty;
+		string opcodeName = string.Empty;
 		OPCODE opcode = OPCODE.NONE;
 		Type typeFromHandle = typeof(OPCODE);
 		OPCODE[] array = (OPCODE[])Enum.GetValues(typeFromHandle);
 		for (int i = 0; i < array.Length; i++)
 		{
 			opcode = array[i];
-			text = Enum.GetName(typeFromHandle, opcode);
-			dictionary.Add(text, opcode);
+			opcodeName = Enum.GetName(typeFromHandle, opcode);
+			dictionary.Add(opcodeName, opcode);
 		}
 		return dictionary;
 	}

@@ -32,19 +32,19 @@ namespace battle
             // slot origin, so the turn display stays intact.
             if (base.mCaster.UnitData.UnitId == BattleDataMgr.CurrentTurnUnitId)
             {
-                Vector2 zero = Vector2.zero;
+                Vector2 localTo = Vector2.zero;
                 if (base.mCaster.IsAlly)
                 {
                     // Offsets are relative to the slot origin: allies stop at +distance and
                     // enemies at -distance on x.
-                    zero.x += BattleDataMgr.Config.CardTurnStartOutDistance;
+                    localTo.x += BattleDataMgr.Config.CardTurnStartOutDistance;
                 }
                 else
                 {
-                    zero.x -= BattleDataMgr.Config.CardTurnStartOutDistance;
+                    localTo.x -= BattleDataMgr.Config.CardTurnStartOutDistance;
                 }
 
-                this.mMove.LocalTo = zero;
+                this.mMove.LocalTo = localTo;
             }
             else
             {

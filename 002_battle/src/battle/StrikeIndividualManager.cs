@@ -24,11 +24,11 @@ namespace battle
         {
             if (Debugger.logEnabled)
             {
-                int integer = 0;
-                int num2 = 0;
-                while (integer < this.mCastInfo.ShootList.Count)
+                int shootIndex = 0;
+                int firstTarget = 0;
+                while (shootIndex < this.mCastInfo.ShootList.Count)
                 {
-                    List<int> rivalCampTarget = common.Logic.GetRivalCampTarget(base.mCaster.Battle, base.mCaster.UnitData.UnitId, this.mCastInfo.ShootList[integer].EffectTargetList);
+                    List<int> rivalCampTarget = common.Logic.GetRivalCampTarget(base.mCaster.Battle, base.mCaster.UnitData.UnitId, this.mCastInfo.ShootList[shootIndex].EffectTargetList);
                     // A count other than one is logged and that shoot is left out of the
                     // same-target check.
                     if (rivalCampTarget.Count != 1)
@@ -39,16 +39,16 @@ namespace battle
                     {
                         // The first shoot's target is the reference the later shoots are compared
                         // with.
-                        if (integer == 0)
+                        if (shootIndex == 0)
                         {
-                            num2 = rivalCampTarget[0];
+                            firstTarget = rivalCampTarget[0];
                         }
-                        else if (num2 != rivalCampTarget[0])
+                        else if (firstTarget != rivalCampTarget[0])
                         {
                             Debugger.LogError("技能为撞击单个目标类型，每次攻击的目标不是同一个，技能Id：" + this.mCastInfo.SpellId);
                         }
                     }
-                    integer++;
+                    shootIndex++;
                 }
             }
         }
