@@ -117,8 +117,8 @@ public class LoginProcedurePlayIntro : TitleProcedure
             // truncates toward zero.
             subRips.Add(new VideoPlayer.SubRip()
             {
-                startMilliseconds = (int)(introSubrips[i].start_frame * (1f / 30f) * 1000f),
-                endMilliseconds = (int)(introSubrips[i].end_frame * (1f / 30f) * 1000f),
+                startMilliseconds = (int)(introSubrips[i].start_frame * Const.FrameTime * 1000f),
+                endMilliseconds = (int)(introSubrips[i].end_frame * Const.FrameTime * 1000f),
                 text = DbcManager.GetGlobalText(introSubrips[i].text_lang_id),
             });
         }

@@ -91,7 +91,7 @@ public class SeManager : MonoBehaviour
             return;
         }
         // Example: delay_frame 15 gives 0.5 seconds.
-        Play(se.delay_frame * (1f / 30f), se.audio_clip);
+        Play(se.delay_frame * Const.FrameTime, se.audio_clip);
     }
 
     /// <summary>

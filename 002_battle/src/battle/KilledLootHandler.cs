@@ -43,7 +43,7 @@ namespace battle
             {
                 // The interval is counted in frames at a fixed 30 fps and does not follow battle
                 // speed: 6 frames gives 0.2 s.
-                mNextTime = Time.time + mFlutterInterval * (1f / 30);
+                mNextTime = Time.time + mFlutterInterval * Const.FrameTime;
                 // At most one element starts per call, so drops appear one after another even when
                 // several are due.
                 KilledLootElement element = mWaitList[0];

@@ -85,7 +85,7 @@ namespace common
         {
             // Values here are stored in units of 1/10000, so 1250 shows as "12.5%" and 10000 shows
             // as "100%".
-            return Percent(val, 10000L, format);
+            return Percent(val, Const.PercentRate, format);
         }
         public static string Percent(long val, long maxVal, string format = "0.#")
         {
@@ -105,7 +105,7 @@ namespace common
             // Applies a rate in units of 1/10000 to val. For example, val 800 at rate 2500 gives
             // 800 * 2500 / 10000 = 200. The product is computed in long before dividing, and the
             // integer division truncates toward zero, so 3 at rate 5000 gives 1.
-            return (int)(val * rate / 10000);
+            return (int)(val * rate / Const.PercentRate);
         }
 
         /// <summary>
@@ -2434,7 +2434,7 @@ namespace common
         public static float GetBattleMultiplierTime(int frame)
         {
             // 1帧耗时1/30秒
-            return frame * (1f / 30) / Logic.GetBattleSpeedMultiplier();
+            return frame * Const.FrameTime / Logic.GetBattleSpeedMultiplier();
         }
         public static string GetBattleBgName(commdef.BATTLE_TYPE battleType)
         {
