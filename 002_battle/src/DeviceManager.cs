@@ -8,7 +8,7 @@ public class DeviceManager : MonoBehaviour
     {
         // Before Initialize has created the component there is no instance, so callers get null
         // rather than an exception.
-        if ( (Object)null == m_Instance )
+        if ( null == m_Instance )
             return null;
 
         return m_Instance.getUDID( udidAccessGroup );
@@ -16,7 +16,7 @@ public class DeviceManager : MonoBehaviour
 
     public static string GetCountryCode()
     {
-        if ( (Object)null == m_Instance )
+        if ( null == m_Instance )
             return null;
 
         return m_Instance.getLocaleCountryCode();
@@ -81,7 +81,7 @@ public class DeviceManager : MonoBehaviour
     {
         // Creating the GameObject runs Awake, which sets m_Instance; an existing instance instead
         // re-runs Start to pick the device again.
-        if ( (Object)null == m_Instance ) {
+        if ( null == m_Instance ) {
             GameObject gameObject = new GameObject( "DeviceManager" );
             gameObject.AddComponent<DeviceManager>();
         }

@@ -909,14 +909,14 @@ public abstract class SessionUnit
     /// </summary>
     int DecodeU16(byte[] buffer, int offset)
     {
-        int h = (int)buffer[offset];
+        int h = buffer[offset];
         int l = buffer[offset + 1];
         return l + (h << 8);
     }
 
     int DecodeU24(byte[] buffer, int offset)
     {
-        int h = (int)buffer[offset];
+        int h = buffer[offset];
         int m = buffer[offset+1];
         int l = buffer[offset+2];
         // Big-endian: bytes 0x00 0x01 0x2C give 300, and the largest value is 16,777,215.

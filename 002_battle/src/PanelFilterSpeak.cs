@@ -68,9 +68,9 @@ public class PanelFilterSpeak : PanelPopupLarge
         {
             int starCount;
             // Star count comes out of the level lookup and is passed to the slot.
-            arenaLevelType = common.Logic.GetArenaLevelType((commdef.ARENA_LEVEL)pbChatPlayer.arena_level, out starCount);
+            arenaLevelType = common.Logic.GetArenaLevelType(pbChatPlayer.arena_level, out starCount);
             ArenaLevelSlot.Refresh(arenaLevelType, starCount);
-            pbArenaLevel = DbcManager.GetArenaLevel((commdef.ARENA_LEVEL)pbChatPlayer.arena_level);
+            pbArenaLevel = DbcManager.GetArenaLevel(pbChatPlayer.arena_level);
         }
         ArenaLevelName.text = DbcManager.GetGlobalText(pbArenaLevel.name_lang_id);
         ArenaLevelName.color = common.Logic.GetArenaLevelColor(arenaLevelType);
