@@ -38,16 +38,16 @@ namespace battle
                 // Position numbers are 1-based; the slot array index is the position minus one.
                 unit.Attr.PositionNumber = this.mSoulRestrict.PositionNumber;
                 RectTransform[] enemyCardParent = base.mCaster.Battle.BattleUI.GetEnemyCardParent(Data.BattleDataMgr.EnemyFormationType);
-                RectTransform transform = enemyCardParent[unit.Attr.PositionNumber - 1];
+                RectTransform slotRect = enemyCardParent[unit.Attr.PositionNumber - 1];
                 // The slot may be hidden when empty, so it is shown before the card is placed in
                 // it.
-                transform.gameObject.SetActive(true);
-                RectTransform transform2 = unit.Card.transform as RectTransform;
-                transform2.SetParent(transform);
+                slotRect.gameObject.SetActive(true);
+                RectTransform cardRect = unit.Card.transform as RectTransform;
+                cardRect.SetParent(slotRect);
                 // Scale and position are reset after reparenting so the card fits the new slot
                 // instead of keeping its old transform.
-                transform2.localScale = Vector3.one;
-                transform2.anchoredPosition = Vector2.zero;
+                cardRect.localScale = Vector3.one;
+                cardRect.anchoredPosition = Vector2.zero;
                 unit.Card.CardReverse();
             }
         }

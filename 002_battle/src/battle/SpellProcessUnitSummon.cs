@@ -25,8 +25,8 @@ namespace battle
 
         protected override void OnStart()
         {
-            BattleFormation battleFormation =DbcManager.GetBattleFormation(Data.BattleDataMgr.AllyFormationType);
-            BattleFormation formation2 = DbcManager.GetBattleFormation(Data.BattleDataMgr.EnemyFormationType);
+            BattleFormation allyFormation =DbcManager.GetBattleFormation(Data.BattleDataMgr.AllyFormationType);
+            BattleFormation enemyFormation = DbcManager.GetBattleFormation(Data.BattleDataMgr.EnemyFormationType);
             RectTransform[] allyCardParent = base.mCaster.Battle.BattleUI.GetAllyCardParent(Data.BattleDataMgr.AllyFormationType);
             RectTransform[] enemyCardParent = base.mCaster.Battle.BattleUI.GetEnemyCardParent(Data.BattleDataMgr.EnemyFormationType);
             foreach (UnitData current in this.mUnitDataList)
@@ -34,37 +34,37 @@ namespace battle
                 Card card = DbcManager.GetCard(current.TemplateId);
                 // The formation is chosen by side and gives the display type used to pick a
                 // prefab.
-                BattleFormation.UnitInfo fromationUnitInfoByPositionNumber = common.Logic.GetFormationUnitInfoByPositionNumber(current.IsAlly ? battleFormation : formation2, current.PositionNumber);
-                UnityEngine.Object original1;
+                BattleFormation.UnitInfo unitInfo = common.Logic.GetFormationUnitInfoByPositionNumber(current.IsAlly ? allyFormation : enemyFormation, current.PositionNumber);
+                UnityEngine.Object prefab;
                 // Upper and lower crystal slots use their own prefabs; every other display type
                 // uses the default prefab.
-                switch (fromationUnitInfoByPositionNumber.unit_show_type)
+                switch (unitInfo.unit_show_type)
                 {
                     case UnitShowType.upper_crystal:
-                        original1 = ResourceManager.Load("Prefab/Battle/Card", card.upper_crystal_prefab_name);
+                        prefab = ResourceManager.Load("Prefab/Battle/Card", card.upper_crystal_prefab_name);
                         break;
                     case UnitShowType.lower_crystal:
-                        original1 = ResourceManager.Load("Prefab/Battle/Card", card.lower_crystal_prefab_name);
+                        prefab = ResourceManager.Load("Prefab/Battle/Card", card.lower_crystal_prefab_name);
                         break;
                     default:
-                        original1 = ResourceManager.Load("Prefab/Battle/Card", card.default_prefab_name);
+                        prefab = ResourceManager.Load("Prefab/Battle/Card", card.default_prefab_name);
                         break;
                 }
-                GameObject original = GameObject.Instantiate(original1) as GameObject;
+                GameObject cardObject = GameObject.Instantiate(prefab) as GameObject;
                 // The unit id is appended to the object name so cards made from the same prefab
                 // can be told apart.
-                original.name = original.name + "_" + current.UnitId;
-                RectTransform transform = original.transform as RectTransform;
+                cardObject.name = cardObject.name + "_" + current.UnitId;
+                RectTransform cardRect = cardObject.transform as RectTransform;
                 // Position numbers are 1-based, so position 1 uses slot index 0.
-                RectTransform transform2 = current.IsAlly ? allyCardParent[current.PositionNumber - 1] : enemyCardParent[current.PositionNumber - 1];
+                RectTransform slotRect = current.IsAlly ? allyCardParent[current.PositionNumber - 1] : enemyCardParent[current.PositionNumber - 1];
                 // The slot may be inactive when empty, so it is shown before the card is added.
-                transform2.gameObject.SetActive(true);
-                transform.SetParent(transform2);
-                transform.localScale = Vector3.one;
-                transform.anchoredPosition = Vector2.zero;
+                slotRect.gameObject.SetActive(true);
+                cardRect.SetParent(slotRect);
+                cardRect.localScale = Vector3.one;
+                cardRect.anchoredPosition = Vector2.zero;
                 // The card takes the slot size so different formations lay it out correctly.
-                transform.sizeDelta = transform2.sizeDelta;
-                BattleCard instance = original.GetComponent<BattleCard>();
+                cardRect.sizeDelta = slotRect.sizeDelta;
+                BattleCard instance = cardObject.GetComponent<BattleCard>();
                 Unit unit = new Unit(base.mCaster.Battle, current, instance);
                 // The card is initialised with its unit before the unit is added to the battle.
                 instance.Initialize(unit);
