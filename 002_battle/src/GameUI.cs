@@ -124,7 +124,7 @@ public class GameUI
 		}
 		else
 		{
-			canvas.sortingOrder = layerCurrentOrderMax + 20;
+			canvas.sortingOrder = layerCurrentOrderMax + Const.UISortingOrderIncrement;
 		}
 		panelBase.Create(canvas, panel, param);
 		return panelBase;
