@@ -801,7 +801,7 @@ public class TableCardRune : PanelTable
             if (mSelectedRuneType != commdef.RUNE_TYPE.RUNE_NONE
                 ? (!PlayerDataMgr.User.RuneType2RuneInfoList.TryGetValue(mSelectedRuneType, out id2RuneInfo)
                     || !id2RuneInfo.ContainsKey(mSelectedBagRuneId))
-                : !HasBagRune(mSelectedBagRuneId))
+                : null == common.Logic.GetBagRune(mSelectedBagRuneId))
             {
                 mSelectedBagRuneId = 0;
                 BagRuneDetail.gameObject.SetActive(false);
@@ -823,15 +823,6 @@ public class TableCardRune : PanelTable
             runeCount += keyValue.Value.Count;
         }
         return runeCount;
-    }
-
-    private bool HasBagRune(int runeId)
-    {
-        foreach (KeyValuePair<commdef.RUNE_TYPE, Dictionary<int, RuneInfo>> keyValue in PlayerDataMgr.User.RuneType2RuneInfoList)
-        {
-            if (keyValue.Value.ContainsKey(runeId)) { return true; }
-        }
-        return false;
     }
 
     private void ClearRuneNewByType(commdef.RUNE_TYPE runeType)
