@@ -916,17 +916,23 @@ namespace battle
         }
 
         /// <summary>
+        /// Cells side by side or one above the other. A difference of 1 counts only within one row,
+        /// so the last cell of a row and the first of the next are not taken as neighbours.
+        /// </summary>
+        private bool IsNeighbour(int a, int b)
+        {
+            int gemMatrixSize = mBattle.BattleUI.GemMatrixSize;
+            return ((a == b - 1 || a == b + 1) && a / gemMatrixSize == b / gemMatrixSize) ||
+                   a == b - gemMatrixSize ||
+                   a == b + gemMatrixSize;
+        }
+
+        /// <summary>
         /// A swap that makes no match still switches state, to play the swap-and-return animation.
         /// </summary>
         private void OnGemDrag(int src, int dst)
         {
-            // A difference of 1 counts only within one row, so the last cell of a row and the
-            // first of the next are not taken as neighbours.
-            if (((src == dst - 1 ||
-                  src == dst + 1) &&
-                 src / mBattle.BattleUI.GemMatrixSize == dst / mBattle.BattleUI.GemMatrixSize) ||
-                src == dst - mBattle.BattleUI.GemMatrixSize ||
-                src == dst + mBattle.BattleUI.GemMatrixSize)
+            if (IsNeighbour(src, dst))
             {
                 if (CanMove(src, dst))
                 {
@@ -973,11 +979,7 @@ namespace battle
                 gemSlot.AnimatorCtrl.Play("idle", 0, 0);
                 mSelectedGemPosition = -1;
             }
-            else if (((position == mSelectedGemPosition - 1 ||
-                       position == mSelectedGemPosition + 1) &&
-                      row == mSelectedGemPosition / gemMatrixSize) ||
-                     position == mSelectedGemPosition - gemMatrixSize ||
-                     position == mSelectedGemPosition + gemMatrixSize)
+            else if (IsNeighbour(position, mSelectedGemPosition))
             {
                 if (CanMove(position, mSelectedGemPosition))
                 {
