@@ -626,13 +626,13 @@ public class TableGuildList : PanelTable
         mApplyingIndexInRecommendGuilds = -1;
         mPbApplyingGuild = null;
         // An index of -1 means the applying guild was not among the recommended guilds, so there
-        // is nothing to reinsert and only the applying bar changes.
+        // is nothing to reinsert; the bars are still updated, as none is applying any more.
         if (index != -1)
         {
             mPbRecommendGuildList.Insert(index, guild);
             mScrollOptimizer.SetMaxCell(mPbRecommendGuildList.Count);
-            mScrollOptimizer.UpdateCell();
         }
+        mScrollOptimizer.UpdateCell();
         ApplyingGuildRefresh();
         NoRecommendText.gameObject.SetActive(0 == mPbRecommendGuildList.Count);
     }

@@ -111,12 +111,18 @@ public class JobsGuildTests
         if (GameFixture.Active("PanelGuildInfo(Clone)") != null) Host.Tap("PanelGuildInfo(Clone)/CloseBtn");
         if (GameFixture.Active("PanelAlert(Clone)") != null) Host.Tap("PanelAlert(Clone)/OkBtn");
 
-        // cancel the application
+        // opened again, the panel lists the other guilds and the application apart; cancel it
+        Host.Tap("PanelGuild(Clone)/CloseBtn");
+        OpenGuild();
+        GameFixture.RunUntil(() => GameFixture.Text("ApplyingGuildBar/GuildName") == "DevGuild" && GameFixture.Active("GuildListBar(Clone)/ApplyBtn#0") != null);
         GameFixture.TapWhen("ApplyingGuildBar/CancelApplyBtn");
         GameFixture.TapWhen("PanelGuildCancelApplyConfirm(Clone)/OkBtn");
         GameFixture.RunUntil(() => GameFixture.Active("TableGuildList(Clone)/NoApplicationText") != null);
         Assert.DoesNotContain(World.Guilds[1].Requests, r => r.user_id == 10003);
         if (GameFixture.Active("PanelAlert(Clone)") != null) Host.Tap("PanelAlert(Clone)/OkBtn");
+        // a listed guild takes an application again
+        Host.Tap("GuildListBar(Clone)/ApplyBtn#0");
+        GameFixture.TapWhen("PanelGuildApplyConfirm(Clone)/CancelBtn");
 
         // make a guild: without an introduction the panel asks for one
         Tab("Guild new");
