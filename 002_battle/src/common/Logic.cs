@@ -2515,9 +2515,8 @@ namespace common
             for (int i = 0; i < dbcBattleFormation.unit_info.Length; i++)
             {
                 garravex.BattleFormation.UnitInfo unitInfo = dbcBattleFormation.unit_info[i];
-                // This compares positionNumber with unit_info's number_in_pack field.
                 if (null != unitInfo
-                    && positionNumber == unitInfo.number_in_pack)
+                    && positionNumber == unitInfo.position_number)
                 {
                     return unitInfo;
                 }
